@@ -1,0 +1,81 @@
+using System;
+using System.Windows;
+using WELTAREL.PreviewAreaControlLib.ViewModel;
+using WELTAREL.PreviewAreaControlLib.ViewModel.DeviceSimulation;
+using WELTAREL.PreviewDocument.Settings;
+using WELTAREL.PrintPreviewApp.Model;
+using System.Windows.Media.Converters;
+
+namespace ChildSheetOffset
+{
+    /// <summary>
+    /// 正在准备进行staple输出集合装订装置模拟的.
+    /// </summary>
+    partial class StapleSimulationViewModel : BaseViewModel, IDisposable
+    {
+        #region Fields
+
+        StapleSetting _staple;
+        PreviewScale _scale;
+        SimulationInfoCollection _childSimulations;
+        bool _reverseStapleImage;
+        AsyncObservableCollection<object> _stapleSimulations;
+
+        #endregion // Fields
+        #region Constructors
+        public StapleSimulationViewModel(StapleSetting staple, PreviewScale scale, SimulationInfoCollection childSimulations, bool reverseStapleImage)
+        {
+            this._staple = staple;
+            // Changes to the staple setting are routed to OnStaplePropertyChanged.
+            this._staple.PropertyChanged += OnStaplePropertyChanged;
+            this._scale = scale;
+            this._childSimulations = childSimulations;
+            this._reverseStapleImage = reverseStapleImage;
+
+            // The collection is built once here, and the property returns that same instance.
+            this._stapleSimulations = CreateStapleSimulations();
+        }
+        #endregion // Constructors
+        #region Public registered Member
+
+
+        public static string StapleSimulationsPropertyName = "StapleSimulations";
+
+        #endregion // Public registered Member
+
+        #region Public property
+
+        /// <summary>
+        /// 获取合集的staplesetting简单模拟
+        /// </summary>
+        public AsyncObservableCollection<object> StapleSimulations
+        {
+            get
+            {
+                return this._stapleSimulations;
+            }
+        }
+
+        /// <summary>
+        /// 获取装订机模拟(装订)集合
+        /// </summary>
+        public SimulationInfoCollection ChildSimulations
+        {
+            get
+            {
+                return this._childSimulations;
+            }
+        }
+
+        #endregion //Public property
+
+        #region IDisposable Members
+
+        public void Dispose()
+        {
+        }
+
+        #endregion // IDisposable Memmbers
+
+    }
+}

@@ -1,0 +1,13 @@
+namespace PageEditorLib.PageEditorWarnings
+{
+  /// <summary>
+  /// A warning shown for a page.
+  /// </summary>
+  public struct PageEditorWarning
+  {
+    /// <summary>
+    /// The tool tip text of the warning.
+    /// </summary>
+    public string ToolTip;
+  }
+}

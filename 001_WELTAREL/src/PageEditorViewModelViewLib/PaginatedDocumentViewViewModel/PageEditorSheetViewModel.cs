@@ -1,0 +1,76 @@
+using System;
+using PageEditorLib;
+
+namespace PageEditorViewModelViewLib.PaginatedDocumentViewViewModel
+{
+    public class PageEditorSheetViewModel : IPageEditorSheetViewModel, IPrintSettingBadgeViewModelContainer
+    {
+
+        public IPageEditorSheetSideViewModel Front
+        {
+            get
+            {
+                return _front;
+            }
+        }
+
+        public IPageEditorSheetSideViewModel Back
+        {
+            get
+            {
+                return _back;
+            }
+        }
+
+        public int SheetIndexInSource
+        {
+            get
+            {
+                return _sheetIndexInSource;
+            }
+        }
+
+        /// <summary>
+        /// Both the sheet and the command set are required. The exception message mentions only
+        /// sourceSheet, even when commands is the null one.
+        /// </summary>
+        public PageEditorSheetViewModel(IPageEditorSheet sourceSheet, int sourceSheetIndex, IPageEditorCommands commands)
+        {
+            if (sourceSheet != null && commands != null)
+            {
+                _sheetIndexInSource = sourceSheetIndex;
+                _commands = commands;
+                _sourceSheet = sourceSheet;
+                CreateSideViewModels();
+                return;
+            }
+            throw new Exception("sourceSheet is NULL");
+        }
+
+        /// <summary>
+        /// A side that is missing on the source sheet leaves its view model null, so Front and Back
+        /// can be null.
+        /// </summary>
+        private void CreateSideViewModels()
+        {
+            if (_sourceSheet.Front != null)
+            {
+                _front = new PageEditorSheetSideViewModel(_sourceSheet.Front, _commands);
+            }
+            if (_sourceSheet.Back != null)
+            {
+                _back = new PageEditorSheetSideViewModel(_sourceSheet.Back, _commands);
+            }
+        }
+
+        private IPageEditorSheetSideViewModel _front;
+
+        private IPageEditorSheetSideViewModel _back;
+
+        private IPageEditorSheet _sourceSheet;
+
+        private IPageEditorCommands _commands;
+
+        private int _sheetIndexInSource;
+    }
+}

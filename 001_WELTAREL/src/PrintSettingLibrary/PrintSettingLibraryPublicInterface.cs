@@ -1,0 +1,5 @@
+using PageEditorSharedDataLib;
+
+namespace PrintSettingLibrary
+{
+}

@@ -1,0 +1,31 @@
+using System;
+using PageLayouts;
+
+namespace WELTAREL.PreviewAreaControlLib.Model
+{
+    /// <summary>
+    /// it will be used for SpreadView model and onePageView model, to convert location index
+    /// </summary>
+    public class NavigationConverterFactory
+    {
+        /// <summary>
+        /// Only conversions between the one-page and spread models are supported. Any other pairing
+        /// throws NotSupportedException.
+        /// </summary>
+        public static INavigationConverter GetConverter(INavigable source, INavigable dest)
+        {
+            if(source is OnePageViewNavigationModel && dest is SpreadViewNavigationModel)
+            {
+                return new SheetNavigationModelConverter(source, dest);
+            }
+            else if(source is SpreadViewNavigationModel && dest is OnePageViewNavigationModel)
+            {
+                return new SheetNavigationModelConverter(source, dest);
+            }
+            else
+            {
+                throw new NotSupportedException(String.Format("{0} to {1} is not supported", source.GetType(), dest.GetType()));
+            }
+        }
+    }
+}

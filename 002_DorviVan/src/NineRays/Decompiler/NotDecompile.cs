@@ -1,0 +1,9 @@
+using System;
+
+namespace NineRays.Decompiler
+{
+	/// <summary>
+	/// Attribute with no members.
+	/// </summary>
+	class NotDecompile : System.Attribute { }
+}

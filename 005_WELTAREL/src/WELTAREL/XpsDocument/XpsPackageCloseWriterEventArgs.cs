@@ -1,0 +1,15 @@
+using System;
+
+
+namespace WELTAREL.XpsDocument
+{
+    public class XpsPackageCloseWriterEventArgs : EventArgs
+    {
+        public XpsPackageCloseWriterEventArgs()
+        {
+        }
+    }
+
+  
+
+}

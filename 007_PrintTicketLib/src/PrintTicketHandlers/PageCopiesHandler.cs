@@ -1,0 +1,46 @@
+using PrintTicketLib;
+using PrintTicketLib.Device.PrintSettingsData;
+using System.Xml;
+using PrintTicketLib.Device.PrintTicketSchema;
+
+namespace PrintTicketHandlers
+{
+    partial class PageCopiesHandler : PTHandler, IPrintTicketHandler<PageCopiesData>
+    {
+        /// <summary>
+        /// Handles the public-schema PageCopies setting.
+        /// </summary>
+        public PageCopiesHandler(XmlDocument printTicket)
+            : base(ref printTicket)
+        {
+        }
+
+        #region IPrintTicketHandler<PageCopiesData> 成員
+
+        public void Get(ref PageCopiesData data)
+        {
+            data.PageCopies = GetPageCopies();
+        }
+
+        /// <summary>
+        /// The existing value is deleted before a new node is built, so the ticket ends up with
+        /// exactly one copy count.
+        /// </summary>
+        public void Set(ref PageCopiesData data)
+        {
+            Delete();
+
+            XmlElement featureNode = SetPageCopies(data.PageCopies);
+            AppendNodeToFeature(ElteVikTicketSchema.PRINTTICKET_NAME, featureNode);
+        }
+
+        public void Delete()
+        {
+            // PageCopies is stored as a ParameterInit in the public keyword namespace, not as a
+            // Feature.
+            DeleteParamInit(ElteVikTicketSchema.EKeywordNamespaceEnum.KNMSPublicSchemaKeywords,PageCopiesSchema.PAGECOPIES_FEATURE);
+        }
+
+        #endregion
+    }
+}

@@ -1,0 +1,55 @@
+using System.Xml;
+using PrintTicketLib;
+using PrintTicketLib.Device.PrintSettingsData;
+using PrintTicketLib.Device.PrintTicketSchema;
+
+namespace PrintTicketHandlers
+{
+	internal partial class PageOutputColorHandler : PrintTicketLib.PTHandler, IPrintTicketHandler<PageOutputColorData>
+	{
+		/// <summary>
+		/// 생성자
+		/// </summary>
+		/// <param name="printTicket">Output XmlDocument 객체</param>
+		/// <remarks></remarks>
+		public PageOutputColorHandler(XmlDocument printTicket)
+			: base(ref printTicket)
+		{
+		}
+
+		/// <summary>
+		/// 속성정보 이미지 인지정보 읽어들여 반환
+		/// </summary>
+		/// <remarks></remarks>
+		public void Get(ref PageOutputColorData data)
+		{
+			// Both values are read fresh from the ticket and overwrite whatever data already held.
+			data.PageOutputColor = GetPageOutputColor();
+			data.DeviceBitsPerPixel = GetDeviceBitsPerPixel();
+		}
+
+		/// <summary>
+		/// 속성정보 이미지 인식정보 설정
+		/// </summary>
+		/// <param name="data">설정 될 속성 정보</param>
+		/// <remarks></remarks>
+		public void Set(ref PageOutputColorData data)
+		{
+			// Removes the existing feature first, so repeated calls replace the entry instead of
+			// adding another.
+			Delete();
+
+			XmlElement printTicket = SetPageOutputColor(data);
+			AppendNodeToFeature(PrintTicketLib.ElteVikTicketSchema.PRINTTICKET_NAME, printTicket);
+		}
+
+		/// <summary>
+		/// 속성정보 이미지 인지정보 삭제
+		/// </summary>
+		/// <remarks></remarks>
+		public void Delete()
+		{
+			DeletePskFeature(PageOutputColorSchema.PAGEOUTPUTCOLOR_FEATURE);
+		}
+	}
+}

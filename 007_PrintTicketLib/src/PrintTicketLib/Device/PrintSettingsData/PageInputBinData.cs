@@ -1,0 +1,135 @@
+using System;
+using System.Xml;
+using PrintTicketLib;
+using PrintTicketLib.Device.PTHandler;
+
+namespace PrintTicketLib.Device.PrintSettingsData
+{
+    /// <summary>
+    /// Holds the input bin name and its namespace; both take part in equality.
+    /// </summary>
+    public class PageInputBinData : IPrintTicketData
+    {
+        private string m_Namespace;
+        public string Namespace
+        {
+            get { return this.m_Namespace; }
+            set { this.m_Namespace = value; }
+        }
+
+        private string m_PageInputBin;
+        public string PageInputBin
+        {
+            get { return this.m_PageInputBin; }
+            set { this.m_PageInputBin = value; }
+        }
+
+        /// <summary>
+        /// Both strings are compared with ordinal, null-aware String.Equals; a different runtime
+        /// type is never equal.
+        /// </summary>
+        public override bool Equals(object obj)
+        {
+            return
+                (obj == null || obj.GetType() != this.GetType()) ? false :
+                    (
+                        String.Equals((obj as PageInputBinData).PageInputBin, this.PageInputBin)
+                    && String.Equals((obj as PageInputBinData).Namespace, this.Namespace)
+                    );
+        }
+
+        public override int GetHashCode()
+        {
+            // Mixes in the object's base hash, so equal instances do not share a hash code.
+            return base.GetHashCode()
+                ^ (PageInputBin == null ? 0 : PageInputBin.GetHashCode())
+                ^ (Namespace == null ? 0 : Namespace.GetHashCode());
+        }
+        #region IPrintTicketData Members
+        public bool RetrieveFrom(XmlDocument printTicket)
+        {
+            EPrintTicketResult result;
+            return RetrieveFrom(printTicket, out result);
+        }
+
+        /// <summary>
+        /// Reads into a fresh instance and only copies it back when the read returns true.
+        /// </summary>
+        public bool RetrieveFrom(XmlDocument printTicket, out EPrintTicketResult result)
+        {
+            PageInputBinData data = new PageInputBinData();
+
+            // This value is overwritten by getData, which always sets it.
+            result = EPrintTicketResult.Success;
+
+            bool bResult = getData(data, printTicket, out result);
+            if (bResult)
+            {
+                this.Namespace = data.Namespace;
+                this.PageInputBin = data.PageInputBin;
+            }
+
+            return bResult;
+        }
+
+        public bool ApplyTo(XmlDocument printTicket)
+        {
+            EPrintTicketResult result;
+            return ApplyTo(printTicket, out result);
+        }
+
+        public bool ApplyTo(XmlDocument printTicket, out EPrintTicketResult result)
+        {
+            PageInputBinData data = this;
+
+            return setData(data, printTicket, out result);
+        }
+
+        public bool RemoveFrom(XmlDocument printTicket)
+        {
+            EPrintTicketResult result;
+            return RemoveFrom(printTicket, out result);
+        }
+
+        public bool RemoveFrom(XmlDocument printTicket, out EPrintTicketResult result)
+        {
+            return removeData(printTicket, out result);
+        }
+
+        /// <summary>
+        /// Always reports success; failures surface only as exceptions from the handler.
+        /// </summary>
+        private bool getData(PageInputBinData data, XmlDocument printTicket, out EPrintTicketResult result)
+        {
+            handlerUnit(printTicket).Get(ref data);
+            result = EPrintTicketResult.Success;
+
+            return true;
+        }
+
+        private bool setData(PageInputBinData data, XmlDocument printTicket, out EPrintTicketResult result)
+        {
+            handlerUnit(printTicket).Set(ref data);
+            result = EPrintTicketResult.Success;
+
+            return true;
+        }
+
+        private bool removeData(XmlDocument printTicket, out EPrintTicketResult result)
+        {
+            handlerUnit(printTicket).Delete();
+            result = EPrintTicketResult.Success;
+
+            return true;
+        }
+
+        /// <summary>
+        /// A new handler is built on every call, bound to the given ticket.
+        /// </summary>
+        private IPrintTicketHandler<PageInputBinData> handlerUnit(XmlDocument printTicket)
+        {
+            return new PageInputBinPTHandler(printTicket);
+        }
+        #endregion
+    }
+}

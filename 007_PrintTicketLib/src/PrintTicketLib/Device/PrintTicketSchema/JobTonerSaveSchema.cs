@@ -1,0 +1,27 @@
+namespace PrintTicketLib.Device.PrintTicketSchema
+{
+    public class JobTonerSaveSchema
+    {
+        /// <summary>
+        /// Names for the toner save feature and options; enum values index JOBTONERSAVE_OPTIONS.
+        /// </summary>
+        public static string JOBTONERSAVE_FEATURE = "ns0005:JobTonerSave";
+        public static string[] JOBTONERSAVE_OPTIONS = {"ns0005:Off", "ns0005:Type1", "ns0005:Type2"};
+
+        public JobTonerSaveSchema()
+        {
+        }
+
+        public enum EJobTonerSaveOption
+        {
+            /// <summary>
+            /// Min and Off share 0; Max equals the option count, 3.
+            /// </summary>
+            EJobTonerSaveOptionMin = 0,
+            Off = 0,
+            Type1,
+            Type2,
+            EJobTonerSaveOptionMax
+        }
+    }
+}

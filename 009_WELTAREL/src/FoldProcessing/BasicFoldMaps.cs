@@ -1,0 +1,31 @@
+using WELTAREL.PreviewDocument.Settings;
+using System.Collections.Generic;
+
+namespace FoldProcessing
+{
+    internal static class BasicFoldMaps
+    {
+        /// <summary>
+        /// Each known mode yields two folds ending in a half fold. Any other mode returns an empty
+        /// list, never null.
+        /// </summary>
+        public static List<FoldTypeEnum> GetFoldTypeMap(EFoldMode foldMode)
+        {
+            var list = new List<FoldTypeEnum>();
+
+            switch (foldMode)
+            {
+                case EFoldMode.eInside2Fold:
+                    list.Add(FoldTypeEnum.eTri);
+                    list.Add(FoldTypeEnum.eHalf);
+                    break;
+                case EFoldMode.eInside3Fold:
+                    list.Add(FoldTypeEnum.eZ);
+                    list.Add(FoldTypeEnum.eHalf);
+                    break;
+            }
+
+            return list;
+        }
+    }
+}

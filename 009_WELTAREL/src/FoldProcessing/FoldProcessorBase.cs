@@ -1,0 +1,176 @@
+using System.Collections.Generic;
+using System.Linq;
+using WELTAREL.DeviceSimulation.Operators.PrinterFinisher;
+using WELTAREL.DeviceSimulation.Pipeline;
+using WELTAREL.PreviewDocument;
+using WELTAREL.PreviewDocument.Data.Factory;
+using WELTAREL.PreviewDocument.Geometry;
+using WELTAREL.PreviewDocument.Settings;
+using WELTAREL.PreviewDocument.Settings.PageLayout;
+using WELTAREL.PrinterLib.DeviceOptions.Fold;
+using WELTAREL.XpsDocument;
+using PrintTicketLib.Device.PrintSettingsData;
+using WELTAREL.PreviewDocument.Settings.PageLayout.PageLayoutHelper;
+using WELTAREL.PreviewDocument.StructureNode;
+using WELTAREL.PrinterLib.DeviceOptions;
+using System.Diagnostics;
+
+using WELTAREL.PrinterLib.DeviceOptions.CenterCrease;
+using WELTAREL.PreviewDocument.Settings.CenterCrease;
+
+using WELTAREL.Common;
+using WELTAREL.DeviceSimulation.Pipeline.Impl.Socket;
+using WELTAREL.PrinterLib;
+using OperatorInfo;
+
+namespace FoldProcessing
+{
+    /// <summary>
+    /// Shared state for fold stages: job fold data, device fold info and the sheet counter the
+    /// subclasses check.
+    /// </summary>
+    internal abstract class FoldProcessorBase : IDocumentProcessor
+    {
+        #region members
+
+        protected IDeviceDocumentConsumer documentConsumer;
+        protected IPrinterDeviceInfo deviceInfo;
+        private IXpsDocumentModel documentModel;
+        protected IPrinterDevicePipelineWarnings pipelineWarnings;
+
+        protected JobFoldingData foldingData;
+        protected IPrinterDeviceFoldInfo foldInfo;
+        /// <summary>
+        /// Subclasses compare this count against the device sheet limit.
+        /// </summary>
+        protected ulong sheetsProcessed;
+        protected JobFeedDirectionData feedDirectionData;
+        /// <summary>
+        /// Passed to both device fold lookups and media size checks; it is never set in this class,
+        /// so it keeps its default.
+        /// </summary>
+        protected bool foldFlag;
+
+        private JobFinishData finishData;
+        private IWritableSettings currentDocumentSettings;
+        private string deviceName;
+        private JobPerPageSetCollectionData perPageSetCollection;
+        #endregion
+
+        #region con/destructor
+
+        /// <summary>
+        /// Constructur
+        /// </summary>
+        /// <param name="consumer"></param>
+        /// <param name="xpsDocumentModel"></param>
+        /// <param name="printerDeviceInfo"></param>
+        /// <param name="printerDeviceWarnings"></param>
+        public FoldProcessorBase(
+            IDeviceDocumentConsumer consumer,
+            IXpsDocumentModel xpsDocumentModel,
+            IPrinterDeviceInfo printerDeviceInfo,
+            IPrinterDevicePipelineWarnings printerDeviceWarnings
+            )
+        {
+            documentConsumer = consumer;
+            documentModel = xpsDocumentModel;
+            deviceInfo = printerDeviceInfo;
+            pipelineWarnings = printerDeviceWarnings;
+        }
+        #endregion
+
+        #region virtual methods
+
+        /// <summary>
+        /// Stores the document settings and forwards them to the next module.
+        /// </summary>
+        /// <param name="documentSettings">the complete settings of the document</param>
+        public virtual void ProcessDocumentPart(IWritableSettings documentSettings)
+        {
+            // Kept for later sheet processing, then forwarded unchanged.
+            this.currentDocumentSettings = documentSettings;
+            documentConsumer.SendDocumentSettings( documentSettings );
+        }
+
+        /// <summary>
+        /// Process the page content of the document part.
+        /// </summary>
+        /// <param name="documentSheet">current document sheet</param>
+        public abstract void ProcessDocumentPart(IWritablePreviewDocumentSheet documentSheet);
+
+        /// <summary>
+        /// Is used to initialize the document with job settings data.
+        /// </summary>
+        protected virtual void InitializeDocument()
+        {
+            //get settings from fixed document sequence as needed for folding
+            this.documentModel.GetFixedDocumentSequence().Settings.Get(out foldingData);
+            this.documentModel.GetFixedDocumentSequence().Settings.Get(out feedDirectionData);
+            this.documentModel.GetFixedDocumentSequence().Settings.Get(out finishData);
+
+            //get fold info
+            if (foldingData != null)
+            {
+                // FoldNone leaves foldInfo null, which the validity checks treat as finisher not
+                // available.
+                if (foldingData.JobFolding != PrintTicketLib.Device.PrintTicketSchema.JobFoldingSchema.EJobFoldingOption.FoldNone)
+                {
+                    // feedDirectionData is used here without a null check, so folding requires
+                    // feed direction settings as well.
+                    foldInfo = deviceInfo.GetDeviceFoldInfo(
+                    SettingsDataConvert.ToPreviewDocumentSetting(foldingData.JobFolding, feedDirectionData.JobFeedDirectionMode), this.foldFlag);
+                }
+            }
+            if (foldInfo!=null)
+            {
+                deviceName = foldInfo.DeviceName;
+            }
+        }
+
+        /// <summary>
+        /// Finalizes the document after all pages were processed.
+        /// </summary>
+        public abstract void FinalizeDocument();
+
+        #endregion
+
+        #region protected methods
+
+        /// <summary>
+        /// Processes the given sheet.
+        /// </summary>
+        /// <param name="documentSheet">sheet to process</param>
+        /// <param name="exceptionOccured">true if an exception occured while processing</param>
+        /// <returns>the processed sheet</returns>
+        protected abstract IWritablePreviewDocumentSheet GetProcessedDocumentSheet(IWritablePreviewDocumentSheet documentSheet, out bool exceptionOccured);
+
+        /// <summary>
+        /// Checks the given fold settings for downlload limitations
+        /// </summary>
+        /// <param name="foldMode">selected fold mode</param>
+        /// <param name="mediaType">selected media type of first page</param>
+        /// <param name="mediaWeight">selected media weight of first page</param>
+        /// <param name="sheetMediaSize">selected media size of first page</param>
+        /// <param name="bindingPos">selected binding position</param>
+        /// <param name="paperFeedEdge">selected paper feed edge based on job feed direction settings (long edge, short edge)</param>
+        protected abstract void CheckIfValidForFoldProcess(
+            EFoldMode foldMode,
+            EFoldModeType foldModeType, 
+            EPrintMode printMode,
+            PageMediaTypeData mediaType,
+            JobMediaWeightData mediaWeight,
+            MediaSizeSetting sheetMediaSize,
+            BindingPositionEnum bindingPos,
+            EPaperFeedDirection paperFeedEdge );
+
+        /// <summary>
+        /// Provides the mapping of print ticket fold types to render graphics fold types.
+        /// </summary>
+        /// <param name="foldMode">folding mode to map types for</param>
+        /// <returns>list of FoldTypeEnum types</returns>
+        protected abstract List<FoldTypeEnum> GetFoldTypeMap(EFoldMode foldMode);
+      
+        #endregion
+    }
+}

@@ -1,0 +1,31 @@
+using System.Windows;
+using System.Collections.Generic;
+
+namespace WELTAREL.PreviewDocument
+{
+	public interface IPreviewDocumentSheetSide
+	{
+        /// <summary>
+        /// Keyed by page instance; the point gives where that page sits on the side.
+        /// </summary>
+        Dictionary<IPreviewPage, Point> PageCollection { get; }
+    
+        EDocumentSheetSideType SheetSideType { get; }
+
+        /// <summary>
+        /// Side-level settings; a miss here falls through to the sheet level.
+        /// </summary>
+        WELTAREL.PreviewDocument.Settings.ISettingHandler Settings { get; }
+
+    }
+
+    public enum EDocumentSheetSideType
+    { 
+        Normal,
+        PICover,
+        CoverPrint,
+        CoverBlank,
+        OHP,
+        Blank
+    }
+}

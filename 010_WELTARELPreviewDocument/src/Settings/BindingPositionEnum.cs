@@ -1,0 +1,16 @@
+namespace WELTAREL.PreviewDocument.Settings
+{	/// <summary>
+/// The binding position (left, right, top or bottom) all relative the the sheet's front side
+/// </summary>
+	public enum BindingPositionEnum:int
+	{
+		/// <summary>
+		/// Explicit values fix the integer for each side, so keep them if these values are stored
+		/// or cast.
+		/// </summary>
+		Left = 0,
+        Right = 1,
+        Top = 2, 
+        Bottom = 3
+	}
+}

@@ -1,0 +1,45 @@
+using System;
+using WELTAREL.PrintTicketLib.Device.PrintSettingsData;
+using WELTAREL.PrintTicketLib.Device.PrintTicketSchema.DocumentBindingEdgeSchema;
+
+namespace WELTAREL.PreviewDocument.Settings
+{
+    /// <summary>
+    /// Maps the PrintTicket binding edge option to BindingPositionEnum.
+    /// </summary>
+    public class BindingPositionSetting : ISetting
+    {
+        private DocumentBindingEdgeData _bindingEdgeData;
+        public BindingPositionSetting(DocumentBindingEdgeData bindingEdgeData)
+        {
+            _bindingEdgeData = bindingEdgeData;
+        }
+
+        public BindingPositionEnum BindingPosition
+        {
+            get
+            {
+                // Evaluated on every read. Any edge option other than the four listed throws
+                // ArgumentOutOfRangeException here, not at construction.
+                switch (_bindingEdgeData.BindingEdge)
+                {
+                    case EDocumentBindingOption.DocumentBindingEdgeLeft:
+                        return BindingPositionEnum.Left;
+                    case EDocumentBindingOption.DocumentBindingEdgeRight:
+                        return BindingPositionEnum.Right;
+                    case EDocumentBindingOption.DocumentBindingEdgeTop:
+                        return BindingPositionEnum.Top;
+                    case EDocumentBindingOption.DocumentBindingEdgeBottom:
+                        return BindingPositionEnum.Bottom;
+                    default:
+                        throw new ArgumentOutOfRangeException("BindingEdge", "The method or operation is not implemented for this value.");
+                }
+            }
+        }
+
+        public DocumentBindingEdgeData BindingEdgeData
+        {
+            get { return _bindingEdgeData; }
+        }
+    }
+}

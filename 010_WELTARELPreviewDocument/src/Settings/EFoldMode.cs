@@ -1,0 +1,20 @@
+namespace WELTAREL.PreviewDocument.Settings
+{	/// <summary>
+/// Defines different folding modes
+/// </summary>
+	public enum EFoldMode:int
+	{
+		/// <summary>
+		/// Explicit values 0 to 8; keep them if the integers are stored or exchanged.
+		/// </summary>
+		Off = 0,
+        TwoFoldIn = 1,
+        TwoFoldOut = 2,
+        ThreeFoldIn =3,
+        ThreeFoldOut = 4,
+        ZigzagIn = 5,
+        ZigZagOut = 6,
+        ZFold1 = 7,
+        ZFold2 = 8
+	}
+}

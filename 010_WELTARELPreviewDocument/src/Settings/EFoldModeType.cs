@@ -1,0 +1,15 @@
+namespace WELTAREL.PreviewDocument.Settings
+{	/// <summary>
+/// Specifies if fold is applied to all pages in document, or for each page
+/// </summary>
+	public enum EFoldModeType:int
+	{
+		/// <summary>
+		/// Explicit values fix each integer; None is 0 and is the default of the type.
+		/// </summary>
+		None = 0,
+		AllPage = 1,
+        OnePage = 2,
+		PageUnit = 3
+	}
+}

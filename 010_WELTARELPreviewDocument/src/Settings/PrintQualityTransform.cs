@@ -1,0 +1,11 @@
+namespace WELTAREL.PreviewDocument.Settings
+{
+	public enum PrintQualityTransform 
+	{
+        /// <summary>
+        /// Explicit values; Normal is 0 and is the default.
+        /// </summary>
+        Normal = 0,
+        TonerSave = 1
+    }
+}
