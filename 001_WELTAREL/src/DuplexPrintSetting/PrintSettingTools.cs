@@ -3,7 +3,6 @@ using System;
 using PageEditorSharedDataLib;
 using PrintSettingLibrary;
 using PrintTicketLib;
-using PrintTicketLib.Metadata;
 using System.Resources;
 using PrintTicketLib.TalbeDex.Schema;
 

@@ -2,7 +2,6 @@ using System.Windows.Xps.Packaging;
 using PageEditorSharedDataLib;
 using WELTAREL.PrintPreviewApp.Model;
 using PrintSettingLibrary;
-using PreviewLoader;
 
 namespace PageEditorLib
 {

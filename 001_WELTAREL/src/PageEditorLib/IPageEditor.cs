@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using nsAdviceWarn;
 using PageEditorLib;
 using System.Xml;
 using PageEditorLib.PageEditorWarnings;

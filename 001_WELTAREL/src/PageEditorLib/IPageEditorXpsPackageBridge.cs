@@ -4,8 +4,6 @@ using System.Xml;
 using System.IO.Packaging;
 using System.Windows.Xps.Packaging;
 using WELTAREL.XpsDrv.Interop.Imports;
-using WELTAREL.Printing.Ticket;
-using PageEditorCommon;
 using WELTAREL.XpsDocument;
 
 namespace PageEditorLib

@@ -10,8 +10,6 @@ using PageEditorSharedDataLib;
 
 using PageEditorViewModelViewLib;
 using PageEditorViewModelViewLib.LogicalDocumentViewViewModel;
-using PageEditorViewModelViewLib.PageEditorThumbnailView;
-using PageEditorViewModelViewLib.PageEditorSingleDocumentElementView;
 using WELTAREL.Rasterizer;
 using WELTAREL.XpsDocument;
 

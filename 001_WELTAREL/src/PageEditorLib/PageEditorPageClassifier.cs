@@ -1,12 +1,6 @@
 using System.Xml;
 using PrintTicketLib;
 using PrintSettingLibrary;
-using PrintTicketLib.ModdedPrintSchema.PageDest;
-using PrintTicketLib.ModdedPrintSchema.PageDuplex;
-using PrintTicketLib.ModdedPrintSchema.PageMediaInputBin;
-using PrintTicketLib.ModdedPrintSchema.PageMediaType;
-using PrintTicketLib.ModdedPrintSchema.PageOutputBin;
-using PrintTicketLib.ModdedPrintSchema.PageOutputColor;
 
 namespace PageEditorLib
 {

@@ -5,7 +5,6 @@ using PageEditorSharedDataLib;
 using PrintSettingLibrary;
 using PageEditorViewModelViewLib.PrintSettingViewModel.PageLevelSetting;
 using WELTAREL.PrintPreview.Localization;
-using PageEditorPrintSettingLib.PrintSettingSetter;
 using PageEditorPrintSettingLib.PageLevelPrintSettingHandlers;
 using PrintSettingBadges;
 using DuplexPrintSetting;

@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Windows;
 
 using PageEditorLib;
-using PageEditorLib.EventArgsLibrary;
 using PageEditorLib.PageEditorWarnings;
 
 using PageEditorSharedDataLib;

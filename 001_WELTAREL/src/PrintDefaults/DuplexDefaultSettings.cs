@@ -1,5 +1,5 @@
 using PrintTicketLib.TalbeDex;
-using PrintTicketLib.TalbeDex.Schema.PageDuplexSchema;
+using static PrintTicketLib.TalbeDex.Schema.PageDuplexSchema;
 
 namespace PrintDefaults
 {

@@ -3,7 +3,6 @@ using PageEditorSharedDataLib;
 using PrintSettingLibrary;
 using PrintTicketLib.TalbeDex;
 using PrintTicketLib.TalbeDex.Schema;
-using PrintTicketLib.PrintSchema;
 using PrintTicketLib.ElteVikSchema;
 
 namespace PrintDefaults

@@ -11,8 +11,8 @@ namespace PrintPreviewPaginatorLib
     using PrintTicketLib.Device.PrintSettingsData;
     using PrintTicketLib.TalbeDex;
     using PrintTicketLib.TalbeDex.Schema;
-    using PrintTicketLib.TalbeDex.Schema.PageDuplexSchema;
-    using PrintTicketLib.Device.PrintTicketSchema.PageOrientationDataSchema;
+    using static PrintTicketLib.TalbeDex.Schema.PageDuplexSchema;
+    using static PrintTicketLib.Device.PrintTicketSchema.PageOrientationDataSchema;
 
     public class PrintPreviewPaginator
     {

@@ -1,4 +1,3 @@
-using WELTAREL.Printing.Ticket;
 
 namespace PrintSettingLibrary
 {

@@ -7,13 +7,9 @@ using WELTAREL.DeviceSimulation;
 using WELTAREL.PreviewDocument;
 using WELTAREL.DeviceSimulation.Operators.PrinterFinisher;
 using WELTAREL.DeviceSimulation.Operators;
-using WELTAREL.DeviceSimulation.Operators.PrinterInput;
-using WELTAREL.DeviceSimulation.Operators.PrinterOutput.LocationEffect;
-using WELTAREL.DeviceSimulation.Operators.PrinterOutput.LocationEffect.Data;
 
 using WELTAREL.PrinterLib;
 using WELTAREL.PrinterLib.DeviceOptions;
-using WELTAREL.PrinterLib.Drawer;
 
 using PrintTicketLib.Device.PrintTicketSchema;
 using PrintTicketLib.Device.PrintSettingsData;

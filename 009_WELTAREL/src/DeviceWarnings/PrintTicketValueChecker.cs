@@ -1,7 +1,7 @@
 using WELTAREL.DeviceSimulation.PrvCstChecker;
 using WELTAREL.PrintTicketLib.Settings;
-using WELTAREL.PrintTicketLib.Device.PrintTicketSchema;
-using WELTAREL.PrintTicketLib.Device.PrintSettingsData;
+using PrintTicketLib.Device.PrintTicketSchema;
+using PrintTicketLib.Device.PrintSettingsData;
 
 namespace DeviceWarnings
 {

@@ -5,7 +5,7 @@ using WELTAREL.DeviceSimulation.Pipeline;
 using WELTAREL.PrinterLib;
 using WELTAREL.XpsDocument;
 using PrintTicketLib.Device.PrintSettingsData;
-using PrintTicketLib.Device.PrintTicketSchema.JobOHPSchema;
+using static PrintTicketLib.Device.PrintTicketSchema.JobOHPSchema;
 using OperatorInfo;
 
 namespace DeviceWarnings2

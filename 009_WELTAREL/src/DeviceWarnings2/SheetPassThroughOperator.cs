@@ -2,7 +2,6 @@ using WELTAREL.PrinterLib;
 using WELTAREL.PreviewDocument;
 using WELTAREL.PreviewDocument.Settings;
 using WELTAREL.DeviceSimulation.Pipeline;
-using WELTAREL.DeviceSimulation.PipelineData;
 using WELTAREL.DeviceSimulation.Operators;
 
 namespace DeviceWarnings2

@@ -5,9 +5,6 @@ using WELTAREL.PreviewDocument;
 using WELTAREL.XpsDocument;
 using WELTAREL.PreviewDocument.Settings;
 using WELTAREL.PrinterLib;
-using WELTAREL.PrinterLib.DeviceOptions.CenterCrease;
-using WELTAREL.PreviewDocument.Settings.CenterCrease;
-using WELTAREL.PreviewDocument.Geometry;
 using WELTAREL.DeviceSimulation.Operators.PrinterFinisher;
 namespace FoldProcessing
 {

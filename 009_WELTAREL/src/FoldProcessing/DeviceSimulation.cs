@@ -2,7 +2,7 @@ using System.Diagnostics;
 using WELTAREL.DeviceSimulation.Operators.PrinterFinisher;
 using WELTAREL.PreviewDocument;
 using PrintTicketLib.Device.PrintSettingsData;
-using PrintTicketLib.Device.PrintTicketSchema.JobFoldingSchema;
+using static PrintTicketLib.Device.PrintTicketSchema.JobFoldingSchema;
 
 namespace FoldProcessing
 {
@@ -110,20 +110,20 @@ namespace FoldProcessing
         {
             exceptionOccured = false;
             IWritablePreviewDocumentSheet result = documentSheet;
-            if (this.foldingData != null && this.foldingData.JobFolding != EJobFoldingOption.None && !this.isCheckPassed && !this.IsFoldExcluded(documentSheet))
+            if (this.foldingData != null && this.foldingData.JobFolding != EJobFoldingOption.None && !this.m_mediaSizeChecked && !this.IsFoldExcluded(documentSheet))
             {
-                // For GatherAccordion, sheets are buffered until isFoldPending is set, and are
+                // For GatherAccordion, sheets are buffered until m_validFold is set, and are
                 // then folded here one by one.
-                if (this.foldingData.JobFoldingType == EJobFoldingTypeOption.GatherAccordion && !this.isFoldPending)
+                if (this.foldingData.JobFoldingType == EJobFoldingTypeOption.GatherAccordion && !this.m_validFold)
                 {
-                    this.documentSheets.Add(documentSheet);
+                    this.m_documentSheetList.Add(documentSheet);
                     result = null;
                 }
                 else
                 {
                     try
                     {
-                        IWritablePreviewDocumentSheet writablePreviewDocumentSheet = this.FoldDocumentSheet(documentSheet, this.foldLimit);
+                        IWritablePreviewDocumentSheet writablePreviewDocumentSheet = this.FoldDocumentSheet(documentSheet, this.m_LimitSetting);
                         result = writablePreviewDocumentSheet;
                     }
                     catch (FoldException ex)
@@ -131,13 +131,13 @@ namespace FoldProcessing
                         // While sheets are being collected, a max sheet count violation is
                         // swallowed. exceptionOccured stays false and result stays the input
                         // sheet.
-                        if (!this.isFoldCollecting || ex.LimitViolation != FoldException.EFoldOptionWarning.MaxSheetCountExceeded)
+                        if (!this.m_inValidFoldHandlingPerformed || ex.LimitViolation != FoldException.EFoldOptionWarning.MaxSheetCountExceeded)
                         {
                             exceptionOccured = true;
-                            // isCheckPassed stops folding for the rest of the job once a limit is
+                            // m_mediaSizeChecked stops folding for the rest of the job once a limit is
                             // hit.
-                            this.isCheckPassed = true;
-                            this.foldLimit.SetLimitExceeded(true);
+                            this.m_mediaSizeChecked = true;
+                            this.m_LimitSetting.SetLimitExceeded(true);
                             if (this.pipelineWarnings != null)
                             {
                                 DeviceFoldExceptionHandler deviceFoldExceptionHandler = new DeviceFoldExceptionHandler();

@@ -8,7 +8,6 @@ using WELTAREL.DeviceSimulation.Pipeline;
 using WELTAREL.DeviceSimulation.Operators.PrinterFinisher;
 using WELTAREL.XpsDocument;
 using SettingsData = PrintTicketLib.Device.PrintSettingsData;
-using WELTAREL.PrinterLib.PaperPath.PaperOutput;
 
 namespace FoldProcessing
 {

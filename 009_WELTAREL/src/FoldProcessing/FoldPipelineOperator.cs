@@ -3,7 +3,6 @@ using WELTAREL.XpsDocument;
 using WELTAREL.PreviewDocument;
 using WELTAREL.PreviewDocument.Settings;
 using WELTAREL.DeviceSimulation.Pipeline;
-using WELTAREL.DeviceSimulation.PipelineData;
 using WELTAREL.DeviceSimulation.Operators;
 using OperatorInfo;
 

@@ -9,7 +9,6 @@ using WELTAREL.XpsDocument;
 using WELTAREL.PreviewDocument;
 using WELTAREL.PreviewDocument.Settings;
 using WELTAREL.DeviceSimulation.Pipeline;
-using WELTAREL.DeviceSimulation.PipelineData;
 using WELTAREL.DeviceSimulation.Operators;
 using WELTAREL.DeviceSimulation.Operators.PrinterFinisher;
 
@@ -19,7 +18,7 @@ namespace FoldProcessing
 	/// Checks each sheet against the finisher's fold limits and forwards it. It keeps state across
 	/// sheets: the first foldable size seen, one mixed size and any size found invalid.
 	/// </summary>
-	class FoldValidator : FoldProcessorBase
+	partial class FoldValidator : FoldProcessorBase
 	{
 		FoldLimitSetting foldLimit;
 		MediaSizeSetting mixedMediaSize, foldMediaSize, invalidMediaSize;

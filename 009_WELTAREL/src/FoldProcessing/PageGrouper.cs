@@ -6,11 +6,9 @@ using WELTAREL.XpsDocument;
 using WELTAREL.PreviewDocument;
 using WELTAREL.PreviewDocument.Settings;
 using WELTAREL.DeviceSimulation.Pipeline;
-using WELTAREL.DeviceSimulation.PipelineData;
 using WELTAREL.DeviceSimulation.Operators;
 using WELTAREL.PrinterLib.DeviceOptions;
 using WELTAREL.PrinterLib.DeviceOptions.Fold;
-using WELTAREL.PrinterLib.Customize.MediaType;
 
 namespace FoldProcessing
 {

@@ -1,10 +1,7 @@
 using WELTAREL.DeviceSimulation.Operators;
 using WELTAREL.DeviceSimulation.Pipeline;
-using WELTAREL.DeviceSimulation.Pipeline.Visitor;
 using WELTAREL.PreviewDocument;
 using WELTAREL.XpsDocument;
-using WELTAREL.PreviewDocument.Geometry;
-using WELTAREL.PreviewDocument.StructureNode;
 using WELTAREL.PrinterLib;
 using WELTAREL.PreviewDocument.Settings;
 using PrintTicketLib.Device.PrintSettingsData;

@@ -3,23 +3,14 @@ using System.Collections.Generic;
 using WELTAREL.DeviceSimulation.Operators.PrinterFinisher;
 using WELTAREL.DeviceSimulation.Pipeline;
 using WELTAREL.PreviewDocument;
-using WELTAREL.PreviewDocument.Data.Factory;
-using WELTAREL.PreviewDocument.Geometry;
 using WELTAREL.PreviewDocument.Settings;
-using WELTAREL.PreviewDocument.Settings.PageLayout;
 using WELTAREL.PrinterLib.DeviceOptions.Fold;
 using WELTAREL.XpsDocument;
 using PrintTicketLib.Device.PrintSettingsData;
-using WELTAREL.PreviewDocument.Settings.PageLayout.PageLayoutHelper;
-using WELTAREL.PreviewDocument.StructureNode;
 using WELTAREL.PrinterLib.DeviceOptions;
 
-using WELTAREL.PrinterLib.DeviceOptions.CenterCrease;
-using WELTAREL.PreviewDocument.Settings.CenterCrease;
 
-using WELTAREL.DeviceSimulation.Pipeline.Impl.Socket;
 using WELTAREL.PrinterLib;
-using WELTAREL.Common;
 
 namespace FoldProcessing
 {

@@ -1,6 +1,6 @@
 using System;
-using WELTAREL.PrintTicketLib.Device.PrintSettingsData;
-using WELTAREL.PrintTicketLib.Device.PrintTicketSchema.DocumentBindingEdgeSchema;
+using PrintTicketLib.Device.PrintSettingsData;
+using static PrintTicketLib.Device.PrintTicketSchema.DocumentBindingEdgeSchema;
 
 namespace WELTAREL.PreviewDocument.Settings
 {

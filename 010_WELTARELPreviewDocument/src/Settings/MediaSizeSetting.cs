@@ -1,6 +1,6 @@
 using System;
 using System.Windows;
-using WELTAREL.PrintTicketLib.Device.PrintSettingsData;
+using PrintTicketLib.Device.PrintSettingsData;
 
 namespace WELTAREL.PreviewDocument.Settings
 {

@@ -1,4 +1,4 @@
-using WELTAREL.PrintTicketLib.Device.PrintSettingsData;
+using PrintTicketLib.Device.PrintSettingsData;
 
 namespace WELTAREL.PreviewDocument.Settings
 {

@@ -1,6 +1,6 @@
 using System.Windows;
 using System.Collections.ObjectModel;
-using WELTAREL.PrintTicketLib.Device.PrintSettingsData;
+using PrintTicketLib.Device.PrintSettingsData;
 namespace WELTAREL.PreviewDocument.Settings
 {
     /// <summary>

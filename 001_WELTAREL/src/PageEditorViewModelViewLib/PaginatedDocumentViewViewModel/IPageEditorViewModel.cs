@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using WELTAREL.Pagination;
 
 namespace PageEditorViewModelViewLib.PaginatedDocumentViewViewModel
 {
@@ -7,7 +6,7 @@ namespace PageEditorViewModelViewLib.PaginatedDocumentViewViewModel
     /// Exposes the paginated document view model, selection handling and refresh, on top of the
     /// command set.
     /// </summary>
-    public interface IPageEditorViewModel : IPageEditorCommands
+    public partial interface IPageEditorViewModel : IPageEditorCommands
     {
         IPageEditorPaginatedDocumentViewModel PaginatedDocument { get; }
         void ResetSelections();

@@ -5,11 +5,9 @@ using System.Collections.Specialized;
 using System.ComponentModel;
 using System.Windows;
 
-using PageEditorViewModelViewLib.BasicElementViewModels;
 using PageEditorLib;
 using PageEditorSharedDataLib;
 using PrintSettingLibrary;
-using PrintSettingBadgeLib;
 
 namespace PageEditorViewModelViewLib.PaginatedDocumentViewViewModel
 {

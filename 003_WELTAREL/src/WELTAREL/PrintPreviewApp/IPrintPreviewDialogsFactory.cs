@@ -3,32 +3,6 @@ using System.Windows;
 namespace WELTAREL.PrintPreviewApp
 {
     /// <summary>
-    /// The numeric order is implicit from zero, so reordering members changes any stored or
-    /// compared integer values.
-    /// </summary>
-    public enum EPrintPreviewDialog : int
-    {
-        MergeJobView,
-        GoToSpecifiedPageDialog,
-        ManualZoomDialog,
-        SelectPagesDialog,
-        WarningDetailsDialogView,
-        WarningSettingsView,
-        About
-    }
-    
-    /// <summary>
-    /// Factory for getting dialogs
-    /// </summary>
-    interface IPrintPreviewDialogsFactory
-    {
-        /// <summary>
-        /// Get the wanted dialog.
-        /// </summary>
-        Window GetDialogView(EPrintPreviewDialog dialog);
-    }
-
-    /// <summary>
     /// Factory for getting dialogs
     /// </summary>
     internal class PrintPreviewDialogsFactory : IPrintPreviewDialogsFactory
@@ -45,24 +19,24 @@ namespace WELTAREL.PrintPreviewApp
             Window result = null;
             switch (dialog)
             {
-                case EPrintPreviewDialog.MergeJobView:
+                case EPrintPreviewDialog.MergeJob:
                     // Each call builds a new window; a closed WPF window cannot be shown again, so
                     // instances are never reused.
                     result = new JobListArea.MergeJobView();
                     break;
-                case EPrintPreviewDialog.GoToSpecifiedPageDialog:
+                case EPrintPreviewDialog.GoToPage:
                     result = new Menu_Dialogs.GoToSpecifiedPageDialog();
                     break;
-                case EPrintPreviewDialog.ManualZoomDialog:
+                case EPrintPreviewDialog.SpecifyZoom:
                     result = new Menu_Dialogs.ManualZoomDialog();
                     break;
-                case EPrintPreviewDialog.SelectPagesDialog:
+                case EPrintPreviewDialog.SelectPage:
                     result = new Menu_Dialogs.SelectPagesDialog();
                     break;
-                case EPrintPreviewDialog.WarningDetailsDialogView:
+                case EPrintPreviewDialog.WarningDetails:
                     result = new Warnings.View.WarningDetailsDialogView();
                     break;
-                case EPrintPreviewDialog.WarningSettingsView:
+                case EPrintPreviewDialog.WarningSettings:
                     result = new Warnings.View.WarningSettingsView();
                     break;
                 case EPrintPreviewDialog.About:

@@ -19,6 +19,13 @@ namespace WELTAREL.PrintPreviewApp
     /// </summary>
     public class SingleInstanceApplication : System.Windows.Application
     {
+        // Hidden strings: each value is its own name.
+        private const string msgAEXD_NB_ZWV_8 = "msgAEXD_NB_ZWV_8";
+        private const string msgNXPAK1320M = "msgNXPAK1320M";
+        private const string msgWQUDAZVB333Y = "msgWQUDAZVB333Y";
+        private const string msginfo = "msginfo";
+        private const string usage_mode = "usage_mode";
+
         /// <summary>
         /// PrintPreviewController is the main instance for the PrintPreview application.
         /// </summary>

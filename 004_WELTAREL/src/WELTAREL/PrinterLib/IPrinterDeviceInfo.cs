@@ -7,8 +7,8 @@ using WELTAREL.PreviewDocument.Settings;
 using PrintTicketLib;
 using PrintTicketLib.Device.PrintSettingsData;
 using PrintTicketLib.Device.PrintTicketSchema;
-using PrintTicketLib.Device.PrintTicketSchema.JobFinishSchema;
-using PrintTicketLib.Device.PrintTicketSchema.JobFeedDirectionSchema;
+using static PrintTicketLib.Device.PrintTicketSchema.JobFinishSchema;
+using static PrintTicketLib.Device.PrintTicketSchema.JobFeedDirectionSchema;
 
 namespace WELTAREL.PrinterLib
 {

@@ -1,6 +1,5 @@
 using PrintTicketLib.Device.PrintTicketSchema;
 using PrintTicketLib.Device.PrintSettingsData;
-using PrintTicketLib.Device.PrintSettingsData.JobDataXBDSchema.TypedData;
 
 namespace WELTAREL.PrinterLib
 {

@@ -296,7 +296,7 @@ namespace WELTAREL.PrinterLib
 			// ConvertPaperSizeName then returns names unchanged.
 			customPaperList = cpList;
 			// Let the page media type data convert custom media type names through the driver data.
-			PrintTicketLib.Device.PrintSettingsData.PageMediaTypeData.ConvertCustomMediaTypeMethod = GetDeviceOptionName;
+			global::PrintTicketLib.Device.PrintSettingsData.PageMediaTypeData.ConvertCustomMediaTypeMethod = GetDeviceOptionName;
 		}
 
 		//!< get half paper list from ear
@@ -506,7 +506,7 @@ namespace WELTAREL.PrinterLib
 			trayInfo.TrayName = optionName;
 
 			// Convert media size:
-			PrintTicketLib.Device.PrintSettingsData.PageMediaSizeData mediaSizeData = new PrintTicketLib.Device.PrintSettingsData.PageMediaSizeData();
+			global::PrintTicketLib.Device.PrintSettingsData.PageMediaSizeData mediaSizeData = new global::PrintTicketLib.Device.PrintSettingsData.PageMediaSizeData();
 			SplitDeviceOptionName(input.strPaperSizeOption, out nameSpace, out optionName);
 			mediaSizeData.Namespace = nameSpace;
 			mediaSizeData.PageMediaSize = optionName;
@@ -515,7 +515,7 @@ namespace WELTAREL.PrinterLib
 			trayInfo.MediaSize = mediaSizeData;
 
 			// Convert media type:
-			PrintTicketLib.Device.PrintSettingsData.PageMediaTypeData mediaTypeData = new PrintTicketLib.Device.PrintSettingsData.PageMediaTypeData();
+			global::PrintTicketLib.Device.PrintSettingsData.PageMediaTypeData mediaTypeData = new global::PrintTicketLib.Device.PrintSettingsData.PageMediaTypeData();
 			// Custom media type names are resolved through the custom paper list, which
 			// RetrieveCustomPaperTypeData fills.
 			string customMediaType = ConvertPaperSizeName(input.strMediaTypeOption);
@@ -525,7 +525,7 @@ namespace WELTAREL.PrinterLib
 			trayInfo.MediaType = mediaTypeData;
 
 			// Convert media weight:
-			PrintTicketLib.Device.PrintSettingsData.JobMediaWeightData mediaWeightData = new PrintTicketLib.Device.PrintSettingsData.JobMediaWeightData();
+			global::PrintTicketLib.Device.PrintSettingsData.JobMediaWeightData mediaWeightData = new global::PrintTicketLib.Device.PrintSettingsData.JobMediaWeightData();
 			// A kind not listed here leaves the weight data at its defaults. The ranges 72_80 and
 			// 72_91 overlap.
 			switch (input.eMediaWeight)
@@ -603,7 +603,7 @@ namespace WELTAREL.PrinterLib
 			trayInfo.MediaWeight = mediaWeightData;
 
 			// Convert media color:
-			PrintTicketLib.Device.PrintSettingsData.JobMediaColorData mediaColorData = new PrintTicketLib.Device.PrintSettingsData.JobMediaColorData();
+			global::PrintTicketLib.Device.PrintSettingsData.JobMediaColorData mediaColorData = new global::PrintTicketLib.Device.PrintSettingsData.JobMediaColorData();
 			switch (input.eMediaColor)
 			{
 				case DevModeStructs.MediaColorKind.MediaColorWhite:
@@ -642,16 +642,16 @@ namespace WELTAREL.PrinterLib
 			trayInfo.MediaColor = mediaColorData;
 
 			// Convert media preprinted script:
-			PrintTicketLib.Device.PrintSettingsData.JobMediaPrePunchedData mediaPrePunchedData = new PrintTicketLib.Device.PrintSettingsData.JobMediaPrePunchedData();
+			global::PrintTicketLib.Device.PrintSettingsData.JobMediaPrePunchedData mediaPrePunchedData = new global::PrintTicketLib.Device.PrintSettingsData.JobMediaPrePunchedData();
 			switch (input.eMediaPrePunched)
 			{
 				case DevModeStructs.PrePunchedKind.MediaPrePunchedPunchOFF:
 					mediaPrePunchedData.JobMediaPrePunchedMode =
-						PrintTicketLib.Device.PrintTicketSchema.JobMediaPrePunchedSchema.EJobMediaPrePunchedOption.JOB_OFF;
+						global::PrintTicketLib.Device.PrintTicketSchema.JobMediaPrePunchedSchema.EJobMediaPrePunchedOption.JOB_OFF;
 					break;
 				case DevModeStructs.PrePunchedKind.MediaPrePunchedPunchON:
 					mediaPrePunchedData.JobMediaPrePunchedMode =
-						PrintTicketLib.Device.PrintTicketSchema.JobMediaPrePunchedSchema.EJobMediaPrePunchedOption.JOB_ON;
+						global::PrintTicketLib.Device.PrintTicketSchema.JobMediaPrePunchedSchema.EJobMediaPrePunchedOption.JOB_ON;
 					break;
 				// Unknown leaves the pre-punched mode at its default.
 				case DevModeStructs.PrePunchedKind.MediaPrePunchedUnknown:
@@ -660,18 +660,18 @@ namespace WELTAREL.PrinterLib
 			trayInfo.MediaPrePunched = mediaPrePunchedData;
 
 			// Convert orientation:
-			PrintTicketLib.Device.PrintSettingsData.JobFeedDirectionData fedDirectionData = new PrintTicketLib.Device.PrintSettingsData.JobFeedDirectionData();
+			global::PrintTicketLib.Device.PrintSettingsData.JobFeedDirectionData fedDirectionData = new global::PrintTicketLib.Device.PrintSettingsData.JobFeedDirectionData();
 			switch (input.eOrient)
 			{
 				// Landscape maps to long edge fed and portrait to short edge fed. Unknown keeps
 				// the default.
 				case DevModeStructs.Orientation.OrientLand:
 					fedDirectionData.JobFeedDirectionMode =
-						PrintTicketLib.Device.PrintTicketSchema.JobFeedDirectionSchema.EJobFeedDirectionOption.LONG_EDGE_FED;
+						global::PrintTicketLib.Device.PrintTicketSchema.JobFeedDirectionSchema.EJobFeedDirectionOption.LONG_EDGE_FED;
 					break;
 				case DevModeStructs.Orientation.OrientPort:
 					fedDirectionData.JobFeedDirectionMode =
-						PrintTicketLib.Device.PrintTicketSchema.JobFeedDirectionSchema.EJobFeedDirectionOption.SHORT_EDGE_FED;
+						global::PrintTicketLib.Device.PrintTicketSchema.JobFeedDirectionSchema.EJobFeedDirectionOption.SHORT_EDGE_FED;
 					break;
 				case DevModeStructs.Orientation.OrientUnknown:
 					break;

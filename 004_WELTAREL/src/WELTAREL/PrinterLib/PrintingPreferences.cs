@@ -452,11 +452,11 @@ namespace WELTAREL.PrinterLib
             // which changes the caller's document, and the conversion runs again.
             if(!success)
             {
-                PrintTicketLib.Device.PrintSettingsData.JobFoldingData fold = new PrintTicketLib.Device.PrintSettingsData.JobFoldingData();
+                global::PrintTicketLib.Device.PrintSettingsData.JobFoldingData fold = new global::PrintTicketLib.Device.PrintSettingsData.JobFoldingData();
                 fold.RemoveFrom(publishedPt);
-                PrintTicketLib.Device.PrintSettingsData.PageOutputBinData bin = new PrintTicketLib.Device.PrintSettingsData.PageOutputBinData();
+                global::PrintTicketLib.Device.PrintSettingsData.PageOutputBinData bin = new global::PrintTicketLib.Device.PrintSettingsData.PageOutputBinData();
                 bin.RemoveFrom(publishedPt);
-                PrintTicketLib.Device.PrintSettingsData.JobFinishData job = new PrintTicketLib.Device.PrintSettingsData.JobFinishData();
+                global::PrintTicketLib.Device.PrintSettingsData.JobFinishData job = new global::PrintTicketLib.Device.PrintSettingsData.JobFinishData();
                 job.RemoveFrom(publishedPt);
                 success = documentPropertiesPrintProcessor.ConvertToDevMode(iStream, EDefaultDevmodeType.kUserDefaultDevmode,
                     EPrintTicketScope.kPTJobScope, out printSettingsData.size, out printSettingsData.data, out devPackage);

@@ -9,7 +9,6 @@ using PrintTicketLib;
 using PrintTicketLib.Device.PrintTicketSchema;
 using PrintTicketLib.TalbeDex.Schema;
 using PrintTicketLib.TalbeDex.PrintTicketHandler;
-using PrintTicketLib.PrintTicketData;
 
 namespace PrintTicketLib.TalbeDex
 {

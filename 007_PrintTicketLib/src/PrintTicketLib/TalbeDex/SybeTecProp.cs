@@ -1,6 +1,4 @@
 using System;
-using PrintTicketLib.Schema;
-using PrintTicketLib.PrintTicketData;
 using PrintTicketLib.TalbeDex.Schema;
 
 namespace PrintTicketLib.TalbeDex

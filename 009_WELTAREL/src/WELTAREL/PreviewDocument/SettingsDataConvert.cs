@@ -1,5 +1,4 @@
 using WELTAREL.PrinterLib;
-using WELTAREL.PrinterLib.DeviceOptions.Bookbinding;
 using WELTAREL.PrinterLib.DeviceOptions.Punch;
 using WELTAREL.PreviewDocument.Settings;
 

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
-using PrintPreviewLib;
 using WELTAREL.PreviewDocument;
 using WELTAREL.PreviewAreaControlLib.Data;
 using System.Collections.Specialized;

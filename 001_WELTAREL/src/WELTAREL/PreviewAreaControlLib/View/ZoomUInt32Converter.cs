@@ -2,7 +2,6 @@ using System;
 using System.Windows.Data;
 using System.Windows.Controls;
 using WELTAREL.PreviewAreaControlLib.ViewModel;
-using WELTAREL.PreviewAreaControlLib.Commands;
 
 
 namespace WELTAREL.PreviewAreaControlLib.View

@@ -1,9 +1,7 @@
 using System.Windows;
 
 using WELTAREL.PreviewAreaControlLib.ViewModel.DeviceSimulation;
-using WELTAREL.PreviewAreaControlLib.ViewModel.Sfcp;
 using WELTAREL.PreviewAreaControlLib.ViewModel;
-using WELTAREL.PreviewAreaControlLib.ViewModel.PaginatedDocumentViewViewModel;
 
 namespace WELTAREL.PreviewAreaControlLib.ViewModel
 {

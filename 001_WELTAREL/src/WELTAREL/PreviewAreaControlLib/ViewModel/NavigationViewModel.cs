@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Input;
-using WELTAREL.DeviceSimulation.Log;
 using WELTAREL.PreviewAreaControlLib.Command;
 using WELTAREL.PreviewAreaControlLib.Data;
 using WELTAREL.PreviewAreaControlLib.Model;

@@ -7,8 +7,6 @@ using WELTAREL.PrintPreviewApp.Model;
 using WELTAREL.PrintPreviewApp.PrintSavings.ViewModel;
 using WELTAREL.PrintPreviewApp.Warnings.ViewModel;
 
-using WELTAREL.PreviewAreaControlLib.Commands;
-using WELTAREL.PreviewAreaControlLib.Product;
 
 using WELTAREL.PreviewAreaControlLib.ViewModel;
 

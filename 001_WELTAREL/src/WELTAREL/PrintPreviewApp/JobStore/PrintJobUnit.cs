@@ -6,7 +6,7 @@ using WELTAREL.XpsDocument;
 using System.Windows.Xps.Packaging;
 using System.ComponentModel;
 using WELTAREL.PrintPreviewApp.Model;
-using WELTAREL.PrintPreviewApp.Resource;
+using static WELTAREL.PrintPreviewApp.Resource;
 using WELTAREL.PrinterLib;
 
 namespace WELTAREL.PrintPreviewApp.JobStore

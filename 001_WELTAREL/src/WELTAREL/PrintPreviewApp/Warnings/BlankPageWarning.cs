@@ -2,7 +2,6 @@ using System;
 
 using Localization;
 using WELTAREL.PrintPreview.Localization;
-using WELTAREL.PrintPreviewApp.UI;
 
 namespace WELTAREL.PrintPreviewApp.Warnings
 {

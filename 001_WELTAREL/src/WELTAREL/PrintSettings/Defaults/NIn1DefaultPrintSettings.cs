@@ -1,7 +1,7 @@
 using System;
 
 using PrintTicketLib.TalbeDex;
-using PrintTicketLib.TalbeDex.Schema.NIn1DataSchema;
+using static PrintTicketLib.TalbeDex.Schema.NIn1DataSchema;
 using PrintDefaults;
 
 namespace WELTAREL.PrintSettings.Defaults

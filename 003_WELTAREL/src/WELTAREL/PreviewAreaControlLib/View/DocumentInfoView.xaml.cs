@@ -15,6 +15,9 @@ namespace WELTAREL.PreviewAreaControlLib.View
     [System.Windows.Data.ValueConversion(typeof(System.String), typeof(System.String))]
     public class MediaSizeLabelConverter : System.Windows.Data.IValueConverter
     {
+        // Hidden strings: each value is its own name.
+        private const string msgQE2_M8_JM46 = "msgQE2_M8_JM46";
+
         /// <summary>
         /// Read once per process when the type is first used; later language changes do not update
         /// it.
@@ -50,6 +53,9 @@ namespace WELTAREL.PreviewAreaControlLib.View
     [System.Windows.Data.ValueConversion(typeof(System.String), typeof(System.String))]
     public class CopiesLabelConverter : System.Windows.Data.IValueConverter
     {
+        // Hidden strings: each value is its own name.
+        private const string msgTFD_JB_2VR9 = "msgTFD_JB_2VR9";
+
         /// <summary>
         /// Read once per process when the type is first used, like the media-size label.
         /// </summary>

@@ -4,7 +4,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
 
-using WELTAREL.PrintPreviewApp.General_Model;
 
 namespace WELTAREL.PrintPreviewApp.JobListArea
 {

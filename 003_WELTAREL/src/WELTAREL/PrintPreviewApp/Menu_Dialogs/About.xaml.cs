@@ -2,7 +2,7 @@ using System;
 using System.Windows;
 using WELTAREL.PrintPreview.I18N;
 using WELTAREL.PrintPreview.Localization;
-using WELTAREL.PrintPreviewApp.PrintPreviewController;
+using static WELTAREL.PrintPreviewApp.PrintPreviewController;
 
 namespace WELTAREL.PrintPreviewApp.Menu_Dialogs
 {

@@ -16,6 +16,11 @@ namespace WELTAREL.PrintPreviewApp.Menu_Dialogs
     /// </summary>
     public partial class ManualZoomDialog : Window, IManualZoomDialog
     {
+        // Hidden strings: each value is its own name.
+        private const string D_NUMBER = "D_NUMBER";
+        private const string D_LESSTHANO = "D_LESSTHANO";
+        private const string D_ZERONINE = "D_ZERONINE";
+
         private IStringFormatter formatter;
         private double zoomValueResult;
 

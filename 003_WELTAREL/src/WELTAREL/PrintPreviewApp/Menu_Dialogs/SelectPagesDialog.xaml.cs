@@ -11,6 +11,16 @@ namespace WELTAREL.PrintPreviewApp.Menu_Dialogs
     /// </summary>
     public partial class SelectPagesDialog : Window , ISelectPagesDialog
     {
+        // Hidden strings: each value is its own name.
+        private const string msgAWZ_UV_ME96 = "msgAWZ_UV_ME96";
+        private const string msgDICD_RI2_8F5KY = "msgDICD_RI2_8F5KY";
+        private const string msgENV_X_21LW = "msgENV_X_21LW";
+        private const string msgIK_6K6_0K7F = "msgIK_6K6_0K7F";
+        private const string msgMTM_ON_95AF = "msgMTM_ON_95AF";
+        private const string msgQAT_WN_85ZP = "msgQAT_WN_85ZP";
+        private const string msgQNA_ZW_E0_MJ2 = "msgQNA_ZW_E0_MJ2";
+        private const string msgYUU_90_CDIH = "msgYUU_90_CDIH";
+
         /// <summary>
         /// Holds the last accepted start page; OK_Clicked overwrites it only when the text box
         /// parses as an Int32, so unparsable text keeps the previous value.

@@ -14,6 +14,9 @@ namespace PrintTicketLib.Device.PTHandler
     /// </summary>
     public class JobPerPageSetPTHandler : PrintTicketLib.PTHandler, IPrintTicketHandler<JobPerPageSetCollectionData>
     {
+        // Hidden strings: each value is its own name.
+        private const string KMENGINE_VERSION = "KMENGINE_VERSION";
+
         /// <summary>
         /// Field positions in the comma-separated value; SetPerPage must append the fields in this
         /// same order.

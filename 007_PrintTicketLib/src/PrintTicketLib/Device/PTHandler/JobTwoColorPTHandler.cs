@@ -1,10 +1,8 @@
 using System.Xml;
 using System.Xml.Schema;
 
-using PrintTicket.Diag;
 using PrintTicketLib.Device.PrintTicketSchema;
 using PrintTicketLib.Device.PrintSettingsData;
-using PrintTicketLib.PrintTicketData;
 
 namespace PrintTicketLib.Device.PTHandler
 {

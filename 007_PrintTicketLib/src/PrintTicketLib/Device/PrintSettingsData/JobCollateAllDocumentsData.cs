@@ -2,7 +2,6 @@ using PrintTicketLib.Device.PTHandler;
 using PrintTicketLib.Device.PrintTicketSchema;
 using PrintTicketLib.TalbeDex.PrintTicketHandler;
 using PrintTicketLib.TalbeDex.Schema;
-using PrintTicketLib.Device.PDM;
 
 namespace PrintTicketLib.Device.PrintSettingsData
 {

@@ -5,8 +5,6 @@ using PrintTicketLib.Device.PrintTicketSchema;
 using PrintTicketLib.Device.PTHandler;
 using PrintTicketLib.TalbeDex.PrintTicketHandler;
 using PrintTicketLib.TalbeDex.Schema;
-using PrintTicketLib.Device.Services.DocumentProperties.KMOptionsSheet;
-using PrintTicketLib.Device.PDM;
 
 namespace PrintTicketLib.Device.PrintSettingsData
 {

@@ -1,6 +1,5 @@
 using System;
 using System.Xml;
-using PrintTicketLib.EngineeringTestMode;
 using PrintTicketLib.Device.PrintTicketSchema;
 using PrintTicketLib.Device.PTHandler;
 using PrintTicketHandlers;

@@ -1,9 +1,7 @@
 using System;
 
-using PrintTicket.Diag;
 using PrintTicketLib.Device.PrintTicketSchema;
 using PrintTicketLib.Device.PTHandler;
-using PrintTicketLib.PrintTicketData;
 using System.Xml;
 
 namespace PrintTicketLib.Device.PrintSettingsData

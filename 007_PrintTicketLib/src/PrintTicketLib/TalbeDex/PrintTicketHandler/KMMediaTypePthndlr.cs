@@ -1,6 +1,5 @@
 using System;
 using System.Xml;
-using PrintTicketLib.TalbeDex.PrintSettingsData;
 using PrintTicketLib.TalbeDex.Schema;
 
 namespace PrintTicketLib.TalbeDex.PrintTicketHandler

@@ -6,7 +6,6 @@ using PrintTicketLib.Device.PrintTicketSchema;
 using PrintTicketLib.TalbeDex;
 using PrintTicketLib.Device.PrintSettingsData;
 
-using WELTAREL.PrintProcessor;
 
 
 namespace WELTAREL.PrintTicketLib.Settings

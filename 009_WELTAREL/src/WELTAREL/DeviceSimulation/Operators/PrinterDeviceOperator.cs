@@ -2,10 +2,8 @@ using System;
 using WELTAREL.DeviceSimulation.Pipeline;
 using WELTAREL.XpsDocument;
 using WELTAREL.PreviewDocument;
-using WELTAREL.PreviewDocument.Geometry;
 using WELTAREL.PrinterLib;
 using WELTAREL.PreviewDocument.Settings;
-using WELTAREL.PreviewDocument.Settings.PageLayout;
 
 namespace WELTAREL.DeviceSimulation.Operators
 {

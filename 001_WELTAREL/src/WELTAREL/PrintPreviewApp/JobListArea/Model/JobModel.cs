@@ -1,7 +1,6 @@
 using WELTAREL.PrintPreviewApp.Data;
 using WELTAREL.PrintPreviewApp.JobStore;
 using WELTAREL.PrintPreviewApp.Model;
-using WELTAREL.PrintPreviewApp.Operation;
 using System.Windows;
 
 namespace WELTAREL.PrintPreviewApp.JobListArea.Model

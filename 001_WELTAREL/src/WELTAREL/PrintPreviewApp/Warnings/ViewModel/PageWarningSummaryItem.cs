@@ -1,7 +1,6 @@
 using System;
 
 
-using WELTAREL.PrintPreview.Engine.Warnings;
 using System.ComponentModel;
 using WELTAREL.PrintPreviewApp.Data;
 

@@ -3,13 +3,11 @@ using System.Printing;
 
 using System.ComponentModel;
 
-using WELTAREL.PrintPreview.Engine.PrintTicketLib;
 using WELTAREL.PrintPreview.Localization;
 using WELTAREL.PrintPreview;
 
 using WELTAREL.PrintPreviewApp.Data;
 using WELTAREL.PrintPreviewApp.Warnings;
-using WELTAREL.PrintPreviewApp.Warnings.Data;
 
 namespace WELTAREL.PrintPreviewApp.Warnings.ViewModel
 {

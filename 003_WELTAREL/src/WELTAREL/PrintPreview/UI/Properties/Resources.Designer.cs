@@ -9,6 +9,25 @@ namespace WELTAREL.PrintPreview.UI.Properties {
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "2.0.0.0")]
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
     public class Resources {
+        // Hidden strings: each value is its own name.
+        private const string msgCDY5IHFVWPU5 = "msgCDY5IHFVWPU5";
+        private const string msgCIXVYG99W8RC = "msgCIXVYG99W8RC";
+        private const string msgDT6C6SU7UHSO = "msgDT6C6SU7UHSO";
+        private const string msgFUP417BKSTTV = "msgFUP417BKSTTV";
+        private const string msgGIEGPPYME8X1 = "msgGIEGPPYME8X1";
+        private const string msgHHQQL4AFPKTU = "msgHHQQL4AFPKTU";
+        private const string msgIRG4FYLNPD05 = "msgIRG4FYLNPD05";
+        private const string msgITZYK9X2FPWS = "msgITZYK9X2FPWS";
+        private const string msgLSKYUT3353ZA = "msgLSKYUT3353ZA";
+        private const string msgOIUUXXQD80ZY = "msgOIUUXXQD80ZY";
+        private const string msgPNSN49TBSP08 = "msgPNSN49TBSP08";
+        private const string msgSL2FA7SK9KXW = "msgSL2FA7SK9KXW";
+        private const string msgT5A7K0B2J6WI = "msgT5A7K0B2J6WI";
+        private const string msgWPFRZ4JJ3T4Z = "msgWPFRZ4JJ3T4Z";
+        private const string msgXIL52NAPH8GO = "msgXIL52NAPH8GO";
+        private const string msgYCHAQSPO4XQV = "msgYCHAQSPO4XQV";
+        private const string msgZHSHRDFVMWX0 = "msgZHSHRDFVMWX0";
+
         
         private static global::System.Resources.ResourceManager resourceMan;
         

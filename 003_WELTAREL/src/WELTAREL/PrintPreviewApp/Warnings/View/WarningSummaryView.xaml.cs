@@ -7,7 +7,6 @@ using System.Windows.Input;
 
 using WELTAREL.PrintPreview.Localization;
 using WELTAREL.PrintPreviewApp.Warnings.ViewModel;
-using WELTAREL.PrintPreviewApp.General_View;
 
 
 namespace WELTAREL.PrintPreviewApp.Warnings.View

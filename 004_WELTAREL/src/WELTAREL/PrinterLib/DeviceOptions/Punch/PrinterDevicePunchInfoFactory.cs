@@ -349,12 +349,12 @@ namespace WELTAREL.PrinterLib.DeviceOptions.Punch
         /// <summary>
         /// Convert string array to list of PageMediaTypeData
         /// </summary>
-        private List<PrintTicketLib.Device.PrintSettingsData.PageMediaTypeData> CreatePageMediaTypeDataList(string[] prohibited, IPrinterDeviceUtility printerDeviceUtility)
+        private List<global::PrintTicketLib.Device.PrintSettingsData.PageMediaTypeData> CreatePageMediaTypeDataList(string[] prohibited, IPrinterDeviceUtility printerDeviceUtility)
         {
             // An empty array gives null rather than an empty list.
             if (prohibited.Length > 0)
             {
-                List<PrintTicketLib.Device.PrintSettingsData.PageMediaTypeData> result = new List<PrintTicketLib.Device.PrintSettingsData.PageMediaTypeData>();
+                List<global::PrintTicketLib.Device.PrintSettingsData.PageMediaTypeData> result = new List<global::PrintTicketLib.Device.PrintSettingsData.PageMediaTypeData>();
 
                 foreach (string str in prohibited)
                 {
@@ -370,10 +370,10 @@ namespace WELTAREL.PrinterLib.DeviceOptions.Punch
         /// <summary>
         /// Convert PaperType to PageMediaTypeData
         /// </summary>
-        private PrintTicketLib.Device.PrintSettingsData.PageMediaTypeData CreatePageMediaTypeData(PaperType paperType)
+        private global::PrintTicketLib.Device.PrintSettingsData.PageMediaTypeData CreatePageMediaTypeData(PaperType paperType)
         {
-            PrintTicketLib.Device.PrintSettingsData.PageMediaTypeData result = 
-                new PrintTicketLib.Device.PrintSettingsData.PageMediaTypeData()
+            global::PrintTicketLib.Device.PrintSettingsData.PageMediaTypeData result = 
+                new global::PrintTicketLib.Device.PrintSettingsData.PageMediaTypeData()
                 {
                     PageMediaType = paperType.PaperTypeName,
                     Namespace = paperType.Namespace
@@ -382,10 +382,10 @@ namespace WELTAREL.PrinterLib.DeviceOptions.Punch
             return result;
         }
 
-        private PrintTicketLib.Device.PrintSettingsData.PageMediaSizeData CreatePageMediaSizeData(PaperSize paperSize)
+        private global::PrintTicketLib.Device.PrintSettingsData.PageMediaSizeData CreatePageMediaSizeData(PaperSize paperSize)
         {
-            PrintTicketLib.Device.PrintSettingsData.PageMediaSizeData result =
-                new PrintTicketLib.Device.PrintSettingsData.PageMediaSizeData()
+            global::PrintTicketLib.Device.PrintSettingsData.PageMediaSizeData result =
+                new global::PrintTicketLib.Device.PrintSettingsData.PageMediaSizeData()
                 {
                     PageMediaSize = paperSize.PaperSizeName,
                     Namespace = paperSize.Namespace

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using PrintTicketLib.Device.PrintSettingsData;
-using PrintTicketLib.Device.PrintTicketSchema.JobFinishSchema;
+using static PrintTicketLib.Device.PrintTicketSchema.JobFinishSchema;
 using WELTAREL.PrinterLib.Customize;
 using SheetLimits;
 

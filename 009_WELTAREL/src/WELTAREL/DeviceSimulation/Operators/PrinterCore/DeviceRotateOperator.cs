@@ -9,13 +9,9 @@ using WELTAREL.DeviceSimulation.Operators;
 using WELTAREL.DeviceSimulation.Operators.PrinterCore;
 using WELTAREL.DeviceSimulation.Pipeline;
 using WELTAREL.PreviewDocument;
-using WELTAREL.PreviewDocument.Effects;
 using WELTAREL.PreviewDocument.Settings;
 using WELTAREL.PrinterLib;
 using WELTAREL.PrinterLib.DeviceOptions;
-using WELTAREL.PrinterLib.Drawer;
-using WELTAREL.PrinterLib.PrintTicket;
-using WELTAREL.PrinterLib.PrintTicket.PersistenceObjects;
 using WELTAREL.XpsDocument;
 
 using WELTAREL.PrinterLib.Customize;

@@ -6,7 +6,6 @@ namespace WELTAREL.DeviceSimulation.Operators.PrinterCore
     using global::WELTAREL.PrintPreview;
     using global::WELTAREL.PrintTicketLib.Settings;
     using global::WELTAREL.XpsDocument;
-    using global::WELTAREL.PrintPreview.PreviewRender;
     using global::PrintTicketLib.Device.PrintSettingsData;
     using global::PrintTicketLib.Device.PrintTicketSchema;
     using global::PrintTicketLib.TalbeDex;

@@ -3,7 +3,7 @@ namespace WELTAREL.DeviceSimulation.Operators.PrinterCore
     using FoldProcessing;
     using WELTAREL.PrinterLib;
     using WELTAREL.PreviewDocument.Settings;
-    using global::PrintTicketLib.Device.PrintTicketSchema.DocumentBindingEdgeSchema;
+    using static global::PrintTicketLib.Device.PrintTicketSchema.DocumentBindingEdgeSchema;
 
     /// <summary>
     /// Chooses the rotation, in degrees, and the resulting orientation that map a page laid out for

@@ -1,6 +1,6 @@
 using WELTAREL.PreviewDocument.Settings;
 using WELTAREL.PrinterLib;
-using PrintTicketLib.Device.PrintTicketSchema.DocumentBindingEdgeSchema;
+using static PrintTicketLib.Device.PrintTicketSchema.DocumentBindingEdgeSchema;
 
 namespace WELTAREL.DeviceSimulation.Operators.PrinterCore
 {

@@ -2,7 +2,6 @@ using System.Linq;
 using WELTAREL.PreviewDocument.Settings;
 using PT = PrintTicketLib.Device.PrintTicketSchema;
 using WELTAREL.PrintPreview.Localization;
-using WELTAREL.PrinterLib.DeviceOptions.Bookbinding;
 using System.Windows;
 using WELTAREL.PrinterLib;
 

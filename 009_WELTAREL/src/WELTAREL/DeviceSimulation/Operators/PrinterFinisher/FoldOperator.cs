@@ -8,9 +8,9 @@ using WELTAREL.PrinterLib;
 
 namespace WELTAREL.DeviceSimulation.Operators.PrinterFinisher
 {
-    using PrintTicketLib.Device.PrintSettingsData.JobFoldingData;
-    using PrintTicketLib.Device.PrintTicketSchema.JobFoldingSchema;
-    using PrintTicketLib.Device.PrintSettingsData.JobFeedDirectionData;
+    using static global::PrintTicketLib.Device.PrintSettingsData.JobFoldingData;
+    using static global::PrintTicketLib.Device.PrintTicketSchema.JobFoldingSchema;
+    using static global::PrintTicketLib.Device.PrintSettingsData.JobFeedDirectionData;
 
     /// <summary>
     /// Class defined the Fold operator class method.

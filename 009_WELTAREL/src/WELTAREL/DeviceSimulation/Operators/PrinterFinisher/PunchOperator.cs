@@ -7,7 +7,6 @@ using WELTAREL.PreviewDocument;
 using WELTAREL.PreviewDocument.Settings;
 using WELTAREL.PrinterLib;
 using WELTAREL.PrinterLib.DeviceOptions.Punch;
-using WELTAREL.PrinterLib.PaperPath.PaperOutput.Finisher;
 using WELTAREL.DeviceSimulation.Pipeline;
 using WELTAREL.XpsDocument;
 
