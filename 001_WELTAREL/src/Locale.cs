@@ -1,4 +1,6 @@
 // Hidden strings: the program's own texts for these members are not in the tree, so each value is its member's own name.
+// Except the IDs used as names of raised properties (DisplayModeModel.DisplayMode, StapleAreaViewModel's properties): each
+// equals the property it names (CONVENTIONS.md, hidden strings rule 3).
 internal static class Locale
 {
     internal static string CRSET_ID_10 { get { return "CRSET_ID_10"; } }
@@ -7,22 +9,22 @@ internal static class Locale
     internal static string CRSET_ID_19 { get { return "CRSET_ID_19"; } }
     internal static string CRSET_ID_196 { get { return "CRSET_ID_196"; } }
     internal static string CRSET_ID_197 { get { return "CRSET_ID_197"; } }
-    internal static string CRSET_ID_497 { get { return "CRSET_ID_497"; } }
-    internal static string CRSET_ID_498 { get { return "CRSET_ID_498"; } }
-    internal static string CRSET_ID_499 { get { return "CRSET_ID_499"; } }
-    internal static string CRSET_ID_500 { get { return "CRSET_ID_500"; } }
-    internal static string CRSET_ID_501 { get { return "CRSET_ID_501"; } }
-    internal static string CRSET_ID_502 { get { return "CRSET_ID_502"; } }
-    internal static string CRSET_ID_503 { get { return "CRSET_ID_503"; } }
-    internal static string CRSET_ID_504 { get { return "CRSET_ID_504"; } }
-    internal static string CRSET_ID_505 { get { return "CRSET_ID_505"; } }
-    internal static string CRSET_ID_506 { get { return "CRSET_ID_506"; } }
-    internal static string CRSET_ID_507 { get { return "CRSET_ID_507"; } }
-    internal static string CRSET_ID_508 { get { return "CRSET_ID_508"; } }
-    internal static string CRSET_ID_509 { get { return "CRSET_ID_509"; } }
-    internal static string CRSET_ID_510 { get { return "CRSET_ID_510"; } }
+    internal static string CRSET_ID_497 { get { return "StapleAreaPosition"; } }
+    internal static string CRSET_ID_498 { get { return "StapleAreaWidth"; } }
+    internal static string CRSET_ID_499 { get { return "StapleAreaHeight"; } }
+    internal static string CRSET_ID_500 { get { return "StapleOrientationAngle"; } }
+    internal static string CRSET_ID_501 { get { return "StaplePosition"; } }
+    internal static string CRSET_ID_502 { get { return "StapleLength"; } }
+    internal static string CRSET_ID_503 { get { return "StapleLine"; } }
+    internal static string CRSET_ID_504 { get { return "StaplePoint"; } }
+    internal static string CRSET_ID_505 { get { return "StapleThickness"; } }
+    internal static string CRSET_ID_506 { get { return "PointThickness"; } }
+    internal static string CRSET_ID_507 { get { return "OffSet"; } }
+    internal static string CRSET_ID_508 { get { return "StapleImagePosition"; } }
+    internal static string CRSET_ID_509 { get { return "StapleImageWidth"; } }
+    internal static string CRSET_ID_510 { get { return "StapleImageHeight"; } }
     internal static string CRSET_ID_756 { get { return "CRSET_ID_756"; } }
-    internal static string CRSET_ID_830 { get { return "CRSET_ID_830"; } }
+    internal static string CRSET_ID_830 { get { return "DisplayMode"; } }
     internal static string DeviceOption { get { return "DeviceOption"; } }
     internal static string ErroFeedDirectionNotMatch { get { return "ErroFeedDirectionNotMatch"; } }
     internal static string TrayAutoName { get { return "TrayAutoName"; } }

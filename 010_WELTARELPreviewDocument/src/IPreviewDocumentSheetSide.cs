@@ -26,6 +26,18 @@ namespace WELTAREL.PreviewDocument
         CoverPrint,
         CoverBlank,
         OHP,
-        Blank
+        Blank,
+        /// <summary>
+        /// Front and back covers, post-inserter covers on the front or back, insert sheets,
+        /// sides that take the media type of their pages, and data-only sides, for the finishing
+        /// operators that tell them apart.
+        /// </summary>
+        FrontCover,
+        BackCover,
+        PICoverFront,
+        PICoverBack,
+        InsertSheet,
+        FrontBackSameMediaType,
+        Data
     }
 }

@@ -141,7 +141,26 @@ namespace ChildSheetOffset
             // Dispose(true) is expected to come from the other part of this partial class.
             Dispose(true);
         }
+
+        private void Dispose(bool disposing)
+        {
+            if (disposing && !_isDisposed)
+            {
+                _previewScale.PropertyChanged -= _previewScale_PropertyChanged;
+                _isDisposed = true;
+            }
+        }
         #endregion
+
+        /// <summary>
+        /// A new scale changes the size and position of the erase area.
+        /// </summary>
+        private void _previewScale_PropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
+        {
+            OnPropertyChanged(WidthPropertyName);
+            OnPropertyChanged(HeightPropertyName);
+            OnPropertyChanged(CenterErasePositiontPropertyName);
+        }
 
         #endregion
     }

@@ -67,7 +67,24 @@ namespace ChildSheetOffset
             // Dispose(bool) is not virtual here, and no finalizer suppression is done.
             Dispose(true);
         }
+
+        private void Dispose(bool disposing)
+        {
+            if (disposing && !_disposed)
+            {
+                _scale.PropertyChanged -= new PropertyChangedEventHandler(_scale_PropertyChanged);
+                _disposed = true;
+            }
+        }
         #endregion
+
+        /// <summary>
+        /// The offset grows with the scale.
+        /// </summary>
+        private void _scale_PropertyChanged(object sender, PropertyChangedEventArgs e)
+        {
+            OnPropertyChanged(OffsetPropertyName);
+        }
 
         #endregion
 

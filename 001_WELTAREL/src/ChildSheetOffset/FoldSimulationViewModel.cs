@@ -36,6 +36,35 @@ namespace ChildSheetOffset
             Dispose(true);
         }
 
+        /// <summary>
+        /// The fold setting is switched off when its limit is exceeded; its fold marks are then
+        /// removed from the simulation.
+        /// </summary>
+        private void OnFoldSettingPropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
+        {
+            if (e.PropertyName == FoldSetting.EnabledPropertyName && !_foldSetting.Enabled)
+            {
+                foreach (FoldViewModel fold in _foldSimulations)
+                {
+                    fold.Dispose();
+                }
+                _foldSimulations.Clear();
+            }
+        }
+
+        private void Dispose(bool disposing)
+        {
+            if (disposing && !_disposed)
+            {
+                _foldSetting.PropertyChanged -= OnFoldSettingPropertyChanged;
+                foreach (FoldViewModel fold in _foldSimulations)
+                {
+                    fold.Dispose();
+                }
+                _disposed = true;
+            }
+        }
+
         public AsyncObservableCollection<FoldViewModel> FoldSimulations
         {
             get

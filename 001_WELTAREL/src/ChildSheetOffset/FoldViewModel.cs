@@ -457,6 +457,28 @@ namespace ChildSheetOffset
             // used in the constructor.
             this.PreviewScaleChanged(true);
         }
+
+        /// <summary>
+        /// A new scale changes every scaled value in <see cref="paramList"/>.
+        /// </summary>
+        private void PreviewScaleChanged(object sender, PropertyChangedEventArgs e)
+        {
+            foreach (string propertyName in paramList)
+            {
+                this.OnPropertyChanged(propertyName);
+            }
+        }
+
+        /// <summary>
+        /// Ends the scale subscription made in the constructor.
+        /// </summary>
+        private void PreviewScaleChanged(bool disposing)
+        {
+            if (disposing)
+            {
+                this.previewScale.PropertyChanged -= new PropertyChangedEventHandler(this.PreviewScaleChanged);
+            }
+        }
         #endregion
 
         #endregion

@@ -35,6 +35,22 @@ namespace ChildSheetOffset
             Dispose(true);
         }
 
+        private void OnScalePropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
+        {
+            OnPropertyChanged(WidthPropertyName);
+            OnPropertyChanged(HeightPropertyName);
+            OnPropertyChanged(PositionPropertyName);
+        }
+
+        private void Dispose(bool disposing)
+        {
+            if (disposing && !_disposed)
+            {
+                _scale.PropertyChanged -= OnScalePropertyChanged;
+                _disposed = true;
+            }
+        }
+
         public double Width
         {
             get

@@ -227,6 +227,14 @@ namespace ChildSheetOffset
             this.scale.PropertyChanged -= new PropertyChangedEventHandler(this.OnScalePropertyChanged);
         }
 
+        private void OnScalePropertyChanged(object sender, PropertyChangedEventArgs e)
+        {
+            foreach (string propertyName in scaledPropertyNames)
+            {
+                this.OnPropertyChanged(propertyName);
+            }
+        }
+
         private Point ScalePoint(Point point)
         {
             return new Point(point.X * this.scale.Scale, point.Y * this.scale.Scale);

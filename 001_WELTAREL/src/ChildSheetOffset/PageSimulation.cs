@@ -24,7 +24,7 @@ namespace ChildSheetOffset
 
             // The sheet must carry a MediaSizeSetting, because the as-cast result is dereferenced
             // without a check.
-            MediaSizeSetting msSetting = sheet.Settings.GetSetting(SettingNameEnum.MediaSize) as MediaSizeSetting;
+            MediaSizeSetting msSetting = sheet.Settings.GetSetting(SettingNameEnum.MediaSizeSetting) as MediaSizeSetting;
             Size sheetSize = msSetting.EffectiveMediaSize;
 
             // printable area rect
@@ -75,7 +75,7 @@ namespace ChildSheetOffset
 
         public static BookletPage GetPage1(IPreviewDocumentSheetSide sheetSide, BookletPage[] splitPages)
         {
-            MediaSizeSetting msSetting = sheetSide.Settings.GetSetting(SettingNameEnum.MediaSize) as MediaSizeSetting;
+            MediaSizeSetting msSetting = sheetSide.Settings.GetSetting(SettingNameEnum.MediaSizeSetting) as MediaSizeSetting;
 
             // Any orientation other than portrait reverses which split page counts as the first.
             if (msSetting.MediaOrientation != OrientationEnum.Portrait)
@@ -90,7 +90,7 @@ namespace ChildSheetOffset
 
         public static BookletPage GetPage2(IPreviewDocumentSheetSide sheetSide, BookletPage[] splitPages)
         {
-            MediaSizeSetting msSetting = sheetSide.Settings.GetSetting(SettingNameEnum.MediaSize) as MediaSizeSetting;
+            MediaSizeSetting msSetting = sheetSide.Settings.GetSetting(SettingNameEnum.MediaSizeSetting) as MediaSizeSetting;
 
             if (msSetting.MediaOrientation != OrientationEnum.Portrait)
             {
@@ -100,6 +100,83 @@ namespace ChildSheetOffset
             {
                 return splitPages[1];
             }
+        }
+
+        /// <summary>
+        /// The printable area set on the sheet side, or the whole sheet when none is set.
+        /// </summary>
+        public static Rect GetPrintableArea(IPreviewDocumentSheetSide sheetSide, BookletPage[] logicalPages)
+        {
+            PrintableAreaSetting printableAreaSetting = sheetSide.Settings.GetSetting(SettingNameEnum.PrintableAreaSetting) as PrintableAreaSetting;
+            if (printableAreaSetting != null)
+            {
+                return printableAreaSetting.PrintableArea;
+            }
+
+            MediaSizeSetting msSetting = sheetSide.Settings.GetSetting(SettingNameEnum.MediaSizeSetting) as MediaSizeSetting;
+            return new Rect(msSetting.EffectiveMediaSize);
+        }
+
+        /// <summary>
+        /// The part of the folded sheet that shows: page 1 takes the first half (the left half of a
+        /// landscape sheet, the top half of a portrait one) and page 2 the second. The whole sheet
+        /// shows when both halves have a page, one half when only it has one. A page counts when its
+        /// entry is set and, unless blankPages, when it has a page image.
+        /// </summary>
+        public static Rect GetVisibleArea(IPreviewDocumentSheetSide sheetSide, BookletPage[] logicalPages, bool blankPages)
+        {
+            MediaSizeSetting msSetting = sheetSide.Settings.GetSetting(SettingNameEnum.MediaSizeSetting) as MediaSizeSetting;
+            Size sheetSize = msSetting.EffectiveMediaSize;
+
+            BookletPage page1 = PageSimulation.GetPage1(sheetSide, logicalPages);
+            BookletPage page2 = PageSimulation.GetPage2(sheetSide, logicalPages);
+            bool hasPage1 = page1 != null && (blankPages || page1.PreviewPage != null);
+            bool hasPage2 = page2 != null && (blankPages || page2.PreviewPage != null);
+
+            Rect firstHalf;
+            Rect secondHalf;
+            if (msSetting.MediaOrientation == OrientationEnum.Landscape)
+            {
+                firstHalf = new Rect(0d, 0d, sheetSize.Width / 2, sheetSize.Height);
+                secondHalf = new Rect(sheetSize.Width / 2, 0d, sheetSize.Width / 2, sheetSize.Height);
+            }
+            else
+            {
+                firstHalf = new Rect(0d, 0d, sheetSize.Width, sheetSize.Height / 2);
+                secondHalf = new Rect(0d, sheetSize.Height / 2, sheetSize.Width, sheetSize.Height / 2);
+            }
+
+            if (hasPage1 && !hasPage2)
+            {
+                return firstHalf;
+            }
+            if (hasPage2 && !hasPage1)
+            {
+                return secondHalf;
+            }
+            return new Rect(sheetSize);
+        }
+
+        /// <summary>
+        /// The image of the first page that has one (entry 0, else entry 1), placed at position
+        /// with the given size.
+        /// </summary>
+        public static object CreateFirstPageVisual(BookletPage[] logicalPages, Point position, Size size, PreviewScale scale)
+        {
+            IPreviewPage page = logicalPages[0] != null && logicalPages[0].PreviewPage != null ? logicalPages[0].PreviewPage : logicalPages[1].PreviewPage;
+
+            RotationSetting rotationSetting = page.Settings.GetSetting(SettingNameEnum.RotationSetting) as RotationSetting;
+            double rotationAngle = rotationSetting != null ? rotationSetting.RotationAngle : 0d;
+
+            return new SheetImageViewModel(
+                page.GetXpsPackageReaderDelegate,
+                new WELTAREL.Rasterizer.FixedPageSpecifier(page.GetXpsPackageReaderDelegate, page.FixedPageUri),
+                size,
+                position,
+                0d,
+                rotationAngle,
+                scale,
+                new Point());
         }
 
         /// <summary>

@@ -70,5 +70,19 @@ namespace ChildSheetOffset
 		}
 
 		#endregion
+
+		private void OnScalePropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
+		{
+			this.OnPropertyChanged(OffsetPropertyName);
+		}
+
+		private void OnDispose(bool disposing)
+		{
+			if (disposing && !this.mDisposed)
+			{
+				this.mScale.PropertyChanged -= this.OnScalePropertyChanged;
+				this.mDisposed = true;
+			}
+		}
 	}
 }

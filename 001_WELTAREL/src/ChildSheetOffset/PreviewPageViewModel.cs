@@ -135,6 +135,23 @@ namespace ChildSheetOffset
             Dispose(true);
         }
 
+        private void OnScalePropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
+        {
+            OnPropertyChanged(ScalePropertyName);
+            OnPropertyChanged(WidthPropertyName);
+            OnPropertyChanged(HeightPropertyName);
+            OnPropertyChanged(PositionPropertyName);
+        }
+
+        private void Dispose(bool disposing)
+        {
+            if (disposing && !_disposed)
+            {
+                _scale.PropertyChanged -= OnScalePropertyChanged;
+                _disposed = true;
+            }
+        }
+
         private GetXpsPackageReaderDelegate _getXpsReaderDelegate;
 
         private IFixedPageSpecifier _page1;

@@ -33,6 +33,35 @@ namespace ChildSheetOffset
             Dispose(true);
         }
 
+        /// <summary>
+        /// The punch setting is switched off when its limit is exceeded; its holes are then removed
+        /// from the simulation.
+        /// </summary>
+        private void OnPunchSettingPropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
+        {
+            if (e.PropertyName == PunchedHoleSetting.EnabledPropertyName && !_punchSetting.Enabled)
+            {
+                foreach (PunchedHoleViewModel hole in _punchSimulations)
+                {
+                    hole.Dispose();
+                }
+                _punchSimulations.Clear();
+            }
+        }
+
+        private void Dispose(bool disposing)
+        {
+            if (disposing && !_disposed)
+            {
+                _punchSetting.PropertyChanged -= OnPunchSettingPropertyChanged;
+                foreach (PunchedHoleViewModel hole in _punchSimulations)
+                {
+                    hole.Dispose();
+                }
+                _disposed = true;
+            }
+        }
+
         public SimulationInfoCollection ChildSimulations
         {
             get

@@ -131,5 +131,22 @@ namespace ChildSheetOffset
 		{
 			OnDispose(true);
 		}
+
+		private void OnScalePropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
+		{
+			foreach (string propertyName in relatedPropertyNames)
+			{
+				this.OnPropertyChanged(propertyName);
+			}
+		}
+
+		private void OnDispose(bool disposing)
+		{
+			if (disposing && !this.mDisposed)
+			{
+				this.mScale.PropertyChanged -= this.OnScalePropertyChanged;
+				this.mDisposed = true;
+			}
+		}
 	}
 }

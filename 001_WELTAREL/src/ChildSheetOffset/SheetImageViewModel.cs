@@ -217,5 +217,26 @@ namespace ChildSheetOffset
 		}
 
 		#endregion
+
+		/// <summary>
+		/// A new scale changes every scaled value, so their bindings are refreshed.
+		/// </summary>
+		private void OnScalePropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
+		{
+			this.OnPropertyChanged(ScalePropertyName);
+			this.OnPropertyChanged(WidthPropertyName);
+			this.OnPropertyChanged(HeightPropertyName);
+			this.OnPropertyChanged(PositionPropertyName);
+			this.OnPropertyChanged(ImageShiftPropertyName);
+		}
+
+		private void OnDispose(bool disposing)
+		{
+			if (disposing && !this.mDisposed)
+			{
+				this.mScale.PropertyChanged -= this.OnScalePropertyChanged;
+				this.mDisposed = true;
+			}
+		}
 	}
 }

@@ -12,12 +12,12 @@ namespace ChildSheetOffset
 
     partial class SimulatedSheet : SimulationInfoCollection, IDisposable
     {
-        public static string WidthPropertyName = Localization.StringResources.WidthPropertyName();
-        public static string HeightPropertyName = Localization.StringResources.HeightPropertyName();
-        public static string ContentOffsetPropertyName = Localization.StringResources.ContentOffsetPropertyName();
-        public static string PrintableAreaPropertyName = Localization.StringResources.PrintableAreaPropertyName();
-        public static string PageInfoPropertyName = Localization.StringResources.PageInfoPropertyName();
-        public static string VisibleAreaPropertyName = Localization.StringResources.VisibleAreaPropertyName();
+        public static string WidthPropertyName = global::Localization.StringResources.WidthPropertyName();
+        public static string HeightPropertyName = global::Localization.StringResources.HeightPropertyName();
+        public static string ContentOffsetPropertyName = global::Localization.StringResources.ContentOffsetPropertyName();
+        public static string PrintableAreaPropertyName = global::Localization.StringResources.PrintableAreaPropertyName();
+        public static string PageInfoPropertyName = global::Localization.StringResources.PageInfoPropertyName();
+        public static string VisibleAreaPropertyName = global::Localization.StringResources.VisibleAreaPropertyName();
 
         private Size sheetSize;
         private PreviewScale scale;
@@ -129,6 +129,27 @@ namespace ChildSheetOffset
         public void Dispose()
         {
             this.Dispose(true);
+        }
+
+        /// <summary>
+        /// A new scale changes every scaled size, so their bindings are refreshed.
+        /// </summary>
+        private void OnScalePropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
+        {
+            this.OnPropertyChanged(new System.ComponentModel.PropertyChangedEventArgs(WidthPropertyName));
+            this.OnPropertyChanged(new System.ComponentModel.PropertyChangedEventArgs(HeightPropertyName));
+            this.OnPropertyChanged(new System.ComponentModel.PropertyChangedEventArgs(ContentOffsetPropertyName));
+            this.OnPropertyChanged(new System.ComponentModel.PropertyChangedEventArgs(PrintableAreaPropertyName));
+            this.OnPropertyChanged(new System.ComponentModel.PropertyChangedEventArgs(VisibleAreaPropertyName));
+        }
+
+        private void Dispose(bool disposing)
+        {
+            if (disposing && !this.isDisposed)
+            {
+                this.scale.PropertyChanged -= this.OnScalePropertyChanged;
+                this.isDisposed = true;
+            }
         }
     }
 }

@@ -207,6 +207,28 @@ namespace ChildSheetOffset
             // Disposal goes through the same handler as scale changes.
             ValueChangedEvent(true);
         }
+
+        /// <summary>
+        /// A new scale changes every value named in <see cref="EnvList"/>.
+        /// </summary>
+        private void ValueChangedEvent(object sender, System.ComponentModel.PropertyChangedEventArgs e)
+        {
+            foreach (string propertyName in EnvList)
+            {
+                OnPropertyChanged(propertyName);
+            }
+        }
+
+        /// <summary>
+        /// Ends the scale subscription made in the constructor.
+        /// </summary>
+        private void ValueChangedEvent(bool disposing)
+        {
+            if (disposing)
+            {
+                this.scale.PropertyChanged -= new System.ComponentModel.PropertyChangedEventHandler(ValueChangedEvent);
+            }
+        }
         #endregion
 
         #region Icon

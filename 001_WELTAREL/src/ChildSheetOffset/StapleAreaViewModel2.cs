@@ -22,6 +22,11 @@ namespace ChildSheetOffset
         /// </summary>
         private const double StapleObject_X_To_Length_Y = 8d;
         private const double StapleObject_Y = 9d;
+        /// <summary>
+        /// Height of the staple mark between the staple line and PointB/PointC, in unscaled units;
+        /// the mark is as high as it is thick.
+        /// </summary>
+        private const double Generic_Thickness = StapleObject_Thickness;
 
         private StapleAreaInfo _stapleArea;
         private PreviewScale _scale;
@@ -326,6 +331,28 @@ namespace ChildSheetOffset
         public void Dispose()
         {
             this.OnScalePropertyChanged(true);
+        }
+
+        /// <summary>
+        /// A new scale changes every value named in <see cref="StapleAreaBindingPropertyList"/>.
+        /// </summary>
+        private void OnScalePropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
+        {
+            foreach (string propertyName in StapleAreaBindingPropertyList)
+            {
+                this.OnPropertyChanged(propertyName);
+            }
+        }
+
+        /// <summary>
+        /// Ends the scale subscription made in the constructor.
+        /// </summary>
+        private void OnScalePropertyChanged(bool disposing)
+        {
+            if (disposing)
+            {
+                this._scale.PropertyChanged -= this.OnScalePropertyChanged;
+            }
         }
         #endregion public methods
         #region StapleAreaModel属性列表，每次在缩放发生变化时候发生的属性变化

@@ -256,10 +256,38 @@ namespace ChildSheetOffset
                                                                         StapleImageWidthPropertyName,
                                                                         StapleImageHeightPropertyName                                                                        
                                                                         };
+        /// <summary>
+        /// Height of the staple legs below the crown; a reversed staple is seen from the other side,
+        /// so its legs point up.
+        /// </summary>
+        private double StapleLegHeight
+        {
+            get { return _IsReverseStaple ? -HEIGHT : HEIGHT; }
+        }
+
+        /// <summary>
+        /// A new scale changes every value named in <see cref="PropertyNames"/>.
+        /// </summary>
+        private void PreviewScalePropertyChangeHandler(object sender, System.ComponentModel.PropertyChangedEventArgs e)
+        {
+            foreach (string propertyName in PropertyNames)
+            {
+                OnPropertyChanged(propertyName);
+            }
+        }
+
         #region IDispose Members
         public void Dispose()
         {
             this.Dispose(true);
+        }
+
+        private void Dispose(bool disposing)
+        {
+            if (disposing)
+            {
+                _PreviewScale.PropertyChanged -= new System.ComponentModel.PropertyChangedEventHandler(PreviewScalePropertyChangeHandler);
+            }
         }
         #endregion
     }

@@ -77,5 +77,54 @@ namespace ChildSheetOffset
 
         #endregion // IDisposable Memmbers
 
+        /// <summary>
+        /// One view model for each staple area: staples seen from the back side show their legs,
+        /// the device's marks on the inner sheets of a staple group a plain line, all others the
+        /// staple mark.
+        /// </summary>
+        private AsyncObservableCollection<object> CreateStapleSimulations()
+        {
+            AsyncObservableCollection<object> stapleSimulations = new AsyncObservableCollection<object>();
+            foreach (StapleAreaInfo stapleArea in this._staple.StapleAreas)
+            {
+                switch (this._staple.InfoType)
+                {
+                    case StapleInfoType.BackStaple:
+                        stapleSimulations.Add(new StapleAreaViewModel3(stapleArea, this._scale, this._reverseStapleImage));
+                        break;
+                    case StapleInfoType.ForDevice:
+                        stapleSimulations.Add(new StapleAreaViewModel(stapleArea, this._scale, this._reverseStapleImage));
+                        break;
+                    default:
+                        stapleSimulations.Add(new StapleAreaViewModel2(stapleArea, this._scale, this._reverseStapleImage));
+                        break;
+                }
+            }
+            return stapleSimulations;
+        }
+
+        /// <summary>
+        /// The staple marks follow the staple setting: they are removed when it is switched off and
+        /// built again when it is switched on.
+        /// </summary>
+        private void OnStaplePropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
+        {
+            if (e.PropertyName == StapleSetting.EnabledPropertyName)
+            {
+                foreach (object stapleArea in this._stapleSimulations)
+                {
+                    ((IDisposable)stapleArea).Dispose();
+                }
+                this._stapleSimulations.Clear();
+                if (this._staple.Enabled)
+                {
+                    foreach (object stapleArea in CreateStapleSimulations())
+                    {
+                        this._stapleSimulations.Add(stapleArea);
+                    }
+                }
+            }
+        }
+
     }
 }

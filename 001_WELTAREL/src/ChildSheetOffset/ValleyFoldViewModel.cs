@@ -130,6 +130,15 @@ namespace ChildSheetOffset
             this.scale.PropertyChanged -= new PropertyChangedEventHandler(this.OnScalePropertyChanged);
         }
 
+        private void OnScalePropertyChanged(object sender, PropertyChangedEventArgs e)
+        {
+            this.OnPropertyChanged(StartPointPropertyName);
+            this.OnPropertyChanged(EndPointPropertyName);
+            this.OnPropertyChanged(ScalePropertyName);
+            this.OnPropertyChanged(ValleyFoldShadowHeightPropertyName);
+            this.OnPropertyChanged(ValleyFoldShadowWidthPropertyName);
+        }
+
         private bool IsHorizontalFold()
         {
             return Math.Abs(this.endPoint.X - this.startPoint.X) > Math.Abs(this.endPoint.Y - this.startPoint.Y);

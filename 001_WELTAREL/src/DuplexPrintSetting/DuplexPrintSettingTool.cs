@@ -9,7 +9,7 @@ namespace DuplexPrintSetting
     /// </summary>
     internal class DuplexPrintSettingTool : PrintSettingTool2
     {
-        public DuplexPrintSettingTool(PrintSettingId id, PrintTicketLevel ptLevel, IPrintSettingToolApplyDelegate duplexTypeApply, IPrintSettingToolIsAppliedDelegate duplexTypeIsApplied, IPrintSettingToolRemoveDelegate duplexTypeRemove) : base(id, ptLevel, PageDuplexSchema.EDuplexOption.OneSided, duplexTypeApply, duplexTypeIsApplied, duplexTypeRemove)
+        public DuplexPrintSettingTool(PrintSettingId id, PrintTicketLevel ptLevel, IPrintSettingToolApplyDelegate duplexTypeApply, IPrintSettingToolIsAppliedDelegate duplexTypeIsApplied, IPrintSettingToolRemoveDelegate duplexTypeRemove) : base(id, ptLevel, PageDuplexSchema.EDuplexOption.Simplex, duplexTypeApply, duplexTypeIsApplied, duplexTypeRemove)
         {
         }
     }

@@ -148,7 +148,7 @@ namespace DuplexPrintSetting
         /// <param name="duplexTypeRemove">function used to remove page level settings</param>
         public DuplexPrintSettingTool2(PrintSettingId id, PrintTicketLevel ptLevel,
             IPrintSettingToolApplyDelegate duplexTypeApply, IPrintSettingToolIsAppliedDelegate duplexTypeIsApplied, IPrintSettingToolRemoveDelegate duplexTypeRemove)
-            : base(id, ptLevel, PageDuplexSchema.EDuplexOption.OneSided, duplexTypeApply, duplexTypeIsApplied, duplexTypeRemove)
+            : base(id, ptLevel, PageDuplexSchema.EDuplexOption.Simplex, duplexTypeApply, duplexTypeIsApplied, duplexTypeRemove)
         {
         }
     }

@@ -1,10 +1,14 @@
 // Hidden strings: the program's own texts for these members are not in the tree, so each value is its member's own name.
+// Except the names of view-model properties raised in change notifications (SimulatedSheet's *PropertyName, PageRegionViewModel's
+// regions, the page editor's PageSelectionCursor and PageNumber, DeviceWarningSummaryItem's IsVisited): each equals the
+// property it names (CONVENTIONS.md, hidden strings rule 3).
 namespace Localization
 {
     internal static class StringResources
     {
-        internal static string ASR_PageEditorLib_PageEditorLib_PageSelectionCursor() { return "ASR_PageEditorLib_PageEditorLib_PageSelectionCursor"; }
+        internal static string ASR_PageEditorLib_PageEditorLib_PageSelectionCursor() { return "PageSelectionCursor"; }
         internal static string BadgeSeparator() { return "BadgeSeparator"; }
+        internal static string ContentOffsetPropertyName() { return "ContentOffset"; }
         internal static string DebugOutputBadgeCollectionTag() { return "DebugOutputBadgeCollectionTag"; }
         internal static string DebugOutputCollectionTagEndBracket() { return "DebugOutputCollectionTagEndBracket"; }
         internal static string DebugOutputDataTag() { return "DebugOutputDataTag"; }
@@ -31,16 +35,17 @@ namespace Localization
         internal static string GUI_Q_FinishingWarningsIgnore() { return "GUI_Q_FinishingWarningsIgnore"; }
         internal static string GUI_Q_HardRenderFailure() { return "GUI_Q_HardRenderFailure"; }
         internal static string GroupIdSeparator() { return "GroupIdSeparator"; }
+        internal static string HeightPropertyName() { return "Height"; }
         internal static string ImmGroupId() { return "ImmGroupId"; }
         internal static string Key_PageEditor_ArgumentNull { get { return "Key_PageEditor_ArgumentNull"; } }
-        internal static string Key_PageEditor_PageNumber { get { return "Key_PageEditor_PageNumber"; } }
+        internal static string Key_PageEditor_PageNumber { get { return "PageNumber"; } }
         internal static string Key_PageEditor_PageStatus { get { return "Key_PageEditor_PageStatus"; } }
         internal static string Key_PageEditor_SubmittedState { get { return "Key_PageEditor_SubmittedState"; } }
         internal static string Key_PageEditor_WarningNumberSummary { get { return "Key_PageEditor_WarningNumberSummary"; } }
-        internal static string LowerClipRegionLowerLeft() { return "LowerClipRegionLowerLeft"; }
-        internal static string LowerClipRegionLowerRight() { return "LowerClipRegionLowerRight"; }
-        internal static string LowerClipRegionUpperLeft() { return "LowerClipRegionUpperLeft"; }
-        internal static string LowerClipRegionUpperRight() { return "LowerClipRegionUpperRight"; }
+        internal static string LowerClipRegionLowerLeft() { return "LowerClipRegion_LowerLeft"; }
+        internal static string LowerClipRegionLowerRight() { return "LowerClipRegion_LowerRight"; }
+        internal static string LowerClipRegionUpperLeft() { return "LowerClipRegion_UpperLeft"; }
+        internal static string LowerClipRegionUpperRight() { return "LowerClipRegion_UpperRight"; }
         internal static string NbBrochureSubGroupId() { return "NbBrochureSubGroupId"; }
         internal static string NbGroupId() { return "NbGroupId"; }
         internal static string NbPairSubGroupId() { return "NbPairSubGroupId"; }
@@ -52,15 +57,17 @@ namespace Localization
         internal static string NullBadgedDocumentException() { return "NullBadgedDocumentException"; }
         internal static string PRINT_TICKET_PAGEEDITOR_PAGEEDITORPRINTTICKET_NEWPARTPRINTTICKETOBJECTMUSTBENOTNULLS { get { return "PRINT_TICKET_PAGEEDITOR_PAGEEDITORPRINTTICKET_NEWPARTPRINTTICKETOBJECTMUSTBENOTNULLS"; } }
         internal static string PRINT_TICKET_PAGEEDITOR_PAGEEDITORPRINTTICKET_PAGEMUSTBEINCLUDEDINPREVIEWDOCUMENT { get { return "PRINT_TICKET_PAGEEDITOR_PAGEEDITORPRINTTICKET_PAGEMUSTBEINCLUDEDINPREVIEWDOCUMENT"; } }
-        internal static string PROPERTY_NAME_IS_VISITED { get { return "PROPERTY_NAME_IS_VISITED"; } }
-        internal static string PageRegionLowerLeft() { return "PageRegionLowerLeft"; }
-        internal static string PageRegionLowerRight() { return "PageRegionLowerRight"; }
-        internal static string PageRegionUpperLeft() { return "PageRegionUpperLeft"; }
-        internal static string PageRegionUpperRight() { return "PageRegionUpperRight"; }
-        internal static string RightMarginClipRegionLowerLeft() { return "RightMarginClipRegionLowerLeft"; }
-        internal static string RightMarginClipRegionLowerRight() { return "RightMarginClipRegionLowerRight"; }
-        internal static string RightMarginClipRegionUpperLeft() { return "RightMarginClipRegionUpperLeft"; }
-        internal static string RightMarginClipRegionUpperRight() { return "RightMarginClipRegionUpperRight"; }
+        internal static string PROPERTY_NAME_IS_VISITED { get { return "IsVisited"; } }
+        internal static string PageInfoPropertyName() { return "PageInfo"; }
+        internal static string PageRegionLowerLeft() { return "PageRegion_LowerLeft"; }
+        internal static string PageRegionLowerRight() { return "PageRegion_LowerRight"; }
+        internal static string PageRegionUpperLeft() { return "PageRegion_UpperLeft"; }
+        internal static string PageRegionUpperRight() { return "PageRegion_UpperRight"; }
+        internal static string PrintableAreaPropertyName() { return "PrintableArea"; }
+        internal static string RightMarginClipRegionLowerLeft() { return "RightMarginClipRegion_LowerLeft"; }
+        internal static string RightMarginClipRegionLowerRight() { return "RightMarginClipRegion_LowerRight"; }
+        internal static string RightMarginClipRegionUpperLeft() { return "RightMarginClipRegion_UpperLeft"; }
+        internal static string RightMarginClipRegionUpperRight() { return "RightMarginClipRegion_UpperRight"; }
         internal static string SHEET_NAVIGATION_MODEL_GOTOSHEETSIDE_UNABLETOFINDAVALIDSHEETSIDE { get { return "SHEET_NAVIGATION_MODEL_GOTOSHEETSIDE_UNABLETOFINDAVALIDSHEETSIDE"; } }
         internal static string SR_PageEditorViewModel_NullParameter() { return "SR_PageEditorViewModel_NullParameter"; }
         internal static string SR_WarningSummary_BlankPageInfo() { return "SR_WarningSummary_BlankPageInfo"; }
@@ -71,12 +78,14 @@ namespace Localization
         internal static string StartPoint() { return "StartPoint"; }
         internal static string TransformX() { return "TransformX"; }
         internal static string TransformY() { return "TransformY"; }
-        internal static string UpperClipRegionLowerLeft() { return "UpperClipRegionLowerLeft"; }
-        internal static string UpperClipRegionLowerRight() { return "UpperClipRegionLowerRight"; }
-        internal static string UpperClipRegionUpperLeft() { return "UpperClipRegionUpperLeft"; }
-        internal static string UpperClipRegionUpperRight() { return "UpperClipRegionUpperRight"; }
+        internal static string UpperClipRegionLowerLeft() { return "UpperClipRegion_LowerLeft"; }
+        internal static string UpperClipRegionLowerRight() { return "UpperClipRegion_LowerRight"; }
+        internal static string UpperClipRegionUpperLeft() { return "UpperClipRegion_UpperLeft"; }
+        internal static string UpperClipRegionUpperRight() { return "UpperClipRegion_UpperRight"; }
         internal static string ValleyFoldShadowHeight() { return "ValleyFoldShadowHeight"; }
         internal static string ValleyFoldShadowWidth() { return "ValleyFoldShadowWidth"; }
+        internal static string VisibleAreaPropertyName() { return "VisibleArea"; }
+        internal static string WidthPropertyName() { return "Width"; }
         internal static string attrPrefix() { return "attrPrefix"; }
         internal static string bbc() { return "bbc"; }
         internal static string bcs() { return "bcs"; }

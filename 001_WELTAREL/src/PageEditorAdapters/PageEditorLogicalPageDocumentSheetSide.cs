@@ -114,7 +114,49 @@ namespace PageEditorAdapters
             return m_SheetSideTypes.Contains(type);
         }
 
+        public void Remove(PageEditorDocumentPartType type)
+        {
+            m_SheetSideTypes.Remove(type);
+        }
+
         #endregion Document Part Type
+
+        #region Badges
+
+        private ObservableCollection<IPrintSettingBadge> m_SheetSideBadges = new ObservableCollection<IPrintSettingBadge>();
+
+        public ObservableCollection<IPrintSettingBadge> Badges
+        {
+            get { return m_SheetSideBadges; }
+        }
+
+        public IPrintSettingBadge GetBadge(string printSettingGroupId)
+        {
+            return m_SheetSideBadges.FirstOrDefault(badge => badge.Id.GroupId == printSettingGroupId);
+        }
+
+        /// <summary>
+        /// A badge of the same group replaces the old one in its position.
+        /// </summary>
+        public void AddBadge(IPrintSettingBadge badge)
+        {
+            IPrintSettingBadge oldBadge = GetBadge(badge.Id.GroupId);
+            if (oldBadge == null)
+            {
+                m_SheetSideBadges.Add(badge);
+            }
+            else
+            {
+                m_SheetSideBadges[m_SheetSideBadges.IndexOf(oldBadge)] = badge;
+            }
+        }
+
+        public void RemoveBadge(IPrintSettingBadge badge)
+        {
+            m_SheetSideBadges.Remove(badge);
+        }
+
+        #endregion Badges
 
         #region IPageEditorSheetSide Members
 
@@ -225,7 +267,49 @@ namespace PageEditorAdapters
             return false;
         }
 
+        public void Remove(PageEditorDocumentPartType type)
+        {
+            m_SheetTypes.Remove(type);
+        }
+
         #endregion Document Part Type
+
+        #region Badges
+
+        private ObservableCollection<IPrintSettingBadge> m_SheetBadges = new ObservableCollection<IPrintSettingBadge>();
+
+        public ObservableCollection<IPrintSettingBadge> Badges
+        {
+            get { return m_SheetBadges; }
+        }
+
+        public IPrintSettingBadge GetBadge(string printSettingGroupId)
+        {
+            return m_SheetBadges.FirstOrDefault(badge => badge.Id.GroupId == printSettingGroupId);
+        }
+
+        /// <summary>
+        /// A badge of the same group replaces the old one in its position.
+        /// </summary>
+        public void AddBadge(IPrintSettingBadge badge)
+        {
+            IPrintSettingBadge oldBadge = GetBadge(badge.Id.GroupId);
+            if (oldBadge == null)
+            {
+                m_SheetBadges.Add(badge);
+            }
+            else
+            {
+                m_SheetBadges[m_SheetBadges.IndexOf(oldBadge)] = badge;
+            }
+        }
+
+        public void RemoveBadge(IPrintSettingBadge badge)
+        {
+            m_SheetBadges.Remove(badge);
+        }
+
+        #endregion Badges
 
     }
 }

@@ -99,5 +99,26 @@ namespace PageEditorAdapters
                 this.pageUriSettings.Add(pageUri, new PageLevelSettings());
             }
         }
+
+        // Delete
+        public void DeletePageLevelSettings(Uri pageUri)
+        {
+            IPageLevelSettings settings = this.GetPageLevelSettings(pageUri);
+
+            if (settings != null)
+            {
+                settings.Deleted = true;
+            }
+        }
+
+        public void UndeletePageLevelSettings(Uri pageUri)
+        {
+            IPageLevelSettings settings = this.GetPageLevelSettings(pageUri);
+
+            if (settings != null)
+            {
+                settings.Deleted = false;
+            }
+        }
     }
 }

@@ -81,6 +81,35 @@ namespace PageEditorAdapters
             _types.Remove(type);
         }
 
+        public PageEditorSharedDataLib.IPrintSettingBadge GetBadge(string printSettingGroupId)
+        {
+            foreach (PageEditorSharedDataLib.IPrintSettingBadge badge in _badges)
+            {
+                if (badge.Id.GroupId == printSettingGroupId)
+                {
+                    return badge;
+                }
+            }
+            return null;
+        }
+
+        public void AddBadge(PageEditorSharedDataLib.IPrintSettingBadge badge)
+        {
+            _badges.Add(badge);
+        }
+
+        public void RemoveBadge(PageEditorSharedDataLib.IPrintSettingBadge badge)
+        {
+            _badges.Remove(badge);
+        }
+
+        /// <summary>
+        /// Does nothing: the page receives no tool (see CanReceiveTool).
+        /// </summary>
+        public void AddPrintSettingTool(PageEditorSharedDataLib.IPrintSettingTool tool)
+        {
+        }
+
         /// <summary>
         /// Always refuses, so no tool can be applied to this page.
         /// </summary>

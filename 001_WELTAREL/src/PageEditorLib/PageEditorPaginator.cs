@@ -465,7 +465,7 @@ namespace PageEditorLib
                         {
                             performSheetSideSwitchActions();
                         }
-                        else if (mLogicalPageLocation == EPageEditorPageLocation.SameSheet)
+                        else if (mLogicalPageLocation == EPageEditorPageLocation.SameSheetSide)
                         {
                             performSameSheetActions();
                         }

@@ -13,7 +13,7 @@ namespace PrintDefaults
         public DuplexDefaultSettings()
             : base(new KMPageDuplexData())
         {
-            duplexData.Duplex = EDuplexOption.TwoSided;
+            duplexData.Duplex = EDuplexOption.Duplex;
         }
     }
 }

@@ -702,8 +702,8 @@ namespace PrintPreviewPaginatorLib
                         && previous.PerPageSettings.HasDuplexSetting)
                     {
 
-                        if ((current.PerPageSettings.DuplexType == EDuplexOption.TwoSided)
-                            && (previous.PerPageSettings.DuplexType == EDuplexOption.TwoSided))
+                        if ((current.PerPageSettings.DuplexType == EDuplexOption.Duplex)
+                            && (previous.PerPageSettings.DuplexType == EDuplexOption.Duplex))
                         {
                             if (trayMatch)
                             {

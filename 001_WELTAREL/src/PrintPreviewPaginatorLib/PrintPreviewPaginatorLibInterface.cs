@@ -35,7 +35,9 @@ namespace PrintPreviewPaginatorLib
     /// <summary>On on the next sheet side.</summary>
     NextSheetSide,
     /// <summary>On the next sheet.</summary>
-    NextSheet
+    NextSheet,
+    /// <summary>No placement could be decided.</summary>
+    None
   }
 
   /// <summary>
@@ -88,6 +90,14 @@ namespace PrintPreviewPaginatorLib
     /// The print settings used.
     /// </summary>
     XmlDocument Settings { get; }
+  }
+
+  /// <summary>
+  /// A print side handed to PrintPreviewPaginator: the pages of one side, classified by the
+  /// print settings of the side.
+  /// </summary>
+  public interface IPrintSide : ISettingContainer
+  {
   }
 
   /// <summary>

@@ -102,7 +102,7 @@ namespace DorviVan
                     // EndInvoke blocks right away, so the rasterizing runs as though it were
                     // called directly.
                     IXpsRasterizeResult XpsRasterizerResult = GetXpsRasterizerResultEvent.EndInvoke(GetXpsRasterizerResult);
-                    if (XpsRasterizerResult.ResultType == XpsRipResults.Ripped)
+                    if (XpsRasterizerResult.ResultType == XpsRipResults.XPSRIP_SUCCESS)
                     {
                         try
                         {

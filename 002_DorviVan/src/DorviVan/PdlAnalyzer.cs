@@ -96,7 +96,9 @@ namespace DorviVan
 						//外印警告用の処理 (ノードの書き込み)
 						if (parameter.bOverflow)
 						{
-							xw.WriteStartElement(reader.LocalName);
+							// The element keeps its namespace, so the page's own xmlns attribute,
+							// copied below, declares the same one.
+							xw.WriteStartElement(reader.Prefix, reader.LocalName, reader.NamespaceURI);
 							//エレメントのすべての属性に対してループを回す
 							while (reader.MoveToNextAttribute())
 							{

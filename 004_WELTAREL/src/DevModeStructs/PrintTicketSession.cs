@@ -48,7 +48,7 @@ namespace DevModeStructs
         {
             mLastError = provider.PTOpenProvider(
                 this.mPrinterName
-                , 1U
+                , 1
                 , out this.mPrinter
                 );
             return this.CheckResult(mLastError);

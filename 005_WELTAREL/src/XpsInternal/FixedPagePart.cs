@@ -94,6 +94,14 @@ out IntPtr ppUnk
             ppWriteStream = new PrintWriteStreamAdapter(new PrintWriteStreamDelegate(WriteStream));
         }
 
+        /// <summary>
+        /// Receives the bytes written through GetWriteStream; they become the page's content.
+        /// </summary>
+        private void WriteStream(Stream stream)
+        {
+            this.stream = stream;
+        }
+
         public void SetPrintTicket(IPartPrintTicket pPrintTicket)
         {
             _fixedpagepartprintTicket = pPrintTicket;

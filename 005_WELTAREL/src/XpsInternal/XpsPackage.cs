@@ -355,7 +355,6 @@ namespace XpsInternal
                             return ret;
                         }
                     }
-                    break;
                 }
             }
 
@@ -382,7 +381,6 @@ namespace XpsInternal
                             return ret;
                         }
                     }
-                    break;
                 }
             }
 

@@ -7,7 +7,7 @@ namespace XpsPackages
     /// <summary>
     /// Allows XpsRip to iterate across all components required to rasterize a specific XPS fixed page
     /// </summary>
-    internal class UtilityPartIterator : IXpsPartIterator
+    internal class UtilityPartIterator : WELTAREL.Rasterizer.XpsUtilities.IXpsPartIterator
     {
         private IXpsPackageReader m_iXpsPackageReader = null;
         private Uri[] m_aXpsPartUris = null;

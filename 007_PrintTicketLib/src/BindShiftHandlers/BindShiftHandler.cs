@@ -56,5 +56,105 @@ namespace BindShiftHandlers
         }
 
         #endregion
+
+        #region Private methods
+        // Each option is read from its devmode feature; a missing or unknown option gives the Min
+        // value of its enum.
+        private KMBindShiftSchema.EBindShiftOption GetBindShiftOption()
+        {
+            string strOption;
+            GetFeatureOptionValue(KMBindShiftSchema.BIND_SHIFT_FEATURE, out strOption);
+            StripNamespacePrefix(ref strOption);
+            for (int i = 0; i < KMBindShiftSchema.BIND_SHIFT_FEATURE_OPTIONS.Length; i++)
+            {
+                if (strOption == KMBindShiftSchema.BIND_SHIFT_FEATURE_OPTIONS[i])
+                {
+                    return (KMBindShiftSchema.EBindShiftOption)i;
+                }
+            }
+            return KMBindShiftSchema.EBindShiftOption.EBindShiftOptionMin;
+        }
+
+        private KMBindShiftSchema.EBindShiftModeOption GetBindShiftModeOption()
+        {
+            string strOption;
+            GetFeatureOptionValue(KMBindShiftSchema.BIND_SHIFT_MODE, out strOption);
+            StripNamespacePrefix(ref strOption);
+            for (int i = 0; i < KMBindShiftSchema.BIND_SHIFT_MODE_OPTIONS.Length; i++)
+            {
+                if (strOption == KMBindShiftSchema.BIND_SHIFT_MODE_OPTIONS[i])
+                {
+                    return (KMBindShiftSchema.EBindShiftModeOption)i;
+                }
+            }
+            return KMBindShiftSchema.EBindShiftModeOption.EBindShiftModeOptionMin;
+        }
+
+        private KMBindShiftSchema.EBindShiftUnitOption GetBindShiftUnitOption()
+        {
+            string strOption;
+            GetFeatureOptionValue(KMBindShiftSchema.BIND_SHIFT_UNIT, out strOption);
+            StripNamespacePrefix(ref strOption);
+            for (int i = 0; i < KMBindShiftSchema.BIND_SHIFT_UNIT_OPTIONS.Length; i++)
+            {
+                if (strOption == KMBindShiftSchema.BIND_SHIFT_UNIT_OPTIONS[i])
+                {
+                    return (KMBindShiftSchema.EBindShiftUnitOption)i;
+                }
+            }
+            return KMBindShiftSchema.EBindShiftUnitOption.EBindShiftUnitOptionMin;
+        }
+
+        private KMBindShiftSchema.EBindShiftSameLengthOption GetBindShiftSameLengthModeOption()
+        {
+            string strOption;
+            GetFeatureOptionValue(KMBindShiftSchema.BIND_SHIFT_SAME_LENGTH, out strOption);
+            StripNamespacePrefix(ref strOption);
+            for (int i = 0; i < KMBindShiftSchema.BIND_SHIFT_SAME_LENGTH_OPTIONS.Length; i++)
+            {
+                if (strOption == KMBindShiftSchema.BIND_SHIFT_SAME_LENGTH_OPTIONS[i])
+                {
+                    return (KMBindShiftSchema.EBindShiftSameLengthOption)i;
+                }
+            }
+            return KMBindShiftSchema.EBindShiftSameLengthOption.EBindShiftSameLengthOptionMin;
+        }
+
+        // The lengths are the integers of the devmode ParameterInits; 0 when they are missing.
+        private int GetBindShiftLengthFront()
+        {
+            int length;
+            GetKmOptionOfFeatureDefault(KMBindShiftSchema.BIND_SHIFT_LENGTH_FRONT_PARAM_INIT, ElteVikTicketSchema.EKeywordNamespaceEnum.KNKMDevmode, out length);
+            return length;
+        }
+
+        private int GetBindShiftLengthBack()
+        {
+            int length;
+            GetKmOptionOfFeatureDefault(KMBindShiftSchema.BIND_SHIFT_LENGTH_BACK_PARAM_INIT, ElteVikTicketSchema.EKeywordNamespaceEnum.KNKMDevmode, out length);
+            return length;
+        }
+
+        private XmlNode SetBindShiftOption(KMBindShiftData data)
+        {
+            XmlElement featureElement, optionElement;
+            CreateDevmodeNamedFeature(KMBindShiftSchema.BIND_SHIFT_FEATURE, KMBindShiftSchema.BIND_SHIFT_FEATURE_OPTIONS[(int)data.Option], out featureElement, out optionElement);
+            return featureElement;
+        }
+
+        private XmlNode SetBindShiftLengthFront(int length)
+        {
+            XmlElement paramInitElement;
+            CreateParamInitElement(ElteVikTicketSchema.EKeywordNamespaceEnum.KNKMDevmode, KMBindShiftSchema.BIND_SHIFT_LENGTH_FRONT_PARAM_INIT, ElteVikTicketSchema.SCHEMA_INTEGER, length.ToString(), out paramInitElement);
+            return paramInitElement;
+        }
+
+        private XmlNode SetBindShiftLengthBack(int length)
+        {
+            XmlElement paramInitElement;
+            CreateParamInitElement(ElteVikTicketSchema.EKeywordNamespaceEnum.KNKMDevmode, KMBindShiftSchema.BIND_SHIFT_LENGTH_BACK_PARAM_INIT, ElteVikTicketSchema.SCHEMA_INTEGER, length.ToString(), out paramInitElement);
+            return paramInitElement;
+        }
+        #endregion
     }
 }

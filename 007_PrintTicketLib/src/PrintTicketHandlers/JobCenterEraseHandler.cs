@@ -32,5 +32,34 @@ namespace PrintTicketHandlers
             DeleteKmFeature(JobCenterEraseSchema.JOBCENTERERASE_FEATURE);
         }
 
+        /// <summary>
+        /// Reads the option of the feature; an option missing from the ticket or not in the option
+        /// table gives the Min value.
+        /// </summary>
+        private JobCenterEraseSchema.EJobCenterEraseOption kl()
+        {
+            string strOption;
+            GetKmFeatureValue(JobCenterEraseSchema.JOBCENTERERASE_FEATURE, out strOption);
+            StripNamespacePrefix(ref strOption);
+            for (int i = 0; i < JobCenterEraseSchema.JOBCENTERERASE_OPTIONS.Length; i++)
+            {
+                if (strOption == JobCenterEraseSchema.JOBCENTERERASE_OPTIONS[i])
+                {
+                    return (JobCenterEraseSchema.EJobCenterEraseOption)i;
+                }
+            }
+            return JobCenterEraseSchema.EJobCenterEraseOption.EJobCenterEraseOptionMin;
+        }
+
+        /// <summary>
+        /// Builds the feature node with the option named by the enum value.
+        /// </summary>
+        private System.Xml.XmlElement kl(JobCenterEraseSchema.EJobCenterEraseOption option)
+        {
+            System.Xml.XmlElement featureElement, optionElement;
+            CreateKmNamedFeature(JobCenterEraseSchema.JOBCENTERERASE_FEATURE, JobCenterEraseSchema.JOBCENTERERASE_OPTIONS[(int)option], out featureElement, out optionElement);
+            return featureElement;
+        }
+
     }
 }

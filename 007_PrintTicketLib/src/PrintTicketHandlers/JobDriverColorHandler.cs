@@ -35,5 +35,31 @@ namespace PrintTicketHandlers
         {
             this.DeletePskFeature(JobDriverColorSelectSchema.JOBDRIVERCOLORSELECT_FEATURE);
         }
+
+        /// <summary>
+        /// Reads the option of the public schema feature; a missing or unknown option gives the Min
+        /// value.
+        /// </summary>
+        private JobDriverColorSelectSchema.EJobDriverColorSelectOption gd()
+        {
+            string strOption;
+            GetOptionOfFeature(PrintTicketLib.ElteVikTicketSchema.EKeywordNamespaceEnum.KNMSPublicSchemaKeywords, JobDriverColorSelectSchema.JOBDRIVERCOLORSELECT_FEATURE, out strOption);
+            StripNamespacePrefix(ref strOption);
+            for (int i = 0; i < JobDriverColorSelectSchema.JOBDRIVERCOLORSELECT_OPTIONS.Length; i++)
+            {
+                if (strOption == JobDriverColorSelectSchema.JOBDRIVERCOLORSELECT_OPTIONS[i])
+                {
+                    return (JobDriverColorSelectSchema.EJobDriverColorSelectOption)i;
+                }
+            }
+            return JobDriverColorSelectSchema.EJobDriverColorSelectOption.EJobDriverColorSelectOptionMin;
+        }
+
+        private XmlElement gd(JobDriverColorSelectData option)
+        {
+            XmlElement featureElement, optionElement;
+            CreatePskNamedFeature(JobDriverColorSelectSchema.JOBDRIVERCOLORSELECT_FEATURE, JobDriverColorSelectSchema.JOBDRIVERCOLORSELECT_OPTIONS[(int)option.JobDriverColor], out featureElement, out optionElement);
+            return featureElement;
+        }
     }
 }

@@ -31,5 +31,34 @@ namespace PrintTicketHandlers
 			// the public schema path.
 			this.DeleteKmFeature(JobFinishSchema.JOBFINISH_FEATURE);
 		}
+
+		/// <summary>
+		/// Reads the finishing option; an option missing from the ticket or not in the option table
+		/// gives the Min value.
+		/// </summary>
+		private JobFinishSchema.EJobFinishOption GetJobFinish()
+		{
+			string strOption;
+			GetKmFeatureValue(JobFinishSchema.JOBFINISH_FEATURE, out strOption);
+			StripNamespacePrefix(ref strOption);
+			for (int i = 0; i < JobFinishSchema.JOBFINISH_OPTIONS.Length; i++)
+			{
+				if (strOption == JobFinishSchema.JOBFINISH_OPTIONS[i])
+				{
+					return (JobFinishSchema.EJobFinishOption)i;
+				}
+			}
+			return JobFinishSchema.EJobFinishOption.EJobFinishOptionMin;
+		}
+
+		/// <summary>
+		/// Builds the finishing feature node with the option named by the enum value.
+		/// </summary>
+		private XmlElement SetJobFinish(JobFinishSchema.EJobFinishOption option)
+		{
+			XmlElement featureElement, optionElement;
+			CreateKmNamedFeature(JobFinishSchema.JOBFINISH_FEATURE, JobFinishSchema.JOBFINISH_OPTIONS[(int)option], out featureElement, out optionElement);
+			return featureElement;
+		}
 	}
 }

@@ -41,6 +41,62 @@ namespace PrintTicketHandlers
         {
             DeleteKmFeature(PrintTicketLib.Device.PrintTicketSchema.JobFoldingSchema.JOBFOLDING_FEATURE);
         }
+
+        /// <summary>
+        /// Reads the folding option; an option missing from the ticket or not in the option table
+        /// gives Off.
+        /// </summary>
+        private JobFoldingSchema.EJobFoldingOption GetJobFolding()
+        {
+            string strOption;
+            GetKmFeatureValue(JobFoldingSchema.JOBFOLDING_FEATURE, out strOption);
+            StripNamespacePrefix(ref strOption);
+            for (int i = 0; i < JobFoldingSchema.JOBFOLDING_OPTIONS.Length; i++)
+            {
+                if (strOption == JobFoldingSchema.JOBFOLDING_OPTIONS[i])
+                {
+                    return (JobFoldingSchema.EJobFoldingOption)i;
+                }
+            }
+            return JobFoldingSchema.EJobFoldingOption.EJobFoldingOptionMin;
+        }
+
+        /// <summary>
+        /// Reads the folding type option; a missing or unknown option gives None.
+        /// </summary>
+        private JobFoldingSchema.EJobFoldingTypeOption GetJobFoldingType()
+        {
+            string strOption;
+            GetKmFeatureValue(JobFoldingSchema.JOBFOLDINGTYPE_FEATURE, out strOption);
+            StripNamespacePrefix(ref strOption);
+            for (int i = 0; i < JobFoldingSchema.JOBFOLDINGTYPE_OPTIONS.Length; i++)
+            {
+                if (strOption == JobFoldingSchema.JOBFOLDINGTYPE_OPTIONS[i])
+                {
+                    return (JobFoldingSchema.EJobFoldingTypeOption)i;
+                }
+            }
+            return JobFoldingSchema.EJobFoldingTypeOption.EJobFoldingTypeOptionMin;
+        }
+
+        /// <summary>
+        /// Reads the page count of the folding ParameterInit; 0 when it is missing or not a number.
+        /// </summary>
+        private ulong GetJobFoldingPages()
+        {
+            string value;
+            ulong pages;
+            GetParamInitValue(JobFoldingSchema.JOBFOLDINGPAGES_PARAMINIT, out value);
+            ulong.TryParse(value, out pages);
+            return pages;
+        }
+
+        private XmlElement CreateJobFoldingNode(JobFoldingSchema.EJobFoldingOption option)
+        {
+            XmlElement featureElement, optionElement;
+            CreateKmNamedFeature(JobFoldingSchema.JOBFOLDING_FEATURE, JobFoldingSchema.JOBFOLDING_OPTIONS[(int)option], out featureElement, out optionElement);
+            return featureElement;
+        }
     }
     #endregion
 }

@@ -85,6 +85,77 @@ namespace PrintTicketHandlers
             StringTable.pe(),
         };
 
+        /// <summary>
+        /// Reads the image shift option; a missing or unknown option gives Off.
+        /// </summary>
+        private JobImageShiftSchema.EJobImageShiftOption GetJobImageShift()
+        {
+            string strOption;
+            GetKmFeatureValue(JobImageShiftSchema.JOBIMAGESHIFT_FEATURE, out strOption);
+            StripNamespacePrefix(ref strOption);
+            for (int i = 0; i < JobImageShiftSchema.JOBIMAGESHIFT_OPTIONS.Length; i++)
+            {
+                if (strOption == JobImageShiftSchema.JOBIMAGESHIFT_OPTIONS[i])
+                {
+                    return (JobImageShiftSchema.EJobImageShiftOption)i;
+                }
+            }
+            return JobImageShiftSchema.EJobImageShiftOption.EJobImageShiftOptionMin;
+        }
+
+        /// <summary>
+        /// Returns the text of the offset ParameterInit, empty when it is missing.
+        /// </summary>
+        private string GetImageShift()
+        {
+            string value;
+            GetParamInitValue(JobImageShiftSchema.JOBIMAGESHIFTINFO_FEATURE, out value);
+            return value;
+        }
+
+        /// <summary>
+        /// Fills Front and Back from the offset text: front horizontal, front vertical, back
+        /// horizontal and back vertical, joined by the offset separator. Missing or unreadable
+        /// parts give 0.
+        /// </summary>
+        private void GetImageShift(JobImageShiftData data, string value)
+        {
+            string[] parts = value.Split(new string[] { IMAGESHIFT_NAMES[EIMAGESHIFTPART_OFFSET] }, System.StringSplitOptions.None);
+            int[] offsets = new int[4];
+            for (int i = 0; i < offsets.Length && i < parts.Length; i++)
+            {
+                int.TryParse(parts[i], out offsets[i]);
+            }
+            data.Front = new ImageShiftInfo { HorizontalOffset = offsets[0], VerticalOffset = offsets[1] };
+            data.Back = new ImageShiftInfo { HorizontalOffset = offsets[2], VerticalOffset = offsets[3] };
+        }
+
+        private System.Xml.XmlElement CreateJobImageShift(JobImageShiftSchema.EJobImageShiftOption option)
+        {
+            System.Xml.XmlElement featureElement, optionElement;
+            CreateKmNamedFeature(JobImageShiftSchema.JOBIMAGESHIFT_FEATURE, JobImageShiftSchema.JOBIMAGESHIFT_OPTIONS[(int)option], out featureElement, out optionElement);
+            return featureElement;
+        }
+
+        /// <summary>
+        /// Joins the offsets in the order GetImageShift reads them.
+        /// </summary>
+        private string CreateImageShift(ImageShiftInfo front, ImageShiftInfo back)
+        {
+            return string.Join(IMAGESHIFT_NAMES[EIMAGESHIFTPART_OFFSET], new string[]
+            {
+                front.HorizontalOffset.ToString(), front.VerticalOffset.ToString(),
+                back.HorizontalOffset.ToString(), back.VerticalOffset.ToString()
+            });
+        }
+
+        private System.Xml.XmlElement CreateImageShift(string value)
+        {
+            System.Xml.XmlElement paramInitElement;
+            CreateStringParamInit(JobImageShiftSchema.JOBIMAGESHIFTINFO_FEATURE, value, out paramInitElement);
+            return paramInitElement;
+        }
+
         #endregion
 
     }

@@ -18,7 +18,7 @@ namespace PrintTicketHandlers
         public void Get(ref JobNameData data)
         {
             string option;
-            GetMSFeatureWithKeyword(ElteVikTicketSchema.EKeywordNamespaceEnum.KNMSPublicSchemaKeywords,
+            GetValueOfProperty(ElteVikTicketSchema.EKeywordNamespaceEnum.KNMSPublicSchemaKeywords,
                                     JobNameSchema.JOBNAME_FEATURE, out option);
             data.JobName = option;
         }

@@ -33,5 +33,34 @@ namespace PrintTicketHandlers
             DeleteKmFeature(JobPunchSchema.JOBPUNCH_FEATURE);
         }
 
+        /// <summary>
+        /// Reads the option of the feature; an option missing from the ticket or not in the option
+        /// table gives the Min value.
+        /// </summary>
+        private JobPunchSchema.EJobPunchOption kj()
+        {
+            string strOption;
+            GetKmFeatureValue(JobPunchSchema.JOBPUNCH_FEATURE, out strOption);
+            StripNamespacePrefix(ref strOption);
+            for (int i = 0; i < JobPunchSchema.JOBPUNCH_OPTIONS.Length; i++)
+            {
+                if (strOption == JobPunchSchema.JOBPUNCH_OPTIONS[i])
+                {
+                    return (JobPunchSchema.EJobPunchOption)i;
+                }
+            }
+            return JobPunchSchema.EJobPunchOption.EJobPunchOptionMin;
+        }
+
+        /// <summary>
+        /// Builds the feature node with the option named by the enum value.
+        /// </summary>
+        private System.Xml.XmlElement kj(JobPunchSchema.EJobPunchOption option)
+        {
+            System.Xml.XmlElement featureElement, optionElement;
+            CreateKmNamedFeature(JobPunchSchema.JOBPUNCH_FEATURE, JobPunchSchema.JOBPUNCH_OPTIONS[(int)option], out featureElement, out optionElement);
+            return featureElement;
+        }
+
     }
 }

@@ -33,5 +33,34 @@ namespace PrintTicketHandlers
             DeleteKmFeature(JobTonerSaveSchema.JOBTONERSAVE_FEATURE);
         }
 
+        /// <summary>
+        /// Reads the option of the feature; an option missing from the ticket or not in the option
+        /// table gives the Min value.
+        /// </summary>
+        private JobTonerSaveSchema.EJobTonerSaveOption ki()
+        {
+            string strOption;
+            GetKmFeatureValue(JobTonerSaveSchema.JOBTONERSAVE_FEATURE, out strOption);
+            StripNamespacePrefix(ref strOption);
+            for (int i = 0; i < JobTonerSaveSchema.JOBTONERSAVE_OPTIONS.Length; i++)
+            {
+                if (strOption == JobTonerSaveSchema.JOBTONERSAVE_OPTIONS[i])
+                {
+                    return (JobTonerSaveSchema.EJobTonerSaveOption)i;
+                }
+            }
+            return JobTonerSaveSchema.EJobTonerSaveOption.EJobTonerSaveOptionMin;
+        }
+
+        /// <summary>
+        /// Builds the feature node with the option named by the enum value.
+        /// </summary>
+        private System.Xml.XmlElement ki(JobTonerSaveSchema.EJobTonerSaveOption option)
+        {
+            System.Xml.XmlElement featureElement, optionElement;
+            CreateKmNamedFeature(JobTonerSaveSchema.JOBTONERSAVE_FEATURE, JobTonerSaveSchema.JOBTONERSAVE_OPTIONS[(int)option], out featureElement, out optionElement);
+            return featureElement;
+        }
+
     }
 }

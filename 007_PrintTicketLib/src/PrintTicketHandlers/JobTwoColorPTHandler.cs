@@ -29,6 +29,32 @@ namespace PrintTicketHandlers
         {
             this.DeletePskFeature(PrintTicketLib.Device.PrintTicketSchema.DocumentCollateSchema.DOCUMENTCOLLATE_FEATURE);
         }
+
+        /// <summary>
+        /// Reads the option of the public schema feature; a missing or unknown option gives the Min
+        /// value.
+        /// </summary>
+        private DocumentCollateSchema.EDocumentCollateOption getDocumentCollate()
+        {
+            string strOption;
+            GetOptionOfFeature(PrintTicketLib.ElteVikTicketSchema.EKeywordNamespaceEnum.KNMSPublicSchemaKeywords, DocumentCollateSchema.DOCUMENTCOLLATE_FEATURE, out strOption);
+            StripNamespacePrefix(ref strOption);
+            for (int i = 0; i < DocumentCollateSchema.DOCUMENTCOLLATE_OPTIONS.Length; i++)
+            {
+                if (strOption == DocumentCollateSchema.DOCUMENTCOLLATE_OPTIONS[i])
+                {
+                    return (DocumentCollateSchema.EDocumentCollateOption)i;
+                }
+            }
+            return DocumentCollateSchema.EDocumentCollateOption.EDocumentCollateOptionMin;
+        }
+
+        private XmlElement buildDocumentCollateNode(DocumentCollateSchema.EDocumentCollateOption option)
+        {
+            XmlElement featureElement, optionElement;
+            CreatePskNamedFeature(DocumentCollateSchema.DOCUMENTCOLLATE_FEATURE, DocumentCollateSchema.DOCUMENTCOLLATE_OPTIONS[(int)option], out featureElement, out optionElement);
+            return featureElement;
+        }
     }
 }
 

@@ -41,6 +41,23 @@ namespace PrintTicketHandlers
             DeleteParamInit(ElteVikTicketSchema.EKeywordNamespaceEnum.KNMSPublicSchemaKeywords,PageCopiesSchema.PAGECOPIES_FEATURE);
         }
 
+        /// <summary>
+        /// Reads the copy count from the ParameterInit; 0 when it is missing.
+        /// </summary>
+        private int GetPageCopies()
+        {
+            int copies;
+            GetKmOptionOfFeatureDefault(PageCopiesSchema.PAGECOPIES_FEATURE, ElteVikTicketSchema.EKeywordNamespaceEnum.KNMSPublicSchemaKeywords, out copies);
+            return copies;
+        }
+
+        private XmlElement SetPageCopies(int copies)
+        {
+            XmlElement paramInitElement;
+            CreateIntPublicParamInit(PageCopiesSchema.PAGECOPIES_FEATURE, copies, out paramInitElement);
+            return paramInitElement;
+        }
+
         #endregion
     }
 }

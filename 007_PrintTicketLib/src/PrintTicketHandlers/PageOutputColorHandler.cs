@@ -51,5 +51,47 @@ namespace PrintTicketHandlers
 		{
 			DeletePskFeature(PageOutputColorSchema.PAGEOUTPUTCOLOR_FEATURE);
 		}
+
+		/// <summary>
+		/// Reads the output colour option; a missing or unknown option gives Color.
+		/// </summary>
+		private PageOutputColorSchema.EPageOutputColorOption GetPageOutputColor()
+		{
+			string strOption;
+			GetOptionOfFeature(ElteVikTicketSchema.EKeywordNamespaceEnum.KNMSPublicSchemaKeywords, PageOutputColorSchema.PAGEOUTPUTCOLOR_FEATURE, out strOption);
+			StripNamespacePrefix(ref strOption);
+			for (int i = 0; i < PageOutputColorSchema.PAGEOUTPUTCOLOR_OPTIONS.Length; i++)
+			{
+				if (strOption == PageOutputColorSchema.PAGEOUTPUTCOLOR_OPTIONS[i])
+				{
+					return (PageOutputColorSchema.EPageOutputColorOption)i;
+				}
+			}
+			return PageOutputColorSchema.EPageOutputColorOption.EPageOutputColorOptionMin;
+		}
+
+		/// <summary>
+		/// Reads the bits per pixel from the option's scored property; 0 when it is missing.
+		/// </summary>
+		private int GetDeviceBitsPerPixel()
+		{
+			int bitsPerPixel;
+			GetOptionOfFeature(ElteVikTicketSchema.EKeywordNamespaceEnum.KNMSPublicSchemaKeywords, PageOutputColorSchema.PAGEOUTPUTCOLOR_FEATURE,
+							   ElteVikTicketSchema.EKeywordNamespaceEnum.KNMSPublicSchemaKeywords, PageOutputColorSchema.PAGEOUTPUTCOLOR_FEATURE_DBPP_PROPERTY, out bitsPerPixel);
+			return bitsPerPixel;
+		}
+
+		/// <summary>
+		/// Builds the output colour feature; its option holds the bits per pixel as a scored
+		/// property.
+		/// </summary>
+		private XmlElement SetPageOutputColor(PageOutputColorData data)
+		{
+			XmlElement featureElement, optionElement, bitsPerPixelElement;
+			CreatePskNamedFeature(PageOutputColorSchema.PAGEOUTPUTCOLOR_FEATURE, PageOutputColorSchema.PAGEOUTPUTCOLOR_OPTIONS[(int)data.PageOutputColor], out featureElement, out optionElement);
+			CreateIntParamInitWithValue(PageOutputColorSchema.PAGEOUTPUTCOLOR_FEATURE_DBPP_PROPERTY, data.DeviceBitsPerPixel, out bitsPerPixelElement);
+			optionElement.AppendChild(bitsPerPixelElement);
+			return featureElement;
+		}
 	}
 }

@@ -1,5 +1,6 @@
 using System.Xml;
 using PrintTicketLib;
+using PrintTicketLib.Device.PrintTicketSchema;
 
 namespace PrintTicketHandlers
 {
@@ -35,6 +36,43 @@ namespace PrintTicketHandlers
             // layout feature.
             DeletePskFeature(PrintTicketLib.Device.PrintTicketSchema.PageResolutionSchema.PAGERESOLUTION_FEATURE);
         }
+
+        /// <summary>
+        /// Reads the horizontal resolution from the option's scored property; 0 when it is missing.
+        /// </summary>
+        private int getPageResolutionX()
+        {
+            int resolution;
+            GetOptionOfFeature(ElteVikTicketSchema.EKeywordNamespaceEnum.KNMSPublicSchemaKeywords, PageResolutionSchema.PAGERESOLUTION_FEATURE,
+                               ElteVikTicketSchema.EKeywordNamespaceEnum.KNMSPublicSchemaKeywords, PageResolutionSchema.PAGERESOLUTION_RESOLUTIONX_PROPERTY, out resolution);
+            return resolution;
+        }
+
+        /// <summary>
+        /// Reads the vertical resolution from the option's scored property; 0 when it is missing.
+        /// </summary>
+        private int getPageResolutionY()
+        {
+            int resolution;
+            GetOptionOfFeature(ElteVikTicketSchema.EKeywordNamespaceEnum.KNMSPublicSchemaKeywords, PageResolutionSchema.PAGERESOLUTION_FEATURE,
+                               ElteVikTicketSchema.EKeywordNamespaceEnum.KNMSPublicSchemaKeywords, PageResolutionSchema.PAGERESOLUTION_RESOLUTIONY_PROPERTY, out resolution);
+            return resolution;
+        }
+
+        /// <summary>
+        /// Builds the resolution feature with one option that holds both resolutions as scored
+        /// properties.
+        /// </summary>
+        private XmlElement getPageResolution(PrintTicketLib.Device.PrintSettingsData.PageResolutionData data)
+        {
+            XmlElement featureElement, optionElement, resolutionX, resolutionY;
+            CreatePublicFeatureElements(PageResolutionSchema.PAGERESOLUTION_FEATURE, out featureElement, out optionElement);
+            CreateIntParamInitWithValue(PageResolutionSchema.PAGERESOLUTION_RESOLUTIONX_PROPERTY, data.PageResolutionX, out resolutionX);
+            CreateIntParamInitWithValue(PageResolutionSchema.PAGERESOLUTION_RESOLUTIONY_PROPERTY, data.PageResolutionY, out resolutionY);
+            optionElement.AppendChild(resolutionX);
+            optionElement.AppendChild(resolutionY);
+            return featureElement;
+        }
     }
 
     internal partial class JobLayoutPTHandler : PrintTicketLib.PTHandler, IPrintTicketHandler<PrintTicketLib.Device.PrintSettingsData.JobLayoutData>
@@ -64,6 +102,35 @@ namespace PrintTicketHandlers
         public void Delete()
         {
             DeleteKmFeature(PrintTicketLib.Device.PrintTicketSchema.JobLayoutSchema.JOBLAYOUT_FEATURE);
+        }
+
+        /// <summary>
+        /// Reads the option of the feature; an option missing from the ticket or not in the option
+        /// table gives the Min value.
+        /// </summary>
+        private JobLayoutSchema.EJobLayoutOption getJobLayout()
+        {
+            string strOption;
+            GetKmFeatureValue(JobLayoutSchema.JOBLAYOUT_FEATURE, out strOption);
+            StripNamespacePrefix(ref strOption);
+            for (int i = 0; i < JobLayoutSchema.JOBLAYOUT_OPTIONS.Length; i++)
+            {
+                if (strOption == JobLayoutSchema.JOBLAYOUT_OPTIONS[i])
+                {
+                    return (JobLayoutSchema.EJobLayoutOption)i;
+                }
+            }
+            return JobLayoutSchema.EJobLayoutOption.EJobLayoutOptionMin;
+        }
+
+        /// <summary>
+        /// Builds the feature node with the option named by the enum value.
+        /// </summary>
+        private XmlElement getJobLayout(JobLayoutSchema.EJobLayoutOption option)
+        {
+            XmlElement featureElement, optionElement;
+            CreateKmNamedFeature(JobLayoutSchema.JOBLAYOUT_FEATURE, JobLayoutSchema.JOBLAYOUT_OPTIONS[(int)option], out featureElement, out optionElement);
+            return featureElement;
         }
     }
 }

@@ -58,8 +58,8 @@ namespace PrintTicketLib
         /// Default namespace for the framework
         /// </summary>
         public static readonly string FRAMEWORK_URI =
-            @"http://schemas.microsoft.com/windows/2005/06/" +
-            @"printcapabilities";
+            @"http://schemas.microsoft.com/windows/2003/08/" +
+            @"printing/printschemaframework";
 
         /// <summary>
         /// Default namespace for the public keywords
@@ -219,6 +219,52 @@ namespace PrintTicketLib
         /// </summary>
         public static readonly string PRINTCAPABILITIES_NAME =
             "PrintCapabilities";
+
+        /// <summary>
+        /// Prefix of the Print Ticket root element.
+        /// </summary>
+        public static readonly string PRINTTICKET_VALUE = "psf";
+
+        /// <summary>
+        /// XPath of the root element, whose attributes declare the namespaces.
+        /// </summary>
+        public static readonly string XPATH_ROOT_NAMESPACE = "/*";
+
+        /// <summary>
+        /// Prefix of the namespace declaration attributes.
+        /// </summary>
+        public static readonly string XPATH_ROOT_NAMESPACE_PREFIX = "xmlns";
+
+        /// <summary>
+        /// Leading part of the feature names of each print ticket scope.
+        /// </summary>
+        public static readonly string parameterJobValue = "Job";
+        public static readonly string parameterDocumentValue = "Document";
+        public static readonly string parameterPageValue = "Page";
+
+        /// <summary>
+        /// Namespace of the features. Hidden string: the value is the member's own name.
+        /// </summary>
+        public static readonly string FEATURE_NAMESPACE = "FEATURE_NAMESPACE";
+
+        /// <summary>
+        /// Devmode keywords. Hidden strings: each value is the member's own name.
+        /// </summary>
+        public static readonly string DEVMODE_FINISHED = "DEVMODE_FINISHED";
+        public static readonly string DEVMODE_FINISHED_NONE = "DEVMODE_FINISHED_NONE";
+        public static readonly string DEVMODE_FINISHED_1_POINT_OPT2 = "DEVMODE_FINISHED_1_POINT_OPT2";
+        public static readonly string DEVMODE_FINISHED_1_POINT_OPT3 = "DEVMODE_FINISHED_1_POINT_OPT3";
+        public static readonly string DEVMODE_FINISHED_1_POINT_OPT4 = "DEVMODE_FINISHED_1_POINT_OPT4";
+        public static readonly string DEVMODE_FINISHED_2_POINT_OPT2 = "DEVMODE_FINISHED_2_POINT_OPT2";
+        public static readonly string DEVMODE_FINISHED_CENTER_BIND = "DEVMODE_FINISHED_CENTER_BIND";
+        public static readonly string DEVMODE_IMG_SHIFT = "DEVMODE_IMG_SHIFT";
+        public static readonly string DEVMODE_IMG_SHIFT_NONE = "DEVMODE_IMG_SHIFT_NONE";
+        public static readonly string DEVMODE_IMG_SHIFT_CNTRLI = "DEVMODE_IMG_SHIFT_CNTRLI";
+        public static readonly string DEVMODE_IMG_SHIFT_PQII = "DEVMODE_IMG_SHIFT_PQII";
+        public static readonly string DEVMODE_IMG_SHIFT_INFO = "DEVMODE_IMG_SHIFT_INFO";
+        public static readonly string DEVMODE_FEED_DIRECTION = "DEVMODE_FEED_DIRECTION";
+        public static readonly string DEVMODE_FEED_DIRECTION_PILE = "DEVMODE_FEED_DIRECTION_PILE";
+        public static readonly string DEVMODE_FEED_DIRECTION_PILE_ALTERNATE = "DEVMODE_FEED_DIRECTION_PILE_ALTERNATE";
 
         /// <summary>
         /// Possible keyword namespaces.

@@ -32,5 +32,23 @@ namespace PrintTicketLib
                 data.PropertyValue = string.Empty;
             }
         }
+
+        /// <summary>
+        /// Writes the value as a string property in the devmode namespace, where Get reads it. An
+        /// empty value writes nothing.
+        /// </summary>
+        public void Set(ref KMPropertyData data)
+        {
+            Delete();
+            XmlElement propertyElement;
+            CreatePropertyElement(ElteVikTicketSchema.EKeywordNamespaceEnum.KNKMDevmode, m_strPropertyFeature,
+                ElteVikTicketSchema.SCHEMA_STRING, data.PropertyValue, out propertyElement);
+            AppendNodeToFeature(ElteVikTicketSchema.PRINTTICKET_NAME, propertyElement);
+        }
+
+        public void Delete()
+        {
+            DeleteProperty(m_strPropertyFeature);
+        }
     }
 }

@@ -82,16 +82,16 @@ namespace PrintTicketLib
             addedKeywordsPrefix += ":";
             msKeywordsPrefix += ":";
 
-            // Because of the appended ":", the length is at least 1 here, so these fallbacks never
-            // run.
-            if (addedKeywordsPrefix.Length == 0)
+            // An undeclared keyword namespace leaves only the appended ":", so the fallback prefix
+            // takes its place.
+            if (addedKeywordsPrefix == ":")
             {
-                addedKeywordsPrefix = ADDED_KEYWORDS_PREFIX_INIT;
+                addedKeywordsPrefix = ADDED_KEYWORDS_PREFIX_INIT + ":";
             }
 
-            if (keywordsPrefix.Length == 0)
+            if (keywordsPrefix == ":")
             {
-                keywordsPrefix = KEYWORDS_PREFIX_INIT;
+                keywordsPrefix = KEYWORDS_PREFIX_INIT + ":";
             }
         }
 
@@ -155,12 +155,12 @@ namespace PrintTicketLib
         }
 
         /// <summary>
-        /// The path is appended to the root path and framework prefix, so pass only the element's
-        /// local name, for example PARAM_INIT_ELEMENT_NAME.
+        /// The path is appended to the root path and framework prefix as a child step, so pass only
+        /// the element's local name, for example PARAM_INIT_ELEMENT_NAME.
         /// </summary>
         protected void SelectNodes(string xPath, out XmlNodeList _nodes)
         {
-            string newPath = ElteVikTicketSchema.XPATH_ROOT_NAMESPACE + frameworkPrefix + xPath;
+            string newPath = ElteVikTicketSchema.XPATH_ROOT_NAMESPACE + "/" + frameworkPrefix + xPath;
 
             _nodes = document.SelectNodes(newPath, namespaceManager);
         }
@@ -395,7 +395,7 @@ namespace PrintTicketLib
             {
                 switch (nameSpaceEnum)
                 {
-                    case ElteVikTicketSchema.EKeywordNamespaceEnum.KNFramework:
+                    case ElteVikTicketSchema.EKeywordNamespaceEnum.KNMSPublicSchemaFramework:
                         nameSpaceURI = frameworkPrefix;
                         break;
                     case ElteVikTicketSchema.EKeywordNamespaceEnum.KNMSPublicSchemaKeywords:
@@ -453,7 +453,7 @@ namespace PrintTicketLib
         {
 			switch (nameSpaceEnum)
 			{
-				case ElteVikTicketSchema.EKeywordNamespaceEnum.KNFramework:
+				case ElteVikTicketSchema.EKeywordNamespaceEnum.KNMSPublicSchemaFramework:
 					return ElteVikTicketSchema.FRAMEWORK_URI;
 				case ElteVikTicketSchema.EKeywordNamespaceEnum.KNMSPublicSchemaKeywords:
 					return ElteVikTicketSchema.MS_KEYWORDS_URI;
@@ -479,7 +479,7 @@ namespace PrintTicketLib
             nameSpaceEnum = ElteVikTicketSchema.EKeywordNamespaceEnum.KNMSPublicSchemaKeywords;
             if (nameSpaceString == frameworkPrefix)
             {
-                nameSpaceEnum = ElteVikTicketSchema.EKeywordNamespaceEnum.KNFramework;
+                nameSpaceEnum = ElteVikTicketSchema.EKeywordNamespaceEnum.KNMSPublicSchemaFramework;
             }
             else if (nameSpaceString == msKeywordsPrefix)
             {

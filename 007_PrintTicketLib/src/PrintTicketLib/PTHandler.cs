@@ -44,7 +44,7 @@ namespace PrintTicketLib
             //
             // Get namespaces from delta, and make sure they're in the sanitizedBasePrintTicket
             XmlNamespaceManager deltaNamespaceManager = new XmlNamespaceManager(sanitizedDeltaPrintTicket.NameTable);
-            foreach (XmlAttribute attribute in sanitizedDeltaPrintTicket.SelectSingleNode("//psf:PrintTicket").Attributes)
+            foreach (XmlAttribute attribute in sanitizedDeltaPrintTicket.SelectSingleNode("//psf:PrintTicket", createPsfNamespaceManager(sanitizedDeltaPrintTicket)).Attributes)
             {
                 if (attribute.Prefix == "xmlns")
                 {
@@ -54,7 +54,7 @@ namespace PrintTicketLib
 
             XmlNamespaceManager baseNamespaceManager = new XmlNamespaceManager(basePrintTicket.NameTable);
 
-            foreach (XmlAttribute attribute in basePrintTicket.SelectSingleNode("//psf:PrintTicket").Attributes)
+            foreach (XmlAttribute attribute in basePrintTicket.SelectSingleNode("//psf:PrintTicket", createPsfNamespaceManager(basePrintTicket)).Attributes)
             {
                 if (attribute.Prefix == "xmlns")
                 {
@@ -146,9 +146,9 @@ namespace PrintTicketLib
             // new print ticket
             XmlDocument dstPrintTicket = new XmlDocument();
 
-            XmlElement dstPrintTicketRoot = dstPrintTicket.CreateElement(ElteVikTicketSchema.PRINTTICKET_VALUE, ElteVikTicketSchema.PRINTTICKET_NAME, ElteVikTicketSchema.PRINTTICKET_URI);
+            XmlElement dstPrintTicketRoot = dstPrintTicket.CreateElement(ElteVikTicketSchema.PRINTTICKET_VALUE, ElteVikTicketSchema.PRINTTICKET_NAME, ElteVikTicketSchema.FRAMEWORK_URI);
             XmlNamespaceManager xmlNamespaceMgr = new XmlNamespaceManager(srcPrintTicket.NameTable);
-            foreach (XmlAttribute attribute in srcPrintTicket.SelectSingleNode("//psf:PrintTicket").Attributes)
+            foreach (XmlAttribute attribute in srcPrintTicket.SelectSingleNode("//psf:PrintTicket", createPsfNamespaceManager(srcPrintTicket)).Attributes)
             {
                 if (attribute.Prefix == "xmlns")
                 {
@@ -298,6 +298,17 @@ namespace PrintTicketLib
 
         #region Private static methods
         /// <summary>
+        /// Returns a namespace manager that binds the psf prefix of the queries to the framework
+        /// namespace.
+        /// </summary>
+        private static XmlNamespaceManager createPsfNamespaceManager(XmlDocument printTicket)
+        {
+            XmlNamespaceManager namespaceManager = new XmlNamespaceManager(printTicket.NameTable);
+            namespaceManager.AddNamespace(ElteVikTicketSchema.PRINTTICKET_VALUE, ElteVikTicketSchema.FRAMEWORK_URI);
+            return namespaceManager;
+        }
+
+        /// <summary>
         /// Copies a ticket keeping every parameter initialisation and property, but only those
         /// features whose names start with a parameter value allowed by the scope. Job scope keeps
         /// job, document and page features; document scope keeps document and page; page scope
@@ -325,9 +336,9 @@ namespace PrintTicketLib
                     break;
             }
 
-            XmlElement sanitizedPrintTicketRoot = sanitizedPrintTicket.CreateElement(ElteVikTicketSchema.PRINTTICKET_VALUE, ElteVikTicketSchema.PRINTTICKET_NAME, ElteVikTicketSchema.PRINTTICKET_URI);
+            XmlElement sanitizedPrintTicketRoot = sanitizedPrintTicket.CreateElement(ElteVikTicketSchema.PRINTTICKET_VALUE, ElteVikTicketSchema.PRINTTICKET_NAME, ElteVikTicketSchema.FRAMEWORK_URI);
             XmlNamespaceManager xmlNamespaceMgr = new XmlNamespaceManager(unsanitizedPrintTicket.NameTable);
-            foreach (XmlAttribute attribute in unsanitizedPrintTicket.SelectSingleNode("//psf:PrintTicket").Attributes)
+            foreach (XmlAttribute attribute in unsanitizedPrintTicket.SelectSingleNode("//psf:PrintTicket", createPsfNamespaceManager(unsanitizedPrintTicket)).Attributes)
             {
                 if (attribute.Prefix == "xmlns")
                 {

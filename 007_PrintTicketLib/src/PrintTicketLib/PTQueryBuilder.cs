@@ -14,13 +14,18 @@ namespace PrintTicketLib
         #region private static properties
         private static string PTQ_FEATURE_STARTS_WITH =
             @"/{0}:PrintDeviceCapabilities/{0}:Feature[starts-with(@name,'{1}')]";
+        /// <summary>
+        /// {0} is the framework prefix with its colon, such as "psf:". Features and properties are
+        /// found at any depth, so a second AddFeature finds a sub-feature of the first; a scored
+        /// property is looked up in the option of the feature before it.
+        /// </summary>
         private static string PTQ_FEATURE =
-           @"/{0}:PrintDeviceCapabilities/{0}:Feature[@name='{1}']";
+           @"//{0}Feature[@name='{1}']";
 
         private static string PTQ_PROPERTY =
-            @"/{0}:PrintDeviceCapabilities/{0}:Feature/{0}:Property[@name='{1}']";
+            @"//{0}Property[@name='{1}']";
         private static string PTQ_SCORED_PROPERTY =
-            @"/{0}:PrintDeviceCapabilities/{0}:ScoredProperty[@name='{1}']";
+            @"/{0}Option/{0}ScoredProperty[@name='{1}']";
 
         /// <summary>
         /// The xsi prefix is fixed in this format and is not replaced by the framework prefix, so
@@ -30,16 +35,16 @@ namespace PrintTicketLib
             @"/{0}:PrintDeviceCapabilities/{0}:Feature/{0}:Property/{0}:Value" +
             @"[contains(@xsi:type,'ParameterRefDef') and (@name = '{1}')]";
         private static string PTQ_PARAM_INIT =
-            @"/{0}:PrintDeviceCapabilities/{0}:ParameterInit[@name='{1}']";
+            @"//{0}ParameterInit[@name='{1}']";
 
         /// <summary>
-        /// Together with PTQ_OPTION_LH, this format wraps the query built so far into an Option
-        /// name test; see AddOption.
+        /// Together with PTQ_OPTION_LH, this format selects the Option of the feature queried so
+        /// far whose name starts with the keyword prefix; see AddOption.
         /// </summary>
         private static string PTQ_OPTION_SH =
-            @"/{0}:PrintDeviceCapabilities/{0}:Feature/{0}:Option[@name = ";
+            @"/{0}Option[starts-with(@name,";
         private static string PTQ_OPTION_LH =
-            @"'{0}:{1}']/{2}:ScoredProperty";
+            @"'{1}')]";
 
         private static string PTQ_OR_NODES =
             @" or @name = ";
@@ -272,16 +277,12 @@ namespace PrintTicketLib
         /// <param name="keywordNS">Namespace for the Option Name</param>
         public void AddOption(string keywordNS)
         {
-            // AddOption reuses the current query as the option name. If _query is "A", the result
-            // is the SH prefix, then "A", then " or @name = ", then "A" again, then the LH suffix
-            // with both prefixes.
-            string temp = _query;
-
+            // AddOption appends the Option step to the current query. If _query is "A", the
+            // result is "A", then the SH step, then the LH test on the keyword prefix; an empty
+            // prefix matches an option under any prefix.
             string szLine = string.Format(PTQOptionSH, _frameworkNS);
-            _query = _query + szLine + PTQOrNodes + temp;
+            _query += szLine;
 
-            // The framework prefix is passed twice, once for {0} and once for {2}, so the option
-            // name and ScoredProperty get the same prefix.
             szLine = string.Format(PTQOptionLH, _frameworkNS,
                 keywordNS, _frameworkNS);
             _query += szLine;

@@ -20,13 +20,14 @@ namespace QueryBuilders
         }
 
         /// <summary>
-        /// These formats have the same text as the base PTQ formats, so for now this class builds
-        /// the same queries; overriding gives a separate place to change device capability queries.
+        /// {0} takes the name of the root element, which is given to the constructor; the
+        /// elements are in the framework namespace under the psf prefix, so the caller's namespace
+        /// manager must bind psf.
         /// </summary>
         private static readonly string DCQ_FEATURE_STARTS_WITH =
-            @"/{0}:PrintDeviceCapabilities/{0}:Feature[starts-with(@name,'{1}')]";
+            @"/psf:{0}/psf:Feature[starts-with(@name,'{1}')]";
         private static readonly string DCQ_FEATURE =
-            @"/{0}:PrintDeviceCapabilities/{0}:Feature[@name='{1}']";
+            @"/psf:{0}/psf:Feature[@name='{1}']";
 
         private static readonly string DCQ_PROPERTY =
            @"/{0}:PrintDeviceCapabilities/{0}:Feature/{0}:Property[@name='{1}']";
@@ -37,7 +38,7 @@ namespace QueryBuilders
             @"/{0}:PrintDeviceCapabilities/{0}:Feature/{0}:Property/{0}:Value" +
             @"[contains(@xsi:type,'ParameterRefDef') and (@name = '{1}')]";
         private static readonly string DCQ_PARAM_INIT =
-            @"/{0}:PrintDeviceCapabilities/{0}:ParameterInit[@name='{1}']";
+            @"/psf:{0}/psf:ParameterInit[@name='{1}']";
 
         private static readonly string DCQ_OPTION_SH =
             @"/{0}:PrintDeviceCapabilities/{0}:Feature/{0}:Option[@name = ";
@@ -45,18 +46,18 @@ namespace QueryBuilders
             @"'{0}:{1}']/{2}:ScoredProperty";
 
         /// <summary>
-        /// Like the base formats, these use the fixed scp prefix and take the keyword length and
-        /// text unquoted in {0} and {1}.
+        /// These take the root name in {0}, the keyword length in {1} and the keyword text in {2},
+        /// and select the nodes whose names start with the keyword.
         /// </summary>
         private static readonly string DCQ_FEATURES_IN_NSPACE =
-            @"/scp:PrintDeviceCapabilities/scp:Feature" +
-            @"[namespace-uri(.)={0} or starts-with(@name,{1})]";
+            @"/psf:{0}/psf:Feature" +
+            @"[starts-with(@name,'{2}')]";
         private static readonly string DCQ_PARAMINITS_IN_NSPACE =
-            @"/scp:PrintDeviceCapabilities/scp:ParameterInit" +
-            @"[namespace-uri(.)={0} or starts-with(@name,{1})]";
+            @"/psf:{0}/psf:ParameterInit" +
+            @"[starts-with(@name,'{2}')]";
         private static readonly string DCQ_PROPS_IN_NSPACE =
-            @"/scp:PrintDeviceCapabilities/scp:Feature/scp:Property" +
-            @"[namespace-uri(.)={0} or starts-with(@name,{1})]";
+            @"/psf:{0}/psf:Property" +
+            @"[starts-with(@name,'{2}')]";
 
         #region public methods
         /// <summary>

@@ -252,17 +252,17 @@ namespace XpsRasterizer
             String commandLine;
 
             // The numbered placeholders refer to the format arguments below in the order they are
-            // passed. A maintainer changing either side must keep the two in step.
+            // passed: {0} the image format, {1} the color model, {2} to {5} the numbers.
             commandLine = "@PJL ENTER LANGUAGE = EMPERORIMAGE\r\n";
-            commandLine += (EmpRIPParam.Resolution != 0) ? "Resolution={0}\r\n" : "";
-            commandLine += "OutputRes = {1}\r\n";
-            commandLine += (EmpRIPParam.ForceRes != 0) ? "ForceRes = {2}\r\n" : "";
-            commandLine += "ColorModel = {3}\r\n";
+            commandLine += (EmpRIPParam.Resolution != 0) ? "Resolution={2}\r\n" : "";
+            commandLine += "OutputRes = {3}\r\n";
+            commandLine += (EmpRIPParam.ForceRes != 0) ? "ForceRes = {4}\r\n" : "";
+            commandLine += "ColorModel = {1}\r\n";
             // Only the banded path can reach this line with a nonzero value, because Rasterize
             // rejects nonzero BandLines.
             if (EmpRIPParam.BandLines != 0)
             {
-                commandLine += "BandLines = {4}\r\n";
+                commandLine += "BandLines = {5}\r\n";
             }
 
             // Enum.GetName returns null for a value with no name, and ToUpper would then throw.
@@ -272,7 +272,8 @@ namespace XpsRasterizer
                 System.Enum.GetName(typeof(ColorModel), EmpRIPParam.OutImageFormat._ColorModel).ToUpper(),
                 EmpRIPParam.Resolution,
                 EmpRIPParam.OutputRes,
-                EmpRIPParam.ForceRes);
+                EmpRIPParam.ForceRes,
+                EmpRIPParam.BandLines);
             Console.WriteLine("PJL: " + formattedCL);
             Console.WriteLine("----- END PJL:");
             return formattedCL;

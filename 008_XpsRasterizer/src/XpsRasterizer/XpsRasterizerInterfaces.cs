@@ -15,20 +15,21 @@ namespace XpsRasterizer
   }
 
   /// <summary>
-  /// Only one member exists, so zero is the only defined value and also the default of an unset
-  /// field.
+  /// Bmp is zero and so also the default of an unset field.
   /// </summary>
   public enum ImgFormat: int
   {
     Bmp = 0,
+    KMJPEG,
   }
 
   /// <summary>
-  /// Rgb is the only defined value and also the default of an unset field.
+  /// Rgb is zero and so also the default of an unset field.
   /// </summary>
   public enum ColorModel: int
   {
     Rgb = 0,
+    CmBlackWhite,
   }
 
   /// <summary>

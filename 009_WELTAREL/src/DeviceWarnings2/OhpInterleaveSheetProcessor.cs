@@ -47,11 +47,11 @@ namespace DeviceWarnings2
                 _firstSheet = false;
             }
 
-            if (_OHPData != null && _OHPData.OHPInterleave == EJobOHPInterleaveOption.Printed)
+            if (_OHPData != null && _OHPData.OHPInterleave == EJobOHPInterleaveOption.Print)
             {
                 IWritableSettings sheetSettings = documentSheet.WritableSettings;
-                OHPSetting ohpSetting = new OHPSetting(OHPEnum.OHP_INTERLEAVE);
-                sheetSettings.AddSetting(SettingNameEnum.OHP, ohpSetting);
+                OHPSetting ohpSetting = new OHPSetting(OHPEnum.OHPInterleaveSheet);
+                sheetSettings.AddSetting(SettingNameEnum.OHPSetting, ohpSetting);
 
                 IWritablePreviewDocumentSheet interleaveSheet = null;
                 interleaveSheet = CreateInterleaveCopy(documentSheet);
@@ -93,7 +93,7 @@ namespace DeviceWarnings2
 
         protected virtual void InitializeDocument()
         {
-            _xpsDocument.GetFixedDocumentSequence().Settings.Get(ref _OHPData);
+            _xpsDocument.GetFixedDocumentSequence().Settings.Get(out _OHPData);
         }
 
         /// <summary>

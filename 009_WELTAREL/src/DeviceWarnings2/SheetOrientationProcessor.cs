@@ -55,13 +55,13 @@ namespace DeviceWarnings2
             while (tempDocumentSheet != null)
             {
                 IWritableSettings tempWritableSettings = tempDocumentSheet.WritableSettings;
-                MediaSizeSetting settingTemp = tempWritableSettings.GetSetting(SettingNameEnum.MEDIA_SIZE) as MediaSizeSetting;
+                MediaSizeSetting settingTemp = tempWritableSettings.GetSetting(SettingNameEnum.MediaSizeSetting) as MediaSizeSetting;
                 MediaSizeSetting newSetting = new MediaSizeSetting(settingTemp.MediaSizePTData, newOrientationEnum);
 
                 // The setting is removed before adding, so the new media size replaces the old one
                 // instead of being added alongside it.
-                tempWritableSettings.RemoveSetting(SettingNameEnum.MEDIA_SIZE);
-                tempWritableSettings.AddSetting(SettingNameEnum.MEDIA_SIZE, newSetting);
+                tempWritableSettings.RemoveSetting(SettingNameEnum.MediaSizeSetting);
+                tempWritableSettings.AddSetting(SettingNameEnum.MediaSizeSetting, newSetting);
 
                 tempDocumentSheet = tempDocumentSheet.GetChildSheet();
             }

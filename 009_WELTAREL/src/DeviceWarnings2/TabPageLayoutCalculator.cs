@@ -41,7 +41,7 @@ namespace DeviceWarnings2
         private double _tabH;
         private uint _maxWidthResolution = 1250;
         private uint _maxHeightResolution = 200;
-        private PT.PerPageDataSchema.ETabPositionOption _tabPosition = PT.PerPageDataSchema.ETabPositionOption.upper;
+        private PT.PerPageDataSchema.ETabPositionOption _tabPosition = PT.PerPageDataSchema.ETabPositionOption.TP1;
 
 
         public TabPageLayoutCalculator(PerPageData perPageData,

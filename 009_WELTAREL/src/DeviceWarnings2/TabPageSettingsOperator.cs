@@ -50,7 +50,7 @@ namespace DeviceWarnings2
             documentModel.GetFixedDocumentSequence().Settings.Get(out pageDuplexData);
             // _isSimplexJob is only ever set to true here. Once a simplex job has been seen, later
             // documents on this operator stay simplex.
-            if (pageDuplexData.PageDuplex == PT.PageDuplexSchema.EPageDuplexOption.none)
+            if (pageDuplexData.PageDuplex == PT.PageDuplexSchema.EPageDuplexOption.OneSided)
             {
                 _isSimplexJob = true;
             }
@@ -60,7 +60,7 @@ namespace DeviceWarnings2
 
         protected override void ProcessDocumentPart(IWritablePreviewDocumentSheet documentSheet)
         {
-            MediaSizeSetting mediaSizeSetting = ((IPreviewDocumentSheet)documentSheet).Settings.GetSetting(SettingNameEnum.MediaSize) as MediaSizeSetting;
+            MediaSizeSetting mediaSizeSetting = ((IPreviewDocumentSheet)documentSheet).Settings.GetSetting(SettingNameEnum.MediaSizeSetting) as MediaSizeSetting;
             if (mediaSizeSetting != null && mediaSizeSetting.IsTabPaperSize)
             {
                 IPreviewPage lastPage = null;
@@ -79,7 +79,7 @@ namespace DeviceWarnings2
                     if (tabSetting != null)
                     {
                         IWritablePreviewDocumentSheetSide frontSide = documentSheet.GetFrontSide();
-                        frontSide.WritableSettings.AddSetting(SettingNameEnum.TabPage, tabSetting);
+                        frontSide.WritableSettings.AddSetting(SettingNameEnum.TabPageSetting, tabSetting);
                     }
                 }
             }

@@ -51,7 +51,7 @@ namespace FixedPageQueuing
         {
             // Items are queued only while the pipeline is running; after another phase starts, or
             // after the null end marker, the call does nothing.
-            if (statusDelegate() == PipelineStatus.DevicePipelinePhaseRunning && !prematureDocSettingQueueClose)
+            if (statusDelegate() == PipelineStatusEnum.ONGOING && !prematureDocSettingQueueClose)
             {
                 // The lock is needed because the next stage dequeues from this same queue on
                 // another thread.
@@ -85,7 +85,7 @@ namespace FixedPageQueuing
         {
             // Same rule as for settings: nothing is queued unless the pipeline is running and the
             // sheet queue has not been closed.
-            if (statusDelegate() == PipelineStatus.DevicePipelinePhaseRunning && !prematureDocSheetQueueClose)
+            if (statusDelegate() == PipelineStatusEnum.ONGOING && !prematureDocSheetQueueClose)
             {
                 // The next stage reads this queue on another thread, hence the lock.
                 lock (docSheetQueue)

@@ -5,7 +5,6 @@ using WELTAREL;
 using WELTAREL.DeviceSimulation;
 using WELTAREL.DeviceSimulation.Operators;
 using WELTAREL.DeviceSimulation.Pipeline;
-using WELTAREL.DeviceSimulation.UI;
 using WELTAREL.PrinterDevice.Document;
 using WELTAREL.XpsDocument;
 
@@ -83,7 +82,7 @@ namespace FixedPageQueuing
             IXpsFixedPageModel fixedPageModel = null;
 
             //validate printer device status
-            while (m_StatusDelegate()==PrinterDeviceStatus.PRINTER_RUNNING)
+            while (m_StatusDelegate()==PipelineStatusEnum.ONGOING)
             {
                 //endless loop until queue is not empty or spool is finished
                 if (m_FixedPageQueue.Count == 0 && !m_endOfXpsFixedPageProcessing)
@@ -95,7 +94,7 @@ namespace FixedPageQueuing
                 {
                     // The status is checked again here because it may have changed while the loop
                     // was waiting.
-                    if (m_StatusDelegate() == PrinterDeviceStatus.PRINTER_RUNNING && m_FixedPageQueue.Count > 0 && !m_endOfXpsFixedPageProcessing)
+                    if (m_StatusDelegate() == PipelineStatusEnum.ONGOING && m_FixedPageQueue.Count > 0 && !m_endOfXpsFixedPageProcessing)
                     {
                         lock (m_FixedPageQueue)
                         {

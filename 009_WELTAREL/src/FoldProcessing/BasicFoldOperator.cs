@@ -86,7 +86,7 @@ namespace FoldProcessing
                 }
                 // Only checked for zero, meaning the media type cannot be folded; the value is not
                 // kept as a cap.
-                actSheetCntLimit = foldDeviceLimitation.GetSheetCountLimit(mediaType, EPrintMode.Simplex);
+                actSheetCntLimit = foldDeviceLimitation.GetSheetCountLimit(mediaType, EPrintMode.Normal);
                 if (actSheetCntLimit == 0)
                 {
                     throw new FoldException(FoldException.EFoldOptionWarning.InvalidMediaType, null);

@@ -91,9 +91,9 @@ namespace FoldProcessing {
 					throw new FoldException(FoldException.EFoldOptionWarning.InvalidMediaWeight, null);
 				}
 				if (foldModeType == EFoldModeType.Fold_Cover || foldModeType == EFoldModeType.Fold_Book || foldModeType == EFoldModeType.Fold_Tri) {
-					// The limit is always looked up for one-pass printing, whatever the actual
+					// The limit is always looked up for the Normal mode, whatever the actual
 					// print mode.
-					sizeLimit = limitation.GetSheetCountLimit(mediaType, EPrintMode.OnePass);
+					sizeLimit = limitation.GetSheetCountLimit(mediaType, EPrintMode.Normal);
 					// A limit of zero means this media type cannot be folded at all.
 					if (sizeLimit == 0) {
 						throw new FoldException(FoldException.EFoldOptionWarning.InvalidMediaType, null);
@@ -117,7 +117,7 @@ namespace FoldProcessing {
 		{
 			// Only per-page folding with folding switched on is handled here; otherwise this does
 			// nothing.
-			if (foldingData != null && foldingData.JobFolding != EJobFoldingOption.Off && foldingData.JobFoldingType == EJobFoldingTypeOption.PerPage) {
+			if (foldingData != null && foldingData.JobFolding != EJobFoldingOption.Off && foldingData.JobFoldingType == EJobFoldingTypeOption.PageUnit) {
 				EFoldMode eFoldMode = SettingsDataConvert.ToPreviewDocumentSetting(foldingData.JobFolding, feedDirectionData.JobFeedDirectionMode);
 				foldedSheetGroups = PageGrouper.GroupPagesForFoldPerPage(allDocumentSheets, foldingData.JobFoldingPages, foldInfo.GetFoldLimitation(eFoldMode), new PageMediaTypeSelector(SelectPageMediaType));
 				hasGroupedPages = true;

@@ -22,7 +22,7 @@ namespace FoldProcessing
             IWritablePreviewDocumentSheet result = documentSheet;
             // A null foldingData, a None folding option or an excluded sheet all return the input
             // sheet as it is.
-            if (this.foldingData != null && this.foldingData.JobFolding != EJobFoldingOption.None && !this.hasSheetLimit && !this.IsFoldExcluded(documentSheet))
+            if (this.foldingData != null && this.foldingData.JobFolding != EJobFoldingOption.Off && !this.hasSheetLimit && !this.IsFoldExcluded(documentSheet))
             {
                 try
                 {
@@ -68,7 +68,7 @@ namespace FoldProcessing
         {
             exceptionOccured = false;
             IWritablePreviewDocumentSheet result = documentSheet;
-            if (this.foldingData != null && this.foldingData.JobFolding != EJobFoldingOption.None && !this.IsFoldExcluded(documentSheet))
+            if (this.foldingData != null && this.foldingData.JobFolding != EJobFoldingOption.Off && !this.IsFoldExcluded(documentSheet))
             {
                 try
                 {
@@ -87,7 +87,7 @@ namespace FoldProcessing
                         foldDeviceWarning.IsEntireJob = isEntireJob;
                         // Only Z folding records a warning and marks the limit exceeded; other
                         // fold options just trace and pass the sheet through.
-                        if (this.foldingData.JobFolding == EJobFoldingOption.Z && !this.pipelineWarnings.DoesWarningExist(foldDeviceWarning))
+                        if (this.foldingData.JobFolding == EJobFoldingOption.ZFold && !this.pipelineWarnings.DoesWarningExist(foldDeviceWarning))
                         {
                             this.foldLimit.SetLimitExceeded(true);
                             this.pipelineWarnings.Add(foldDeviceWarning);
@@ -110,7 +110,7 @@ namespace FoldProcessing
         {
             exceptionOccured = false;
             IWritablePreviewDocumentSheet result = documentSheet;
-            if (this.foldingData != null && this.foldingData.JobFolding != EJobFoldingOption.None && !this.m_mediaSizeChecked && !this.IsFoldExcluded(documentSheet))
+            if (this.foldingData != null && this.foldingData.JobFolding != EJobFoldingOption.Off && !this.m_mediaSizeChecked && !this.IsFoldExcluded(documentSheet))
             {
                 // For GatherAccordion, sheets are buffered until m_validFold is set, and are
                 // then folded here one by one.
@@ -167,7 +167,7 @@ namespace FoldProcessing
         {
             exceptionOccured = false;
             IWritablePreviewDocumentSheet result = documentSheet;
-            if (this.foldingData != null && this.foldingData.JobFolding != EJobFoldingOption.None && !this.isProcessingFold && !this.IsFoldExcluded(documentSheet))
+            if (this.foldingData != null && this.foldingData.JobFolding != EJobFoldingOption.Off && !this.isProcessingFold && !this.IsFoldExcluded(documentSheet))
             {
                 try
                 {
@@ -206,7 +206,7 @@ namespace FoldProcessing
         {
             exceptionOccured = false;
             IWritablePreviewDocumentSheet result = documentSheet;
-            if (this.foldingData != null && this.foldingData.JobFolding != EJobFoldingOption.None && !this.isFoldPending && !this.IsFoldExcluded(documentSheet))
+            if (this.foldingData != null && this.foldingData.JobFolding != EJobFoldingOption.Off && !this.isFoldPending && !this.IsFoldExcluded(documentSheet))
             {
                 if (this.foldingData.JobFoldingType == EJobFoldingTypeOption.GatherAccordion && !this.hasGroupedPages)
                 {

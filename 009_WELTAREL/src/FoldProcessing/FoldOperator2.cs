@@ -148,8 +148,8 @@ namespace FoldProcessing
                     throw new FoldException(FoldException.EFoldOptionWarning.InvalidMediaWeight, null);
                 }
 
-                // The count limit is always looked up for simplex, whatever the print mode.
-                actSheetCntLimit = foldDeviceLimitation.GetSheetCountLimit(mediaType, EPrintMode.Simplex);
+                // The count limit is always looked up for the Normal mode, whatever the print mode.
+                actSheetCntLimit = foldDeviceLimitation.GetSheetCountLimit(mediaType, EPrintMode.Normal);
                 // A limit of zero means the device cannot fold this media type, so it is reported
                 // as an invalid type.
                 if (actSheetCntLimit == 0)

@@ -37,8 +37,8 @@ namespace FoldProcessing
         protected ulong sheetsProcessed;
         protected JobFeedDirectionData feedDirectionData;
         /// <summary>
-        /// Passed to both device fold lookups and media size checks; it is never set in this class,
-        /// so it keeps its default.
+        /// Whether the fold info came from the device's default entry: set by the fold info lookup
+        /// and passed on to the media size checks.
         /// </summary>
         protected bool foldFlag;
 
@@ -105,12 +105,12 @@ namespace FoldProcessing
             {
                 // FoldNone leaves foldInfo null, which the validity checks treat as finisher not
                 // available.
-                if (foldingData.JobFolding != PrintTicketLib.Device.PrintTicketSchema.JobFoldingSchema.EJobFoldingOption.FoldNone)
+                if (foldingData.JobFolding != PrintTicketLib.Device.PrintTicketSchema.JobFoldingSchema.EJobFoldingOption.Off)
                 {
                     // feedDirectionData is used here without a null check, so folding requires
                     // feed direction settings as well.
                     foldInfo = deviceInfo.GetDeviceFoldInfo(
-                    SettingsDataConvert.ToPreviewDocumentSetting(foldingData.JobFolding, feedDirectionData.JobFeedDirectionMode), this.foldFlag);
+                    SettingsDataConvert.ToPreviewDocumentSetting(foldingData.JobFolding, feedDirectionData.JobFeedDirectionMode), out this.foldFlag);
                 }
             }
             if (foldInfo!=null)
@@ -161,6 +161,98 @@ namespace FoldProcessing
         /// <param name="foldMode">folding mode to map types for</param>
         /// <returns>list of FoldTypeEnum types</returns>
         protected abstract List<FoldTypeEnum> GetFoldTypeMap(EFoldMode foldMode);
+
+        /// <summary>
+        /// Sheets that are not folded: post inserter covers, which join the job after folding,
+        /// and transparencies.
+        /// </summary>
+        protected bool IsFoldExcluded(IWritablePreviewDocumentSheet documentSheet)
+        {
+            EDocumentSheetSideType sideType = documentSheet.FrontSide.SheetSideType;
+            return sideType == EDocumentSheetSideType.PICover || sideType == EDocumentSheetSideType.OHP;
+        }
+
+        /// <summary>
+        /// Checks the sheet against the device (CheckIfValidForFoldProcess throws a FoldException
+        /// when it can't be folded), counts it, and gives it the fold setting: the fold lines
+        /// where the device folds this media, each with the fold type the mode maps it to, tied
+        /// to the limit setting so that the folds are switched off once a limit is exceeded.
+        /// </summary>
+        protected IWritablePreviewDocumentSheet FoldDocumentSheet(IWritablePreviewDocumentSheet documentSheet, FoldLimitSetting limitSetting)
+        {
+            EFoldMode foldMode = SettingsDataConvert.ToPreviewDocumentSetting(foldingData.JobFolding, feedDirectionData.JobFeedDirectionMode);
+            EFoldModeType foldModeType = SettingsDataConvert.ToPreviewDocumentSetting(foldingData.JobFoldingType);
+            EPaperFeedDirection paperFeedEdge = SettingsDataConvert.ToPreviewDocumentSetting(feedDirectionData.JobFeedDirectionMode);
+            MediaSizeSetting sheetMediaSize = documentSheet.Settings.GetSetting(SettingNameEnum.MediaSizeSetting) as MediaSizeSetting;
+            BindingPositionSetting bindingSetting = documentSheet.Settings.GetSetting(SettingNameEnum.BindingPositionSetting) as BindingPositionSetting;
+            BindingPositionEnum bindingPos = bindingSetting != null ? bindingSetting.BindingPosition : BindingPositionEnum.Left;
+            JobMediaWeightData mediaWeight = null;
+            IPreviewPage firstPage = GetFirstPage(documentSheet);
+            if (firstPage != null)
+            {
+                documentModel.GetFixedDocumentSequence().GetFixedDocument(firstPage.FixedDocumentUri).GetFixedPage(firstPage.FixedPageUri).Settings.Get(out mediaWeight);
+            }
+
+            CheckIfValidForFoldProcess(foldMode, foldModeType, EPrintMode.Normal, SelectPageMediaType(documentSheet), mediaWeight, sheetMediaSize, bindingPos, paperFeedEdge);
+            sheetsProcessed++;
+
+            List<FoldInfo> foldInfoList = new List<FoldInfo>();
+            List<FoldPosition> foldPositions = foldInfo.GetFoldSettings(foldMode, sheetMediaSize, paperFeedEdge, foldFlag);
+            List<FoldTypeEnum> foldTypes = GetFoldTypeMap(foldMode);
+            if (foldPositions != null && sheetMediaSize != null)
+            {
+                // The positions run along the sheet's height, from its top edge.
+                System.Windows.Size size = sheetMediaSize.EffectiveMediaSize;
+                for (int i = 0; i < foldPositions.Count && i < foldTypes.Count; i++)
+                {
+                    double y = FoldOperator.ConvertMicronToXps(foldPositions[i].FoldSize);
+                    foldInfoList.Add(new FoldInfo(new System.Windows.Point(0, y), new System.Windows.Point(size.Width, y),
+                        new System.Windows.Point(0, y), size.Width, System.Math.Max(0, size.Height - y), foldTypes[i], size.Width, FoldInfo.FOLDLINEMARGIN));
+                }
+            }
+            FoldSetting foldSetting = new FoldSetting(true, foldInfoList, foldMode, foldModeType, foldingData.JobFoldingPages);
+            foldSetting.SetLimitDelegate(limitSetting);
+            documentSheet.WritableSettings.RemoveSetting(SettingNameEnum.FoldSetting);
+            documentSheet.WritableSettings.AddSetting(SettingNameEnum.FoldSetting, foldSetting);
+            documentSheet.WritableSettings.RemoveSetting(SettingNameEnum.FoldLimitSetting);
+            documentSheet.WritableSettings.AddSetting(SettingNameEnum.FoldLimitSetting, limitSetting);
+            return documentSheet;
+        }
+
+        /// <summary>
+        /// The media type of the sheet's first page, as its print ticket gives it; for a sheet
+        /// without pages, the sheet's media type setting.
+        /// </summary>
+        protected PageMediaTypeData SelectPageMediaType(IWritablePreviewDocumentSheet documentSheet)
+        {
+            PageMediaTypeData mediaType = null;
+            IPreviewPage firstPage = GetFirstPage(documentSheet);
+            if (firstPage != null)
+            {
+                documentModel.GetFixedDocumentSequence().GetFixedDocument(firstPage.FixedDocumentUri).GetFixedPage(firstPage.FixedPageUri).Settings.Get(out mediaType);
+            }
+            MediaTypeSetting mediaTypeSetting = documentSheet.Settings.GetSetting(SettingNameEnum.MediaTypeSetting) as MediaTypeSetting;
+            if (mediaType == null && mediaTypeSetting != null)
+            {
+                mediaType = new PageMediaTypeData() { Namespace = mediaTypeSetting.MediaTypeNamespace, PageMediaType = mediaTypeSetting.MediaType };
+            }
+            return mediaType;
+        }
+
+        private static IPreviewPage GetFirstPage(IPreviewDocumentSheet documentSheet)
+        {
+            foreach (IPreviewDocumentSheetSide side in new IPreviewDocumentSheetSide[] { documentSheet.FrontSide, documentSheet.BackSide })
+            {
+                if (side != null)
+                {
+                    foreach (IPreviewPage page in side.PageCollection.Keys)
+                    {
+                        return page;
+                    }
+                }
+            }
+            return null;
+        }
       
         #endregion
     }

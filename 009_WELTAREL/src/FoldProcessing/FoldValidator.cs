@@ -85,7 +85,7 @@ namespace FoldProcessing
 			if (foldInfo == null) throw new FoldException(FoldException.EFoldOptionWarning.FinisherNotAvailable, "");
 
 			if (!foldInfo.IsValidFoldMode(foldMode))
-				throw new FoldException(FoldException.EFoldOptionWarning.FoldModeNotSupported);
+				throw new FoldException(FoldException.EFoldOptionWarning.FoldModeNotSupported, null);
 
 			if ((foldMode == EFoldMode.CWind) || (foldMode == EFoldMode.EWind))
 			{
@@ -122,33 +122,33 @@ namespace FoldProcessing
 				if (foldMediaSize != null)
 				{
 					if (invalidMediaSize != null)
-						throw new FoldException(FoldException.EFoldOptionWarning.InvalidMediaSizeCombination);
+						throw new FoldException(FoldException.EFoldOptionWarning.InvalidMediaSizeCombination, null);
 					// Sizes are grouped in allowed pairs. Once the fold size is in one pair, every
 					// later sheet must be in the same pair.
 					if (((foldMediaSize.MediaSizeName == paperSize1) || (foldMediaSize.MediaSizeName == paperSize2)))
 					{
 						if (!((sheetMediaSize.MediaSizeName == paperSize1) || (sheetMediaSize.MediaSizeName == paperSize2)))
-							throw new FoldException(FoldException.EFoldOptionWarning.InvalidMediaSizeCombination);
+							throw new FoldException(FoldException.EFoldOptionWarning.InvalidMediaSizeCombination, null);
 					}
 					else if (((foldMediaSize.MediaSizeName == paperSize3) || (foldMediaSize.MediaSizeName == paperSize4)))
 					{
 						if (!((sheetMediaSize.MediaSizeName == paperSize3) || (sheetMediaSize.MediaSizeName == paperSize4)))
-							throw new FoldException(FoldException.EFoldOptionWarning.InvalidMediaSizeCombination);
+							throw new FoldException(FoldException.EFoldOptionWarning.InvalidMediaSizeCombination, null);
 					}
 					else if (((foldMediaSize.MediaSizeName == paperSize5) || (foldMediaSize.MediaSizeName == paperSize6)))
 					{
 						if (!((sheetMediaSize.MediaSizeName == paperSize5) || (sheetMediaSize.MediaSizeName == paperSize6)))
-							throw new FoldException(FoldException.EFoldOptionWarning.InvalidMediaSizeCombination);
+							throw new FoldException(FoldException.EFoldOptionWarning.InvalidMediaSizeCombination, null);
 					}
 					else if ((foldMediaSize.MediaSizeName == paperSize8))
 					{
 						if (!((sheetMediaSize.MediaSizeName == paperSize7) || (sheetMediaSize.MediaSizeName == paperSize8)))
-							throw new FoldException(FoldException.EFoldOptionWarning.InvalidMediaSizeCombination);
+							throw new FoldException(FoldException.EFoldOptionWarning.InvalidMediaSizeCombination, null);
 					}
 					else if ((foldMediaSize.MediaSizeName == paperSize9))
 					{
 						if (!((sheetMediaSize.MediaSizeName == paperSize7) || (sheetMediaSize.MediaSizeName == paperSize9)))
-							throw new FoldException(FoldException.EFoldOptionWarning.InvalidMediaSizeCombination);
+							throw new FoldException(FoldException.EFoldOptionWarning.InvalidMediaSizeCombination, null);
 					}
 					else if (foldMediaSize.MediaSizeName == paperSize7)
 					{
@@ -163,7 +163,7 @@ namespace FoldProcessing
 						{
 							if (!(mixedMediaSize.MediaSizeName == sheetMediaSize.MediaSizeName) &&
 								(sheetMediaSize.MediaSizeName != paperSize7))
-								throw new FoldException(FoldException.EFoldOptionWarning.InvalidMediaSizeCombination);
+								throw new FoldException(FoldException.EFoldOptionWarning.InvalidMediaSizeCombination, null);
 						}
 					}
 					else if (foldMediaSize.MediaSizeName != sheetMediaSize.MediaSizeName)
@@ -177,7 +177,7 @@ namespace FoldProcessing
 							(sheetMediaSize.MediaSizeName == paperSize4) ||
 							(sheetMediaSize.MediaSizeName == paperSize5) ||
 							(sheetMediaSize.MediaSizeName == paperSize6))
-							throw new FoldException(FoldException.EFoldOptionWarning.InvalidMediaSizeCombination);
+							throw new FoldException(FoldException.EFoldOptionWarning.InvalidMediaSizeCombination, null);
 					}
 				}
 			}
@@ -190,9 +190,9 @@ namespace FoldProcessing
 				if (limitation != null)
 				{
 					if (!limitation.IsValidMediaType(mediaType, printMode))
-						throw new FoldException(FoldException.EFoldOptionWarning.InvalidMediaType);
+						throw new FoldException(FoldException.EFoldOptionWarning.InvalidMediaType, null);
 					if (!limitation.IsValidSheetWeight(mediaWeight, printMode))
-						throw new FoldException(FoldException.EFoldOptionWarning.InvalidMediaWeight);
+						throw new FoldException(FoldException.EFoldOptionWarning.InvalidMediaWeight, null);
 				}
 			}
 		}

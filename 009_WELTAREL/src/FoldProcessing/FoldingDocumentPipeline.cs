@@ -142,7 +142,7 @@ namespace FoldProcessing
         /// </summary>
         public override void FinalizeDocument()
         {
-            if (this.foldingData != null && this.foldingData.JobFolding != JobFoldingSchema.EJobFoldingOption.False
+            if (this.foldingData != null && this.foldingData.JobFolding != JobFoldingSchema.EJobFoldingOption.Off
                 && this.foldingData.JobFoldingType == JobFoldingSchema.EJobFoldingTypeOption.Perfect)
             {
                 EFoldMode foldMode = SettingsDataConvert.ToPreviewDocumentSetting(foldingData.JobFolding,
@@ -152,7 +152,7 @@ namespace FoldProcessing
                 // limit on its own.
                 m_pageGroupList = PageGrouper.GroupPagesForFoldPerPage(m_documentSheetList, foldingData.JobFoldingPages,
                     this.foldInfo.GetFoldLimitation(foldMode),
-                    new PageMediaTypeSelector(jobPunchData));
+                    new PageMediaTypeSelector(SelectPageMediaType));
                 // Both flags are set before the first pass over all sheets.
                 m_validFold = true;
                 m_inValidFoldHandlingPerformed = true;

@@ -11,6 +11,10 @@ namespace WELTAREL.PreviewDocument.Settings
 		Left = 0,
         Right = 1,
         Top = 2, 
-        Bottom = 3
+        Bottom = 3,
+        /// <summary>
+        /// Left or right as the device decides; the views treat it as left.
+        /// </summary>
+        Auto = 4
 	}
 }

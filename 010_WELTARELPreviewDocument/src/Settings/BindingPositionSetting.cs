@@ -23,13 +23,13 @@ namespace WELTAREL.PreviewDocument.Settings
                 // ArgumentOutOfRangeException here, not at construction.
                 switch (_bindingEdgeData.BindingEdge)
                 {
-                    case EDocumentBindingOption.DocumentBindingEdgeLeft:
+                    case EDocumentBindingOption.Left:
                         return BindingPositionEnum.Left;
-                    case EDocumentBindingOption.DocumentBindingEdgeRight:
+                    case EDocumentBindingOption.Right:
                         return BindingPositionEnum.Right;
-                    case EDocumentBindingOption.DocumentBindingEdgeTop:
+                    case EDocumentBindingOption.Top:
                         return BindingPositionEnum.Top;
-                    case EDocumentBindingOption.DocumentBindingEdgeBottom:
+                    case EDocumentBindingOption.Bottom:
                         return BindingPositionEnum.Bottom;
                     default:
                         throw new ArgumentOutOfRangeException("BindingEdge", "The method or operation is not implemented for this value.");

@@ -12,6 +12,20 @@ namespace WELTAREL.PreviewDocument.Settings
         BlackBlue,
         BlackCyan,
         BlackMagenta,
-        BlackYellow 
+        BlackYellow,
+        /// <summary>
+        /// The other two-color modes of the ticket conversion, the black-and-white two-color
+        /// output, and the preferred-paper simulations of the views.
+        /// </summary>
+        BLACK_CMY,
+        BLACK_CYAN_HIGHLIGHT_CYAN,
+        BLACK_MAGENTA_HIGHLIGHT_MAGENTA,
+        TwoColor,
+        Newspaper,
+        MicrofilmPaper,
+        BlueSketchPaper,
+        RedBluePaper,
+        RedGreenPaper,
+        BlueGreenPaper
 	}
 }

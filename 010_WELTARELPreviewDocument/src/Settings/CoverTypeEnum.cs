@@ -11,6 +11,14 @@ namespace WELTAREL.PreviewDocument.Settings
         FrontCoverPrint,
         FrontCoverBlank,
         BackCoverPrint,
-        BackCoverBlank
+        BackCoverBlank,
+        /// <summary>
+        /// A front or back cover whose print mode is not told, a back cover, and covers on both
+        /// sides.
+        /// </summary>
+        FrontCover,
+        BackCover,
+        Back,
+        Both
 	}
 }

@@ -7,6 +7,22 @@ namespace WELTAREL.PreviewDocument.Settings
     {
         None = 0,
         MountainFold = 1,
-        ValleyFold = 2
+        ValleyFold = 2,
+        /// <summary>
+        /// Fold shapes of the fold maps and the finisher (half, tri, Z, C and N folds, also in
+        /// their e-prefixed forms), and the fold marks the views draw for normal, super thick and
+        /// ultra super thick paper.
+        /// </summary>
+        Half = 3,
+        Tri = 4,
+        Z = 5,
+        C = 6,
+        N = 7,
+        eHalf = 8,
+        eTri = 9,
+        eZ = 10,
+        Normal = 11,
+        SuperThick = 12,
+        UltraSuperThick = 13
     }
 }

@@ -6,6 +6,10 @@ namespace WELTAREL.PreviewDocument.Settings
         /// Explicit values; Normal is 0 and is the default.
         /// </summary>
         Normal = 0,
-        TonerSave = 1
+        TonerSave = 1,
+        /// <summary>
+        /// The dark-screen quality simulation of the views.
+        /// </summary>
+        FastDarkScreen = 2
     }
 }

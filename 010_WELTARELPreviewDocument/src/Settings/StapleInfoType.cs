@@ -7,6 +7,13 @@ namespace WELTAREL.PreviewDocument.Settings
 	{
 		FrontStaple,
 		MiddleStaple,
-		BackStaple
+		BackStaple,
+		/// <summary>
+		/// Marks the device makes, marks of the document's own staple setting, and the single
+		/// staple of a center staple fold.
+		/// </summary>
+		ForDevice,
+		ForDocument,
+		Single
 	}
 }

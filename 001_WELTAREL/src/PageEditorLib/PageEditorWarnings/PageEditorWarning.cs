@@ -3,7 +3,7 @@ namespace PageEditorLib.PageEditorWarnings
   /// <summary>
   /// A warning shown for a page.
   /// </summary>
-  public struct PageEditorWarning
+  public class PageEditorWarning
   {
     /// <summary>
     /// The tool tip text of the warning.

@@ -886,6 +886,50 @@ namespace PageEditorViewModelViewLib.LogicalDocumentViewViewModel
             return CanSelectPreviousPage();
         }
 
+        /// <summary>
+        /// Moves the focus to the page before the focused one; the selection stays as it is.
+        /// </summary>
+        public void MoveFocusToPreviousPage()
+        {
+            int foundPageIndex = m_LogicalDocumentPages.IndexOf(m_PrevFocusedItem as IPageEditorLogicalPageViewModel);
+            if (foundPageIndex > 0)
+            {
+                SetFocusedItem(m_LogicalDocumentPages[foundPageIndex - 1]);
+            }
+        }
+
+        /// <summary>
+        /// Moves the focus to the page after the focused one, or to the first page when no page
+        /// has the focus; the selection stays as it is.
+        /// </summary>
+        public void MoveFocusToNextPage()
+        {
+            int foundPageIndex = m_LogicalDocumentPages.IndexOf(m_PrevFocusedItem as IPageEditorLogicalPageViewModel);
+            if (foundPageIndex < (m_LogicalDocumentPages.Count - 1))
+            {
+                SetFocusedItem(m_LogicalDocumentPages[foundPageIndex + 1]);
+            }
+        }
+
+        /// <summary>
+        /// The logical page document has no job element to focus.
+        /// </summary>
+        public void MoveFocusToJob()
+        {
+            throw new NotSupportedException();
+        }
+
+        /// <summary>
+        /// Moves the focus to the page list, on the page selection cursor.
+        /// </summary>
+        public void MoveFocusToPages()
+        {
+            if (m_PageSelectionCursor != null)
+            {
+                SetFocusedItem(m_PageSelectionCursor);
+            }
+        }
+
         #endregion Selection / Navigation
 
         #region INotifyPropertyChanged Members

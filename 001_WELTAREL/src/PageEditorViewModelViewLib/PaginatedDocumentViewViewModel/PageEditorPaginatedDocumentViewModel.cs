@@ -217,6 +217,15 @@ namespace PageEditorViewModelViewLib.PaginatedDocumentViewViewModel
         }
 
 		/// <summary>
+		/// The program has no print settings details view for the document, so the command is not
+		/// supported, like the focus commands of the page editor view model.
+		/// </summary>
+        public void EditPrintSettingsDetails()
+        {
+            throw new NotSupportedException();
+        }
+
+		/// <summary>
 		/// Method Invokes the command to SelectJob this instance.
 		/// </summary>
         public void SelectJob()

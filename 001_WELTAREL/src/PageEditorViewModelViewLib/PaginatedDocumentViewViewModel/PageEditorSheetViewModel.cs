@@ -1,5 +1,7 @@
 using System;
+using System.Collections.ObjectModel;
 using PageEditorLib;
+using PageEditorSharedDataLib;
 
 namespace PageEditorViewModelViewLib.PaginatedDocumentViewViewModel
 {
@@ -31,6 +33,17 @@ namespace PageEditorViewModelViewLib.PaginatedDocumentViewViewModel
         }
 
         /// <summary>
+        /// Badge view models of the source sheet's badges, built with the sheet view model.
+        /// </summary>
+        public ObservableCollection<IPrintSettingBadgeViewModel> Badges
+        {
+            get
+            {
+                return _badges;
+            }
+        }
+
+        /// <summary>
         /// Both the sheet and the command set are required. The exception message mentions only
         /// sourceSheet, even when commands is the null one.
         /// </summary>
@@ -42,6 +55,11 @@ namespace PageEditorViewModelViewLib.PaginatedDocumentViewViewModel
                 _commands = commands;
                 _sourceSheet = sourceSheet;
                 CreateSideViewModels();
+                _badges = new ObservableCollection<IPrintSettingBadgeViewModel>();
+                foreach (IPrintSettingBadge badge in _sourceSheet.Badges)
+                {
+                    _badges.Add(new PrintSettingBadgeViewModel(badge, _sourceSheet));
+                }
                 return;
             }
             throw new Exception("sourceSheet is NULL");
@@ -66,6 +84,8 @@ namespace PageEditorViewModelViewLib.PaginatedDocumentViewViewModel
         private IPageEditorSheetSideViewModel _front;
 
         private IPageEditorSheetSideViewModel _back;
+
+        private ObservableCollection<IPrintSettingBadgeViewModel> _badges;
 
         private IPageEditorSheet _sourceSheet;
 

@@ -1,4 +1,6 @@
 // Hidden strings: the program's own texts for these members are not in the tree, so each value is its member's own name.
+// Except HolePosition_Left_Top, the name of PunchedHoleViewModel.HolePositionLeftTop raised on a scale change: it equals that
+// property (CONVENTIONS.md, hidden strings rule 3).
 namespace WELTAREL.PreviewAreaControlLib
 {
     internal static class Resources
@@ -8,7 +10,7 @@ namespace WELTAREL.PreviewAreaControlLib
         internal static string HoleDiameter { get { return "HoleDiameter"; } }
         internal static string HoleDiameterInside { get { return "HoleDiameterInside"; } }
         internal static string HolePosition { get { return "HolePosition"; } }
-        internal static string HolePosition_Left_Top { get { return "HolePosition_Left_Top"; } }
+        internal static string HolePosition_Left_Top { get { return "HolePositionLeftTop"; } }
         internal static string HoleRadius { get { return "HoleRadius"; } }
         internal static string ImageShift { get { return "ImageShift"; } }
         internal static string Offset { get { return "Offset"; } }

@@ -74,6 +74,18 @@ namespace WELTAREL.PrintPreviewApp
     }
 
     /// <summary>
+    /// Defines the icon shown with a message.
+    /// </summary>
+    public enum MessageIcon
+    {
+        None = 0,
+        Information = 1,
+        Question = 2,
+        Warning = 3,
+        Error = 4
+    }
+
+    /// <summary>
     /// Defines the buttons offered by a message.
     /// </summary>
     public enum MessageResponse

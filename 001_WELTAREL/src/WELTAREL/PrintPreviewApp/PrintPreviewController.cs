@@ -36,7 +36,6 @@ using Localization;
 namespace WELTAREL.PrintPreviewApp
 {
     using WELTAREL.PrinterLib.Customize;
-    using WELTAREL.PrintPreviewApp.Warnings.Model;
     using CSUACSelfElevation;
 
     public partial class PrintPreviewController : IDisposable
@@ -412,12 +411,12 @@ namespace WELTAREL.PrintPreviewApp
                     foreach (Uri uri in reader.GetFixedDocumentUriList())
                     {
                         XmlDocument FixedDocFinishingPT, FixedDocVal_FixedDoc_PgPTs;
-                        FixedDocFinishingPT = PTHandler.MergeAndValidatePrintTicket(finishingPT, reader.GetFixedDocumentPrintTicket(uri), EPrintTicketScope.JT);
+                        FixedDocFinishingPT = PTHandler.MergeAndValidatePrintTicket(finishingPT, reader.GetFixedDocumentPrintTicket(uri), EPrintTicketScope.JobScope);
                         adjustHshiftAndComputerDescription(finishingPT, ref FixedDocFinishingPT);
                         writer.SetPrintTicket(uri, MergedPrintTicket(FixedDocFinishingPT, userPT));
                         foreach (Uri page in reader.GetFixedPageUriList(uri, true))
                         {
-                            FixedDocVal_FixedDoc_PgPTs = PTHandler.MergeAndValidatePrintTicket(finishingPT, reader.GetFixedPagePrintTicket(page), EPrintTicketScope.Page);
+                            FixedDocVal_FixedDoc_PgPTs = PTHandler.MergeAndValidatePrintTicket(finishingPT, reader.GetFixedPagePrintTicket(page), EPrintTicketScope.PageScope);
                             adjustHshiftAndComputerDescription(finishingPT, ref FixedDocVal_FixedDoc_PgPTs);
                             writer.SetPrintTicket(page, MergedPrintTicket(FixedDocVal_FixedDoc_PgPTs, userPT));
                         }
@@ -472,7 +471,7 @@ namespace WELTAREL.PrintPreviewApp
             XmlDocument output = PTHandler.CreateMinimumFeatureAndParamInitPrintTicket(finishingPT,
                                                                                         validationNodesThatCanHandleErrors,
                                                                                         validationNodesThatCanHandleErrorsAtFrameLevel);
-            output = PTHandler.MergeAndValidatePrintTicket(userPT, output, EPrintTicketScope.JD);
+            output = PTHandler.MergeAndValidatePrintTicket(userPT, output, EPrintTicketScope.DocumentScope);
             return output;
         }
 

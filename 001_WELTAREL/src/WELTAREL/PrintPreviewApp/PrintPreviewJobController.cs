@@ -1,6 +1,7 @@
 namespace WELTAREL.PrintPreviewApp
 {
 	using WELTAREL.PrinterLib;
+	using WELTAREL.PrinterLib.Dummy;
 	using WELTAREL.PrintPreviewApp.Data;
 	using WELTAREL.PrintPreviewApp.Model;
 	using WELTAREL.XpsDocument;
@@ -122,11 +123,53 @@ namespace WELTAREL.PrintPreviewApp
 			this.pipelineStatus = EPipelineStatus.ONGOING;
 		}
 
+		/// <summary>
+		/// Starts the preview of the job: the device (PrinterDeviceInfo of the printer and its
+		/// device options file, PrinterDeviceManager over the spooled package) and the filter
+		/// pipeline that feeds it the job's pages through OnNewPage and ProcessNewPages. Returns
+		/// at once with the data the preview is built from, the preview document the device fills,
+		/// the page editor and the device information.
+		/// </summary>
+		public void Start(out IXpsData xpsData, out IPreviewDocument previewDocument, out PageEditorLib.IPageEditor pageEditor, out IPrinterDeviceInfo deviceInfo, WELTAREL.PrintPreviewApp.Warnings.DeviceWarningList deviceWarningList, string deviceOptionsFile)
+		{
+			this.pageEditor.StatusChanged += this.OnPageEditorStatusChanged;
+
+			deviceInfo = new PrinterDeviceInfo(this.printerInfo, deviceOptionsFile);
+			this.deviceManager = new WELTAREL.DeviceSimulation.PrinterDeviceManager(this.getSpoolReader, this.getSpoolWriter, deviceInfo, deviceWarningList);
+			this.deviceManager.OnShutdown += this.OnDeviceShutdown;
+			this.deviceManager.OnDevicePipelineEvent += this.OnDevicePipelineEvent;
+			this.previewDocument = this.deviceManager.PreviewDocument;
+
+			// Without a generator the spooled data is already complete, so shutdown has nothing to
+			// wait for.
+			if (null != this.xpsDataGenerator)
+			{
+				this.xpsDataGenerator.CompletedEvent += this.OnXpsDataGeneratorCompleted;
+				this.xpsDataGenerator.CancelledEvent += this.OnXpsDataGeneratorCancelled;
+			}
+			else
+			{
+				this.isXpsDataGeneratorFinished = true;
+				this.xpsDataGeneratorDone.Set();
+			}
+
+			this.filterPipeline = new XpsPageFilterPipeline(this.getSpoolReader);
+			this.filterPipeline.NewPageEvent += this.OnNewPage;
+			this.filterPipeline.FinishedEvent += this.OnFilterPipelineFinished;
+			this.filterPipeline.CancelledEvent += this.OnFilterPipelineCancelled;
+			ThreadPool.QueueUserWorkItem(this.ProcessNewPages);
+			this.previewXpsData = this.filterPipeline.Start();
+
+			xpsData = this.previewXpsData;
+			previewDocument = this.previewDocument;
+			pageEditor = this.pageEditor;
+		}
+
 		private void OnPageEditorStatusChanged(object sender, PageEditorLib.StatusChangedEventArgs e)
 		{
-			// ページ編集モデルのステータスが<see cref="PageEditorLib.EStatus.Idle"/>になったら、
+			// ページ編集モデルのステータスが<see cref="PageEditorLib.PageEditorStatus.Ready"/>になったら、
 			// ページ編集モデルの終了を待っている状態を解除する
-			if (this.pageEditor.Status == PageEditorLib.EStatus.Idle)
+			if (this.pageEditor.Status == PageEditorLib.PageEditorStatus.Ready)
 			{
 				pageEditorIdle.Set();
 			}
@@ -328,7 +371,7 @@ namespace WELTAREL.PrintPreviewApp
 			Console.WriteLine(Localization.StringResources.bgm());
 			this.newPageQueue.Enqueue(null);
 			this.isFilterPipelineFinished = true;
-			if (e.Error == PipelineStatusError.UserCancelled)
+			if (e.Error == EPipelineStatus.USERCANCELLED)
 			{
 				this.UserShutdown();
 			}
@@ -408,9 +451,9 @@ namespace WELTAREL.PrintPreviewApp
 
 		private void OnDeviceShutdown(object sender, WELTAREL.DeviceSimulation.PrinterDeviceShutdownEventArgs e)
 		{
-			// Only NoError counts as a normal finish; any other reason goes through the error
+			// Only JOB_FINISHED counts as a normal finish; any other reason goes through the error
 			// shutdown before the end is reported.
-			if (e.Reason == WELTAREL.DeviceSimulation.PrinterDeviceShutdownReason.NoError)
+			if (e.Reason == WELTAREL.DeviceSimulation.PrinterDeviceShutdownReason.JOB_FINISHED)
 			{
 				this.SetPipelineStatus(EPipelineStatus.FINISHED);
 			}

@@ -89,7 +89,7 @@ namespace WELTAREL.PreviewAreaControlLib
             DisplayModelDisplayMode,
              typeof(EPreviewType),
             typeof(PreviewArea),
-            new FrameworkPropertyMetadata(EPreviewType.SinglePageView, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault, OnDisplayModeChanged
+            new FrameworkPropertyMetadata(EPreviewType.OnePageOrSpreadView, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault, OnDisplayModeChanged
                     /* PropertyChanged callback */
                        , OnCoerceDisplayModeChanged
                     /* CoerceValue callback */ ));
@@ -135,7 +135,7 @@ namespace WELTAREL.PreviewAreaControlLib
             ZoomModePropertyName,
             typeof(EZoomType),
             typeof(PreviewArea),
-            new FrameworkPropertyMetadata(EZoomType.FitToPage, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault,
+            new FrameworkPropertyMetadata(EZoomType.FitPage, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault,
                 OnZoomModeChanged
                 /* PropertyChanged callback */
                        , OnCoerceZoomModeChanged
@@ -222,7 +222,7 @@ namespace WELTAREL.PreviewAreaControlLib
             RotationModePropertyName,
              typeof(ERotationType),
             typeof(PreviewArea),
-            new FrameworkPropertyMetadata(ERotationType.None, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault, OnRotateModeChanged
+            new FrameworkPropertyMetadata(ERotationType.Rotate0, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault, OnRotateModeChanged
                 /* PropertyChanged callback */
                        , OnCoerceRotateModeChanged
                 /* CoerceValue callback */ ));
@@ -335,12 +335,12 @@ namespace WELTAREL.PreviewAreaControlLib
             {
                 // If reading the current sheet's media size throws, the first sheet's values are
                 // used instead.
-                this.documentInfoView.DataContext = new DocumentInfoViewModel(((MediaSizeSetting)this.PreviewDocument.SheetCollection[sheetNavigationModel.SheetIndex].Settings.GetSetting(SettingNameEnum.Other_Original_Media_Size)).MediaSizeName, ((CopySetting)this.PreviewDocument.Settings.GetSetting(SettingNameEnum.JobFinished_Setting_Status)).Copies.ToString());
+                this.documentInfoView.DataContext = new DocumentInfoViewModel(((MediaSizeSetting)this.PreviewDocument.SheetCollection[sheetNavigationModel.SheetIndex].Settings.GetSetting(SettingNameEnum.MediaSizeSetting)).MediaSizeName, ((CopySetting)this.PreviewDocument.Settings.GetSetting(SettingNameEnum.CopySetting)).Copies.ToString());
             }
             catch
             {
                 //when error, take it from the first sheet.
-                this.documentInfoView.DataContext = new DocumentInfoViewModel(((MediaSizeSetting)this.PreviewDocument.SheetCollection[0].Settings.GetSetting(SettingNameEnum.Other_Original_Media_Size)).MediaSizeName, ((CopySetting)this.PreviewDocument.Settings.GetSetting(SettingNameEnum.JobFinished_Setting_Status)).Copies.ToString());
+                this.documentInfoView.DataContext = new DocumentInfoViewModel(((MediaSizeSetting)this.PreviewDocument.SheetCollection[0].Settings.GetSetting(SettingNameEnum.MediaSizeSetting)).MediaSizeName, ((CopySetting)this.PreviewDocument.Settings.GetSetting(SettingNameEnum.CopySetting)).Copies.ToString());
             }
         }
 
@@ -638,7 +638,7 @@ namespace WELTAREL.PreviewAreaControlLib
 
         public bool CanOnePageView()
         {
-            if (vm != null && DisplayMode != EPreviewType.SinglePageView)
+            if (vm != null && DisplayMode != EPreviewType.OnePageOrSpreadView)
                 return true;
             else
                 return false;
@@ -646,7 +646,7 @@ namespace WELTAREL.PreviewAreaControlLib
 
         public bool CanSpreadView()
         {
-            if (vm != null && DisplayMode != EPreviewType.SinglePageView)
+            if (vm != null && DisplayMode != EPreviewType.OnePageOrSpreadView)
                 return true;
             else
                 return false;
@@ -654,12 +654,12 @@ namespace WELTAREL.PreviewAreaControlLib
 
         public void OnePageView()
         {
-            DisplayMode = EPreviewType.SinglePageView;
+            DisplayMode = EPreviewType.OnePageOrSpreadView;
         }
 
         public void SpreadView()
         {
-            DisplayMode = EPreviewType.SinglePageView;
+            DisplayMode = EPreviewType.OnePageOrSpreadView;
         }
 
         public bool CanGoToFirstSheet()
@@ -684,22 +684,22 @@ namespace WELTAREL.PreviewAreaControlLib
 
         public void FitToPage()
         {
-            ZoomMode = EZoomType.FitToPage;
+            ZoomMode = EZoomType.FitPage;
         }
 
         public void FitToWidth()
         {
-            ZoomMode = EZoomType.FitToViewWidth;
+            ZoomMode = EZoomType.FitWidth;
         }
 
         public void FitToHeight()
         {
-            ZoomMode = EZoomType.FitToViewHeight;
+            ZoomMode = EZoomType.FitHeight;
         }
 
         public bool CanFitToPage()
         {
-            if (vm != null && ZoomMode != EZoomType.FitToPage)
+            if (vm != null && ZoomMode != EZoomType.FitPage)
                 return true;
             else
                 return false;
@@ -707,7 +707,7 @@ namespace WELTAREL.PreviewAreaControlLib
 
         public bool CanFitToWidth()
         {
-            if (vm != null && ZoomMode != EZoomType.FitToViewWidth)
+            if (vm != null && ZoomMode != EZoomType.FitWidth)
                 return true;
             else
                 return false;
@@ -715,7 +715,7 @@ namespace WELTAREL.PreviewAreaControlLib
 
         public bool CanFitToHeight()
         {
-            if (vm != null && ZoomMode != EZoomType.FitToViewHeight)
+            if (vm != null && ZoomMode != EZoomType.FitHeight)
                 return true;
             else
                 return false;
@@ -1002,7 +1002,7 @@ namespace WELTAREL.PreviewAreaControlLib
             this.navigationView.DataContext = navigationViewModel;
             // This always reads the first sheet's media size; later location changes replace it
             // with the current sheet's value in PrivateUpdateLocationIndex.
-            this.documentInfoView.DataContext = new DocumentInfoViewModel(((MediaSizeSetting)this.PreviewDocument.SheetCollection[0].Settings.GetSetting(SettingNameEnum.Other_Original_Media_Size)).MediaSizeName, ((CopySetting)this.PreviewDocument.Settings.GetSetting(SettingNameEnum.JobFinished_Setting_Status)).Copies.ToString());
+            this.documentInfoView.DataContext = new DocumentInfoViewModel(((MediaSizeSetting)this.PreviewDocument.SheetCollection[0].Settings.GetSetting(SettingNameEnum.MediaSizeSetting)).MediaSizeName, ((CopySetting)this.PreviewDocument.Settings.GetSetting(SettingNameEnum.CopySetting)).Copies.ToString());
             
             this.LocationIndex = previewAreaState.LocationIndex;
 
@@ -1258,21 +1258,21 @@ namespace WELTAREL.PreviewAreaControlLib
         {
             // Spread view is chosen only when the document has sheets and either center staple
             // fold or booklet is enabled; a null or empty document gives single page view.
-            EPreviewType result = EPreviewType.SinglePageView;
+            EPreviewType result = EPreviewType.OnePageOrSpreadView;
             if ((previewDocument != null)
                 && (previewDocument.SheetCollection.Count > 0))
             {
-                var bookletViewSetting = previewDocument.Settings.GetSetting(SettingNameEnum.Document_Booklet) as BookletSetting;
-                var centerStapleFoldViewSetting = previewDocument.Settings.GetSetting(SettingNameEnum.Document_CenterStapleFold) as CenterStapleFoldSetting;
+                var bookletViewSetting = previewDocument.Settings.GetSetting(SettingNameEnum.BookletSetting) as BookletSetting;
+                var centerStapleFoldViewSetting = previewDocument.Settings.GetSetting(SettingNameEnum.CenterStapleFoldSetting) as CenterStapleFoldSetting;
                 
                 if ((centerStapleFoldViewSetting != null && centerStapleFoldViewSetting.Enabled)
                     || (bookletViewSetting != null && bookletViewSetting.Enabled))
                 {
-                    result = EPreviewType.SpreadView;
+                    result = EPreviewType.BookletView;
                 }
                 else
                 {
-                    result = EPreviewType.SinglePageView;
+                    result = EPreviewType.OnePageOrSpreadView;
                 }
             }
             return result;
@@ -1317,7 +1317,7 @@ namespace WELTAREL.PreviewAreaControlLib
             displayOptions.DataContext = displayOptionsViewModel;
 
             // The spinner turns on with each new view and is turned off only by
-            // PreviewControl_PropertyChanged, once rendering reports Completed.
+            // PreviewControl_PropertyChanged, once rendering reports Rendered.
             loadingImage.Spinning = true;
         }
 
@@ -1335,7 +1335,7 @@ namespace WELTAREL.PreviewAreaControlLib
             // The spinner is only updated while something is subscribed to RenderStatusChanged.
             if (e.PropertyName == IResetableCanReset && RenderStatusChanged != null)
             {
-                loadingImage.Spinning = vm.RenderStatus != EPreviewRenderStatus.Completed;
+                loadingImage.Spinning = vm.RenderStatus != EPreviewRenderStatus.Rendered;
                 RenderStatusChanged(this, new RenderStatusEventArgs(vm.RenderStatus));
             }
         }
@@ -1397,7 +1397,7 @@ namespace WELTAREL.PreviewAreaControlLib
         }
 
         /// <summary>
-        /// Unknown or None rotation maps to 0 degrees.
+        /// Rotate0 or an unknown rotation maps to 0 degrees.
         /// </summary>
         double MapRotationTypeToAngle( ERotationType rotationType )
         {
@@ -1405,13 +1405,13 @@ namespace WELTAREL.PreviewAreaControlLib
             
             switch ( rotationType )
             {
-                case ERotationType.Rotate90Degrees:
+                case ERotationType.Rotate90:
                     angle = 90;
                     break;
-                case ERotationType.Rotate180Degrees:
+                case ERotationType.Rotate180:
                     angle = 180;
                     break;
-                case ERotationType.Rotate270Degrees:
+                case ERotationType.Rotate270:
                     angle = 270;
                     break;
                 default:
@@ -1426,7 +1426,7 @@ namespace WELTAREL.PreviewAreaControlLib
         {
             switch (displayModeArg)
             {
-                case EPreviewType.SinglePageView:
+                case EPreviewType.OnePageOrSpreadView:
                     {
                         // Single page mode chooses its view from the number of pages: one page
                         // gives SinglePageView, two give SpreadView, any other count throws. A
@@ -1450,7 +1450,7 @@ namespace WELTAREL.PreviewAreaControlLib
                         }
                         break;
                     }
-               case EPreviewType.SpreadView:
+               case EPreviewType.BookletView:
                     {
                         return GetViewForBookletView(currentPages);
                     }            
@@ -1509,9 +1509,9 @@ namespace WELTAREL.PreviewAreaControlLib
             INavigable mode = null;
             switch (m)
             {
-                case EPreviewType.SinglePageView:
+                case EPreviewType.OnePageOrSpreadView:
                     mode = GetOnePageViewModel(previewDocument); break;
-                case EPreviewType.SpreadView:                    
+                case EPreviewType.BookletView:                    
                     mode = GetBookletViewModel(previewDocument); break;
                 default:
                     throw new Exception("Not Supported Display Mode");
@@ -1710,13 +1710,13 @@ namespace WELTAREL.PreviewAreaControlLib
 
             if (previewDocument != null && previewDocument.Settings != null)
             {
-                centerStapleFoldSetting = previewDocument.Settings.GetSetting(SettingNameEnum.Document_CenterStapleFold) as CenterStapleFoldSetting;
+                centerStapleFoldSetting = previewDocument.Settings.GetSetting(SettingNameEnum.CenterStapleFoldSetting) as CenterStapleFoldSetting;
                 if (centerStapleFoldSetting != null)
                 {
                     centerStapleFoldSetting.PropertyChanged += new PropertyChangedEventHandler(PreviewDocument_SettingChanged);
                 }
 
-                bookletSetting = previewDocument.Settings.GetSetting(SettingNameEnum.Document_Booklet) as BookletSetting;
+                bookletSetting = previewDocument.Settings.GetSetting(SettingNameEnum.BookletSetting) as BookletSetting;
                 if (bookletSetting != null)
                 {
                     bookletSetting.PropertyChanged += new PropertyChangedEventHandler(PreviewDocument_SettingChanged);

@@ -104,7 +104,7 @@ namespace WELTAREL.PrintPreviewApp
                     {
                         #region 低整合性レベルのユーザからのアクセスを許容する為のWindowsセキュリティ属性の作成
                         // 低整合性レベルのユーザからのアクセスを許容する為のWindowsセキュリティ属性の作成
-                        ulong securityDescriptorLength = 0;
+                        uint securityDescriptorLength = 0;
 
                         // 整合性レベルを無視するWindowsセキュリティ属性の文字列形式
                         const string securityDescriptor = "S:(ML;;NW;;;ME)";

@@ -647,11 +647,11 @@ namespace WELTAREL.PrinterLib
 			{
 				case DevModeStructs.PrePunchedKind.MediaPrePunchedPunchOFF:
 					mediaPrePunchedData.JobMediaPrePunchedMode =
-						global::PrintTicketLib.Device.PrintTicketSchema.JobMediaPrePunchedSchema.EJobMediaPrePunchedOption.JOB_OFF;
+						global::PrintTicketLib.Device.PrintTicketSchema.JobMediaPrePunchedSchema.EJobMediaPrePunchedOption.Off;
 					break;
 				case DevModeStructs.PrePunchedKind.MediaPrePunchedPunchON:
 					mediaPrePunchedData.JobMediaPrePunchedMode =
-						global::PrintTicketLib.Device.PrintTicketSchema.JobMediaPrePunchedSchema.EJobMediaPrePunchedOption.JOB_ON;
+						global::PrintTicketLib.Device.PrintTicketSchema.JobMediaPrePunchedSchema.EJobMediaPrePunchedOption.On;
 					break;
 				// Unknown leaves the pre-punched mode at its default.
 				case DevModeStructs.PrePunchedKind.MediaPrePunchedUnknown:
@@ -667,11 +667,11 @@ namespace WELTAREL.PrinterLib
 				// the default.
 				case DevModeStructs.Orientation.OrientLand:
 					fedDirectionData.JobFeedDirectionMode =
-						global::PrintTicketLib.Device.PrintTicketSchema.JobFeedDirectionSchema.EJobFeedDirectionOption.LONG_EDGE_FED;
+						global::PrintTicketLib.Device.PrintTicketSchema.JobFeedDirectionSchema.EJobFeedDirectionOption.LEF;
 					break;
 				case DevModeStructs.Orientation.OrientPort:
 					fedDirectionData.JobFeedDirectionMode =
-						global::PrintTicketLib.Device.PrintTicketSchema.JobFeedDirectionSchema.EJobFeedDirectionOption.SHORT_EDGE_FED;
+						global::PrintTicketLib.Device.PrintTicketSchema.JobFeedDirectionSchema.EJobFeedDirectionOption.SEF;
 					break;
 				case DevModeStructs.Orientation.OrientUnknown:
 					break;

@@ -38,9 +38,8 @@ namespace WELTAREL.PrinterLib
                     break;
 
                 case WELTAREL.PrinterLib.Strings.TabloidMediaValue:
-                    // Tabloid and Ledger share dimensions but are listed here with different
-                    // widths.
-                    width = 215900;
+                    // Tabloid and Ledger share dimensions.
+                    width = 279400;
                     break;
 
                 case WELTAREL.PrinterLib.Strings.LegalMediaValue:
@@ -94,7 +93,7 @@ namespace WELTAREL.PrinterLib
                     break;
 
                 case WELTAREL.PrinterLib.Strings.TabloidMediaValue:
-                    height = 279400;
+                    height = 431800;
                     break;
 
                 case WELTAREL.PrinterLib.Strings.LegalMediaValue:

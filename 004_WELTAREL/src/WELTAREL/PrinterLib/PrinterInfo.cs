@@ -202,12 +202,12 @@ namespace WELTAREL.PrinterLib
 		{
 			string displayName = printerName;
 
-			// The substring starts one character past the match, so it keeps "emote printer at..."
-			// rather than the name alone.
+			// The substring starts one character past the last backslash, so it keeps the printer
+			// name alone, as in the example above.
 			if (printerName.Contains("Remote printer at"))
 			{
 				// for remote printers "printername" is parsed from printer option function.
-				displayName = printerName.Substring(printerName.IndexOf("Remote printer at") + 1);
+				displayName = printerName.Substring(printerName.LastIndexOf(@"\") + 1);
 			}
 			else if (String.IsNullOrEmpty(serverPath))
 			{

@@ -6,10 +6,12 @@ namespace WELTAREL.PrinterLib
 	using System.Windows;
 	using System.Windows.Interop;
 	using System.Xml;
-	using PrintTicketLib;
+	using global::PrintTicketLib;
 	using WELTAREL.PrinterLib.Native;
 	using DevModeStructs;
 	using PrinterInterop;
+	using PrinterHandle = DevModeStructs.PrinterHandle;
+	using EPrintTicketScope = WELTAREL.PrinterLib.Native.EPrintTicketScope;
 
 	public partial class PrintingPreferences : IDisposable
 	{

@@ -18,4 +18,13 @@ namespace WELTAREL.XpsDocument
     /// Handler raised when a writer closes on the package.
     /// </summary>
     public delegate void XpsPackageCloseWriterEventHandler(object sender, XpsPackageCloseWriterEventArgs jce);
+    /// <summary>
+    /// Hands out a reader of a job's package; the caller closes it with CloseReader.
+    /// </summary>
+    public delegate IXpsPackageReader GetXpsPackageReaderDelegate();
+    /// <summary>
+    /// Hands out a writer of a job's package, or null while another write session is open; the
+    /// caller closes it with CloseWriter.
+    /// </summary>
+    public delegate IXpsPackageWriter GetXpsPackageWriterDelegate();
 }

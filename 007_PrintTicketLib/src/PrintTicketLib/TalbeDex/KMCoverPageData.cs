@@ -395,6 +395,63 @@ namespace PrintTicketLib.TalbeDex
             result = EPrintTicketResult.Success;
             return true;
         }
+
+        /// <summary>
+        /// Writes CoverPage Data to Print Ticket, replacing the cover features it holds
+        /// </summary>
+        /// <param name="printTicket">Print Ticket XML document</param>
+        /// <returns>True if success, otherwise false</returns>
+        public bool ApplyTo(XmlDocument printTicket)
+        {
+            EPrintTicketResult result;
+
+            return ApplyTo(printTicket, out result);
+        }
+
+        /// <summary>
+        /// Writes CoverPage Data to Print Ticket, replacing the cover features it holds
+        /// </summary>
+        /// <param name="printTicket">Print Ticket XML document</param>
+        /// <param name="result">Operation  result</param>
+        /// <returns>True if success, otherwise false</returns>
+        public bool ApplyTo(XmlDocument printTicket, out EPrintTicketResult result)
+        {
+            RemoveFrom(printTicket);
+
+            KMCoverPagePthndlr cpHnd = new KMCoverPagePthndlr(printTicket);
+            cpHnd.SetFrontCoverData(this);
+            cpHnd.SetBackCoverData(this);
+
+            result = EPrintTicketResult.Success;
+            return true;
+        }
+
+        /// <summary>
+        /// Removes CoverPage Data from Print Ticket
+        /// </summary>
+        /// <param name="printTicket">Print Ticket XML document</param>
+        /// <returns>True if success, otherwise false</returns>
+        public bool RemoveFrom(XmlDocument printTicket)
+        {
+            EPrintTicketResult result;
+
+            return RemoveFrom(printTicket, out result);
+        }
+
+        /// <summary>
+        /// Removes CoverPage Data from Print Ticket
+        /// </summary>
+        /// <param name="printTicket">Print Ticket XML document</param>
+        /// <param name="result">Operation  result</param>
+        /// <returns>True if success, otherwise false</returns>
+        public bool RemoveFrom(XmlDocument printTicket, out EPrintTicketResult result)
+        {
+            KMCoverPagePthndlr cpHnd = new KMCoverPagePthndlr(printTicket);
+            cpHnd.DeleteData();
+
+            result = EPrintTicketResult.Success;
+            return true;
+        }
         #endregion //IPrintTicketData Members
     }
 }

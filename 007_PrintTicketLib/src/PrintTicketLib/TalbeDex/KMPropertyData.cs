@@ -57,10 +57,29 @@ namespace PrintTicketLib.TalbeDex
             return this.ApplyTo(printTicket, out result);
         }
 
+        public bool ApplyTo(XmlDocument printTicket, out EPrintTicketResult result)
+        {
+            KMPropertyData outData = this;
+            KMPropertyDataPthndlr dataPthndlr = new KMPropertyDataPthndlr(printTicket, this.PROPERTY_FEATURE);
+            dataPthndlr.Set(ref outData);
+
+            result = EPrintTicketResult.Success;
+            return true;
+        }
+
         public bool RemoveFrom(System.Xml.XmlDocument printTicket)
         {
             EPrintTicketResult result;
             return this.RemoveFrom(printTicket, out result);
+        }
+
+        public bool RemoveFrom(XmlDocument printTicket, out EPrintTicketResult result)
+        {
+            KMPropertyDataPthndlr dataPthndlr = new KMPropertyDataPthndlr(printTicket, this.PROPERTY_FEATURE);
+            dataPthndlr.Delete();
+
+            result = EPrintTicketResult.Success;
+            return true;
         }
 
         #endregion

@@ -49,7 +49,7 @@ namespace WELTAREL.DeviceSimulation
         /// </summary>
         public event EventHandler<PrinterDeviceShutdownEventArgs> OnShutdown;
         /// <summary>
-        /// Only FIRST_SHEET_FINISHED and ENDOFDOCUMENT pipeline events are forwarded to subscribers
+        /// Only FIRSTSHEETFINISHED and ENDOFDOCUMENT pipeline events are forwarded to subscribers
         /// of this event.
         /// </summary>
         public event EventHandler<DevicePipelineEventArgs> OnDevicePipelineEvent;
@@ -291,7 +291,7 @@ namespace WELTAREL.DeviceSimulation
             if (OnDevicePipelineEvent != null)
             {
                 //check for event to forward to client
-                if (e.Event == DevicePipelineEvent.FIRST_SHEET_FINISHED || e.Event == DevicePipelineEvent.ENDOFDOCUMENT)
+                if (e.Event == DevicePipelineEvent.FIRSTSHEETFINISHED || e.Event == DevicePipelineEvent.ENDOFDOCUMENT)
                 {
                     // Also set on ENDOFDOCUMENT, so a job that ends without a first-sheet event
                     // still reports as finished.

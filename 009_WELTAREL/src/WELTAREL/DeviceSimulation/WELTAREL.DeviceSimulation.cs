@@ -11,6 +11,12 @@ namespace WELTAREL.DeviceSimulation
 		CenterErase,
 		Booklet,
 		CenterStaple,
+		AdfAvailable,
+		AdfUnavailable,
+		AdfUnable,
+		FinAvailable,
+		FinUnavailable,
+		FinUnable,
 		Unknown
 	}
 	/// <summary>

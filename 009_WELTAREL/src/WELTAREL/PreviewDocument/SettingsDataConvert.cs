@@ -16,9 +16,9 @@ namespace WELTAREL.PreviewDocument
         {
             switch (option)
             {
-                case PT.PageOrientationDataSchema.EOrientationOption.portrait:
+                case PT.PageOrientationDataSchema.EOrientationOption.Portrait:
                     return OrientationEnum.Portrait;
-                case PT.PageOrientationDataSchema.EOrientationOption.landscape:
+                case PT.PageOrientationDataSchema.EOrientationOption.Landscape:
                     return OrientationEnum.Landscape;
             }
             return OrientationEnum.Portrait;
@@ -32,14 +32,14 @@ namespace WELTAREL.PreviewDocument
         {
             switch (option)
             {
-                case PT.PageDuplexSchema.EPageDuplexOption.none:
-                    return DuplexTypeEnum.None;
-                case PT.PageDuplexSchema.EPageDuplexOption.longEdge:
-                    return DuplexTypeEnum.LongEdge;
-                case PT.PageDuplexSchema.EPageDuplexOption.shortEdge:
-                    return DuplexTypeEnum.ShortEdge;
+                case PT.PageDuplexSchema.EPageDuplexOption.OneSided:
+                    return DuplexTypeEnum.OneSided;
+                case PT.PageDuplexSchema.EPageDuplexOption.TwoSidedLongEdge:
+                    return DuplexTypeEnum.TwoSidedLongEdge;
+                case PT.PageDuplexSchema.EPageDuplexOption.TwoSidedShortEdge:
+                    return DuplexTypeEnum.TwoSidedShortEdge;
             }
-            return DuplexTypeEnum.None;
+            return DuplexTypeEnum.OneSided;
         }
 
         /// <summary>
@@ -50,8 +50,25 @@ namespace WELTAREL.PreviewDocument
         {
             switch (foldOption)
             {
-                case PT.JobFoldingSchema.EJobFoldingOption.none:
-                    return EFoldMode.NoFold;
+                case PT.JobFoldingSchema.EJobFoldingOption.Off:
+                    return EFoldMode.Off;
+                // The ticket's own fold options, named as the device's fold modes.
+                case PT.JobFoldingSchema.EJobFoldingOption.CenterFoldIn:
+                    return EFoldMode.HalfCenter;
+                case PT.JobFoldingSchema.EJobFoldingOption.CenterFoldOut:
+                    return EFoldMode.Half;
+                case PT.JobFoldingSchema.EJobFoldingOption.LetterFoldIn:
+                    return EFoldMode.InLetterFold;
+                case PT.JobFoldingSchema.EJobFoldingOption.LetterFoldOut:
+                    return EFoldMode.OutLetterFold;
+                case PT.JobFoldingSchema.EJobFoldingOption.MultiLetterFoldIn:
+                    return EFoldMode.InLetterFold2;
+                case PT.JobFoldingSchema.EJobFoldingOption.MultiLetterFoldOut:
+                    return EFoldMode.OutLetterFold2;
+                case PT.JobFoldingSchema.EJobFoldingOption.ZigzagIn:
+                    return EFoldMode.ZigzagIn;
+                case PT.JobFoldingSchema.EJobFoldingOption.ZigZagOut:
+                    return EFoldMode.ZigZagOut;
                 case PT.JobFoldingSchema.EJobFoldingOption.oneFoldMiddle:
                     return EFoldMode.A4OneFoldInMiddle;
                 case PT.JobFoldingSchema.EJobFoldingOption.twoFold:
@@ -64,16 +81,16 @@ namespace WELTAREL.PreviewDocument
                     return EFoldMode.A3ThreeFolds;
                 case PT.JobFoldingSchema.EJobFoldingOption.fourFold:
                     return EFoldMode.A3FourFolds;
-                case PT.JobFoldingSchema.EJobFoldingOption.zFold:
+                case PT.JobFoldingSchema.EJobFoldingOption.ZFold:
                     // A short-edge feed gives the horizontal Z-fold. A long-edge feed or any other
                     // value gives the vertical Z-fold.
-                    if (feedDirectionOption == PT.JobFeedDirectionSchema.EJobFeedDirectionOption.shortEdge)
+                    if (feedDirectionOption == PT.JobFeedDirectionSchema.EJobFeedDirectionOption.SEF)
                     {
                         return EFoldMode.LetterZFoldHorizontal;
                     }
                     return EFoldMode.LetterZFoldVertical;
             }
-            return EFoldMode.NoFold;
+            return EFoldMode.Off;
         }
 
         /// <summary>
@@ -102,16 +119,16 @@ namespace WELTAREL.PreviewDocument
         {
             switch (option)
             {
-                case PT.JobPunchSchema.EJobPunchOption.none:
-                    return EPunchMode.None;
-                case PT.JobPunchSchema.EJobPunchOption.twoHolesSwedenFinland:
-                    return EPunchMode.Two;
-                case PT.JobPunchSchema.EJobPunchOption.fourHolesEurope:
-                    return EPunchMode.Four;
-                case PT.JobPunchSchema.EJobPunchOption.threeHolesNorthAmerica:
-                    return EPunchMode.Three;
+                case PT.JobPunchSchema.EJobPunchOption.None:
+                    return EPunchMode.Off;
+                case PT.JobPunchSchema.EJobPunchOption.Num2:
+                    return EPunchMode.TwoPunchHoles;
+                case PT.JobPunchSchema.EJobPunchOption.Num4:
+                    return EPunchMode.FourPunchHoles;
+                case PT.JobPunchSchema.EJobPunchOption.Num3:
+                    return EPunchMode.ThreePunchHoles;
             }
-            return EPunchMode.None;
+            return EPunchMode.Off;
         }
 
         /// <summary>
@@ -122,20 +139,20 @@ namespace WELTAREL.PreviewDocument
         {
             switch (option)
             {
-                case PT.JobTwoColorSchema.EJobTwoColorColorOption.blue:
-                    return ColorTransform.BLACK_CYAN;
-                case PT.JobTwoColorSchema.EJobTwoColorColorOption.green:
-                    return ColorTransform.BLACK_MAGENTA;
-                case PT.JobTwoColorSchema.EJobTwoColorColorOption.red:
-                    return ColorTransform.BLACK_YELLOW;
+                case PT.JobTwoColorSchema.EJobTwoColorColorOption.BlackBlue:
+                    return ColorTransform.BlackCyan;
+                case PT.JobTwoColorSchema.EJobTwoColorColorOption.BlackGreen:
+                    return ColorTransform.BlackMagenta;
+                case PT.JobTwoColorSchema.EJobTwoColorColorOption.BlackRed:
+                    return ColorTransform.BlackYellow;
                 case PT.JobTwoColorSchema.EJobTwoColorColorOption.brown:
                     return ColorTransform.BLACK_CMY;
-                case PT.JobTwoColorSchema.EJobTwoColorColorOption.highlightCyan:
+                case PT.JobTwoColorSchema.EJobTwoColorColorOption.BlackCyan:
                     return ColorTransform.BLACK_CYAN_HIGHLIGHT_CYAN;
-                case PT.JobTwoColorSchema.EJobTwoColorColorOption.highlightMagenta:
+                case PT.JobTwoColorSchema.EJobTwoColorColorOption.BlackMagenta:
                     return ColorTransform.BLACK_MAGENTA_HIGHLIGHT_MAGENTA;
                  default:
-                    return ColorTransform.BLACK_CYAN;
+                    return ColorTransform.BlackCyan;
             }
         }
 
@@ -147,9 +164,9 @@ namespace WELTAREL.PreviewDocument
         {
             switch (option)
             {
-                case PT.JobFeedDirectionSchema.EJobFeedDirectionOption.longEdge:
+                case PT.JobFeedDirectionSchema.EJobFeedDirectionOption.LEF:
                     return EPaperFeedDirection.LongEdgeFeed;
-                case PT.JobFeedDirectionSchema.EJobFeedDirectionOption.shortEdge:
+                case PT.JobFeedDirectionSchema.EJobFeedDirectionOption.SEF:
                     return EPaperFeedDirection.ShortEdgeFeed;
                 default:
                     return EPaperFeedDirection.ShortEdgeFeed;
@@ -163,7 +180,7 @@ namespace WELTAREL.PreviewDocument
         {
             switch (option)
             {
-                case PT.JobTonerSaveSchema.EJobTonerSaveOption.none:
+                case PT.JobTonerSaveSchema.EJobTonerSaveOption.Off:
                     return PrintQualityTransform.Normal;
                 case PT.JobTonerSaveSchema.EJobTonerSaveOption.tonerSave:
                     return PrintQualityTransform.TonerSave;
@@ -180,9 +197,9 @@ namespace WELTAREL.PreviewDocument
         {
             switch (option)
             {
-                case PT.DocumentCollateSchema.EDocumentCollateOption.uncollated:
+                case PT.DocumentCollateSchema.EDocumentCollateOption.Uncollated:
                     return SortEnum.Uncollated;
-                case PT.DocumentCollateSchema.EDocumentCollateOption.collated:
+                case PT.DocumentCollateSchema.EDocumentCollateOption.Collated:
                     return SortEnum.Collated;
                 default:
                     return SortEnum.Uncollated;

@@ -228,7 +228,7 @@ namespace WELTAREL.PreviewAreaControlLib.Model
 				bool retVal = false;
 				if (previewDoc.SheetCollection.Count > 0)
 				{
-					CenterStapleFoldSetting staplefoldsetting = previewDoc.SheetCollection[0].Settings.GetSetting(SettingNameEnum.CenterStapleFold) as CenterStapleFoldSetting;
+					CenterStapleFoldSetting staplefoldsetting = previewDoc.SheetCollection[0].Settings.GetSetting(SettingNameEnum.CenterStapleFoldSetting) as CenterStapleFoldSetting;
 					retVal = staplefoldsetting != null && staplefoldsetting.Enabled;
 				}
 				return retVal;
@@ -241,7 +241,7 @@ namespace WELTAREL.PreviewAreaControlLib.Model
 				bool retVal = false;
 				if (previewDoc.SheetCollection.Count > 0)
 				{
-					BookletSetting bookletSetting = previewDoc.SheetCollection[0].Settings.GetSetting(SettingNameEnum.Booklet) as BookletSetting;
+					BookletSetting bookletSetting = previewDoc.SheetCollection[0].Settings.GetSetting(SettingNameEnum.BookletSetting) as BookletSetting;
 					retVal = bookletSetting != null && bookletSetting.Enabled;
 				}
 				return retVal;
@@ -273,7 +273,7 @@ namespace WELTAREL.PreviewAreaControlLib.Model
 				IPreviewDocumentSheet sheet = previewDoc.SheetCollection[0];
 				if (sheet != null)
 				{
-					BindingPositionSetting bindingSetting = sheet.Settings.GetSetting(SettingNameEnum.BindingPosition) as BindingPositionSetting;
+					BindingPositionSetting bindingSetting = sheet.Settings.GetSetting(SettingNameEnum.BindingPositionSetting) as BindingPositionSetting;
 					// Auto binding is treated the same as left binding. A sheet that has no
 					// binding setting counts as not left binding.
 					return bindingSetting != null && (bindingSetting.BindingPosition == BindingPositionEnum.Left || bindingSetting.BindingPosition == BindingPositionEnum.Auto);
@@ -295,6 +295,123 @@ namespace WELTAREL.PreviewAreaControlLib.Model
 				disposed = true;
 			}
 		}
-		public int SelectedIndex { get { return selectedIndex; } }
+		/// <summary>
+		/// Index of the spread shown, from 0 (the first page alone) to TotalSides (the last page
+		/// alone). Values outside that range are ignored and leave the spread unchanged.
+		/// </summary>
+		public int SelectedIndex
+		{
+			get { return selectedIndex; }
+			set
+			{
+				if (value >= 0 && value < TotalCount)
+				{
+					SetLocationIndex(value);
+				}
+			}
+		}
+		/// <summary>
+		/// Number of spreads: the pages of the folded sheets read in pairs, with the first and the
+		/// last page alone, so one more than the number of sides. No sheets give no spread.
+		/// </summary>
+		public int TotalCount
+		{
+			get { return this.previewDoc.SheetCollection.Count > 0 ? TotalSides + 1 : 0; }
+		}
+		public bool CanGoToNext()
+		{
+			return selectedIndex < TotalSides;
+		}
+		public void GoToLast()
+		{
+			if (CanGoToNext())
+			{
+				SetLocationIndex(TotalSides);
+			}
+		}
+		/// <summary>
+		/// The location of a spread is the index of the first page it shows, counted in reading
+		/// order from 0: spread 0 shows page 0, spread s shows pages 2s - 1 and 2s.
+		/// </summary>
+		private int GetLocation(int selectedIndex)
+		{
+			return selectedIndex > 0 ? selectedIndex * 2 - 1 : 0;
+		}
+		/// <summary>
+		/// Gives the reading-order indexes of the pages on the left and right of the spread; an
+		/// index past either end of the booklet is null. With left (or auto) binding the earlier page
+		/// is on the left, otherwise on the right.
+		/// </summary>
+		private void GetLocation(int selectedIndex, out int? currentLeft, out int? currentRight)
+		{
+			int? first = selectedIndex * 2 - 1;
+			int? second = selectedIndex * 2;
+			if (first < 0 || first > MaximumIndex)
+			{
+				first = null;
+			}
+			if (second < 0 || second > MaximumIndex)
+			{
+				second = null;
+			}
+			if (first == null && second == null)
+			{
+				currentLeft = null;
+				currentRight = null;
+			}
+			else if (IsLeftBinding)
+			{
+				currentLeft = first;
+				currentRight = second;
+			}
+			else
+			{
+				currentLeft = second;
+				currentRight = first;
+			}
+		}
+		/// <summary>
+		/// Logical sides are numbered from 1 in reading order, so the spread's first page index plus
+		/// one.
+		/// </summary>
+		private int GetLogicalPage(int selectedIndex)
+		{
+			return GetLocation(selectedIndex) + 1;
+		}
+		/// <summary>
+		/// Maps a page index in reading order to the spread that shows it; indexes outside the
+		/// booklet are clipped to its first or last page.
+		/// </summary>
+		private int GetSelectedIndex(int locationIndex)
+		{
+			if (locationIndex > MaximumIndex)
+			{
+				locationIndex = MaximumIndex;
+			}
+			if (locationIndex < 0)
+			{
+				locationIndex = 0;
+			}
+			return (locationIndex + 1) / 2;
+		}
+		/// <summary>
+		/// Converts only a logical side the document has (one in the logical side to sheet map).
+		/// </summary>
+		private int GetSelectedIndex(int logicalSide, out bool converted)
+		{
+			converted = this.logicalSidePreviewDocSheetMap.ContainsKey(logicalSide);
+			return converted ? GetSelectedIndex(logicalSide - 1) : selectedIndex;
+		}
+		/// <summary>
+		/// Finds the sheet and side that carry a page of the folded booklet. Sheet k carries pages
+		/// 2k (front) and 2k + 1 (back) of the first half and the same sides counted back from the
+		/// last page: with 2 sheets, pages 0, 7 are on sheet 0 front, 1, 6 on its back, 2, 5 on sheet 1
+		/// front and 3, 4 on its back.
+		/// </summary>
+		private KeyValuePair<int, ESheetSide> GetSheetAndSide(int pageIndex)
+		{
+			int sidePosition = pageIndex < TotalSides ? pageIndex : MaximumIndex - pageIndex;
+			return new KeyValuePair<int, ESheetSide>(sidePosition / 2, sidePosition % 2 == 0 ? ESheetSide.Front : ESheetSide.Back);
+		}
 	}
 }

@@ -9,8 +9,8 @@ namespace WELTAREL.PreviewAreaControlLib.Model
     public class NavigationConverterFactory
     {
         /// <summary>
-        /// Only conversions between the one-page and spread models are supported. Any other pairing
-        /// throws NotSupportedException.
+        /// Only conversions between the one-page and spread models, and from the booklet model to
+        /// a sheet model, are supported. Any other pairing throws NotSupportedException.
         /// </summary>
         public static INavigationConverter GetConverter(INavigable source, INavigable dest)
         {
@@ -21,6 +21,11 @@ namespace WELTAREL.PreviewAreaControlLib.Model
             else if(source is SpreadViewNavigationModel && dest is OnePageViewNavigationModel)
             {
                 return new SheetNavigationModelConverter(source, dest);
+            }
+            else if(source is BookletViewNavigationModel && dest is SheetNavigationModel)
+            {
+                // The preview area leaves the booklet view for the one page or spread view.
+                return new BookletNavigationModelConverter((BookletViewNavigationModel)source, (SheetNavigationModel)dest);
             }
             else
             {

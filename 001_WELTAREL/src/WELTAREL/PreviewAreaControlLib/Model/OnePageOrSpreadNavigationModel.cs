@@ -72,7 +72,7 @@ namespace WELTAREL.PreviewAreaControlLib.Model
 			{
 				sheet = this.sheetCollection[j];
 
-				setting = sheet.Settings.GetSetting(SettingNameEnum.DuplexType)
+				setting = sheet.Settings.GetSetting(SettingNameEnum.DuplexTypeSetting)
 							as DuplexTypeSetting;
 
 				// A sheet with no DuplexTypeSetting adds no side here, whereas GetLocationIndex
@@ -81,11 +81,11 @@ namespace WELTAREL.PreviewAreaControlLib.Model
 				{
 					switch (setting.DuplexType)
 					{
-						case DuplexTypeEnum.SimplexPrinting:
+						case DuplexTypeEnum.OneSided:
 							i = 1;
 							break;
-						case DuplexTypeEnum.DuplexPrinting:
-						case DuplexTypeEnum.TandemPrinting:
+						case DuplexTypeEnum.TwoSidedLongEdge:
+						case DuplexTypeEnum.TwoSidedShortEdge:
 							i = 2;
 							break;
 					}
@@ -164,10 +164,10 @@ namespace WELTAREL.PreviewAreaControlLib.Model
 		private bool _IsDuplex(IPreviewDocumentSheet sheet)
 		{
 			DuplexTypeSetting setting
-				= sheet.Settings.GetSetting(SettingNameEnum.DuplexType) as DuplexTypeSetting;
+				= sheet.Settings.GetSetting(SettingNameEnum.DuplexTypeSetting) as DuplexTypeSetting;
 
 			return setting != null 
-				&& (setting.DuplexType == DuplexTypeEnum.TandemPrinting || setting.DuplexType == DuplexTypeEnum.DuplexPrinting);
+				&& (setting.DuplexType == DuplexTypeEnum.TwoSidedShortEdge || setting.DuplexType == DuplexTypeEnum.TwoSidedLongEdge);
 		}
 
 		/// <summary>
@@ -365,18 +365,18 @@ namespace WELTAREL.PreviewAreaControlLib.Model
 				IPreviewDocumentSheet check = this.sheetCollection[sheetIndex];
 
 				DuplexTypeSetting setting
-					= check.Settings.GetSetting(SettingNameEnum.DuplexType) as DuplexTypeSetting;
+					= check.Settings.GetSetting(SettingNameEnum.DuplexTypeSetting) as DuplexTypeSetting;
 
 				// A sheet with no setting is not advanced, so index keeps growing on the same
 				// sheet until it reaches locationIndex. That index then lands on this sheet's
 				// front.
 				if (setting != null)
 				{
-					if (setting.DuplexType == DuplexTypeEnum.SimplexPrinting)
+					if (setting.DuplexType == DuplexTypeEnum.OneSided)
 					{
 						sheetIndex++;
 					}
-					else if (setting.DuplexType == DuplexTypeEnum.TandemPrinting || setting.DuplexType == DuplexTypeEnum.DuplexPrinting)
+					else if (setting.DuplexType == DuplexTypeEnum.TwoSidedShortEdge || setting.DuplexType == DuplexTypeEnum.TwoSidedLongEdge)
 					{
 						if (sheetSide == ESheetSide.Back)
 						{

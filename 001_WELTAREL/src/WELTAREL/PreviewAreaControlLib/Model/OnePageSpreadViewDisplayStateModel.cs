@@ -61,7 +61,7 @@ namespace WELTAREL.PreviewAreaControlLib.Model
 					}
 					return PageLayoutMode.OnePageOnlyAtRightRegion;
 				}
-				if (bindingPosition == BindingPositionEnum.Up)
+				if (bindingPosition == BindingPositionEnum.Top)
 				{
 					if (pages[1] != null)
 					{
@@ -69,7 +69,7 @@ namespace WELTAREL.PreviewAreaControlLib.Model
 					}
 					return PageLayoutMode.OnePageOnlyAtTopRegion;
 				}
-				if (bindingPosition == BindingPositionEnum.Down)
+				if (bindingPosition == BindingPositionEnum.Bottom)
 				{
 					if (pages[1] != null)
 					{

@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Threading;
 using System.Windows.Xps;
 using System.IO;
 using System.Printing;
@@ -24,6 +26,10 @@ namespace WELTAREL.PrintPreviewApp.JobStore
         private IXpsData mPackageData;
         private IJobRenderSummary mJobSummary;
         private bool bDisposed = false;
+        /// <summary>
+        /// The queue PrintAsync is printing to, while it prints.
+        /// </summary>
+        private volatile PrintQueue mAsyncPrintQueue;
 
 
         public string JobName
@@ -101,6 +107,113 @@ namespace WELTAREL.PrintPreviewApp.JobStore
             printer.Dispose();
         }
 
+
+        /// <summary>
+        ///  This method prints the given pages of this print job, by their page numbers counted
+        ///  from 1, to the print queue of its printer.
+        /// </summary>
+        /// <param name="pageNumbers">The numbers of the pages to print.</param>
+        public void Print(int[] pageNumbers)
+        {
+            using (PrintServer ps = new PrintServer(PrinterInfo.ServerPath))
+            {
+                PrintQueue pq = ps.GetPrintQueue(PrinterInfo.PrintQueueName);
+                pq.CurrentJobSettings.Description = mJobName;
+                XpsDocumentWriter xwriter = PrintQueue.CreateXpsDocumentWriter(pq);
+
+                Print(xwriter, pageNumbers);
+            }
+        }
+
+        /// <summary>
+        ///  This method prints the given pages of the print job, by their page numbers counted
+        ///  from 1, to the given writer. The pages not asked for are deleted from a copy of the
+        ///  package, so the printed pages keep their own print tickets.
+        /// </summary>
+        /// <param name="userXpsDocumentWriter">The print queue Xps Document Writer to print to.</param>
+        /// <param name="pageNumbers">The numbers of the pages to print.</param>
+        public void Print(XpsDocumentWriter userXpsDocumentWriter, int[] pageNumbers)
+        {
+            IXpsPackageReader reader = mPackageData.GetXpsPackageReader();
+            Uri[] pageUris = reader.GetFixedPageUriList();
+            List<Uri> pagesToPrint = new List<Uri>();
+            foreach (int pageNumber in pageNumbers)
+            {
+                if (pageNumber >= 1 && pageNumber <= pageUris.Length)
+                {
+                    pagesToPrint.Add(pageUris[pageNumber - 1]);
+                }
+            }
+            using (IXpsData copy = new XpsData(new IXpsPackageReader[] { reader }))
+            {
+                reader.CloseReader();
+                IXpsPackageWriter writer = copy.GetXpsPackageWriter();
+                IXpsPackageReader copyReader = copy.GetXpsPackageReader();
+                foreach (Uri pageUri in copyReader.GetFixedPageUriList(true))
+                {
+                    if (!pagesToPrint.Contains(pageUri))
+                    {
+                        writer.DeletePage(pageUri);
+                    }
+                }
+                writer.CloseWriter();
+
+                XpsPackagePrinter printer = new XpsPackagePrinter(copyReader);
+                printer.WriteToXpsDocumentWriter(userXpsDocumentWriter);
+                printer.Dispose();
+            }
+        }
+
+        /// <summary>
+        ///  This method prints all pages of this print job to the print queue of its printer on
+        ///  a thread of its own, and returns at once. The thread is STA because XPS writing uses
+        ///  WPF objects.
+        /// </summary>
+        public void PrintAsync()
+        {
+            Thread printThread = new Thread(new ThreadStart(delegate
+            {
+                using (PrintServer ps = new PrintServer(PrinterInfo.ServerPath))
+                {
+                    PrintQueue pq = ps.GetPrintQueue(PrinterInfo.PrintQueueName);
+                    pq.CurrentJobSettings.Description = mJobName;
+                    XpsDocumentWriter xwriter = PrintQueue.CreateXpsDocumentWriter(pq);
+                    mAsyncPrintQueue = pq;
+                    try
+                    {
+                        Print(xwriter);
+                    }
+                    finally
+                    {
+                        mAsyncPrintQueue = null;
+                    }
+                }
+            }));
+            printThread.Priority = ThreadPriority.BelowNormal;
+            printThread.SetApartmentState(ApartmentState.STA);
+            printThread.Start();
+        }
+
+        /// <summary>
+        ///  This method cancels, in the print queue, the job that PrintAsync is sending: the
+        ///  queue's job of this user that carries this job's name. It does nothing when no
+        ///  asynchronous print is running.
+        /// </summary>
+        public void CancelPrint()
+        {
+            PrintQueue pq = mAsyncPrintQueue;
+            if (pq != null)
+            {
+                pq.Refresh();
+                foreach (PrintSystemJobInfo printJob in pq.GetPrintJobInfoCollection())
+                {
+                    if (printJob.Name == mJobName && printJob.Submitter == Environment.UserName)
+                    {
+                        printJob.Cancel();
+                    }
+                }
+            }
+        }
 
         /// <summary>
         /// Check the Printer Port to see if it is attached to a file.

@@ -219,11 +219,11 @@ namespace WELTAREL.PrintPreviewApp.Model
         /// </summary>
         private void Add<T>(JobID jobID, T resource)
         {
+            // If this removes the job's only resource, Remove also deletes the job entry, which
+            // the branch below then creates again.
+            this.Remove(jobID, typeof(T));
             if (this.jobResourceTable.ContainsKey(jobID))
             {
-                // If this removes the job's only resource, Remove also deletes the job entry, and
-                // the indexer on the next line then throws KeyNotFoundException.
-                this.Remove(jobID, typeof(T));
                 this.jobResourceTable[jobID].Add(typeof(T), resource);
             }
             else

@@ -143,7 +143,7 @@ namespace WELTAREL.PrintPreviewApp.Warnings
         {
             switch (e.ChangeType)
             {
-                case EXpsPackageChangeType.FixedPageAdded:
+                case EXpsPackageChangeType.NewFixedPage:
                     // Set first page size.
                     if (this.firstRawPageSize == Size.Empty)
                     {
@@ -154,9 +154,9 @@ namespace WELTAREL.PrintPreviewApp.Warnings
                     // Set last page size.
                     this.lastRawPageSize = GetLastPageSize(xpsReader);
                     break;
-                case EXpsPackageChangeType.FixedPageDeleted:
+                case EXpsPackageChangeType.DeletedFixedPage:
                 case EXpsPackageChangeType.FixedPageUpdated:
-                case EXpsPackageChangeType.PageOrderChanged:
+                case EXpsPackageChangeType.MovedFixedPage:
                     // Only additions and count changes are supported while analyzing. Deleting,
                     // updating or reordering pages aborts the handler with an exception.
                     throw new NotImplementedException("Not expected chanes occurs.");
@@ -175,7 +175,7 @@ namespace WELTAREL.PrintPreviewApp.Warnings
         {
             // The manual-reset event mirrors the editor status. It is set while Completed and
             // reset otherwise, so waiters block again if the editor leaves Completed.
-            if (this.pageEditor.Status == EPageEditorStatus.Completed)
+            if (this.pageEditor.Status == PageEditorStatus.Ready)
             {
                 this.pageEditorCompletedEvent.Set();
             }
@@ -244,7 +244,7 @@ namespace WELTAREL.PrintPreviewApp.Warnings
                             // This is the same catch-up as for the preview document: an editor
                             // that was already Completed before the StatusChanged subscription
                             // would otherwise never signal the event.
-                            if (this.pageEditor.Status == EPageEditorStatus.Completed)
+                            if (this.pageEditor.Status == PageEditorStatus.Ready)
                             {
                                 this.pageEditorCompletedEvent.Set();
                             }
@@ -413,7 +413,7 @@ namespace WELTAREL.PrintPreviewApp.Warnings
                                         settingRange.OutsidePrintAdviceSetting.OutsidePrint ||
                                         settingRange.SmallCharPrintAdviceSetting.SmallChar)
                                     {
-                                        IXpsPartIterator xpsPartIterator = new XpsPartIterator(xpsReader, uriFp);
+                                        XpsRasterizer.IXpsPartIterator xpsPartIterator = new XpsPartIterator(xpsReader, uriFp);
                                         IXpsPartReader xpsPartReader = new XpsPartReader(this.xpsReader);
 
                                         DriverSetting driverSetting = GetDriverSetting(xpsTickets, fdTicket, fpTicket, pageIndex, frontSideSelector, frontCoverSelector, backCoverSelector);
@@ -443,15 +443,15 @@ namespace WELTAREL.PrintPreviewApp.Warnings
 
                                             IWarningResult result =
                                                 adviceWarn.DorviVan(
-                                                    seqTicket: seqTicketStream,
-                                                    pageTicket: pageTicketStream,
-                                                    fdRangeStream: fdRangeStream,
-                                                    xpsPartIterator: xpsPartIterator,
-                                                    xpsPartReader: xpsPartReader,
-                                                    warningSetting: settingRange as IWarningSetting,
-                                                    driverSetting: driverSetting as IDriverSetting,
-                                                    imageStream: imageStream,
-                                                    cancel: detectWarnings);
+                                                    FixedDocSeqPTStream: seqTicketStream,
+                                                    FixedDocPTStream: pageTicketStream,
+                                                    FixedPageStream: fdRangeStream,
+                                                    FixedPageParts: xpsPartIterator,
+                                                    PartReader: xpsPartReader,
+                                                    warningsetting: settingRange as IWarningSetting,
+                                                    driversetting: driverSetting as IDriverSetting,
+                                                    ThumbnailStream: imageStream,
+                                                    LogicalPage: detectWarnings);
 
                                             if (settingRange.BlankAdviceSetting.BlankPage)
                                             {
@@ -462,7 +462,7 @@ namespace WELTAREL.PrintPreviewApp.Warnings
                                             if (settingRange.OutsidePrintAdviceSetting.OutsidePrint)
                                             {
                                                 this.PageWarnings.AddOverflowWarning(pageIndex + 1,
-                                                    ((result.OutsidePrintAdviceResult.iOutsideResult == OutsideResultEnum.RESULT_SETTF_OUTSIDE_PRINT_NONE) ? false : true));
+                                                    ((result.OutsidePrintAdviceResult.iOutsideResult == OutsideResultEnum.DRADANIX_OUTSIDE_NOT) ? false : true));
                                             }
                                             if (settingRange.SmallCharPrintAdviceSetting.SmallChar)
                                             {
@@ -587,7 +587,7 @@ namespace WELTAREL.PrintPreviewApp.Warnings
             // non-positive sheet means the page is not a cover.
             if (previewDocument.LogicalSidePreviewDocSheetMap.TryGetValue(pageNumber, out sheetNumber) && sheetNumber >= 1)
             {
-                CoverSetting coverSetting = previewDocument.SheetCollection[sheetNumber - 1].Settings.GetSetting(SettingNameEnum.Cover) as CoverSetting;
+                CoverSetting coverSetting = previewDocument.SheetCollection[sheetNumber - 1].Settings.GetSetting(SettingNameEnum.CoverSetting) as CoverSetting;
                 if (coverSetting == null)
                 {
                     return false;
@@ -610,7 +610,7 @@ namespace WELTAREL.PrintPreviewApp.Warnings
             int sheetNumber;
             if (previewDocument.LogicalSidePreviewDocSheetMap.TryGetValue(pageNumber, out sheetNumber) && sheetNumber >= 1)
             {
-                CoverSetting coverSetting = previewDocument.SheetCollection[sheetNumber - 1].Settings.GetSetting(SettingNameEnum.Cover) as CoverSetting;
+                CoverSetting coverSetting = previewDocument.SheetCollection[sheetNumber - 1].Settings.GetSetting(SettingNameEnum.CoverSetting) as CoverSetting;
                 if (coverSetting == null)
                 {
                     return false;
@@ -639,8 +639,8 @@ namespace WELTAREL.PrintPreviewApp.Warnings
             // Tickets are merged from the widest scope to the narrowest: sequence with document at
             // job scope, then the result with the page ticket at page scope. Page-level settings
             // therefore apply last.
-            XmlDocument printTicketForPage = PTHandler.MergeAndValidatePrintTicket(xpsTickets, documentTickets, EPrintTicketScope.JobPrintTicket);
-            printTicketForPage = PTHandler.MergeAndValidatePrintTicket(printTicketForPage, pageTickets, EPrintTicketScope.PagePrintTicket);
+            XmlDocument printTicketForPage = PTHandler.MergeAndValidatePrintTicket(xpsTickets, documentTickets, EPrintTicketScope.JobScope);
+            printTicketForPage = PTHandler.MergeAndValidatePrintTicket(printTicketForPage, pageTickets, EPrintTicketScope.PageScope);
 
             Uri fpUri = this.xpsReader.GetFixedPageUri(pageIndex, true);
             // fpIndex is the page's position in the reader's full fixed page list. It drives the
@@ -688,35 +688,35 @@ namespace WELTAREL.PrintPreviewApp.Warnings
                     // unknown values give 0 and 0.
                     switch (nin1Data.Type)
                     {
-                        case NIn1DataSchema.ENIn1TypeOption.Value01:   //2 In 1
+                        case NIn1DataSchema.ENIn1TypeOption.NUp2In1:   //2 In 1
                             driverSetting.iNin1Type = 0;
                             driverSetting.iPosterType = 0;
                             break;
-                        case NIn1DataSchema.ENIn1TypeOption.Value02:   //4 In 1
+                        case NIn1DataSchema.ENIn1TypeOption.NUp4In1:   //4 In 1
                             driverSetting.iNin1Type = 1;
                             driverSetting.iPosterType = 0;
                             break;
-                        case NIn1DataSchema.ENIn1TypeOption.Value03:   //6 In 1
+                        case NIn1DataSchema.ENIn1TypeOption.NUp6In1:   //6 In 1
                             driverSetting.iNin1Type = 2;
                             driverSetting.iPosterType = 0;
                             break;
-                        case NIn1DataSchema.ENIn1TypeOption.Value04:   //9 In 1
+                        case NIn1DataSchema.ENIn1TypeOption.NUp9In1:   //9 In 1
                             driverSetting.iNin1Type = 3;
                             driverSetting.iPosterType = 0;
                             break;
-                        case NIn1DataSchema.ENIn1TypeOption.Value05:   //16 In 1
+                        case NIn1DataSchema.ENIn1TypeOption.NUp16In1:   //16 In 1
                             driverSetting.iNin1Type = 4;
                             driverSetting.iPosterType = 0;
                             break;
-                        case NIn1DataSchema.ENIn1TypeOption.Value06:
+                        case NIn1DataSchema.ENIn1TypeOption.Poster22:
                             driverSetting.iNin1Type = 0;
                             driverSetting.iPosterType = 0;
                             break;
-                        case NIn1DataSchema.ENIn1TypeOption.Value07:
+                        case NIn1DataSchema.ENIn1TypeOption.Poster33:
                             driverSetting.iNin1Type = 0;
                             driverSetting.iPosterType = 1;
                             break;
-                        case NIn1DataSchema.ENIn1TypeOption.Value08:
+                        case NIn1DataSchema.ENIn1TypeOption.Poster44:
                             driverSetting.iNin1Type = 0;
                             driverSetting.iPosterType = 2;
                             break;
@@ -772,7 +772,7 @@ namespace WELTAREL.PrintPreviewApp.Warnings
                     // Only Value1 gives 600. Every other resolution option gives 1200, and a
                     // missing setting gives 600.
                     driverSetting.iResolution =
-                        (PrintQualityResolutionData.qualityResolution == KMPrintQualityResolutionSchema.EPrintQualityResolutionOption.Value1) ? 600 : 1200;
+                        (PrintQualityResolutionData.qualityResolution == KMPrintQualityResolutionSchema.EPrintQualityResolutionOption.DPI_600) ? 600 : 1200;
                 }
                 else
                 {
@@ -787,7 +787,7 @@ namespace WELTAREL.PrintPreviewApp.Warnings
                     // Value02 gives 0, and any other orientation gives 1. A missing orientation
                     // gives 0.
                     driverSetting.iOrientation =
-                        (pageOrientationData.Orientation == PageOrientationDataSchema.EOrientationOption.Value02) ? 0 : 1;
+                        (pageOrientationData.Orientation == PageOrientationDataSchema.EOrientationOption.Portrait) ? 0 : 1;
                 }
                 else
                 {
@@ -836,16 +836,16 @@ namespace WELTAREL.PrintPreviewApp.Warnings
                 {
                     switch (bindPosData.bindingPosition)
                     {
-                        case BriroRoSchema.EBindingPositionOption.Value01:
+                        case BriroRoSchema.EBindingPositionOption.Auto:
                             driverSetting.iBindPosition = 0;
                             break;
-                        case BriroRoSchema.EBindingPositionOption.Value02:
+                        case BriroRoSchema.EBindingPositionOption.Left:
                             driverSetting.iBindPosition = 1;
                             break;
-                        case BriroRoSchema.EBindingPositionOption.Value03:
+                        case BriroRoSchema.EBindingPositionOption.Right:
                             driverSetting.iBindPosition = 2;
                             break;
-                        case BriroRoSchema.EBindingPositionOption.Value04:
+                        case BriroRoSchema.EBindingPositionOption.Top:
                             driverSetting.iBindPosition = 3;
                             break;
 						default:
@@ -853,7 +853,7 @@ namespace WELTAREL.PrintPreviewApp.Warnings
 							// An unknown binding option falls back on orientation: Value01 binds
 							// at position 2, otherwise at 0. The same rule applies when no binding
 							// data exists.
-							if (pageOrientationData.Orientation == PageOrientationDataSchema.EOrientationOption.Value01)
+							if (pageOrientationData.Orientation == PageOrientationDataSchema.EOrientationOption.Landscape)
 							{
 								driverSetting.iBindPosition = 2;
 							}
@@ -867,7 +867,7 @@ namespace WELTAREL.PrintPreviewApp.Warnings
                 }
                 else
                 {
-                    if (pageOrientationData.Orientation == PageOrientationDataSchema.EOrientationOption.Value01)
+                    if (pageOrientationData.Orientation == PageOrientationDataSchema.EOrientationOption.Landscape)
                     {
                         driverSetting.iBindPosition = 2;
                     }
@@ -1095,11 +1095,11 @@ namespace WELTAREL.PrintPreviewApp.Warnings
 
             // The blank rate of 100 and the small character size of 1 are fixed for every page.
             return new WarningModuleSetting(
-                        isEnableBlankPageAdvice: enableBlankAdvice,
-                        blankAdviceRate: 100,
-                        isEnableOutsidePrintAdvice: enableOverflowAdvice,
-                        isEnableSmallCharPrintAdvice: enableSmallTextAdvice,
-                        smallCharPrintAdviceCharSize: 1);
+                        warnBlank: enableBlankAdvice,
+                        blankRate: 100,
+                        warnOverflow: enableOverflowAdvice,
+                        warnSmallText: enableSmallTextAdvice,
+                        smallTextSize: 1);
         }
 
         #endregion
@@ -1122,10 +1122,10 @@ namespace WELTAREL.PrintPreviewApp.Warnings
                 XmlDocument fixedPageTickets = xpsReader.GetFixedPagePrintTicket(uriFp);
 
                 XmlDocument printTicketForPage =
-                    PTHandler.MergeAndValidatePrintTicket(seqTickets, docTickets, EPrintTicketScope.JobPrintTicket);
+                    PTHandler.MergeAndValidatePrintTicket(seqTickets, docTickets, EPrintTicketScope.JobScope);
 
                 printTicketForPage =
-                     PTHandler.MergeAndValidatePrintTicket(printTicketForPage, fixedPageTickets, EPrintTicketScope.PagePrintTicket);
+                     PTHandler.MergeAndValidatePrintTicket(printTicketForPage, fixedPageTickets, EPrintTicketScope.PageScope);
 
                 SybeTecData paperSizeData = new SybeTecData();
                 if (paperSizeData.RetrieveFrom(printTicketForPage) == true)
@@ -1159,10 +1159,10 @@ namespace WELTAREL.PrintPreviewApp.Warnings
                         XmlDocument fixedPageTickets = xpsReader.GetFixedPagePrintTicket(uriFp);
 
                         XmlDocument printTicketForPage =
-                            PTHandler.MergeAndValidatePrintTicket(seqTickets, docTickets, EPrintTicketScope.JobPrintTicket);
+                            PTHandler.MergeAndValidatePrintTicket(seqTickets, docTickets, EPrintTicketScope.JobScope);
 
                         printTicketForPage =
-                             PTHandler.MergeAndValidatePrintTicket(printTicketForPage, fixedPageTickets, EPrintTicketScope.PagePrintTicket);
+                             PTHandler.MergeAndValidatePrintTicket(printTicketForPage, fixedPageTickets, EPrintTicketScope.PageScope);
 
                         SybeTecData paperSizeData = new SybeTecData();
                         if (paperSizeData.RetrieveFrom(printTicketForPage) == true)

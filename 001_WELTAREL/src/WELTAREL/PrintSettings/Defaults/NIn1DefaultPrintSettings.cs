@@ -19,7 +19,7 @@ namespace WELTAREL.PrintSettings.Defaults
             : base(new NIn1Data())
         {
             nIn1Data.Enabled = true;
-            nIn1Data.Type = ENIn1TypeOption.NoSplit;
+            nIn1Data.Type = ENIn1TypeOption.NUp2In1;
         }
         #endregion
     }

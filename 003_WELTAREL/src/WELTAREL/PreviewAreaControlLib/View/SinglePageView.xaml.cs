@@ -531,23 +531,23 @@ namespace WELTAREL.PreviewAreaControlLib.View
             // Index 0 is the left or first page and index 1 the right or second page; an entry
             // stays null when its displayed page is null or when no page position matches.
             BookletPage[] pages = new BookletPage[2];
-            logicalPageLayout = ELogicalPageLayout.Portrait;
+            logicalPageLayout = ELogicalPageLayout.SideBySide;
 
             // Binding position comes from whichever sheet is present; it is dereferenced only when
             // both pages exist, so that case needs a BindingPositionSetting.
             BindingPositionSetting bindingSetting =
-                (displayedPages[0] != null ? displayedPages[0].PreviewDocumentSheet : displayedPages[1].PreviewDocumentSheet).Settings.GetSetting(SettingNameEnum.BindingPosition) as BindingPositionSetting;
+                (displayedPages[0] != null ? displayedPages[0].PreviewDocumentSheet : displayedPages[1].PreviewDocumentSheet).Settings.GetSetting(SettingNameEnum.BindingPositionSetting) as BindingPositionSetting;
 
             if (IsInBookletMode(displayedPages))
             {
                 // Pages in SCW or FF
-                logicalPageLayout = ELogicalPageLayout.Portrait;
+                logicalPageLayout = ELogicalPageLayout.SideBySide;
 
             }
             else if (IsInCenterStaplingMode(displayedPages))
             {
                 // in Center Staple Mode the logical sheetside is landscape
-                logicalPageLayout = ELogicalPageLayout.Landscape;
+                logicalPageLayout = ELogicalPageLayout.Overlap;
             }           
 
             
@@ -686,7 +686,7 @@ namespace WELTAREL.PreviewAreaControlLib.View
             
             // Test if the center folded setting is enabled
             CenterStapleFoldSetting setting =
-                sheet.Settings.GetSetting(SettingNameEnum.CenterStapleFold)
+                sheet.Settings.GetSetting(SettingNameEnum.CenterStapleFoldSetting)
                     as CenterStapleFoldSetting;
 
             return (setting != null && setting.Enabled);
@@ -701,7 +701,7 @@ namespace WELTAREL.PreviewAreaControlLib.View
             // can switch booklet mode on.
             for (int i = 0; i < displayedPages.Length; i++)
             {
-                BookletSetting bookletSetting = (displayedPages[i] != null ? displayedPages[i].PreviewDocumentSheet.Settings.GetSetting(SettingNameEnum.Booklet) as BookletSetting : null);
+                BookletSetting bookletSetting = (displayedPages[i] != null ? displayedPages[i].PreviewDocumentSheet.Settings.GetSetting(SettingNameEnum.BookletSetting) as BookletSetting : null);
 
                 if (bookletSetting != null  && bookletSetting.Enabled)
                 {

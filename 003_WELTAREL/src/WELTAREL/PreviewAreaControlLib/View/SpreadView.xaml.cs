@@ -349,8 +349,8 @@ namespace WELTAREL.PreviewAreaControlLib.View
             {
                 // Left or top binding keeps page order, so page 0 is region A. Right or bottom
                 // binding reverses it, so page 1 is shown first.
-                if (this.BindingPosition == BindingPositionEnum.eBindingLeft ||
-                    this.BindingPosition == BindingPositionEnum.eBindingTop)
+                if (this.BindingPosition == BindingPositionEnum.Left ||
+                    this.BindingPosition == BindingPositionEnum.Top)
                 {
                     return 0;
                 }
@@ -370,8 +370,8 @@ namespace WELTAREL.PreviewAreaControlLib.View
             get
             {
                 // This is always the other slot from RegionAIndex.
-                if (this.BindingPosition == BindingPositionEnum.eBindingLeft ||
-                    this.BindingPosition == BindingPositionEnum.eBindingTop)
+                if (this.BindingPosition == BindingPositionEnum.Left ||
+                    this.BindingPosition == BindingPositionEnum.Top)
                 {
                     return 1;
                 }
@@ -392,8 +392,8 @@ namespace WELTAREL.PreviewAreaControlLib.View
             {
                 // Left or right binding places the two sides side by side. Top or bottom binding
                 // stacks them.
-                if (_bindingPosition == BindingPositionEnum.eBindingLeft ||
-                    _bindingPosition == BindingPositionEnum.eBindingRight)
+                if (_bindingPosition == BindingPositionEnum.Left ||
+                    _bindingPosition == BindingPositionEnum.Right)
                 {
                     return EDisplayContentOrientation.Horizontal;
                 }
@@ -969,7 +969,7 @@ namespace WELTAREL.PreviewAreaControlLib.View
         {
             // Left is the default when no page carries a document sheet, for example when every
             // entry is null.
-            BindingPositionEnum bindingPosition = BindingPositionEnum.eBindingLeft;
+            BindingPositionEnum bindingPosition = BindingPositionEnum.Left;
             BindingPositionSetting setting;
             foreach (DisplayedPage page in displayedPages)
             {
@@ -977,7 +977,7 @@ namespace WELTAREL.PreviewAreaControlLib.View
                 // spread; later pages are not checked.
                 if (page != null && page.PreviewDocumentSheet != null)
                 {
-                    setting = page.PreviewDocumentSheet.Settings.GetSetting(SettingNameEnum.eSettingBindingPosition) as BindingPositionSetting;
+                    setting = page.PreviewDocumentSheet.Settings.GetSetting(SettingNameEnum.BindingPositionSetting) as BindingPositionSetting;
                     bindingPosition = setting.BindingPosition;
                     break;
                 }

@@ -31,6 +31,8 @@ namespace WELTAREL.PrinterLib.Customize {
         SEF,
         
         LEF,
+        
+        Auto,
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.1432")]

@@ -9,6 +9,8 @@ using System.Reflection;
 
 using PrintTicketLib;
 using PrintTicketLib.Device;
+using PrintSettingsData = PrintTicketLib.Device.PrintSettingsData;
+using PrintTicketSchema = PrintTicketLib.Device.PrintTicketSchema;
 
 using WELTAREL.PrinterLib.Customize;
 using WELTAREL.PreviewDocument.Settings;
@@ -179,7 +181,7 @@ namespace WELTAREL.PrinterLib.Dummy
 				},
 				MediaPrePunched = new PrintSettingsData.JobMediaPrePunchedData
 				{
-					JobMediaPrePunchedMode = PrintTicketSchema.JobMediaPrePunchedSchema.EJobMediaPrePunchedOption.NoHolePunched,
+					JobMediaPrePunchedMode = PrintTicketSchema.JobMediaPrePunchedSchema.EJobMediaPrePunchedOption.Off,
 				},
 				FeedDirection = new PrintSettingsData.JobFeedDirectionData
 				{
@@ -223,7 +225,7 @@ namespace WELTAREL.PrinterLib.Dummy
 				},
 				MediaPrePunched = new PrintSettingsData.JobMediaPrePunchedData
 				{
-					JobMediaPrePunchedMode = PrintTicketSchema.JobMediaPrePunchedSchema.EJobMediaPrePunchedOption.NoHolePunched,
+					JobMediaPrePunchedMode = PrintTicketSchema.JobMediaPrePunchedSchema.EJobMediaPrePunchedOption.Off,
 				},
 				FeedDirection = new PrintSettingsData.JobFeedDirectionData
 				{
@@ -384,7 +386,7 @@ namespace WELTAREL.PrinterLib.Dummy
 								return PrintTicketSchema.JobFeedDirectionSchema.EJobFeedDirectionOption.Auto;
 
 							case FeedDirection.LEF:
-								return PrintTicketSchema.JobFeedDirectionSchema.EJobFeedDirectionOption.Lef;
+								return PrintTicketSchema.JobFeedDirectionSchema.EJobFeedDirectionOption.LEF;
 
 							// Any other feed direction in the options package throws, instead of
 							// being silently mapped.

@@ -39,7 +39,7 @@ namespace PrintTicketLib.Device.PTHandler
             // This is the result when the option is missing or matches none of the four entries.
             DocumentBindingEdgeSchema.EDocumentBindingOption option = DocumentBindingEdgeSchema.EDocumentBindingOption.Left;
             string optionString;
-            GetFeatureWithKeyword(ElteVikTicketSchema.EKeywordNamespaceEnum.KNKMEmperor,
+            GetOptionOfFeature(ElteVikTicketSchema.EKeywordNamespaceEnum.KNMSPublicSchemaKeywords,
                                   DocumentBindingEdgeSchema.DOCUMENTBINDING_FEATURE,
                                   ElteVikTicketSchema.EKeywordNamespaceEnum.KNKMEmperor,
                                   out optionString);
@@ -60,7 +60,7 @@ namespace PrintTicketLib.Device.PTHandler
             XmlElement featureElement, optionElement;
             // The enum value is used directly as an index into DOCUMENTBINDING_OPTIONS, so it must
             // fall inside that array.
-            CreateFeatureAndOptionWithKeyword(DocumentBindingEdgeSchema.DOCUMENTBINDING_FEATURE,
+            CreatePublicNamedFeature(DocumentBindingEdgeSchema.DOCUMENTBINDING_FEATURE,
                                         DocumentBindingEdgeSchema.DOCUMENTBINDING_OPTIONS[(int)option],
                                         ElteVikTicketSchema.EKeywordNamespaceEnum.KNKMEmperor,
                                         out featureElement,

@@ -112,7 +112,7 @@ namespace PrintTicketLib.Device.PTHandler
         {
             XmlElement param;
             CreateKmParamInitElement(JobPICoverSchema.JOBPIFRONTPAGES_FEATURE,
-                            ElteVikTicketSchema.MICROSOFT_DATATYPE_INTEGER,
+                            ElteVikTicketSchema.SCHEMA_INTEGER,
                             pages.ToString(),
                             out param);
             return param;            

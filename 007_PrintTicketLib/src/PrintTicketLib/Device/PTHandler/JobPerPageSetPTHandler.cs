@@ -389,7 +389,7 @@ namespace PrintTicketLib.Device.PTHandler
             JobFinishData oJobFinishData = new JobFinishData();
             JobPerPageSetSchema.EJobFinishOption estatus = JobPerPageSetSchema.EJobFinishOption.EStapleOptionnMin;
 
-            for (int i = 0; i < (int)(JobPerPageSetSchema.EJobFinishOption.EStapleOptionnMax); i++)
+            for (int i = 0; i < (int)(JobPerPageSetSchema.EJobFinishOption.EStapleOptionMax); i++)
             {
                 if (JobStaple == JobPerPageSetSchema.JOBPERPAGESETSTAPLE_OPTIONS[i])
                 {

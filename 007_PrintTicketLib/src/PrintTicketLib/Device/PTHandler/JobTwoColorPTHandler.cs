@@ -69,7 +69,7 @@ namespace PrintTicketLib.Device.PTHandler
             GetKmFeatureValue(JobTwoColorSchema.JOBTWOCOLORCOLOR_FEATURE, out text);
             StripNamespacePrefix( ref text ) ;
            // Same rule: JOBTWOCOLORCOLOR_OPTIONS must follow the color enum's order.
-           for (int index = 0; index < (int) JobTwoColorSchema.EJobTwoColorColorOption.EJobTwoColorColorOptionMax; index++)
+           for (int index = 0; index < (int) JobTwoColorSchema.EJobTwoColorColorOption.EJobTwoColorOptionMax; index++)
             {
                 if (text == JobTwoColorSchema.JOBTWOCOLORCOLOR_OPTIONS[index])
                 {

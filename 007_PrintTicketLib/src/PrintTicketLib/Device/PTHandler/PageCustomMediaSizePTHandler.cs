@@ -48,7 +48,7 @@ namespace PrintTicketLib.Device.PTHandler
         private int GetPageMediaSizeWidth()
         {
             int width;
-            GetParamInitWithKeyword(PageCustomMediaSizeSchema.PAGECUSTOMMEDIASIZEWIDTH_PARAMREF,
+            GetKmOptionOfFeatureDefault(PageCustomMediaSizeSchema.PAGECUSTOMMEDIASIZEWIDTH_PARAMREF,
                                         ElteVikTicketSchema.EKeywordNamespaceEnum.KNKMDevmode,
                                         out width);
             // The stored value is multiplied by 100. A stored 2100 is returned as 210000.
@@ -59,7 +59,7 @@ namespace PrintTicketLib.Device.PTHandler
         private int GetPageMediaSizeHeight()
         {
             int height;
-            GetParamInitWithKeyword(PageCustomMediaSizeSchema.PAGECUSTOMMEDIASIZEHEIGHT_PARAMREF,
+            GetKmOptionOfFeatureDefault(PageCustomMediaSizeSchema.PAGECUSTOMMEDIASIZEHEIGHT_PARAMREF,
                                         ElteVikTicketSchema.EKeywordNamespaceEnum.KNKMDevmode,
                                         out height);
             // Uses the same scaling as the width, so a stored 2970 is returned as 297000.

@@ -47,7 +47,7 @@ namespace PrintTicketLib.Device.PTHandler
             PageDuplexSchema.EPageDuplexOption option = PageDuplexSchema.EPageDuplexOption.EPageDuplexOptionMin;
             string duplexOption;
 
-            getFeatureOptionValueKeyWord(ElteVikTicketSchema.EKeywordNamespaceEnum.KNMSPublicSchemaKeywords,PageDuplexSchema.PAGEDUPLEX_FEATURE, out duplexOption);
+            GetOptionOfFeature(ElteVikTicketSchema.EKeywordNamespaceEnum.KNKMEmperor,PageDuplexSchema.PAGEDUPLEX_FEATURE, out duplexOption);
             // Options are compared without their namespace prefix, so the prefix must be stripped
             // before matching.
             StripNamespacePrefix(ref duplexOption);

@@ -65,7 +65,7 @@ namespace PrintTicketLib.Device.PTHandler
 
             string featureValue;
 
-            GetFeatureOptionValue(PageForceFrontSideSchema.PAGEFORCEFRONTSIDE_FEATURE, out featureValue);
+            GetOptionOfFeature(ElteVikTicketSchema.EKeywordNamespaceEnum.KNMSPublicSchemaKeywords, PageForceFrontSideSchema.PAGEFORCEFRONTSIDE_FEATURE, out featureValue);
             StripNamespacePrefix(ref featureValue);
             // Only the first two option strings are compared; the loop index is used as the enum
             // value, so the array order must match the enum.

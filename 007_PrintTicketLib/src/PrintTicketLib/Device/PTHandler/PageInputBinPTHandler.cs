@@ -47,9 +47,9 @@ namespace PrintTicketLib.Device.PTHandler
         private string GetPageInputBinNamespace()
         {
             string text;
-            GetPageInputBinKeyValue(ElteVikTicketSchema.EKeywordNamespaceEnum.KNMSPublicSchemaKeywords, PageInputBinSchema.PAGEINPUTBIN_FEATURE, out text);
+            GetOptionOfFeature(ElteVikTicketSchema.EKeywordNamespaceEnum.KNMSPublicSchemaKeywords, PageInputBinSchema.PAGEINPUTBIN_FEATURE, out text);
             KeyValuePair<string, string> pair;
-            KeyValueStringToPair(text, out pair);
+            SplitQualifiedName(text, out pair);
             return pair.Key;
         }
 
@@ -59,7 +59,7 @@ namespace PrintTicketLib.Device.PTHandler
         private string GetPageInputBin()
         {
 			string text;
-            GetPageInputBinKeyValue(ElteVikTicketSchema.EKeywordNamespaceEnum.KNMSPublicSchemaKeywords, PageInputBinSchema.PAGEINPUTBIN_FEATURE, out text);
+            GetOptionOfFeature(ElteVikTicketSchema.EKeywordNamespaceEnum.KNMSPublicSchemaKeywords, PageInputBinSchema.PAGEINPUTBIN_FEATURE, out text);
             StripNamespacePrefix( ref text ) ;
             return text;
         }
@@ -73,9 +73,9 @@ namespace PrintTicketLib.Device.PTHandler
             XmlElement pDstParentElement; 
              XmlElement pDstElement;
             ElteVikTicketSchema.EKeywordNamespaceEnum psfNamespace;
-            KeyValueStringToPrintTicketKeywordNamespaceEnum(data.Namespace, out psfNamespace);
+            GetKeywordNamespaceEnum(data.Namespace, out psfNamespace);
 
-            WriteContent(
+            CreatePublicNamedFeature(
                 PageInputBinSchema.PAGEINPUTBIN_FEATURE,
                 data.PageInputBin,
                 psfNamespace,

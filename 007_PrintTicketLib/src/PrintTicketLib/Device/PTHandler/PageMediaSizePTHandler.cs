@@ -74,7 +74,7 @@ namespace PrintTicketLib.Device.PTHandler
             string featureValue;
             // The overload with false seems to keep the namespace prefix, which lets
             // SplitQualifiedName return it as the key.
-            GetKMFeatureValue(ElteVikTicketSchema.EKeywordNamespaceEnum.KNMSPublicSchemaKeywords, PageMediaSizeSchema.PAGEMEDIASIZE_FEATURE, false, out featureValue);
+            GetOptionOfFeature(ElteVikTicketSchema.EKeywordNamespaceEnum.KNMSPublicSchemaKeywords, PageMediaSizeSchema.PAGEMEDIASIZE_FEATURE, false, out featureValue);
             KeyValuePair<string, string> prefixValue;
             SplitQualifiedName(featureValue, out prefixValue);
             return prefixValue.Key;
@@ -87,7 +87,7 @@ namespace PrintTicketLib.Device.PTHandler
         private string GetMediaSize()
         {
             string featureValue;
-            GetKMFeatureValue(ElteVikTicketSchema.EKeywordNamespaceEnum.KNMSPublicSchemaKeywords, PageMediaSizeSchema.PAGEMEDIASIZE_FEATURE, out featureValue);
+            GetOptionOfFeature(ElteVikTicketSchema.EKeywordNamespaceEnum.KNMSPublicSchemaKeywords, PageMediaSizeSchema.PAGEMEDIASIZE_FEATURE, out featureValue);
             StripNamespacePrefix(ref featureValue);
             return featureValue;
         }
@@ -99,7 +99,7 @@ namespace PrintTicketLib.Device.PTHandler
         private int GetWidth()
         {
             int propertyValue;
-            GetKMFeaturePropertyValue(ElteVikTicketSchema.EKeywordNamespaceEnum.KNMSPublicSchemaKeywords, PageMediaSizeSchema.PAGEMEDIASIZE_FEATURE, ElteVikTicketSchema.EKeywordNamespaceEnum.KNMSPublicSchemaKeywords, PageMediaSizeSchema.PAGEMEDIASIZEWIDTH_PROPERTY, out propertyValue);
+            GetOptionOfFeature(ElteVikTicketSchema.EKeywordNamespaceEnum.KNMSPublicSchemaKeywords, PageMediaSizeSchema.PAGEMEDIASIZE_FEATURE, ElteVikTicketSchema.EKeywordNamespaceEnum.KNMSPublicSchemaKeywords, PageMediaSizeSchema.PAGEMEDIASIZEWIDTH_PROPERTY, out propertyValue);
             return propertyValue;
         }
 
@@ -110,7 +110,7 @@ namespace PrintTicketLib.Device.PTHandler
         private int GetHeight()
         {
             int propertyValue;
-            GetKMFeaturePropertyValue(ElteVikTicketSchema.EKeywordNamespaceEnum.KNMSPublicSchemaKeywords, PageMediaSizeSchema.PAGEMEDIASIZE_FEATURE, ElteVikTicketSchema.EKeywordNamespaceEnum.KNMSPublicSchemaKeywords, PageMediaSizeSchema.PAGEMEDIASIZEHEIGHT_PROPERTY, out propertyValue);
+            GetOptionOfFeature(ElteVikTicketSchema.EKeywordNamespaceEnum.KNMSPublicSchemaKeywords, PageMediaSizeSchema.PAGEMEDIASIZE_FEATURE, ElteVikTicketSchema.EKeywordNamespaceEnum.KNMSPublicSchemaKeywords, PageMediaSizeSchema.PAGEMEDIASIZEHEIGHT_PROPERTY, out propertyValue);
             return propertyValue;
         }
 
@@ -123,7 +123,7 @@ namespace PrintTicketLib.Device.PTHandler
             XmlElement prettyElement, optionElement;
             ElteVikTicketSchema.EKeywordNamespaceEnum value;
             GetKeywordNamespaceEnum(pageMediaSizeData.Namespace, out value);
-            CreateKMFeatureOption(PageMediaSizeSchema.PAGEMEDIASIZE_FEATURE, pageMediaSizeData.PageMediaSize, value, out prettyElement, out optionElement);
+            CreatePublicNamedFeature(PageMediaSizeSchema.PAGEMEDIASIZE_FEATURE, pageMediaSizeData.PageMediaSize, value, out prettyElement, out optionElement);
 
             // Fixed sizes put the width and height straight into the option. Custom sizes put in
             // ParamRef links and add the values as separate ParamInit elements.

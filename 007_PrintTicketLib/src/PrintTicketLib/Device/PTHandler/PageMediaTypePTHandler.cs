@@ -53,7 +53,7 @@ namespace PrintTicketLib.Device.PTHandler
         private string GetPrefixForPageMediaType()
         {
             string option;
-            GetFeatureWithKeyword(ElteVikTicketSchema.EKeywordNamespaceEnum.KNMSPublicSchemaKeywords,
+            GetOptionOfFeature(ElteVikTicketSchema.EKeywordNamespaceEnum.KNMSPublicSchemaKeywords,
                                 PageMediaTypeSchema.PAGEMEDIATYPE_FEATURE,
                                 false,
                                 out option);
@@ -70,7 +70,7 @@ namespace PrintTicketLib.Device.PTHandler
         private string GetPageMediaTypeOption()
         {
             string ptProp;
-            GetFeatureWithKeyword(ElteVikTicketSchema.EKeywordNamespaceEnum.KNMSPublicSchemaKeywords,
+            GetOptionOfFeature(ElteVikTicketSchema.EKeywordNamespaceEnum.KNMSPublicSchemaKeywords,
                                   PageMediaTypeSchema.PAGEMEDIATYPE_FEATURE,
                                   out ptProp);
             StripNamespacePrefix(ref ptProp);
@@ -87,7 +87,7 @@ namespace PrintTicketLib.Device.PTHandler
         private string GetPageMediaType(string propName)
         {
             string ptProp;
-            GetFeatureWithKeyword(ElteVikTicketSchema.EKeywordNamespaceEnum.KNMSPublicSchemaKeywords,
+            GetOptionOfFeature(ElteVikTicketSchema.EKeywordNamespaceEnum.KNMSPublicSchemaKeywords,
                                                 PageMediaTypeSchema.PAGEMEDIATYPE_FEATURE,
                                                 ElteVikTicketSchema.EKeywordNamespaceEnum.KNMSPublicSchemaKeywords,
                                                 propName,
@@ -105,7 +105,7 @@ namespace PrintTicketLib.Device.PTHandler
             XmlElement featureElement, optionElement;
             ElteVikTicketSchema.EKeywordNamespaceEnum ns;
             GetKeywordNamespaceEnum(data.Namespace, out ns);
-            CreateFeatureAndOptionWithKeyword(PageMediaTypeSchema.PAGEMEDIATYPE_FEATURE,
+            CreatePublicNamedFeature(PageMediaTypeSchema.PAGEMEDIATYPE_FEATURE,
                                                 data.PageMediaType,
                                                 ns,
                                                 out featureElement,
@@ -126,7 +126,7 @@ namespace PrintTicketLib.Device.PTHandler
         {
             XmlElement featureElement;
             CreateParamInitWithValue(propName, 
-                                            ElteVikTicketSchema.MICROSOFT_SCHEMA_NAMESPACE,
+                                            ElteVikTicketSchema.MS_KEYWORDS_URI,
                                             propOption,                                              
                                             out featureElement);
             return featureElement;

@@ -38,7 +38,7 @@ namespace PrintTicketLib.Device.PTHandler
             // Falls back to the Min value when the ticket value matches none of the names.
             PageOrientationDataSchema.EOrientationOption option = PageOrientationDataSchema.EOrientationOption.EOrientationOptionMin;
             string where;
-            this.GetValue(ElteVikTicketSchema.EKeywordNamespaceEnum.KNMSPublicSchemaKeywords, PageOrientationDataSchema.ORIENTATION_FEATURE, out where);
+            GetOptionOfFeature(ElteVikTicketSchema.EKeywordNamespaceEnum.KNMSPublicSchemaKeywords, PageOrientationDataSchema.ORIENTATION_FEATURE, out where);
             // The prefix is removed before comparing, so the ORIENTATION_OPTIONS entries are
             // matched against the bare name.
             StripNamespacePrefix(ref where);

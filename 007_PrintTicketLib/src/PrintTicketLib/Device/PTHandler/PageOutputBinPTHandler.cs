@@ -37,7 +37,7 @@ namespace PrintTicketLib.Device.PTHandler
         private string GetOutputBinNamespace()
         {
             string where;
-            this.GetValue(ElteVikTicketSchema.EKeywordNamespaceEnum.KNMSPublicSchemaKeywords, PageOutputBinSchema.PAGEOUPUTBIN_FEATURE, out where);
+            GetOptionOfFeature(ElteVikTicketSchema.EKeywordNamespaceEnum.KNMSPublicSchemaKeywords, PageOutputBinSchema.PAGEOUPUTBIN_FEATURE, out where);
             KeyValuePair<string, string> keyValuePair;
             // Key is the namespace part of the qualified name; the bare name comes from
             // GetOutputBinOption.
@@ -48,7 +48,7 @@ namespace PrintTicketLib.Device.PTHandler
         private string GetOutputBinOption()
         {
             string where;
-            this.GetValue(ElteVikTicketSchema.EKeywordNamespaceEnum.KNMSPublicSchemaKeywords, PageOutputBinSchema.PAGEOUPUTBIN_FEATURE, out where);
+            GetOptionOfFeature(ElteVikTicketSchema.EKeywordNamespaceEnum.KNMSPublicSchemaKeywords, PageOutputBinSchema.PAGEOUPUTBIN_FEATURE, out where);
             StripNamespacePrefix(ref where);
             return where;
         }
@@ -61,7 +61,7 @@ namespace PrintTicketLib.Device.PTHandler
             // The stored namespace picks the keyword set the new element is built in, so reading
             // and then writing keeps a maker bin in its own namespace.
             GetKeywordNamespaceEnum(data.Namespace, out keyword);
-            CreateXmlElementBranch(PageOutputBinSchema.PAGEOUPUTBIN_FEATURE, data.PageOutputBin, keyword, out outputBinFeature, out outputBinRef);
+            CreatePublicNamedFeature(PageOutputBinSchema.PAGEOUPUTBIN_FEATURE, data.PageOutputBin, keyword, out outputBinFeature, out outputBinRef);
             return outputBinFeature;
         }
     }

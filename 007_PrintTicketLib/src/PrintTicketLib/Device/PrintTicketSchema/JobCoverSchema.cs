@@ -34,7 +34,13 @@ namespace PrintTicketLib.Device.PrintTicketSchema
 			/// <summary>
             /// EJobCoverModeMax
 			/// </summary>
-            EJobCoverModeMax
+            EJobCoverModeMax,
+            /// <summary>
+            /// Options that callers compare with and that have no entry in the option table; they
+            /// follow Max, so reading a ticket never yields them and the table bounds stay the same.
+            /// </summary>
+            Before,
+            After
 		};
 		#endregion
 

@@ -63,7 +63,20 @@ namespace PrintTicketLib.Device.PrintTicketSchema
 			MultiLetterFoldIn = 12,
 			MultiLetterFoldOut = 13,
 			MultiCenterFold = 14,
-			EJobFoldingOptionMax = 15
+			EJobFoldingOptionMax = 15,
+			/// <summary>
+			/// Options that callers compare with and that have no entry in the option table; they
+			/// follow Max, so reading a ticket never yields them and the table bounds stay the same.
+			/// </summary>
+			ZAccordionBothSidesFold,
+			SingleSheetCenterFold,
+			StaticFold,
+			oneFoldMiddle,
+			twoFold,
+			twoFoldGatefoldDouble,
+			twoFoldGatefoldSingle,
+			threeFold,
+			fourFold
 		};
 
 		public enum EJobFoldingTypeOption
@@ -73,7 +86,19 @@ namespace PrintTicketLib.Device.PrintTicketSchema
 			AllPage = 1,
 			OnePage = 2,
 			PageUnit = 3,
-			EJobFoldingTypeOptionMax = 4
+			EJobFoldingTypeOptionMax = 4,
+			/// <summary>
+			/// Options that callers compare with and that have no entry in the option table; they
+			/// follow Max, so reading a ticket never yields them and the table bounds stay the same.
+			/// </summary>
+			Saddle,
+			Binding,
+			GatherAccordion,
+			Perfect,
+			monoFold,
+			doubleParallelFold,
+			gate,
+			japanFold
 		};
 	}
 }

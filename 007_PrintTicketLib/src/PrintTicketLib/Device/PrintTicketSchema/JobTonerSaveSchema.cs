@@ -21,7 +21,13 @@ namespace PrintTicketLib.Device.PrintTicketSchema
             Off = 0,
             Type1,
             Type2,
-            EJobTonerSaveOptionMax
+            EJobTonerSaveOptionMax,
+            /// <summary>
+            /// Options that callers compare with and that have no entry in the option table; they
+            /// follow Max, so reading a ticket never yields them and the table bounds stay the same.
+            /// </summary>
+            tonerSave,
+            photo
         }
     }
 }

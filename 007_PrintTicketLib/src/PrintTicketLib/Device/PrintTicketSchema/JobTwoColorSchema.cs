@@ -36,7 +36,12 @@ namespace PrintTicketLib.Device.PrintTicketSchema
             BlackYellow,    // Yellow - JOB_YELLOW_TWO_COLOR
             BlackCyan,      // Cyan - JOB_CYAN_TWO_COLOR
             BlackMagenta,   // Magenta - JOB_MAGENTA_TWO_COLOR
-            EJobTwoColorOptionMax
+            EJobTwoColorOptionMax,
+            /// <summary>
+            /// Options that callers compare with and that have no entry in the option table; they
+            /// follow Max, so reading a ticket never yields them and the table bounds stay the same.
+            /// </summary>
+            brown
         }
         public static string[] JOBTWOCOLORCOLOR_OPTIONS = { "WIAIDepthBlackRed", 
                                                            "WIAIDepthBlackBlue", 

@@ -11,7 +11,12 @@ namespace PrintTicketLib.Device.PrintTicketSchema
             EPageOutputColorOptionMin = 0,
             Color = EPageOutputColorOptionMin,
             Grayscale,
-            EPageOutputColorOptionMax
+            EPageOutputColorOptionMax,
+            /// <summary>
+            /// Options that callers compare with and that have no entry in the option table; they
+            /// follow Max, so reading a ticket never yields them and the table bounds stay the same.
+            /// </summary>
+            BW_2COLOR
         };
 
         public static string PAGEOUTPUTCOLOR_FEATURE = "PageOutputColor";

@@ -24,7 +24,7 @@ namespace PrintTicketLib.ElteVikSchema.PrintTicketHandler {
             // option other than FFSForce, reads as "not forced".
             string ffside;
             //페이지 고정면 인쇄 여부 구함.
-            GetPskFeatureOption(ElteVikTicketSchema.EKeywordNamespaceEnum.KNMSPublicSchemaKeywords, PageForceFrontSideSchema.FORCE_FRONT_SIDE_FEATURE,
+            GetOptionOfFeature(ElteVikTicketSchema.EKeywordNamespaceEnum.KNMSPublicSchemaKeywords, PageForceFrontSideSchema.FORCE_FRONT_SIDE_FEATURE,
                 ElteVikTicketSchema.EKeywordNamespaceEnum.KNMSPublicSchemaKeywords, out ffside);
             // The prefix is stripped before the comparison because the option table holds names
             // without a namespace prefix.
@@ -51,7 +51,7 @@ namespace PrintTicketLib.ElteVikSchema.PrintTicketHandler {
          // gives FFSForce (1).
          string FeatureOptionValue = PageForceFrontSideSchema.FORCE_FRONT_SIDE_OPTIONS[(int)(pPageForceFrontSideData.ffside == true ? PageForceFrontSideSchema.EForceFrontSideOption.FFSForce : PageForceFrontSideSchema.EForceFrontSideOption.FFSNone)];
 
-         GetPskFeatureOptionElement(FeatureKeyword, FeatureOptionValue,
+         CreatePublicNamedFeature(FeatureKeyword, FeatureOptionValue,
              ElteVikTicketSchema.EKeywordNamespaceEnum.KNMSPublicSchemaKeywords, out FeatureElement, out PropertyElement);
          // The old feature was deleted before this point, so appending never leaves two copies of
          // the feature in the ticket.

@@ -36,12 +36,12 @@ namespace PrintTicketLib.TalbeDex.PrintTicketHandler
                 String feature;
                 GetFeatureOptionValue(mFeatureName, out feature);
                 // Scans every option from BindPosAuto up to, but not including,
-                // BindPositionInvalid, so each enum value must equal its index in
+                // EMFPPrinterBindingPositionOptionMax, so each enum value must equal its index in
                 // MFP_PRINTER_BINDING_POSITION_OPTIONS. If no entry matches the ticket's value,
                 // pBindingData is left as the caller passed it. The loop keeps going after a
                 // match, so if two entries held the same name, the later one would win.
                 for (TalbeDex.Schema.BriroRoSchema.EMFPPrinterBindingPositionOption wp = TalbeDex.Schema.BriroRoSchema.EMFPPrinterBindingPositionOption.BindPosAuto;
-                     wp < TalbeDex.Schema.BriroRoSchema.EMFPPrinterBindingPositionOption.BindPositionInvalid;
+                     wp < TalbeDex.Schema.BriroRoSchema.EMFPPrinterBindingPositionOption.EMFPPrinterBindingPositionOptionMax;
                      wp++)
                 {
                     if (feature == TalbeDex.Schema.BriroRoSchema.MFP_PRINTER_BINDING_POSITION_OPTIONS[(int)wp])

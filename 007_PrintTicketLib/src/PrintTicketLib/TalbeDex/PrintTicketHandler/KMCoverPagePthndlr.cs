@@ -25,35 +25,64 @@ namespace PrintTicketLib.TalbeDex.PrintTicketHandler
         /// </summary>
         public void GetFrontCoverData(KMCoverPageData pCoverPageData)
         {
-            GetOption(out pCoverPageData.isFrontCoverEnabled, KMCoverPageSchema.FRONTCOVER_FEATURE);
+            GetOption(out pCoverPageData.isFrontCoverEnabled, KMCoverPageSchema.FRONT_COVER_FEATURE);
             
             
             if (pCoverPageData.isFrontCoverEnabled)
             {
                 /*FrontCoverModeLoad*/
-                GetOption(out pCoverPageData.frontCoverMode, KMCoverPageSchema.FRONTCOVER_FEATURE, KMCoverPageSchema.FRONTCOVERMODE_FEATURE);
+                GetOption(out pCoverPageData.frontCoverMode, KMCoverPageSchema.FRONT_COVER_FEATURE, KMCoverPageSchema.FRONT_COVER_MODE_SUBFEATURE);
                 /*FrontCoverTrayLoad*/
-                GetOption(out pCoverPageData.frontCoverTray, KMCoverPageSchema.FRONTCOVER_FEATURE, KMCoverPageSchema.FRONTCOVERTRAY_FEATURE);
+                GetOption(out pCoverPageData.frontCoverTray, KMCoverPageSchema.FRONT_COVER_FEATURE, KMCoverPageSchema.FRONT_COVER_TRAY_SUBFEATURE);
                 // Passes FRONTCOVERTRAY_FEATURE as the cover argument. The overload below then
                 // looks up the devmode value under BACKCOVERNAMESPACE_FEATURE for both covers.
-                GetOption(out pCoverPageData.eFrontNamespace, out pCoverPageData.bstrFrontDevName, KMCoverPageSchema.FRONTCOVERTRAY_FEATURE);
+                GetOption(out pCoverPageData.eFrontNamespace, out pCoverPageData.bstrFrontDevName, KMCoverPageSchema.FRONT_COVER_TRAY_SUBFEATURE);
             }
             
              GetFeatureOptions(pCoverPageData);
+        }
+
+        /// <summary>
+        /// Writes the front cover feature in the form GetFrontCoverData reads it.
+        /// </summary>
+        public void SetFrontCoverData(KMCoverPageData pCoverPageData)
+        {
+            SetCoverData(KMCoverPageSchema.FRONT_COVER_FEATURE, KMCoverPageSchema.FRONT_COVER_MODE_SUBFEATURE, KMCoverPageSchema.FRONT_COVER_TRAY_SUBFEATURE,
+                pCoverPageData.isFrontCoverEnabled, pCoverPageData.frontCoverMode, pCoverPageData.frontCoverTray,
+                pCoverPageData.eFrontNamespace, pCoverPageData.bstrFrontDevName);
+        }
+
+        /// <summary>
+        /// Writes the back cover feature in the form GetBackCoverData reads it.
+        /// </summary>
+        public void SetBackCoverData(KMCoverPageData pCoverPageData)
+        {
+            SetCoverData(KMCoverPageSchema.BACK_COVER_FEATURE, KMCoverPageSchema.BACK_COVER_MODE_SUBFEATURE, KMCoverPageSchema.BACK_COVER_TRAY_SUBFEATURE,
+                pCoverPageData.isBackCoverEnabled, pCoverPageData.backCoverMode, pCoverPageData.backCoverTray,
+                pCoverPageData.eBackNamespace, pCoverPageData.bstrBackDevName);
+        }
+
+        /// <summary>
+        /// Removes both cover features together with their sub-features.
+        /// </summary>
+        public void DeleteData()
+        {
+            DeleteFeature(KMCoverPageSchema.FRONT_COVER_FEATURE);
+            DeleteFeature(KMCoverPageSchema.BACK_COVER_FEATURE);
         }
 
         public void GetBackCoverData(KMCoverPageData pCoverPageData)
         {
             // Same order as the front cover: the on/off state decides whether the mode, tray and
             // device fields are read at all.
-            GetOption(out pCoverPageData.isBackCoverEnabled, KMCoverPageSchema.BACKCOVER_FEATURE);
+            GetOption(out pCoverPageData.isBackCoverEnabled, KMCoverPageSchema.BACK_COVER_FEATURE);
             if (pCoverPageData.isBackCoverEnabled)
             {
                 /*BackCoverModeLoad*/
-                GetOption(out pCoverPageData.backCoverMode, KMCoverPageSchema.BACKCOVER_FEATURE, KMCoverPageSchema.BACKCOVERMODE_FEATURE);
+                GetOption(out pCoverPageData.backCoverMode, KMCoverPageSchema.BACK_COVER_FEATURE, KMCoverPageSchema.BACK_COVER_MODE_SUBFEATURE);
                 /*BackCoverTrayLoad*/
-                GetOption(out pCoverPageData.backCoverTray, KMCoverPageSchema.BACKCOVER_FEATURE, KMCoverPageSchema.BACKCOVERTRAY_FEATURE);
-                GetOption(out pCoverPageData.eBackNamespace, out pCoverPageData.bstrBackDevName, KMCoverPageSchema.BACKCOVERTRAY_FEATURE);
+                GetOption(out pCoverPageData.backCoverTray, KMCoverPageSchema.BACK_COVER_FEATURE, KMCoverPageSchema.BACK_COVER_TRAY_SUBFEATURE);
+                GetOption(out pCoverPageData.eBackNamespace, out pCoverPageData.bstrBackDevName, KMCoverPageSchema.BACK_COVER_TRAY_SUBFEATURE);
             }
 
             GetFeatureOptions(pCoverPageData);
@@ -62,7 +91,7 @@ namespace PrintTicketLib.TalbeDex.PrintTicketHandler
         /// <summary>
         /// Maps the cover feature's option name to an on/off flag. A name matching any table entry
         /// other than CoverPageOn yields false. A name matching no entry leaves eOption at
-        /// CoverPageOptionMax, and the range check below then throws.
+        /// ECoverPageOptionMax, and the range check below then throws.
         /// </summary>
         private void GetOption(out bool isCoverEnabled, string sCoverName)
         {
@@ -75,7 +104,7 @@ namespace PrintTicketLib.TalbeDex.PrintTicketHandler
 
             // The loop index must outlive the loop. The range test after it tells a match (break)
             // from running off the end.
-            for (eOption = KMCoverPageSchema.ECoverPageOption.CoverPageOff; eOption < KMCoverPageSchema.ECoverPageOption.CoverPageOptionMax; eOption++)
+            for (eOption = KMCoverPageSchema.ECoverPageOption.CoverPageOff; eOption < KMCoverPageSchema.ECoverPageOption.ECoverPageOptionMax; eOption++)
             {
                 if (sOptionName == KMCoverPageSchema.COVER_PAGE_OPTIONS[(int)eOption])
                 {
@@ -85,7 +114,7 @@ namespace PrintTicketLib.TalbeDex.PrintTicketHandler
                 }
             }
 
-            if (eOption < KMCoverPageSchema.ECoverPageOption.CoverPageOff || eOption >= KMCoverPageSchema.ECoverPageOption.CoverPageOptionMax)
+            if (eOption < KMCoverPageSchema.ECoverPageOption.CoverPageOff || eOption >= KMCoverPageSchema.ECoverPageOption.ECoverPageOptionMax)
             {
                 throw new Exception("Invalid cover page option.");
             }
@@ -93,7 +122,7 @@ namespace PrintTicketLib.TalbeDex.PrintTicketHandler
 
         /// <summary>
         /// Reads the mode sub-feature of a cover. Without a match, the loop ends at
-        /// CoverPageModeOptionMax and the method throws. The CoverPageBlank default only survives
+        /// ECoverPageModeOptionMax and the method throws. The CoverPageBlank default only survives
         /// if a match is found.
         /// </summary>
         private void GetOption(out KMCoverPageSchema.ECoverPageModeOption outModeOption, string sCover, string sMode)
@@ -105,7 +134,7 @@ namespace PrintTicketLib.TalbeDex.PrintTicketHandler
 
             outModeOption = KMCoverPageSchema.ECoverPageModeOption.CoverPageBlank;
 
-            for (eOption = KMCoverPageSchema.ECoverPageModeOption.CoverPageBlank; eOption < KMCoverPageSchema.ECoverPageModeOption.CoverPageModeOptionMax; eOption++)
+            for (eOption = KMCoverPageSchema.ECoverPageModeOption.CoverPageBlank; eOption < KMCoverPageSchema.ECoverPageModeOption.ECoverPageModeOptionMax; eOption++)
             {
                 if (sOptionName == KMCoverPageSchema.COVER_PAGE_MODE_OPTIONS[(int)eOption])
                 {
@@ -114,7 +143,7 @@ namespace PrintTicketLib.TalbeDex.PrintTicketHandler
                 }
             }
 
-            if (eOption < KMCoverPageSchema.ECoverPageModeOption.CoverPageBlank || eOption >= KMCoverPageSchema.ECoverPageModeOption.CoverPageModeOptionMax)
+            if (eOption < KMCoverPageSchema.ECoverPageModeOption.CoverPageBlank || eOption >= KMCoverPageSchema.ECoverPageModeOption.ECoverPageModeOptionMax)
             {
                 throw new Exception("Invalid cover page mode option.");
             }
@@ -133,7 +162,7 @@ namespace PrintTicketLib.TalbeDex.PrintTicketHandler
 
             tray = KMCoverPageSchema.ECoverPageTrayOption.CoverPageAutoSelect;
 
-            for (eOption = KMCoverPageSchema.ECoverPageTrayOption.CoverPageAutoSelect; eOption < KMCoverPageSchema.ECoverPageTrayOption.CoverPageTrayMax; eOption++)
+            for (eOption = KMCoverPageSchema.ECoverPageTrayOption.CoverPageAutoSelect; eOption < KMCoverPageSchema.ECoverPageTrayOption.ECoverPageTrayOptionMax; eOption++)
             {
                 if (sOptionName == KMCoverPageSchema.COVER_PAGE_TRAY_OPTIONS[(int)eOption])
                 {
@@ -142,7 +171,7 @@ namespace PrintTicketLib.TalbeDex.PrintTicketHandler
                 }
             }
 
-            if (eOption < KMCoverPageSchema.ECoverPageTrayOption.CoverPageAutoSelect || eOption >= KMCoverPageSchema.ECoverPageTrayOption.CoverPageTrayMax)
+            if (eOption < KMCoverPageSchema.ECoverPageTrayOption.CoverPageAutoSelect || eOption >= KMCoverPageSchema.ECoverPageTrayOption.ECoverPageTrayOptionMax)
             {
                 throw new Exception("Invalid cover page tray option.");
             }
@@ -176,6 +205,39 @@ namespace PrintTicketLib.TalbeDex.PrintTicketHandler
 
             outDeviceName            = null;
 
+        }
+
+        /// <summary>
+        /// Appends a cover feature whose option is on or off. An enabled cover also gets the mode
+        /// and tray sub-features; the tray option carries the device name, with the prefix of its
+        /// namespace, when there is one.
+        /// </summary>
+        private void SetCoverData(string sCover, string sMode, string sTray, bool isCoverEnabled,
+            KMCoverPageSchema.ECoverPageModeOption mode, KMCoverPageSchema.ECoverPageTrayOption tray,
+            ElteVikTicketSchema.EKeywordNamespaceEnum eNamespace, string deviceName)
+        {
+            XmlElement coverFeature, coverOption;
+            KMCoverPageSchema.ECoverPageOption eOption = isCoverEnabled ? KMCoverPageSchema.ECoverPageOption.CoverPageOn : KMCoverPageSchema.ECoverPageOption.CoverPageOff;
+            CreateDevmodeNamedFeature(sCover, KMCoverPageSchema.COVER_PAGE_OPTIONS[(int)eOption], out coverFeature, out coverOption);
+
+            if (isCoverEnabled)
+            {
+                XmlElement modeFeature, modeOption, trayFeature, trayOption;
+                CreateDevmodeNamedFeature(sMode, KMCoverPageSchema.COVER_PAGE_MODE_OPTIONS[(int)mode], out modeFeature, out modeOption);
+                CreateDevmodeNamedFeature(sTray, KMCoverPageSchema.COVER_PAGE_TRAY_OPTIONS[(int)tray], out trayFeature, out trayOption);
+                if (!String.IsNullOrEmpty(deviceName))
+                {
+                    string prefix;
+                    XmlElement deviceNameElement;
+                    GetKeywordNamespaceUri(eNamespace, out prefix);
+                    AppendTypedValue(PelroRiaSchema.BACKCOVERNAMESPACE_FEATURE, ElteVikTicketSchema.SCHEMA_QNAME, prefix + deviceName, out deviceNameElement);
+                    trayOption.AppendChild(deviceNameElement);
+                }
+                coverFeature.AppendChild(modeFeature);
+                coverFeature.AppendChild(trayFeature);
+            }
+
+            AppendNodeToFeature(ElteVikTicketSchema.PRINTTICKET_NAME, coverFeature);
         }
 
         /// <summary>

@@ -30,7 +30,7 @@ namespace PrintTicketLib.TalbeDex.PrintTicketHandler
                 // Search starts at the Auto tray; with no match the data keeps its previous tray.
                 inputtray = KMInputTraySchema.EInputTrayOption.InputTrayAuto;
 
-                for (; inputtray < KMInputTraySchema.EInputTrayOption.InputTrayMax; inputtray++)
+                for (; inputtray < KMInputTraySchema.EInputTrayOption.EInputTrayOptionMax; inputtray++)
 				{
 					if (option == KMInputTraySchema.INPUT_TRAY_OPTIONS[(int)inputtray])
 					{
@@ -55,7 +55,7 @@ namespace PrintTicketLib.TalbeDex.PrintTicketHandler
 		{
 			// Trays outside Auto..Max-1 are ignored and the existing feature is left as is.
 			if (pPageInputTrayData.inputtray >= KMInputTraySchema.EInputTrayOption.InputTrayAuto
-			&& pPageInputTrayData.inputtray < KMInputTraySchema.EInputTrayOption.InputTrayMax)
+			&& pPageInputTrayData.inputtray < KMInputTraySchema.EInputTrayOption.EInputTrayOptionMax)
 			{
                 string attrFeatureName = KMInputTraySchema.INPUT_TRAY_FEATURE;
 				DeleteFeature(attrFeatureName);

@@ -26,9 +26,9 @@ namespace PrintTicketLib.TalbeDex.PrintTicketHandler
                 GetFeatureOptionValue(KMMediaTypeSchema.MEDIA_TYPE_FEATURE, out MediaType);
 
                 // The enum value is mapped to an index in the option array. This relies on the
-                // enum values from MediaTypeAny up to MediaTypeEnd lining up with
+                // enum values from MediaTypeAny up to EMediaTypeOptionMax lining up with
                 // MEDIA_TYPE_OPTIONS.
-                for (KMMediaTypeSchema.EMediaTypeOption i = KMMediaTypeSchema.EMediaTypeOption.MediaTypeAny; i < KMMediaTypeSchema.EMediaTypeOption.MediaTypeEnd; i++)
+                for (KMMediaTypeSchema.EMediaTypeOption i = KMMediaTypeSchema.EMediaTypeOption.MediaTypeAny; i < KMMediaTypeSchema.EMediaTypeOption.EMediaTypeOptionMax; i++)
                 {
                     if (MediaType == KMMediaTypeSchema.MEDIA_TYPE_OPTIONS[(int)i])
                     {

@@ -30,7 +30,7 @@ namespace PrintTicketLib.TalbeDex.PrintTicketHandler
 
                 // When no keyword matches, the loop ends without a match and outputtray keeps
                 // whatever value the caller passed in.
-                for (int i = 0; i < (int)(TalbeDex.Schema.KMOutputTraySchema.EOutputTrayOption.OutputTrayMax); i++)
+                for (int i = 0; i < (int)(TalbeDex.Schema.KMOutputTraySchema.EOutputTrayOption.EOutputTrayOptionMax); i++)
                 {
                     if (apParam == KMOutputTraySchema.OUTPUT_TRAY_OPTIONS[i])
                     {
@@ -45,10 +45,10 @@ namespace PrintTicketLib.TalbeDex.PrintTicketHandler
         public void SetData(
             KMOutputTrayData pPageOutputTrayData)
         {
-                // Any value outside 0 to OutputTrayMax - 1 removes the feature rather than writing
+                // Any value outside 0 to EOutputTrayOptionMax - 1 removes the feature rather than writing
                 // it, so a sentinel value clears the tray setting.
                 if (((int)pPageOutputTrayData.outputtray) < 0 ||
-                    ((int)pPageOutputTrayData.outputtray) >= (int)(TalbeDex.Schema.KMOutputTraySchema.EOutputTrayOption.OutputTrayMax) ) 
+                    ((int)pPageOutputTrayData.outputtray) >= (int)(TalbeDex.Schema.KMOutputTraySchema.EOutputTrayOption.EOutputTrayOptionMax) ) 
                 {
                     string strFeature = KMOutputTraySchema.OUTPUT_TRAY_FEATURE;
                     DeleteFeature(strFeature);

@@ -112,7 +112,7 @@ namespace PrintTicketLib.TalbeDex.PrintTicketHandler
 		{
 			if (pageDuplexData != null)
 			{
-				if (pageDuplexData.Duplex != PageDuplexSchema.EDuplexOption.DuplexNone
+				if (pageDuplexData.Duplex != PageDuplexSchema.EDuplexOption.Simplex
 				&& pageDuplexData.Duplex != PageDuplexSchema.EDuplexOption.Duplex)
 				{
 					throw new Exception("XDM_IDS_DUPLEX_OVERRIDE_INVALID_OPTION_ERROR");

@@ -45,9 +45,9 @@ namespace PrintTicketLib.TalbeDex.PrintTicketHandler
       {
          bool bRetVal = false;
 
-         // IndexCount must lie in [0, IndexMaxCount), because it indexes PER_PAGE_SET_INDEX_COUNT.
+         // IndexCount must lie in [0, EPerPageSetIndexCountMax), because it indexes PER_PAGE_SET_INDEX_COUNT.
          if ( IndexData != null && (int)IndexCount >= 0 &&
-            (int)IndexCount < (int)PerPageDataSchema.EPerPageSetIndexCount.IndexMaxCount
+            (int)IndexCount < (int)PerPageDataSchema.EPerPageSetIndexCount.EPerPageSetIndexCountMax
             )
          {
             // Each feature name is a property prefix with the index suffix appended; prefixes 0 to
@@ -118,7 +118,7 @@ namespace PrintTicketLib.TalbeDex.PrintTicketHandler
          TabCountOption = PerPageDataSchema.ETabCountOption.Tab1;
 
          if ( (int)IndexCount >= 0 &&
-            (int)IndexCount < (int)PerPageDataSchema.EPerPageSetIndexCount.IndexMaxCount
+            (int)IndexCount < (int)PerPageDataSchema.EPerPageSetIndexCount.EPerPageSetIndexCountMax
             )
          {
             StringBuilder SubFeatureName = new StringBuilder( PerPageDataSchema.TAB_COUNT_FEATURE );
@@ -132,7 +132,7 @@ namespace PrintTicketLib.TalbeDex.PrintTicketHandler
                       out sTabCountSubOption
                       );
             for ( PerPageDataSchema.ETabCountOption item = PerPageDataSchema.ETabCountOption.Tab1;
-               (int)item < (int)PerPageDataSchema.ETabCountOption.TabMaxNumber;
+               (int)item < (int)PerPageDataSchema.ETabCountOption.ETabCountOptionMax;
                item++ )
             {
                if ( sTabCountSubOption == PerPageDataSchema.TAB_COUNT_OPTIONS[(int)item] )
@@ -156,7 +156,7 @@ namespace PrintTicketLib.TalbeDex.PrintTicketHandler
          TabPaperSizeOption = PerPageDataSchema.ETabPaperSizeOption.FBA4Tab;
 
          if ( (int)IndexCount >= 0 &&
-            (int)IndexCount < (int)PerPageDataSchema.EPerPageSetIndexCount.IndexMaxCount
+            (int)IndexCount < (int)PerPageDataSchema.EPerPageSetIndexCount.EPerPageSetIndexCountMax
             )
          {
             StringBuilder SubFeatureName = new StringBuilder( PerPageDataSchema.TAB_PAPER_SIZE_FEATURE );
@@ -170,7 +170,7 @@ namespace PrintTicketLib.TalbeDex.PrintTicketHandler
                       out sTabPaperSizeSubOption
                       );
             for ( PerPageDataSchema.ETabPaperSizeOption item = PerPageDataSchema.ETabPaperSizeOption.FBA4Tab;
-               (int)item < (int)PerPageDataSchema.ETabPaperSizeOption.TabSizeMaxNumber;
+               (int)item < (int)PerPageDataSchema.ETabPaperSizeOption.ETabPaperSizeOptionMax;
                item++ )
             {
                if ( sTabPaperSizeSubOption == PerPageDataSchema.TAB_PAPER_SIZE_OPTIONS[(int)item] )
@@ -195,7 +195,7 @@ namespace PrintTicketLib.TalbeDex.PrintTicketHandler
          SybeTecProp = new SybeTecProp();
 
          if ( (int)IndexCount >= 0 &&
-            (int)IndexCount < (int)PerPageDataSchema.EPerPageSetIndexCount.IndexMaxCount
+            (int)IndexCount < (int)PerPageDataSchema.EPerPageSetIndexCount.EPerPageSetIndexCountMax
             )
          {
             StringBuilder SubFeatureName = new StringBuilder( PerPageDataSchema.TAB_PAPER_SIZE_FEATURE );
@@ -318,7 +318,7 @@ namespace PrintTicketLib.TalbeDex.PrintTicketHandler
 
             PerPageDataSchema.EListItemNOption eListItemNOption;
             for ( eListItemNOption = PerPageDataSchema.EListItemNOption.ListItemNOff;
-               (int)eListItemNOption < (int)PerPageDataSchema.EListItemNOption.ListItemNMaxCount;
+               (int)eListItemNOption < (int)PerPageDataSchema.EListItemNOption.EListItemNOptionMax;
                eListItemNOption++ )
             {
                if ( PageNoSubOption == PerPageDataSchema.LIST_ITEM_N_OPTIONS[(int)eListItemNOption] )
@@ -342,7 +342,7 @@ namespace PrintTicketLib.TalbeDex.PrintTicketHandler
 
             // Reached only when no option string matched: an unrecognised or absent ListItemN
             // value ends the scan, and items already added to the collection stay there.
-            if ( (int)eListItemNOption < 0 || (int)eListItemNOption >= (int)PerPageDataSchema.EListItemNOption.ListItemNMaxCount )
+            if ( (int)eListItemNOption < 0 || (int)eListItemNOption >= (int)PerPageDataSchema.EListItemNOption.EListItemNOptionMax )
             {
                bRetVal = false;
                break;
@@ -428,7 +428,7 @@ namespace PrintTicketLib.TalbeDex.PrintTicketHandler
                    );
          PageInputBinSchema.EInputBinOption eOutputBinOption;
          for ( eOutputBinOption = PageInputBinSchema.EInputBinOption.IBAutoSelect;
-            (int)eOutputBinOption < (int)PageInputBinSchema.EInputBinOption.IBMaxNumber;
+            (int)eOutputBinOption < (int)PageInputBinSchema.EInputBinOption.EInputBinOptionMax;
             eOutputBinOption++ )
          {
             if ( sInputTraySubOption == PageInputBinSchema.INPUT_BIN_OPTIONS[(int)eOutputBinOption] )
@@ -485,7 +485,7 @@ namespace PrintTicketLib.TalbeDex.PrintTicketHandler
                    );
          PerPageDataSchema.EModeOption EModeOption;
          for ( EModeOption = PerPageDataSchema.EModeOption.BlankFront;
-            (int)EModeOption < (int)PerPageDataSchema.EModeOption.ModeMaxCount;
+            (int)EModeOption < (int)PerPageDataSchema.EModeOption.EModeOptionMax;
             EModeOption++ )
          {
             if ( ModeSubOption == PerPageDataSchema.MODE_OPTIONS[(int)EModeOption] )
@@ -498,9 +498,9 @@ namespace PrintTicketLib.TalbeDex.PrintTicketHandler
 
          // Fails when the loop finished without a match, which is the case when the ticket has no
          // known mode.
-         if ( (int)EModeOption >= (int)PerPageDataSchema.EModeOption.ModeMaxCount ||
+         if ( (int)EModeOption >= (int)PerPageDataSchema.EModeOption.EModeOptionMax ||
             (int)eModeOption < 0 ||
-            (int)eModeOption >= (int)PerPageDataSchema.EModeOption.ModeMaxCount
+            (int)eModeOption >= (int)PerPageDataSchema.EModeOption.EModeOptionMax
               )
          {
             bRetVal = false;
@@ -556,7 +556,7 @@ namespace PrintTicketLib.TalbeDex.PrintTicketHandler
                    );
 
          for ( PerPageDataSchema.ETabPositionOption item = PerPageDataSchema.ETabPositionOption.TPContinue;
-            (int)item < (int)PerPageDataSchema.ETabPositionOption.TPMaxNumber;
+            (int)item < (int)PerPageDataSchema.ETabPositionOption.ETabPositionOptionMax;
             item++ )
          {
             if ( sTabTabPositionOption == PerPageDataSchema.TAB_POSITION_OPTIONS[(int)item] )
@@ -568,7 +568,7 @@ namespace PrintTicketLib.TalbeDex.PrintTicketHandler
          }
 
          if ( (int)ePositionOption < 0 ||
-            (int)ePositionOption >= (int)PerPageDataSchema.ETabPositionOption.TPMaxNumber
+            (int)ePositionOption >= (int)PerPageDataSchema.ETabPositionOption.ETabPositionOptionMax
             )
          {
             bRetVal = false;
@@ -589,7 +589,7 @@ namespace PrintTicketLib.TalbeDex.PrintTicketHandler
                    );
 
          for ( PerPageDataSchema.EPerPageSetIndexCount item = PerPageDataSchema.EPerPageSetIndexCount.Index1;
-            (int)item < (int)PerPageDataSchema.EPerPageSetIndexCount.IndexMaxCount;
+            (int)item < (int)PerPageDataSchema.EPerPageSetIndexCount.EPerPageSetIndexCountMax;
             item++ )
          {
             if ( TabIndexOptionSubOption == PerPageDataSchema.PER_PAGE_SET_INDEX_COUNT[(int)item] )
@@ -691,7 +691,7 @@ namespace PrintTicketLib.TalbeDex.PrintTicketHandler
                    );
 
          for ( PerPageDataSchema.EFontStyleOption item = PerPageDataSchema.EFontStyleOption.Regular;
-            (int)item < (int)PerPageDataSchema.EFontStyleOption.FontStyleMaxNumber;
+            (int)item < (int)PerPageDataSchema.EFontStyleOption.EFontStyleOptionMax;
             item++ )
          {
             if ( sFontTypeStringEnum == PerPageDataSchema.FONT_STYLE_OPTIONS[(int)item] )
@@ -703,7 +703,7 @@ namespace PrintTicketLib.TalbeDex.PrintTicketHandler
          }
 
          if ( (int)eFontStyle < 0 ||
-            (int)eFontStyle >= (int)PerPageDataSchema.EFontStyleOption.FontStyleMaxNumber
+            (int)eFontStyle >= (int)PerPageDataSchema.EFontStyleOption.EFontStyleOptionMax
             )
          {
             bRetVal = false;
@@ -782,7 +782,7 @@ namespace PrintTicketLib.TalbeDex.PrintTicketHandler
                    );
 
          for ( PerPageDataSchema.EPositionHOption item = PerPageDataSchema.EPositionHOption.RightH;
-            (int)item < (int)PerPageDataSchema.EPositionHOption.PositionHMaxNumber;
+            (int)item < (int)PerPageDataSchema.EPositionHOption.EPositionHOptionMax;
             item++ )
          {
             if ( keywordTextPositionHorz == PerPageDataSchema.POSITION_H_OPTIONS[(int)item] )
@@ -794,7 +794,7 @@ namespace PrintTicketLib.TalbeDex.PrintTicketHandler
          }
 
          if ( (int)eAnchorH < 0 ||
-            (int)eAnchorH >= (int)PerPageDataSchema.EPositionHOption.PositionHMaxNumber
+            (int)eAnchorH >= (int)PerPageDataSchema.EPositionHOption.EPositionHOptionMax
             )
          {
             bRetVal = false;
@@ -817,7 +817,7 @@ namespace PrintTicketLib.TalbeDex.PrintTicketHandler
                    );
 
          for ( PerPageDataSchema.EPositionVOption item = PerPageDataSchema.EPositionVOption.TopV;
-            (int)item < (int)PerPageDataSchema.EPositionVOption.PositionVMaxNumber;
+            (int)item < (int)PerPageDataSchema.EPositionVOption.EPositionVOptionMax;
             item++ )
          {
             if ( keywordTextPositionVirt == PerPageDataSchema.POSITION_V_OPTIONS[(int)item] )
@@ -829,7 +829,7 @@ namespace PrintTicketLib.TalbeDex.PrintTicketHandler
          }
 
          if ( (int)eAnchorV < 0 ||
-            (int)eAnchorV >= (int)PerPageDataSchema.EPositionVOption.PositionVMaxNumber
+            (int)eAnchorV >= (int)PerPageDataSchema.EPositionVOption.EPositionVOptionMax
             )
          {
             bRetVal = false;
@@ -853,7 +853,7 @@ namespace PrintTicketLib.TalbeDex.PrintTicketHandler
                    );
 
          for ( PerPageDataSchema.ETextOrientationOption item = PerPageDataSchema.ETextOrientationOption.Normal;
-            (int)item < (int)PerPageDataSchema.ETextOrientationOption.OrientationMaxNumber;
+            (int)item < (int)PerPageDataSchema.ETextOrientationOption.ETextOrientationOptionMax;
             item++ )
          {
             if ( keywordTextOrientation == PerPageDataSchema.ORIENTATION_OPTIONS[(int)item] )
@@ -865,7 +865,7 @@ namespace PrintTicketLib.TalbeDex.PrintTicketHandler
          }
 
          if ( (int)eOutTextOrientation < 0 ||
-            (int)eOutTextOrientation >= (int)PerPageDataSchema.ETextOrientationOption.OrientationMaxNumber
+            (int)eOutTextOrientation >= (int)PerPageDataSchema.ETextOrientationOption.ETextOrientationOptionMax
             )
          {
             bRetVal = false;
@@ -949,7 +949,7 @@ namespace PrintTicketLib.TalbeDex.PrintTicketHandler
             {
 
                for ( PerPageDataSchema.EPerPageSetIndexCount PerPageSetIndexCount = PerPageDataSchema.EPerPageSetIndexCount.Index1;
-                  (int)PerPageSetIndexCount < (int)PerPageDataSchema.EPerPageSetIndexCount.IndexMaxCount;
+                  (int)PerPageSetIndexCount < (int)PerPageDataSchema.EPerPageSetIndexCount.EPerPageSetIndexCountMax;
                   PerPageSetIndexCount++ )
                {
                   bool bFlag = false;

@@ -46,11 +46,11 @@ namespace PrintTicketLib.TalbeDex.PrintTicketHandler {
             if (pPageMediaSizeData != null) {
                 GetDevmodeInt(SybeTecSchema.PAGESIZE_FEATURE, SybeTecSchema.PAGESIZE_PROPS[(int)SybeTecSchema.EPageSizeProps.MediaSizeWidth], out pPageMediaSizeData.inputPage.pageWidth);
                 GetDevmodeInt(SybeTecSchema.PAGESIZE_FEATURE, SybeTecSchema.PAGESIZE_PROPS[(int)SybeTecSchema.EPageSizeProps.MediaSizeHeight], out pPageMediaSizeData.inputPage.pageHeight);
-                GetDevmodeInt(SybeTecSchema.PAGESIZE_FEATURE, SybeTecSchema.PAGESIZE_PROPS[(int)SybeTecSchema.EPageSizeProps.mediaSizeWidthDot], out pPageMediaSizeData.inputPage.pageWidthDot);
-                GetDevmodeInt(SybeTecSchema.PAGESIZE_FEATURE, SybeTecSchema.PAGESIZE_PROPS[(int)SybeTecSchema.EPageSizeProps.mediaSizeHeightDot], out pPageMediaSizeData.inputPage.pageHeightDot);
-                GetDevmodeInt(SybeTecSchema.PAGESIZE_FEATURE, SybeTecSchema.PAGESIZE_PROPS[(int)SybeTecSchema.EPageSizeProps.PrintableWidthDot], out pPageMediaSizeData.inputPage.printableWidthDot);
-                GetDevmodeInt(SybeTecSchema.PAGESIZE_FEATURE, SybeTecSchema.PAGESIZE_PROPS[(int)SybeTecSchema.EPageSizeProps.PrintableHeightDot], out pPageMediaSizeData.inputPage.printableHeightDot);
-                GetDevmodeInt(SybeTecSchema.PAGESIZE_FEATURE, SybeTecSchema.PAGESIZE_PROPS[(int)SybeTecSchema.EPageSizeProps.PageMarginDot], out pPageMediaSizeData.inputPage.pageMarginDot);
+                GetDevmodeInt(SybeTecSchema.PAGESIZE_FEATURE, SybeTecSchema.PAGESIZE_PROPS[(int)SybeTecSchema.EPageSizeProps.MediaSizeWidthDot], out pPageMediaSizeData.inputPage.pageWidthDot);
+                GetDevmodeInt(SybeTecSchema.PAGESIZE_FEATURE, SybeTecSchema.PAGESIZE_PROPS[(int)SybeTecSchema.EPageSizeProps.MediaSizeHeightDot], out pPageMediaSizeData.inputPage.pageHeightDot);
+                GetDevmodeInt(SybeTecSchema.PAGESIZE_FEATURE, SybeTecSchema.PAGESIZE_PROPS[(int)SybeTecSchema.EPageSizeProps.MediaSizePrintableWidthDot], out pPageMediaSizeData.inputPage.printableWidthDot);
+                GetDevmodeInt(SybeTecSchema.PAGESIZE_FEATURE, SybeTecSchema.PAGESIZE_PROPS[(int)SybeTecSchema.EPageSizeProps.MediaSizePrintableHeightDot], out pPageMediaSizeData.inputPage.printableHeightDot);
+                GetDevmodeInt(SybeTecSchema.PAGESIZE_FEATURE, SybeTecSchema.PAGESIZE_PROPS[(int)SybeTecSchema.EPageSizeProps.MediaSizeMarginDot], out pPageMediaSizeData.inputPage.pageMarginDot);
                 // Index 7 is the slot after the seven integer properties (0 to 6), and it holds
                 // the device name.
                 GetDevmodeValue(SybeTecSchema.PAGESIZE_FEATURE, SybeTecSchema.PAGESIZE_PROPS[7], out pPageMediaSizeData.inputPage.bstrDevName);
@@ -84,11 +84,11 @@ namespace PrintTicketLib.TalbeDex.PrintTicketHandler {
                 }
                 GetDevmodeInt(SybeTecSchema.OUTPUT_PAGESIZE_FEATURE, SybeTecSchema.OUTPUT_PAGESIZE_PROPS[(int)SybeTecSchema.EPageSizeProps.MediaSizeWidth], out pPageMediaSizeData.outputPage.pageWidth);
                 GetDevmodeInt(SybeTecSchema.OUTPUT_PAGESIZE_FEATURE, SybeTecSchema.OUTPUT_PAGESIZE_PROPS[(int)SybeTecSchema.EPageSizeProps.MediaSizeHeight], out pPageMediaSizeData.outputPage.pageHeight);
-                GetDevmodeInt(SybeTecSchema.OUTPUT_PAGESIZE_FEATURE, SybeTecSchema.OUTPUT_PAGESIZE_PROPS[(int)SybeTecSchema.EPageSizeProps.mediaSizeWidthDot], out pPageMediaSizeData.outputPage.pageWidthDot);
-                GetDevmodeInt(SybeTecSchema.OUTPUT_PAGESIZE_FEATURE, SybeTecSchema.OUTPUT_PAGESIZE_PROPS[(int)SybeTecSchema.EPageSizeProps.mediaSizeHeightDot], out pPageMediaSizeData.outputPage.pageHeightDot);
-                GetDevmodeInt(SybeTecSchema.OUTPUT_PAGESIZE_FEATURE, SybeTecSchema.OUTPUT_PAGESIZE_PROPS[(int)SybeTecSchema.EPageSizeProps.PrintableWidthDot], out pPageMediaSizeData.outputPage.printableWidthDot);
-                GetDevmodeInt(SybeTecSchema.OUTPUT_PAGESIZE_FEATURE, SybeTecSchema.OUTPUT_PAGESIZE_PROPS[(int)SybeTecSchema.EPageSizeProps.PrintableHeightDot], out pPageMediaSizeData.outputPage.printableHeightDot);
-                GetDevmodeInt(SybeTecSchema.OUTPUT_PAGESIZE_FEATURE, SybeTecSchema.OUTPUT_PAGESIZE_PROPS[(int)SybeTecSchema.EPageSizeProps.PageMarginDot], out pPageMediaSizeData.outputPage.pageMarginDot);
+                GetDevmodeInt(SybeTecSchema.OUTPUT_PAGESIZE_FEATURE, SybeTecSchema.OUTPUT_PAGESIZE_PROPS[(int)SybeTecSchema.EPageSizeProps.MediaSizeWidthDot], out pPageMediaSizeData.outputPage.pageWidthDot);
+                GetDevmodeInt(SybeTecSchema.OUTPUT_PAGESIZE_FEATURE, SybeTecSchema.OUTPUT_PAGESIZE_PROPS[(int)SybeTecSchema.EPageSizeProps.MediaSizeHeightDot], out pPageMediaSizeData.outputPage.pageHeightDot);
+                GetDevmodeInt(SybeTecSchema.OUTPUT_PAGESIZE_FEATURE, SybeTecSchema.OUTPUT_PAGESIZE_PROPS[(int)SybeTecSchema.EPageSizeProps.MediaSizePrintableWidthDot], out pPageMediaSizeData.outputPage.printableWidthDot);
+                GetDevmodeInt(SybeTecSchema.OUTPUT_PAGESIZE_FEATURE, SybeTecSchema.OUTPUT_PAGESIZE_PROPS[(int)SybeTecSchema.EPageSizeProps.MediaSizePrintableHeightDot], out pPageMediaSizeData.outputPage.printableHeightDot);
+                GetDevmodeInt(SybeTecSchema.OUTPUT_PAGESIZE_FEATURE, SybeTecSchema.OUTPUT_PAGESIZE_PROPS[(int)SybeTecSchema.EPageSizeProps.MediaSizeMarginDot], out pPageMediaSizeData.outputPage.pageMarginDot);
             }
         }
 
@@ -108,11 +108,11 @@ namespace PrintTicketLib.TalbeDex.PrintTicketHandler {
 
                 GetDevmodeInt(SybeTecSchema.OUTPUT_HALFPAGESIZE_FEATURE, SybeTecSchema.OUTPUT_HALFPAGESIZE_PROPS[(int)SybeTecSchema.EPageSizeProps.MediaSizeWidth], out pPageMediaSizeData.halfPage.pageWidth);
                 GetDevmodeInt(SybeTecSchema.OUTPUT_HALFPAGESIZE_FEATURE, SybeTecSchema.OUTPUT_HALFPAGESIZE_PROPS[(int)SybeTecSchema.EPageSizeProps.MediaSizeHeight], out pPageMediaSizeData.halfPage.pageHeight);
-                GetDevmodeInt(SybeTecSchema.OUTPUT_HALFPAGESIZE_FEATURE, SybeTecSchema.OUTPUT_HALFPAGESIZE_PROPS[(int)SybeTecSchema.EPageSizeProps.mediaSizeWidthDot], out pPageMediaSizeData.halfPage.pageWidthDot);
-                GetDevmodeInt(SybeTecSchema.OUTPUT_HALFPAGESIZE_FEATURE, SybeTecSchema.OUTPUT_HALFPAGESIZE_PROPS[(int)SybeTecSchema.EPageSizeProps.mediaSizeHeightDot], out pPageMediaSizeData.halfPage.pageHeightDot);
-                GetDevmodeInt(SybeTecSchema.OUTPUT_HALFPAGESIZE_FEATURE, SybeTecSchema.OUTPUT_HALFPAGESIZE_PROPS[(int)SybeTecSchema.EPageSizeProps.PrintableWidthDot], out pPageMediaSizeData.halfPage.printableWidthDot);
-                GetDevmodeInt(SybeTecSchema.OUTPUT_HALFPAGESIZE_FEATURE, SybeTecSchema.OUTPUT_HALFPAGESIZE_PROPS[(int)SybeTecSchema.EPageSizeProps.PrintableHeightDot], out pPageMediaSizeData.halfPage.printableHeightDot);
-                GetDevmodeInt(SybeTecSchema.OUTPUT_HALFPAGESIZE_FEATURE, SybeTecSchema.OUTPUT_HALFPAGESIZE_PROPS[(int)SybeTecSchema.EPageSizeProps.PageMarginDot], out pPageMediaSizeData.halfPage.pageMarginDot);
+                GetDevmodeInt(SybeTecSchema.OUTPUT_HALFPAGESIZE_FEATURE, SybeTecSchema.OUTPUT_HALFPAGESIZE_PROPS[(int)SybeTecSchema.EPageSizeProps.MediaSizeWidthDot], out pPageMediaSizeData.halfPage.pageWidthDot);
+                GetDevmodeInt(SybeTecSchema.OUTPUT_HALFPAGESIZE_FEATURE, SybeTecSchema.OUTPUT_HALFPAGESIZE_PROPS[(int)SybeTecSchema.EPageSizeProps.MediaSizeHeightDot], out pPageMediaSizeData.halfPage.pageHeightDot);
+                GetDevmodeInt(SybeTecSchema.OUTPUT_HALFPAGESIZE_FEATURE, SybeTecSchema.OUTPUT_HALFPAGESIZE_PROPS[(int)SybeTecSchema.EPageSizeProps.MediaSizePrintableWidthDot], out pPageMediaSizeData.halfPage.printableWidthDot);
+                GetDevmodeInt(SybeTecSchema.OUTPUT_HALFPAGESIZE_FEATURE, SybeTecSchema.OUTPUT_HALFPAGESIZE_PROPS[(int)SybeTecSchema.EPageSizeProps.MediaSizePrintableHeightDot], out pPageMediaSizeData.halfPage.printableHeightDot);
+                GetDevmodeInt(SybeTecSchema.OUTPUT_HALFPAGESIZE_FEATURE, SybeTecSchema.OUTPUT_HALFPAGESIZE_PROPS[(int)SybeTecSchema.EPageSizeProps.MediaSizeMarginDot], out pPageMediaSizeData.halfPage.pageMarginDot);
             }
         }
 

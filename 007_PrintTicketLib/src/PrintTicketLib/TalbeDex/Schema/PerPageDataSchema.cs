@@ -155,7 +155,13 @@ namespace PrintTicketLib.TalbeDex.Schema
             Blank,
             PrintDuplex,
             Print,
-            EModeOptionMax
+            EModeOptionMax,
+            /// <summary>
+            /// Options that callers compare with and that have no entry in the option table; they
+            /// follow Max, so reading a ticket never yields them and the table bounds stay the same.
+            /// </summary>
+            RE_PRINT,
+            OFF
         }
         /// <summary>
         /// Order must match EModeOption; the names are not in alphabetical or simplex/duplex order,
@@ -192,7 +198,12 @@ namespace PrintTicketLib.TalbeDex.Schema
             TP13,
             TP14,
             TP15,
-            ETabPositionOptionMax
+            ETabPositionOptionMax,
+            /// <summary>
+            /// Options that callers compare with and that have no entry in the option table; they
+            /// follow Max, so reading a ticket never yields them and the table bounds stay the same.
+            /// </summary>
+            aleternate
         }
         /// <summary>
         /// TPContinue takes index 0, so TPn is at index n: TP1 gives "FB1Tab1" and TP15 gives

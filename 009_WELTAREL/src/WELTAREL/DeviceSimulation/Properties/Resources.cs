@@ -1,4 +1,8 @@
 // Hidden strings: the program's own texts for these members are not in the tree, so each value is its member's own name.
+// The exception (CONVENTIONS.md rule 3): RegexMatch_NameSpaceRemoval and the Regex_* members hold the plainest
+// pattern for the token their name gives, as TokenParser uses them: the namespace prefix "ns:", a prefixed Print
+// Schema name or value, a bare special name or value, a quoted string, and the operators and parentheses, which
+// TokenParser compares as literal prefixes.
 namespace WELTAREL.DeviceSimulation.Properties
 {
     internal static class Resources
@@ -16,21 +20,21 @@ namespace WELTAREL.DeviceSimulation.Properties
         internal static string FieldReferenceNameInfeasibleStapleParametersTwoLocationReasonDefault { get { return "FieldReferenceNameInfeasibleStapleParametersTwoLocationReasonDefault"; } }
         internal static string FieldReferenceNameInfeasibleStapleParametersTwoLocationResultCenterStaple { get { return "FieldReferenceNameInfeasibleStapleParametersTwoLocationResultCenterStaple"; } }
         internal static string FieldReferenceNameInfeasibleStapleParametersTwoLocationSummary { get { return "FieldReferenceNameInfeasibleStapleParametersTwoLocationSummary"; } }
-        internal static string RegexMatch_NameSpaceRemoval { get { return "RegexMatch_NameSpaceRemoval"; } }
-        internal static string Regex_CloseParenthesis { get { return "Regex_CloseParenthesis"; } }
-        internal static string Regex_OP_And { get { return "Regex_OP_And"; } }
-        internal static string Regex_OP_EqualOrGreaterThan { get { return "Regex_OP_EqualOrGreaterThan"; } }
-        internal static string Regex_OP_EqualOrLessThan { get { return "Regex_OP_EqualOrLessThan"; } }
-        internal static string Regex_OP_Equals { get { return "Regex_OP_Equals"; } }
-        internal static string Regex_OP_GreaterThan { get { return "Regex_OP_GreaterThan"; } }
-        internal static string Regex_OP_GreaterThanOrEqual { get { return "Regex_OP_GreaterThanOrEqual"; } }
-        internal static string Regex_OP_LessThan { get { return "Regex_OP_LessThan"; } }
-        internal static string Regex_OP_LessThanOrEqual { get { return "Regex_OP_LessThanOrEqual"; } }
-        internal static string Regex_OP_NotEquals { get { return "Regex_OP_NotEquals"; } }
-        internal static string Regex_OP_Or { get { return "Regex_OP_Or"; } }
-        internal static string Regex_OpenParenthesis { get { return "Regex_OpenParenthesis"; } }
-        internal static string Regex_PTNameOrValue { get { return "Regex_PTNameOrValue"; } }
-        internal static string Regex_QuotedString { get { return "Regex_QuotedString"; } }
-        internal static string Regex_SpecialNameOrValue { get { return "Regex_SpecialNameOrValue"; } }
+        internal static string RegexMatch_NameSpaceRemoval { get { return @"\w+:"; } }
+        internal static string Regex_CloseParenthesis { get { return ")"; } }
+        internal static string Regex_OP_And { get { return "&&"; } }
+        internal static string Regex_OP_EqualOrGreaterThan { get { return "=>"; } }
+        internal static string Regex_OP_EqualOrLessThan { get { return "=<"; } }
+        internal static string Regex_OP_Equals { get { return "="; } }
+        internal static string Regex_OP_GreaterThan { get { return ">"; } }
+        internal static string Regex_OP_GreaterThanOrEqual { get { return ">="; } }
+        internal static string Regex_OP_LessThan { get { return "<"; } }
+        internal static string Regex_OP_LessThanOrEqual { get { return "<="; } }
+        internal static string Regex_OP_NotEquals { get { return "!="; } }
+        internal static string Regex_OP_Or { get { return "||"; } }
+        internal static string Regex_OpenParenthesis { get { return "("; } }
+        internal static string Regex_PTNameOrValue { get { return @"\w+:\w+"; } }
+        internal static string Regex_QuotedString { get { return @"""[^""]*"""; } }
+        internal static string Regex_SpecialNameOrValue { get { return @"\w+"; } }
     }
 }

@@ -121,5 +121,45 @@ namespace WELTAREL.PrintPreview.Localization
             s_driverOutputPaperSizeDictionary = KMPreviewInterfaceDataLoader.RetreiveOutputPaperSizeLocalizationDictionary(printername);
             s_driverMediaTypeDictionary = KMPreviewInterfaceDataLoader.RetreiveMediaTypeLocalizationDictionary(printername);
         }
+
+        /// <summary>
+        /// Hidden strings: the program's own texts are not in the tree, so each value is its
+        /// member's own name. The members that a view model raises as property names hold the
+        /// name of that property.
+        /// </summary>
+        public static class Strings
+        {
+            public const string FactoryIntilizeNullPointer = "FactoryIntilizeNullPointer";
+            public const string ErrorPageIsNULL = "ErrorPageIsNULL";
+            public const string ZoomMinimum = "ZoomMinimum";
+            public const string ZoomMaximum = "ZoomMaximum";
+            public const string ZoomValueTypeActualSize = "ZoomValueTypeActualSize";
+            public const string ZoomValueTypeFitPage = "ZoomValueTypeFitPage";
+            public const string ZoomValueTypeFitWidth = "ZoomValueTypeFitWidth";
+            public const string ZoomValueTypeFitHeight = "ZoomValueTypeFitHeight";
+            public const string Staple = "Staple";
+            // Property names of PageEditorSheetSidePageViewModel.
+            public const string Deleted = "Deleted";
+            public const string Selected = "Selected";
+            public const string Focused = "Focused";
+            // Property names of ChildSheetOffset.StapleAreaViewModel3.
+            public const string S = "StapleAreaPosition";
+            public const string S_1 = "StapleAreaWidth";
+            public const string S_2 = "StapleAreaHeight";
+            public const string S_3 = "StapleOrientationAngle";
+            public const string S_4 = "StaplePosition";
+            public const string S_5 = "StapleLength";
+            public const string S_6 = "PointA";
+            public const string S_7 = "PointB";
+            public const string S_8 = "PointC";
+            public const string S_9 = "PointD";
+            public const string S_10 = "PointE";
+            public const string S_11 = "PointF";
+            public const string S_12 = "StapleThickness";
+            public const string S_13 = "OffSet";
+            public const string S_14 = "StapleImagePosition";
+            public const string S_15 = "StapleImageWidth";
+            public const string S_16 = "StapleImageHeight";
+        }
     }
 }

@@ -191,14 +191,14 @@ namespace WELTAREL.PreviewAreaControlLib.ViewModel.DeviceSimulation
         private bool DisplayCoverPage(IPreviewDocumentSheet currentSheet)
         {
             bool postInsertCover = false;
-            var cover = currentSheet.Settings.GetSetting(SettingNameEnum.CoverInfo) as PostInsertCoverSetting;
+            var cover = currentSheet.Settings.GetSetting(SettingNameEnum.PostInsertCoverSetting) as PostInsertCoverSetting;
 
             if (cover != null && cover.Enabled)
             {
                 postInsertCover = true;
             }
 
-            if (currentSheet.FrontSide.SheetSideType == EDocumentSheetSideType.CoverSide)
+            if (currentSheet.FrontSide.SheetSideType == EDocumentSheetSideType.CoverPrint)
             {
                 postInsertCover = true;
             }
@@ -215,7 +215,7 @@ namespace WELTAREL.PreviewAreaControlLib.ViewModel.DeviceSimulation
             SimulationInfoCollection secondViewablePages = null;
             newPageUnitsSize = pageUnitsSize;
 
-            var cover = sheetSide.Settings.GetSetting(SettingNameEnum.CoverInfo) as PostInsertCoverSetting;
+            var cover = sheetSide.Settings.GetSetting(SettingNameEnum.PostInsertCoverSetting) as PostInsertCoverSetting;
 
             if (cover != null && cover.Enabled)
             {
@@ -241,9 +241,9 @@ namespace WELTAREL.PreviewAreaControlLib.ViewModel.DeviceSimulation
             SimulationInfoCollection secondViewablePages = null;
             newPageUnitsSize = pageUnitsSize;
 
-            var ohpSetting = sheetSide.Settings.GetSetting(SettingNameEnum.OHP) as OHPSetting;
+            var ohpSetting = sheetSide.Settings.GetSetting(SettingNameEnum.OHPSetting) as OHPSetting;
 
-            if (ohpSetting != null && ohpSetting.OHPMode == OHPEnum.OHP)
+            if (ohpSetting != null && ohpSetting.OHPMode == OHPEnum.OHPSheet)
             {
                 secondViewablePages = new SimulationInfoCollection();
 
@@ -267,7 +267,7 @@ namespace WELTAREL.PreviewAreaControlLib.ViewModel.DeviceSimulation
             SimulationInfoCollection secondViewablePages = null;
             newPageUnitsSize = pageUnitsSize;
 
-            var mediaSizeSetting = sheetSide.Settings.GetSetting(SettingNameEnum.FoldInfo) as FoldSetting;
+            var mediaSizeSetting = sheetSide.Settings.GetSetting(SettingNameEnum.FoldSetting) as FoldSetting;
 
             if (mediaSizeSetting != null && mediaSizeSetting.Enabled)
             {
@@ -295,11 +295,11 @@ namespace WELTAREL.PreviewAreaControlLib.ViewModel.DeviceSimulation
             foreach (var page in sheetSide.PageCollection)
             {
                 var previewPage = page.Key;
-                rotationSetting = previewPage.Settings.GetSetting(SettingNameEnum.Rotation) as RotationSetting;
+                rotationSetting = previewPage.Settings.GetSetting(SettingNameEnum.RotationSetting) as RotationSetting;
                 break;
             }
 
-            var tabPageSetting = sheetSide.Settings.GetSetting(SettingNameEnum.TabPageInfo) as TabPageSetting;
+            var tabPageSetting = sheetSide.Settings.GetSetting(SettingNameEnum.TabPageSetting) as TabPageSetting;
 
             if (tabPageSetting != null)
             {
@@ -315,7 +315,7 @@ namespace WELTAREL.PreviewAreaControlLib.ViewModel.DeviceSimulation
             SimulationInfoCollection secondViewablePages = null;
             newPageUnitsSize = pageUnitsSize;
 
-            var punchedHoleSetting = sheetSide.Settings.GetSetting(SettingNameEnum.PunchedHole) as PunchedHoleSetting;
+            var punchedHoleSetting = sheetSide.Settings.GetSetting(SettingNameEnum.PunchedHoleSetting) as PunchedHoleSetting;
 
             if (punchedHoleSetting != null && punchedHoleSetting.Enabled)
             {
@@ -337,8 +337,8 @@ namespace WELTAREL.PreviewAreaControlLib.ViewModel.DeviceSimulation
             SimulationInfoCollection secondViewablePages = null;
             newPageUnitsSize = pageUnitsSize;
 
-            var stapleSetting = sheetSide.Settings.GetSetting(SettingNameEnum.Staple) as StapleSetting;
-            var centerStapleFoldSetting = sheetSide.Settings.GetSetting(SettingNameEnum.CenterStapleFoldInfo) as CenterStapleFoldSetting;
+            var stapleSetting = sheetSide.Settings.GetSetting(SettingNameEnum.StapleSetting) as StapleSetting;
+            var centerStapleFoldSetting = sheetSide.Settings.GetSetting(SettingNameEnum.CenterStapleFoldSetting) as CenterStapleFoldSetting;
 
             if (stapleSetting != null && stapleSetting.Enabled)
             {
@@ -358,7 +358,7 @@ namespace WELTAREL.PreviewAreaControlLib.ViewModel.DeviceSimulation
         {
             SimulationInfoCollection secondViewablePages = null;
             newPageUnitsSize = pageUnitsSize;
-            var centerEraseSetting = sheetSide.Settings.GetSetting(SettingNameEnum.CenterErase) as CenterEraseSetting;
+            var centerEraseSetting = sheetSide.Settings.GetSetting(SettingNameEnum.CenterEraseSetting) as CenterEraseSetting;
 
             if (centerEraseSetting != null && centerEraseSetting.Enabled)
             {
@@ -378,7 +378,7 @@ namespace WELTAREL.PreviewAreaControlLib.ViewModel.DeviceSimulation
         /// </summary>
         private SimulationInfoCollection PrepareViewablePages(IPreviewDocumentSheet sheet, IPreviewDocumentSheetSide sheetSide, Dictionary<IPreviewPage, Point> pageCollection, out Size pageUnitsSize)
         {
-            var mediaSizeSetting = sheet.Settings.GetSetting(SettingNameEnum.MediaSize) as MediaSizeSetting;
+            var mediaSizeSetting = sheet.Settings.GetSetting(SettingNameEnum.MediaSizeSetting) as MediaSizeSetting;
             var simulationInfoCollection = new SimulatedSheet(mediaSizeSetting.EffectiveMediaSize, _scale, new ScrollOffsetViewModel(0, 0), GetPrintableArea(sheetSide), _pageInfo);
 
             if (pageCollection.Count > 0)
@@ -408,10 +408,10 @@ namespace WELTAREL.PreviewAreaControlLib.ViewModel.DeviceSimulation
 
         private SheetImageViewModel GetSimulationPageView(IPreviewPage page, Point offset, PreviewScale scale, System.Windows.Media.Brush foreground, Thickness borderThickness, System.Windows.Media.Brush background)
         {
-            var rotationSetting = page.Settings.GetSetting(SettingNameEnum.Rotation) as RotationSetting;
-            var mediaSizeSetting = page.Settings.GetSetting(SettingNameEnum.MediaSize) as MediaSizeSetting;
-            var pageColorSetting = page.Settings.GetSetting(SettingNameEnum.PageColor) as PageColorSetting;
-            var qualitySetting = page.Settings.GetSetting(SettingNameEnum.TonerSave) as TonerSaveSetting;
+            var rotationSetting = page.Settings.GetSetting(SettingNameEnum.RotationSetting) as RotationSetting;
+            var mediaSizeSetting = page.Settings.GetSetting(SettingNameEnum.MediaSizeSetting) as MediaSizeSetting;
+            var pageColorSetting = page.Settings.GetSetting(SettingNameEnum.PageColorSetting) as PageColorSetting;
+            var qualitySetting = page.Settings.GetSetting(SettingNameEnum.TonerSaveSetting) as TonerSaveSetting;
 
             int imageRoationDegrees = 0;
             int inputImageRotationDegrees = 0;
@@ -431,13 +431,13 @@ namespace WELTAREL.PreviewAreaControlLib.ViewModel.DeviceSimulation
 
             ImageColorTransformer imageColorTransformer = null;
 
-            if (pageColorSetting != null && pageColorSetting.ColorTransform != ColorTransform.None)
+            if (pageColorSetting != null && pageColorSetting.ColorTransform != ColorTransform.Normal)
             {
                 imageColorTransformer = new ImageColorTransformer();
                 imageColorTransformer.ColorTransform = pageColorSetting.ColorTransform;
             }
 
-            if (qualitySetting != null && qualitySetting.PrintQualityTransform != PrintQualityTransform.None)
+            if (qualitySetting != null && qualitySetting.PrintQualityTransform != PrintQualityTransform.Normal)
             {
                 if (imageColorTransformer == null)
                 {
@@ -475,7 +475,7 @@ namespace WELTAREL.PreviewAreaControlLib.ViewModel.DeviceSimulation
         /// </summary>
         private ValleyFoldViewModel GetPreviewLogicalPageInfo(IPreviewDocumentSheet currentSheet)
         {
-            var mediaInfo = currentSheet.Settings.GetSetting(SettingNameEnum.MediaSize) as MediaSizeSetting;
+            var mediaInfo = currentSheet.Settings.GetSetting(SettingNameEnum.MediaSizeSetting) as MediaSizeSetting;
 
             if (mediaInfo.MediaOrientation == OrientationEnum.Portrait)
             {
@@ -495,7 +495,7 @@ namespace WELTAREL.PreviewAreaControlLib.ViewModel.DeviceSimulation
         /// </summary>
         private SimulationInfoCollection PrepareViewablePages(IPreviewDocumentSheet sheet, IPreviewDocumentSheetSide sheetSide, BookletPage[] splitLogicalPages, out Size pageUnitsSize)
         {
-            var mediaSizeSetting = sheet.Settings.GetSetting(SettingNameEnum.MediaSize) as MediaSizeSetting;
+            var mediaSizeSetting = sheet.Settings.GetSetting(SettingNameEnum.MediaSizeSetting) as MediaSizeSetting;
             var media = mediaSizeSetting.EffectiveMediaSize;
             var simulationInfoCollection = new SimulatedSheet(media, _scale, GetImageShiftOffset(sheetSide), new Rect(media), _pageInfo, Brushes.Transparent, new Thickness(0), splitLogicalPages[0] == null || splitLogicalPages[1] == null ? Brushes.Transparent : Brushes.White);
 
@@ -572,7 +572,7 @@ namespace WELTAREL.PreviewAreaControlLib.ViewModel.DeviceSimulation
 
         private ScrollOffsetViewModel GetImageShiftOffset(IPreviewDocumentSheetSide sheetSide)
         {
-            var imageShiftSetting = sheetSide.Settings.GetSetting(SettingNameEnum.ImageShift) as ImageShiftSetting;
+            var imageShiftSetting = sheetSide.Settings.GetSetting(SettingNameEnum.ImageShiftSetting) as ImageShiftSetting;
 
             if (imageShiftSetting != null && imageShiftSetting.Enabled)
             {
@@ -584,7 +584,7 @@ namespace WELTAREL.PreviewAreaControlLib.ViewModel.DeviceSimulation
 
         private ScrollOffsetViewModel GetShiftOffsetSetting(IPreviewPage page)
         {
-            var shiftOffsetSetting = page.Settings.GetSetting(SettingNameEnum.ImageShift) as ImageShiftSetting;
+            var shiftOffsetSetting = page.Settings.GetSetting(SettingNameEnum.ImageShiftSetting) as ImageShiftSetting;
 
             if (shiftOffsetSetting != null && shiftOffsetSetting.Enabled)
             {
@@ -602,14 +602,14 @@ namespace WELTAREL.PreviewAreaControlLib.ViewModel.DeviceSimulation
         {
             Rect printableArea;
 
-            var printableAreaSetting = sheetSide.Settings.GetSetting(SettingNameEnum.PrintableArea) as PrintableAreaSetting;
+            var printableAreaSetting = sheetSide.Settings.GetSetting(SettingNameEnum.PrintableAreaSetting) as PrintableAreaSetting;
             if (printableAreaSetting != null)
             {
                 printableArea = printableAreaSetting.PrintableArea;
             }
             else
             {
-                var media = sheetSide.Settings.GetSetting(SettingNameEnum.MediaSize) as MediaSizeSetting;
+                var media = sheetSide.Settings.GetSetting(SettingNameEnum.MediaSizeSetting) as MediaSizeSetting;
                 printableArea = new Rect(media.EffectiveMediaSize);
             }
 
@@ -636,7 +636,7 @@ namespace WELTAREL.PreviewAreaControlLib.ViewModel.DeviceSimulation
 
         private void PopulateCopies(ObservableCollection<KeyValuePair<EDocumentInfoType, string>> pageInfo, IPreviewDocumentSheetSide previewSheetSide)
         {
-            var copySetting = previewSheetSide.Settings.GetSetting(SettingNameEnum.Copy) as CopySetting;
+            var copySetting = previewSheetSide.Settings.GetSetting(SettingNameEnum.CopySetting) as CopySetting;
             if (copySetting != null)
             {
                 pageInfo.Add(new KeyValuePair<EDocumentInfoType, string>(EDocumentInfoType.Copies, copySetting.Copies.ToString()));
@@ -645,7 +645,7 @@ namespace WELTAREL.PreviewAreaControlLib.ViewModel.DeviceSimulation
 
         private void PopulateMediaSize(ObservableCollection<KeyValuePair<EDocumentInfoType, string>> pageInfo, IPreviewDocumentSheetSide previewSheetSide)
         {
-            var sizeOfMediaSetting = previewSheetSide.Settings.GetSetting(SettingNameEnum.MediaSize) as MediaSizeSetting;
+            var sizeOfMediaSetting = previewSheetSide.Settings.GetSetting(SettingNameEnum.MediaSizeSetting) as MediaSizeSetting;
             if (sizeOfMediaSetting != null)
             {
                 // Media dimensions are stored in microns and shown in millimetres. For example,
@@ -656,7 +656,7 @@ namespace WELTAREL.PreviewAreaControlLib.ViewModel.DeviceSimulation
 
         private void PopulateSort(ObservableCollection<KeyValuePair<EDocumentInfoType, string>> pageInfo, IPreviewDocumentSheetSide previewSheetSide)
         {
-            var sortSetting = previewSheetSide.Settings.GetSetting(SettingNameEnum.Sort) as SortSetting;
+            var sortSetting = previewSheetSide.Settings.GetSetting(SettingNameEnum.SortSetting) as SortSetting;
             if (sortSetting != null)
             {
                 pageInfo.Add(new KeyValuePair<EDocumentInfoType, string>(EDocumentInfoType.Sort, sortSetting.Sort.ToString()));
@@ -665,7 +665,7 @@ namespace WELTAREL.PreviewAreaControlLib.ViewModel.DeviceSimulation
 
         private void PopulateBindingPosition(ObservableCollection<KeyValuePair<EDocumentInfoType, string>> pageInfo, IPreviewDocumentSheetSide previewSheetSide)
         {
-            var bindingPositionSetting = previewSheetSide.Settings.GetSetting(SettingNameEnum.BindingPosition) as BindingPositionSetting;
+            var bindingPositionSetting = previewSheetSide.Settings.GetSetting(SettingNameEnum.BindingPositionSetting) as BindingPositionSetting;
             if (bindingPositionSetting != null)
             {
                 pageInfo.Add(new KeyValuePair<EDocumentInfoType, string>(EDocumentInfoType.BindingPosition, bindingPositionSetting.BindingPosition.ToString()));
@@ -674,7 +674,7 @@ namespace WELTAREL.PreviewAreaControlLib.ViewModel.DeviceSimulation
 
         private void PopulateTonerSave(ObservableCollection<KeyValuePair<EDocumentInfoType, string>> pageInfo, IPreviewDocumentSheetSide previewSheetSide)
         {
-            var tonerSaveSetting = previewSheetSide.Settings.GetSetting(SettingNameEnum.TonerSave) as TonerSaveSetting;
+            var tonerSaveSetting = previewSheetSide.Settings.GetSetting(SettingNameEnum.TonerSaveSetting) as TonerSaveSetting;
             if (tonerSaveSetting != null)
             {
                 pageInfo.Add(new KeyValuePair<EDocumentInfoType, string>(EDocumentInfoType.TonerSave, tonerSaveSetting.PrintQualityTransform.ToString()));
@@ -688,7 +688,7 @@ namespace WELTAREL.PreviewAreaControlLib.ViewModel.DeviceSimulation
             foreach (var page in previewSheetSide.PageCollection)
             {
                 var previewPage = page.Key;
-                var colorModeSetting = previewPage.Settings.GetSetting(SettingNameEnum.PageColor) as PageColorSetting;
+                var colorModeSetting = previewPage.Settings.GetSetting(SettingNameEnum.PageColorSetting) as PageColorSetting;
                 if (colorModeSetting != null)
                 {
                     pageInfo.Add(new KeyValuePair<EDocumentInfoType, string>(EDocumentInfoType.ColorMode, colorModeSetting.ColorTransform.ToString()));
@@ -699,7 +699,7 @@ namespace WELTAREL.PreviewAreaControlLib.ViewModel.DeviceSimulation
 
         private void PopulateInputTray(ObservableCollection<KeyValuePair<EDocumentInfoType, string>> pageInfo, IPreviewDocumentSheetSide previewSheetSide)
         {
-            var inputBinSetting = previewSheetSide.Settings.GetSetting(SettingNameEnum.InputBin) as InputBinSetting;
+            var inputBinSetting = previewSheetSide.Settings.GetSetting(SettingNameEnum.InputBinSetting) as InputBinSetting;
             if (inputBinSetting != null)
             {
                 pageInfo.Add(new KeyValuePair<EDocumentInfoType, string>(EDocumentInfoType.InputTray, inputBinSetting.TrayName));
@@ -708,7 +708,7 @@ namespace WELTAREL.PreviewAreaControlLib.ViewModel.DeviceSimulation
 
         private void PopulateOutputTray(ObservableCollection<KeyValuePair<EDocumentInfoType, string>> pageInfo, IPreviewDocumentSheetSide previewSheetSide)
         {
-            var outputBinSetting = previewSheetSide.Settings.GetSetting(SettingNameEnum.OutputBin) as OutputBinSetting;
+            var outputBinSetting = previewSheetSide.Settings.GetSetting(SettingNameEnum.OutputBinSetting) as OutputBinSetting;
             if (outputBinSetting != null)
             {
                 pageInfo.Add(new KeyValuePair<EDocumentInfoType, string>(EDocumentInfoType.OutputTray, outputBinSetting.TrayName));
@@ -717,7 +717,7 @@ namespace WELTAREL.PreviewAreaControlLib.ViewModel.DeviceSimulation
 
         private void PopulateMediaType(ObservableCollection<KeyValuePair<EDocumentInfoType, string>> pageInfo, IPreviewDocumentSheetSide previewSheetSide)
         {
-            var mediaTypeSetting = previewSheetSide.Settings.GetSetting(SettingNameEnum.MediaType) as MediaTypeSetting;
+            var mediaTypeSetting = previewSheetSide.Settings.GetSetting(SettingNameEnum.MediaTypeSetting) as MediaTypeSetting;
             if (mediaTypeSetting != null)
             {
                 pageInfo.Add(new KeyValuePair<EDocumentInfoType, string>(EDocumentInfoType.MediaType, mediaTypeSetting.MediaType));
@@ -726,13 +726,13 @@ namespace WELTAREL.PreviewAreaControlLib.ViewModel.DeviceSimulation
 
         private void PopulateCoverType(ObservableCollection<KeyValuePair<EDocumentInfoType, string>> pageInfo, IPreviewDocumentSheetSide previewSheetSide)
         {
-            var coverSettingInfo = previewSheetSide.Settings.GetSetting(SettingNameEnum.CoverMedia) as CoverSetting;
+            var coverSettingInfo = previewSheetSide.Settings.GetSetting(SettingNameEnum.CoverSetting) as CoverSetting;
             if (coverSettingInfo != null)
             {
                 pageInfo.Add(new KeyValuePair<EDocumentInfoType, string>(EDocumentInfoType.CoverType, coverSettingInfo.CoverType.ToString()));
             }
 
-            coverSettingInfo = previewSheetSide.Settings.GetSetting(SettingNameEnum.CoverInfo) as PostInsertCoverSetting;
+            coverSettingInfo = previewSheetSide.Settings.GetSetting(SettingNameEnum.PostInsertCoverSetting) as PostInsertCoverSetting;
 
             if (coverSettingInfo != null)
             {

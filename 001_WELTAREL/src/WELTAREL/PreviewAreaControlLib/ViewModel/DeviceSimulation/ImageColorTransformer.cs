@@ -32,8 +32,8 @@ namespace WELTAREL.PreviewAreaControlLib.ViewModel.DeviceSimulation
             // Defaults are ColorDevice and NoTransform. With these, TransformImage takes the
             // colour path but no paper case matches and no quality change applies, so pixel values
             // come out unchanged.
-            this.ColorTransform = ColorTransform.ColorDevice;
-            this.PrintQualityTransform = WELTAREL.PreviewDocument.Settings.PrintQualityTransform.NoTransform;
+            this.ColorTransform = ColorTransform.Normal;
+            this.PrintQualityTransform = WELTAREL.PreviewDocument.Settings.PrintQualityTransform.Normal;
         }
 
         #region Data Computation Helper Methods
@@ -122,7 +122,7 @@ namespace WELTAREL.PreviewAreaControlLib.ViewModel.DeviceSimulation
             // included, goes through the per-pixel colour path.
             BitmapSource ret = sourceImage;
 
-            if (this.ColorTransform == ColorTransform.Monochrome)
+            if (this.ColorTransform == ColorTransform.Grayscale)
             {
                 ret = this.TransformGrayScalePixels(sourceImage);
             }

@@ -26,8 +26,9 @@ namespace WELTAREL.PrintPreviewApp.JobListArea.View
         {
             // On the first empty measure, one blank item is measured and removed again;
             // awaitingEmptyMeasure is cleared first so the measure this triggers takes the cached
-            // path.
-            if (Items.Count == 0 && awaitingEmptyMeasure)
+            // path. Items bound through ItemsSource cannot be added to, so a bound list measures
+            // as it is.
+            if (Items.Count == 0 && awaitingEmptyMeasure && ItemsSource == null)
             {
                 awaitingEmptyMeasure = false;
 

@@ -69,9 +69,9 @@ namespace WELTAREL.PrintPreviewApp.JobListArea.ViewModel
                 {
                     //If pipeline status has not been initialized yet, then check if this is a new job or not.
                     //If it is a new job, the use spooling status. Otherwise, the job is updating.
-                    if (m_job.JobSummary.PipelineStatus == EPipelineStatus.IDLE)
+                    if (m_job.JobSummary.PipelineStatus == EPipelineStatus.ONGOING)
                     {
-                        // For a job in IDLE, the status depends on whether the job is new: a new
+                        // For a job in ONGOING, the status depends on whether the job is new: a new
                         // job shows merging or spooling, and an existing job shows updating.
                         if (m_job.JobSummary.IsNewJob)
                         {

@@ -57,7 +57,7 @@ namespace WELTAREL.PrintPreviewApp.Warnings.ViewModel
                         }
                     // An arbitrary setting shows the free text carried by the warning instead of a
                     // localized label.
-                    case EDeviceSimulation.Arbitrary:
+                    case EDeviceSimulation.Unknown:
                         {
                             settingStr = warning.SettingString;
                             break;

@@ -8,7 +8,6 @@ using System.Threading;
 using WELTAREL.DeviceSimulation;
 using WELTAREL.DeviceSimulation.Pipeline;
 using WELTAREL.PrintPreview.Localization;
-using WELTAREL.PrintPreviewApp.Model.Paginator;
 using WELTAREL.PrintPreviewApp.Warnings;
 using WELTAREL.XpsDocument;
 using WELTAREL.PrintPreview;
@@ -68,7 +67,7 @@ namespace WELTAREL.PrintPreviewApp.Warnings.ViewModel
             {
                 // While analysis is starting, the plain info text is shown instead of a count,
                 // since counts are not final yet.
-                if (this.pageWarningAnalyzer.Status == EWarningAnalysisStatus.Starting)
+                if (this.pageWarningAnalyzer.Status == EWarningAnalyzerStatus.Analyzing)
                 {
                     return blankPageInfo;
                 }
@@ -81,7 +80,7 @@ namespace WELTAREL.PrintPreviewApp.Warnings.ViewModel
         {
             get
             {
-                if (this.pageWarningAnalyzer.Status == EWarningAnalysisStatus.Starting)
+                if (this.pageWarningAnalyzer.Status == EWarningAnalyzerStatus.Analyzing)
                 {
                     // Overflow and small text reuse the blank-page text and format, so all three
                     // show the same wording with their own count.
@@ -96,7 +95,7 @@ namespace WELTAREL.PrintPreviewApp.Warnings.ViewModel
         {
             get
             {
-                if (this.pageWarningAnalyzer.Status == EWarningAnalysisStatus.Starting)
+                if (this.pageWarningAnalyzer.Status == EWarningAnalyzerStatus.Analyzing)
                 {
                     return blankPageInfo;
                 }

@@ -44,6 +44,21 @@ namespace WELTAREL.PrintPreview.UI.WindowPlacement
     }
 
     /// <summary>
+    /// The Win32 WINDOWPLACEMENT structure: show state and positions of a window.
+    /// </summary>
+    [Serializable]
+    [StructLayout(LayoutKind.Sequential)]
+    public struct WINDOWPLACEMENT
+    {
+        public int length;
+        public int flags;
+        public int showCmd;
+        public POINT ptMinPosition;
+        public POINT ptMaxPosition;
+        public RECT rcNormalPosition;
+    }
+
+    /// <summary>
     /// Saves and restores a window position as XML text of the Win32 WINDOWPLACEMENT structure, so
     /// it can be stored as a plain string.
     /// </summary>

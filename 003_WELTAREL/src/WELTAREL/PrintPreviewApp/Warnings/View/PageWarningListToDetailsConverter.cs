@@ -27,7 +27,7 @@ namespace WELTAREL.PrintPreviewApp.Warnings.View
           case EWarningType.Device:
             returnString = (item as DeviceWarningSummaryItem).Detail;
             break;
-          case EWarningType.SinglePage:
+          case EWarningType.Page:
             {
               SinglePageWarningSummaryItem spageItem = (item as SinglePageWarningSummaryItem);
               foreach (PageWarningSummaryItem pwItem in spageItem.PageWarningList)

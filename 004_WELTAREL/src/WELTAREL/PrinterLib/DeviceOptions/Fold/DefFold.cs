@@ -6,6 +6,15 @@ using PrintTicketLib.Device.PrintSettingsData;
 namespace WELTAREL.PrinterLib.DeviceOptions.Fold
 {
     /// <summary>
+    /// Printed side of the sheet; Side1 has the value of EPrintMode.Normal, the mode the fold
+    /// limitations are registered under.
+    /// </summary>
+    public enum ESideMode
+    {
+        Side1 = 0
+    }
+
+    /// <summary>
     ///  this only carry the information to the printerdevice
     ///  only valid with foldmode whole.
     /// </summary>

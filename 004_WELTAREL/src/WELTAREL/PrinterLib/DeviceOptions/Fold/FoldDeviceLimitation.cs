@@ -263,7 +263,7 @@ namespace WELTAREL.PrinterLib.DeviceOptions.Fold
             List<FoldPosition> fpList = fposlist;
             WELTAREL.PrinterLib.Utilities.ExpressionEvaluatorLite eval = new WELTAREL.PrinterLib.Utilities.ExpressionEvaluatorLite();
             double foldLength = 0;
-            if (mediaSize.MediaOrientation == OrientationEnum.LandScape)
+            if (mediaSize.MediaOrientation == OrientationEnum.Landscape)
             {
                 // The length to fold runs along the width in landscape and along the height
                 // otherwise. For example, a portrait sheet 210000 by 297000 microns gives a fold

@@ -68,11 +68,11 @@ namespace WELTAREL.PrinterLib.DeviceOptions.Fold
             {
                 if (fold.ZFold.ZFold1Specified)
                 {
-                    deviceFoldInfo.AddFoldModeSettings(EFoldMode.Z1, CreateZFoldModeSettings(EFoldMode.Z1, fold.ZFold.ZFold1, printerDeviceUtility));
+                    deviceFoldInfo.AddFoldModeSettings(EFoldMode.ZFold1, CreateZFoldModeSettings(EFoldMode.ZFold1, fold.ZFold.ZFold1, printerDeviceUtility));
                 }
                 if (fold.ZFold.ZFold2Specified)
                 {
-                    deviceFoldInfo.AddFoldModeSettings(EFoldMode.Z2, CreateZFoldModeSettings(EFoldMode.Z2, fold.ZFold.ZFold2, printerDeviceUtility));
+                    deviceFoldInfo.AddFoldModeSettings(EFoldMode.ZFold2, CreateZFoldModeSettings(EFoldMode.ZFold2, fold.ZFold.ZFold2, printerDeviceUtility));
                 }
             }
 
@@ -99,7 +99,7 @@ namespace WELTAREL.PrinterLib.DeviceOptions.Fold
                     PaperSize paperSize = printerDeviceUtility.GetPaperSize(foldDefinition.PaperSize);
                     // Orientation is always tall edge left to right here; feed direction is
                     // carried separately in the AddFoldSettings call.
-                    MediaSizeSetting mediaSizeSetting = new MediaSizeSetting(new PageMediaSizeData() { PageMediaSize = paperSize.PaperSizeName, Namespace = paperSize.Namespace }, OrientationEnum.TallEdgeLeftToRight);
+                    MediaSizeSetting mediaSizeSetting = new MediaSizeSetting(new PageMediaSizeData() { PageMediaSize = paperSize.PaperSizeName, Namespace = paperSize.Namespace }, OrientationEnum.Portrait);
 
                     List<FoldPosition> foldPositionList = new List<FoldPosition>();
                     FoldPosition foldPosition = new FoldPosition();
@@ -251,7 +251,7 @@ namespace WELTAREL.PrinterLib.DeviceOptions.Fold
                 if (foldDefinition.PaperSize != null && foldDefinition.PaperSize != string.Empty)
                 {
                     PaperSize paperSize = printerDeviceUtility.GetPaperSize(foldDefinition.PaperSize);
-                    MediaSizeSetting mediaSizeSetting = new MediaSizeSetting(new PageMediaSizeData() { PageMediaSize = paperSize.PaperSizeName, Namespace = paperSize.Namespace }, OrientationEnum.TallEdgeLeftToRight);
+                    MediaSizeSetting mediaSizeSetting = new MediaSizeSetting(new PageMediaSizeData() { PageMediaSize = paperSize.PaperSizeName, Namespace = paperSize.Namespace }, OrientationEnum.Portrait);
 
                     List<FoldPosition> foldPositionList = new List<FoldPosition>();
                     FoldPosition foldPosition1 = new FoldPosition();
@@ -451,7 +451,7 @@ namespace WELTAREL.PrinterLib.DeviceOptions.Fold
                 if (foldDefinition.PaperSize != null && foldDefinition.PaperSize != string.Empty)
                 {
                     PaperSize paperSize = printerDeviceUtility.GetPaperSize(foldDefinition.PaperSize);
-                    MediaSizeSetting mediaSizeSetting = new MediaSizeSetting(new PageMediaSizeData() { PageMediaSize = paperSize.PaperSizeName, Namespace = paperSize.Namespace }, OrientationEnum.TallEdgeLeftToRight);
+                    MediaSizeSetting mediaSizeSetting = new MediaSizeSetting(new PageMediaSizeData() { PageMediaSize = paperSize.PaperSizeName, Namespace = paperSize.Namespace }, OrientationEnum.Portrait);
 
                     List<FoldPosition> foldPositionList = new List<FoldPosition>();
                     FoldPosition foldPosition_0 = new FoldPosition();

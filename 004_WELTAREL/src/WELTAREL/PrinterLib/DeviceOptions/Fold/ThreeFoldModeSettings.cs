@@ -111,7 +111,7 @@ namespace WELTAREL.PrinterLib.DeviceOptions.Fold
         {
             WELTAREL.PrinterLib.Utilities.ExpressionEvaluatorLite eval = new WELTAREL.PrinterLib.Utilities.ExpressionEvaluatorLite();
             double foldLength = 0;
-            if (mediaSize.MediaOrientation == OrientationEnum.LandScape)
+            if (mediaSize.MediaOrientation == OrientationEnum.Landscape)
             {
                 // Landscape folds along the width, otherwise along the height.
                 foldLength = mediaSize.EffectiveMediaSizeWidthInMicrons;

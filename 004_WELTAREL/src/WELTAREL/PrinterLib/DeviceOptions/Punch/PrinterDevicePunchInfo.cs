@@ -113,7 +113,7 @@ namespace WELTAREL.PrinterLib.DeviceOptions.Punch
                 // A mode not listed below still gets an entry, but no settings are set on it.
                 switch (punchModePair.Key)
                 {
-                    case EPunchMode.PunchOff:
+                    case EPunchMode.Off:
                     case EPunchMode.TwoPunchHoles:
                         punchModeSettings.SetPunchModeSettings(punchModePair.Value);
                         break;

@@ -56,7 +56,7 @@ namespace WELTAREL.PrinterLib.DeviceOptions.Punch
             // any other binding position it is the effective width.
             int bindingSideLength = 0;
             // decide the binding side
-            if (bindingPos == BindingPositionEnum.LongEdgeBind || bindingPos == BindingPositionEnum.ShortEdgeBind)
+            if (bindingPos == BindingPositionEnum.Left || bindingPos == BindingPositionEnum.Right)
             {
                 bindingSideLength = mediaSize.EffectiveMediaSizeHeightInMicrons;
             }

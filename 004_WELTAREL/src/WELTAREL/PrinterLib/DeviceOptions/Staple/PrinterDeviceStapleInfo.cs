@@ -571,9 +571,9 @@ namespace WELTAREL.PrinterLib.DeviceOptions.Staple
                     (param) => { return mediaSize.PageMediaSizeWidth; },
                     (param) => { return mediaSize.PageMediaSizeHeight; },
                     (param) => { return GetStapleLength(stapleMode); },
-                    (param) => { return evaluator.Execute(rawStaplePos.A.RawValue); },
-                    (param) => { return evaluator.Execute(rawStaplePos.B.RawValue); },
-                    (param) => { return evaluator.Execute(rawStaplePos.C.RawValue); }
+                    (param) => { return evaluator.Execute(rawStaplePos.FirstPoint.RawValue); },
+                    (param) => { return evaluator.Execute(rawStaplePos.SecondPoint.RawValue); },
+                    (param) => { return evaluator.Execute(rawStaplePos.ThirdPoint.RawValue); }
                     );
             }
             else
@@ -585,9 +585,9 @@ namespace WELTAREL.PrinterLib.DeviceOptions.Staple
                     (param) => { return mediaSize.PageMediaSizeWidth; },
                     (param) => { return mediaSize.PageMediaSizeHeight; },
                     (param) => { return GetStapleLength(stapleMode); },
-                    (param) => { return evaluator.Execute(rawStaplePos.A.RawValue); },
-                    (param) => { return evaluator.Execute(rawStaplePos.B.RawValue); },
-                    (param) => { return evaluator.Execute(rawStaplePos.C.RawValue); }
+                    (param) => { return evaluator.Execute(rawStaplePos.FirstPoint.RawValue); },
+                    (param) => { return evaluator.Execute(rawStaplePos.SecondPoint.RawValue); },
+                    (param) => { return evaluator.Execute(rawStaplePos.ThirdPoint.RawValue); }
                     );
             }
 
@@ -600,9 +600,9 @@ namespace WELTAREL.PrinterLib.DeviceOptions.Staple
             stapleData = new StaplePosition(
                 rawStaplePos.OrientationType,
                 rawStaplePos.OrientationAngle,
-                new StaplePoint(evaluator.Execute(rawStaplePos.A.RawValue), rawStaplePos.A.ErrorMargin),
-                new StaplePoint(evaluator.Execute(rawStaplePos.B.RawValue), rawStaplePos.B.ErrorMargin),
-                new StaplePoint(evaluator.Execute(rawStaplePos.C.RawValue), rawStaplePos.C.ErrorMargin)
+                new StaplePoint(evaluator.Execute(rawStaplePos.FirstPoint.RawValue), rawStaplePos.FirstPoint.ErrorMargin),
+                new StaplePoint(evaluator.Execute(rawStaplePos.SecondPoint.RawValue), rawStaplePos.SecondPoint.ErrorMargin),
+                new StaplePoint(evaluator.Execute(rawStaplePos.ThirdPoint.RawValue), rawStaplePos.ThirdPoint.ErrorMargin)
             );
 
             return stapleData;

@@ -124,7 +124,7 @@ namespace WELTAREL.PrinterLib.DeviceOptions.Staple
                     foreach (SheetLimit sheetLimit in stapleLimitation.SheetLimit)
                     {
                         // ステープル制限を作成する
-                        stapleLimit.AddStapleLimitation(EPrintMode.Normal,
+                        stapleLimit.AddTypeLimit(EPrintMode.Normal,
                                                         new ZFoldCapability(new PageMediaTypeData{
                                                                                                    Namespace = printerDeviceUtility.GetPaperType(sheetLimit.PaperType).Namespace, 
                                                                                                    PageMediaType = printerDeviceUtility.GetPaperType(sheetLimit.PaperType).PaperTypeName},
@@ -187,7 +187,7 @@ namespace WELTAREL.PrinterLib.DeviceOptions.Staple
                     foreach (SheetLimit sheetLimit in stapleLimitation.SheetLimit)
                     {
                         // ステープル制限を作成する
-                        stapleLimit.AddStapleLimitation(EPrintMode.Normal,
+                        stapleLimit.AddTypeLimit(EPrintMode.Normal,
                                                               new ZFoldCapability(new PageMediaTypeData{
                                                                                                           Namespace = printerDeviceUtility.GetPaperType(sheetLimit.PaperType).Namespace, 
                                                                                                           PageMediaType = printerDeviceUtility.GetPaperType(sheetLimit.PaperType).PaperTypeName},
@@ -216,7 +216,7 @@ namespace WELTAREL.PrinterLib.DeviceOptions.Staple
             OneStaple oneStaple;
             // The job finish option decides which one-staple definition set feeds mode 1.
             // TwoStaple jobs read OneStapleEx, and every other option reads OneStaple.
-            if (jobFinish != EJobFinishOption.TwoStaple)
+            if (jobFinish != EJobFinishOption.Any2Point)
             {
                 // When the selected section is not flagged as specified, no mode 1 positions are
                 // added at all. The limitation classes built in the constructor are still in
@@ -231,7 +231,7 @@ namespace WELTAREL.PrinterLib.DeviceOptions.Staple
                 // build.
                 oneStaple = printerDeviceUtility.GetStapleSettings().OneStaple;
             }
-            else if (jobFinish == EJobFinishOption.TwoStaple)
+            else if (jobFinish == EJobFinishOption.Any2Point)
             {
                 // For TwoStaple jobs a missing OneStapleEx section leaves mode 1 empty. It does
                 // not fall back to OneStaple.

@@ -8,6 +8,7 @@ using System.Threading;
 using PrintTicketLib;
 using WELTAREL.XpsDocument;
 using Imaging;
+using DorviVan;
 
 namespace WELTAREL.Rasterizer.Rasterizers.Emperor
 {
@@ -137,13 +138,13 @@ namespace WELTAREL.Rasterizer.Rasterizers.Emperor
                 {
                     // Set rasterization configuration
                     // Rasterize one fixed page
-                    RipParameters xpsRipParams = new RipParameters();
+                    EmpRIPParam xpsRipParams = new EmpRIPParam();
                     // All three resolutions come from scale*96. At scale 1 (96) they are 600, 150
                     // and 300; at scale 2 (192) they are 600, 300 and 600.
                     xpsRipParams.Resolution = EmperorResolution(this.m_dScale);
                     xpsRipParams.OutputRes = EmperorOutputResolution(this.m_dScale);
                     xpsRipParams.ForceRes = EmperorForceResolution(this.m_dScale);
-                    xpsRipParams.OutImageFormat = new OutputImageFormat(ColorModel.RGB_8BIT, ImgFormat.Normal);
+                    xpsRipParams.OutImageFormat = new OutImageFormat(ColorModel.Rgb, ImgFormat.Bmp);
                     xpsRipParams.BandLines = 0;
 
                     Stream printTicketStreamOfSequence = null;
@@ -175,7 +176,7 @@ namespace WELTAREL.Rasterizer.Rasterizers.Emperor
                 }
                 // The image is kept only on Success; any other result clears it, so Rasterize
                 // throws.
-                if (objRasterResult.ResultType == XpsRipResults.Success)
+                if (objRasterResult.ResultType == XpsRipResults.XPSRIP_SUCCESS)
                 {
                     // The rip's image stream is kept open and handed on; RasterizedImageSource
                     // closes it after copying.

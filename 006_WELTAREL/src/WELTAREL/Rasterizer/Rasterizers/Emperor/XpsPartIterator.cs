@@ -7,7 +7,7 @@ namespace WELTAREL.Rasterizer.Rasterizers.Emperor
     /// <summary>
     /// Allows XpsRip to iterate across all components required to rasterize a specific XPS fixed page
     /// </summary>
-    public class XpsPartIterator : IXpsPartIterator
+    public class XpsPartIterator : XpsRasterizer.IXpsPartIterator
     {
         IXpsPackageReader m_iXpsPackageReader = null;
         Uri[] m_aXpsPartUris = null;

@@ -81,8 +81,8 @@ namespace WELTAREL.DeviceSimulation.Operators.PrinterCore
                     IWritablePreviewDocumentSheet sheet = null;
 
                     // Calculate some transformation settings for inner pages on edited sheets
-                    if (documentBindingEdge.BindingEdge == DocumentBindingEdgeSchema.EDocumentBindingOption.ShortEdgeLeft
-                        || documentBindingEdge.BindingEdge == DocumentBindingEdgeSchema.EDocumentBindingOption.ShortEdgeRight)
+                    if (documentBindingEdge.BindingEdge == DocumentBindingEdgeSchema.EDocumentBindingOption.Left
+                        || documentBindingEdge.BindingEdge == DocumentBindingEdgeSchema.EDocumentBindingOption.Right)
                     {
                         // For short-edge binding the starting left/right offset assignment is
                         // inverted once before any sheet is built. Every later toggle pair keeps
@@ -179,7 +179,7 @@ namespace WELTAREL.DeviceSimulation.Operators.PrinterCore
             IXpsPrintSettings docSequenceData = this.xpsModel.GetFixedDocumentSequence().Settings;
             // Layout data is read again for every sheet, so IsBooklet follows the current job
             // layout settings.
-            docSequenceData.Get(ref this.jobLayoutData);
+            docSequenceData.Get(out this.jobLayoutData);
 
             if (!IsBooklet)
                 return;
@@ -214,10 +214,10 @@ namespace WELTAREL.DeviceSimulation.Operators.PrinterCore
 
                 docSequenceData.Get(out this.pageMediaSize);
                 docSequenceData.Get(out this.pageOrientation);
-                docSequenceData.Get(ref this.pageMediaType);
+                docSequenceData.Get(out this.pageMediaType);
                 docSequenceData.Get(out this.pageInputBin);
                 docSequenceData.Get(out this.documentBindingEdge);
-                docSequenceData.Get(ref this.jobMediaPrePunched);
+                docSequenceData.Get(out this.jobMediaPrePunched);
                 pageSettingsRead = true;
             }
         }
@@ -247,9 +247,9 @@ namespace WELTAREL.DeviceSimulation.Operators.PrinterCore
                 else
                 {
                     // Sheet should be single-side => apply a single-sided duplex setting
-                    DuplexTypeSetting ds = new DuplexTypeSetting(DuplexTypeEnum.none);
+                    DuplexTypeSetting ds = new DuplexTypeSetting(DuplexTypeEnum.OneSided);
                     inputSheet.WritableSettings.AddSetting(SettingNameEnum.DuplexTypeSetting, ds);
-                    ds = new DuplexTypeSetting(DuplexTypeEnum.none);
+                    ds = new DuplexTypeSetting(DuplexTypeEnum.OneSided);
                     inputSheet.GetFrontSide().WritableSettings.AddSetting(SettingNameEnum.DuplexTypeSetting, ds);
                     outputSheets.Add(inputSheet);
                 }
@@ -298,7 +298,7 @@ namespace WELTAREL.DeviceSimulation.Operators.PrinterCore
             IWritableSettings settings)
         {
             IWritableSettings writableSettings = CopySettings(settings, settings.BaseHandler);
-            DuplexTypeSetting doubleSidedSetting = new DuplexTypeSetting(DuplexTypeEnum.none);
+            DuplexTypeSetting doubleSidedSetting = new DuplexTypeSetting(DuplexTypeEnum.OneSided);
             writableSettings.AddSetting(SettingNameEnum.DuplexTypeSetting, doubleSidedSetting);
 
             IWritablePreviewDocumentSheet newSheet = new PreviewDocumentSheetModel();
@@ -306,7 +306,7 @@ namespace WELTAREL.DeviceSimulation.Operators.PrinterCore
             IWritablePreviewDocumentSheetSide newBackSide = new PreviewDocumentSheetSideModel();
             newBackSide.WritableSettings = new PreviewDocumentSheetSideSetting(writableSettings);
             // The new back side is marked blank, so each split sheet prints single-sided.
-            newBackSide.SetSheetSideType(EDocumentSheetSideType.BlankSide);
+            newBackSide.SetSheetSideType(EDocumentSheetSideType.Blank);
 
             newSheet.WritableSettings = writableSettings;
             newSheet.SetFrontSide(newFrontSide);
@@ -326,7 +326,7 @@ namespace WELTAREL.DeviceSimulation.Operators.PrinterCore
 
             newDocumentSheetSide.WritableSettings = CopySettings(documentSheetSide.WritableSettings, handler);
 
-            DuplexTypeSetting ds = new DuplexTypeSetting(DuplexTypeEnum.none);
+            DuplexTypeSetting ds = new DuplexTypeSetting(DuplexTypeEnum.OneSided);
             newDocumentSheetSide.WritableSettings.AddSetting(SettingNameEnum.DuplexTypeSetting, ds);
 
             return newDocumentSheetSide;
@@ -368,9 +368,9 @@ namespace WELTAREL.DeviceSimulation.Operators.PrinterCore
 
         private bool IsCoverSheet(IPreviewDocumentSheet documentSheet)
         {
-            return documentSheet.FrontSide.SheetSideType == EDocumentSheetSideType.Cover ||
+            return documentSheet.FrontSide.SheetSideType == EDocumentSheetSideType.CoverPrint ||
                 documentSheet.FrontSide.SheetSideType == EDocumentSheetSideType.FrontCover ||
-                documentSheet.FrontSide.SheetSideType == EDocumentSheetSideType.PostInsertCover;
+                documentSheet.FrontSide.SheetSideType == EDocumentSheetSideType.PICover;
         }
 
         private bool CheckMediaSize(IPreviewDocumentSheet documentSheet, out uint pageNum)
@@ -381,7 +381,7 @@ namespace WELTAREL.DeviceSimulation.Operators.PrinterCore
             bool res;
 
             if (documentSheet.FrontSide.SheetSideType == EDocumentSheetSideType.FrontCover ||
-                documentSheet.FrontSide.SheetSideType == EDocumentSheetSideType.Cover)
+                documentSheet.FrontSide.SheetSideType == EDocumentSheetSideType.CoverPrint)
             {
                 if (documentSheet.FrontSide.PageCollection.Count == 0)
                 {
@@ -394,7 +394,7 @@ namespace WELTAREL.DeviceSimulation.Operators.PrinterCore
                 }
             }
 
-            if (documentSheet.FrontSide.SheetSideType == EDocumentSheetSideType.PostInsertCover
+            if (documentSheet.FrontSide.SheetSideType == EDocumentSheetSideType.PICover
                 && documentSheet.FrontSide.PageCollection.Count == 0)
             {
                 frontSize = documentSheet.Settings.GetSetting(SettingNameEnum.MediaSizeSetting)
@@ -436,7 +436,7 @@ namespace WELTAREL.DeviceSimulation.Operators.PrinterCore
 
         private bool IsBooklet
         {
-            get { return this.jobLayoutData != null && this.jobLayoutData.JobLayout == JobLayoutSchema.EJobLayoutOption.Booklet; }
+            get { return this.jobLayoutData != null && this.jobLayoutData.JobLayout == JobLayoutSchema.EJobLayoutOption.Booklet4in1; }
         }
 
         private IWritablePreviewDocumentSheet CreateBookletSheet(
@@ -468,7 +468,7 @@ namespace WELTAREL.DeviceSimulation.Operators.PrinterCore
                 if (sessionCoverSetting.CoverType == CoverTypeEnum.Both
                     || sessionCoverSetting.CoverType == CoverTypeEnum.Back)
                 {
-                    destFront.SetSheetSideType(EDocumentSheetSideType.Cover);
+                    destFront.SetSheetSideType(EDocumentSheetSideType.CoverPrint);
                 }
                 else
                 {
@@ -486,7 +486,7 @@ namespace WELTAREL.DeviceSimulation.Operators.PrinterCore
                 destSheet.WritableSettings.AddSetting(SettingNameEnum.PostInsertCoverSetting, sessionPINSetting);
                 // The post-insert cover type is applied after the cover type, so it overrides it
                 // when both are enabled.
-                destFront.SetSheetSideType(EDocumentSheetSideType.PostInsertCover);
+                destFront.SetSheetSideType(EDocumentSheetSideType.PICover);
             }
 
             return destSheet;
@@ -662,7 +662,7 @@ namespace WELTAREL.DeviceSimulation.Operators.PrinterCore
         {
             // The feed direction comes from the tray selected for the pages. That tray must exist
             // in the device info.
-            EJobFeedDirectionMode printerMediaFeedDirMode = this.deviceInfo.GetDeviceInputTray(this.pageInputBin.PageInputBin).FeedDirection.JobFeedDirectionMode;
+            JobFeedDirectionSchema.EJobFeedDirectionOption printerMediaFeedDirMode = this.deviceInfo.GetDeviceInputTray(this.pageInputBin.PageInputBin).FeedDirection.JobFeedDirectionMode;
             EPaperFeedDirection printerMediaFeedDir = SettingsDataConvert.ToPreviewDocumentSetting(printerMediaFeedDirMode);
 
             return printerMediaFeedDir;
@@ -790,7 +790,7 @@ namespace WELTAREL.DeviceSimulation.Operators.PrinterCore
         {
             if (this.jobMediaPrePunched != null)
             {
-                if (this.jobMediaPrePunched.JobMediaPrePunchedMode == JobMediaPrePunchedSchema.EJobMediaPrePunchedOption.PrePunched)
+                if (this.jobMediaPrePunched.JobMediaPrePunchedMode == JobMediaPrePunchedSchema.EJobMediaPrePunchedOption.On)
                     mediaType.SetPrePunched(true);
                 else
                     mediaType.SetPrePunched(false);

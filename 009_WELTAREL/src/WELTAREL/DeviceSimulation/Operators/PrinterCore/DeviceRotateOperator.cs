@@ -36,10 +36,12 @@ namespace WELTAREL.DeviceSimulation.Operators.PrinterCore {
 			} else {
 				IsNewRotateOperator();
 			}
-			// Stays null unless the capability data selects the existing operator; then every call
-			// here does nothing.
+			// Stays null unless the capability data selects the existing operator; then settings
+			// and sheets pass through unrotated.
 			if (existingRotateOperator != null) {
 				existingRotateOperator.ProcessDocumentPart(documentSettings);
+			} else {
+				documentConsumer.SendDocumentSettings(documentSettings);
 			}
 		}
 
@@ -47,6 +49,8 @@ namespace WELTAREL.DeviceSimulation.Operators.PrinterCore {
 		{
 			if (existingRotateOperator != null) {
 				existingRotateOperator.ProcessDocumentPart(documentSheet);
+			} else {
+				documentConsumer.SendDocumentSheet(documentSheet);
 			}
 		}
 
@@ -63,13 +67,13 @@ namespace WELTAREL.DeviceSimulation.Operators.PrinterCore {
 		private static bool IsExistingRotateOperator()
 		{
 			PrvCap result = PrvCapFactory.GetPrvCapData();
-			return result.Functions.DeviceRotateType.name == deviceRotateType.Download_DeviceRotate_OperatorIsExisting;
+			return result.Functions.DeviceRotateType.name == deviceRotateType.Type1;
 		}
 
 		private static bool IsNewRotateOperator()
 		{
 			PrvCap result = PrvCapFactory.GetPrvCapData();
-			return result.Functions.DeviceRotateType.name == deviceRotateType.Download_DeviceRotate_OperatorIsNew;
+			return result.Functions.DeviceRotateType.name == deviceRotateType.Type2;
 		}
 
 		/// <summary>

@@ -112,7 +112,7 @@ namespace WELTAREL.DeviceSimulation.Operators.PrinterCore
                 //複数該当ファイルがあったとき、最終的に該当したリストを表示する為
                 foreach (JobPerPageSetData i in jdataList)
                 {
-                    if(i.PrintMode != JobPerPageSetSchema.EPrintModeOption.Exclusion )
+                    if(i.PrintMode != JobPerPageSetSchema.EPrintModeOption.Blank )
                     {
                         tmpJPPD = i;
                     }
@@ -148,25 +148,25 @@ namespace WELTAREL.DeviceSimulation.Operators.PrinterCore
             PageForceFrontSideData tmpFront = null;
             documentModel.GetFixedDocumentSequence().GetFixedDocument(p.FixedDocumentUri).GetFixedPage(p.FixedPageUri).Settings.Get(out tmpFront);
 
-            MediaSizeSetting tmpPaper = p.Settings.GetSetting(SettingNameEnum.MediaSize) as MediaSizeSetting;
+            MediaSizeSetting tmpPaper = p.Settings.GetSetting(SettingNameEnum.MediaSizeSetting) as MediaSizeSetting;
 
             // ページとシートの情報を元に
             if (_bufSheet == null)
             {
                 IWritableSettings _ss = (documentSheet.WritableSettings as IWritableSettings);
                 MediaTypeSetting _mediatype = new MediaTypeSetting(tmpMedia);
-                _ss.AddSetting(SettingNameEnum.MediaType, _mediatype);
-                _ss.AddSetting(SettingNameEnum.MediaSize, tmpPaper);
+                _ss.AddSetting(SettingNameEnum.MediaTypeSetting, _mediatype);
+                _ss.AddSetting(SettingNameEnum.MediaSizeSetting, tmpPaper);
 
                 //FrontCover、BackCover、Chapter対象外、同面サイズ変更のとき物理裏面を表面にして排紙
                 //ページ毎設定が存在しないとき、その他の設定で出力物が両面になるとき、異サイズ用紙
                 if ((jdataList != null && (Check_JobPerPageSetData(jdataList) == true || Check_JobPerPageSetDataMulti(jdataList) == true))
-                    || (jdataList == null && tmpDuplex.PageDuplex == PageDuplexSchema.EPageDuplexOption.Off)
+                    || (jdataList == null && tmpDuplex.PageDuplex == PageDuplexSchema.EPageDuplexOption.OneSided)
                     || tmpPaper.IsTabPaperSize
                    )
                 {
                     DuplexTypeSetting _duplextype = MakeDuplexTypeSetting(tmpPaper.MediaSizePTData, jdataList, tmpDuplex);
-                    _ss.AddSetting(SettingNameEnum.Duplex, _duplextype);
+                    _ss.AddSetting(SettingNameEnum.DuplexTypeSetting, _duplextype);
                     FinalizeDocumentSheet(documentSheet);
                     return;
                 }
@@ -214,7 +214,7 @@ namespace WELTAREL.DeviceSimulation.Operators.PrinterCore
                     List<JobPerPageSetData> jdataList1 = _perPageSetCollection.GetJobPerPageSetDataList(_pageNum);
                     _d = MakeDuplexTypeSetting(_bufSize.MediaSizePTData, jdataList1, _bufDuplex);
                 }
-                (_bufSheet.WritableSettings as IWritableSettings).AddSetting(SettingNameEnum.Duplex, _d);
+                (_bufSheet.WritableSettings as IWritableSettings).AddSetting(SettingNameEnum.DuplexTypeSetting, _d);
                 FinalizeDocumentSheet(_bufSheet);
 
                 // Clear the buffer before refilling it, so the next branch either sends this sheet
@@ -223,18 +223,18 @@ namespace WELTAREL.DeviceSimulation.Operators.PrinterCore
                 // 次のバッファ情報を設定
                 IWritableSettings _ss = (documentSheet.WritableSettings as IWritableSettings);
                 MediaTypeSetting _mediatype = new MediaTypeSetting(tmpMedia);
-                _ss.AddSetting(SettingNameEnum.MediaType, _mediatype);
-                _ss.AddSetting(SettingNameEnum.MediaSize, tmpPaper);
+                _ss.AddSetting(SettingNameEnum.MediaTypeSetting, _mediatype);
+                _ss.AddSetting(SettingNameEnum.MediaSizeSetting, tmpPaper);
                 //ページ毎設定入力があったとき、, 
                 //または印刷装置情報に片面面付がない時、片面出し
                 //またはサイズ違いの場合、片面出し
                 if ((jdataList != null && (Check_JobPerPageSetData(jdataList) == true || Check_JobPerPageSetDataMulti(jdataList) == true))
-                    || (jdataList == null && tmpDuplex.PageDuplex == PageDuplexSchema.EPageDuplexOption.Off)
+                    || (jdataList == null && tmpDuplex.PageDuplex == PageDuplexSchema.EPageDuplexOption.OneSided)
                     || tmpPaper.IsTabPaperSize
                     )
                 {
                     DuplexTypeSetting _duplextype = MakeDuplexTypeSetting(tmpPaper.MediaSizePTData, jdataList, tmpDuplex);
-                    _ss.AddSetting(SettingNameEnum.Duplex, _duplextype);
+                    _ss.AddSetting(SettingNameEnum.DuplexTypeSetting, _duplextype);
                     FinalizeDocumentSheet(documentSheet);
                     return;
                 }
@@ -253,13 +253,13 @@ namespace WELTAREL.DeviceSimulation.Operators.PrinterCore
                 _bufSheet.SetBackSide(documentSheet.GetFrontSide());
                 IWritableSettings _ss = (_bufSheet.WritableSettings as IWritableSettings);
                 List<JobPerPageSetData> jdataList1 = _perPageSetCollection.GetJobPerPageSetDataList(_pageNum);
-                MediaSizeSetting _sizedata = _ss.GetSetting(SettingNameEnum.MediaSize) as MediaSizeSetting;
+                MediaSizeSetting _sizedata = _ss.GetSetting(SettingNameEnum.MediaSizeSetting) as MediaSizeSetting;
                 // Duplex is rebuilt from the buffered size, using the feed direction to choose the
                 // binding edge when no per-page setting decides it.
                 DuplexTypeSetting _duplextype = MakeDuplexTypeSetting(_sizedata.MediaSizePTData, 
                     jdataList1, 
                     MakeDuplexTypeSetting(_sizedata.MediaSizeName, _sizedata.MediaSizeNamespace));
-                _ss.AddSetting(SettingNameEnum.Duplex, _duplextype);
+                _ss.AddSetting(SettingNameEnum.DuplexTypeSetting, _duplextype);
                 // Let the back side read settings through the merged sheet, so both sides share
                 // paper type, size and duplex.
                 _bufSheet.GetBackSide().WritableSettings.BaseHandler =_bufSheet.WritableSettings;
@@ -290,12 +290,12 @@ namespace WELTAREL.DeviceSimulation.Operators.PrinterCore
             if (_bufSheet != null)
             {
                 IWritableSettings _ss = (_bufSheet.WritableSettings as IWritableSettings);
-                MediaSizeSetting _sizedata = _ss.GetSetting(SettingNameEnum.MediaSize) as MediaSizeSetting;
+                MediaSizeSetting _sizedata = _ss.GetSetting(SettingNameEnum.MediaSizeSetting) as MediaSizeSetting;
                 List<JobPerPageSetData> jdataList1 = _perPageSetCollection.GetJobPerPageSetDataList(_pageNum);
                 DuplexTypeSetting _duplextype = MakeDuplexTypeSetting(_sizedata.MediaSizePTData,
                     jdataList1,
                     MakeDuplexTypeSetting(_sizedata.MediaSizeName, _sizedata.MediaSizeNamespace));
-                _ss.AddSetting(SettingNameEnum.Duplex, _duplextype);
+                _ss.AddSetting(SettingNameEnum.DuplexTypeSetting, _duplextype);
                 FinalizeDocumentSheet(_bufSheet);
                 _bufSheet = null;
             }
@@ -321,8 +321,8 @@ namespace WELTAREL.DeviceSimulation.Operators.PrinterCore
         {
             // True for a composition entry set to simplex on tab media, or for an exclusion entry
             // on tab media.
-            return ((e.PrintMode == JobPerPageSetSchema.EPrintModeOption.Composition && e.Duplex == JobPerPageSetSchema.EDuplexOption.Off && e.MediaType.IsPageMediaTypeTab == true) ||
-                (e.PrintMode == JobPerPageSetSchema.EPrintModeOption.Exclusion && e.MediaType.IsPageMediaTypeTab == true));
+            return ((e.PrintMode == JobPerPageSetSchema.EPrintModeOption.Print && e.Duplex == JobPerPageSetSchema.EDuplexOption.Off && e.MediaType.IsPageMediaTypeTab == true) ||
+                (e.PrintMode == JobPerPageSetSchema.EPrintModeOption.Blank && e.MediaType.IsPageMediaTypeTab == true));
         }
 
         /// <summary>
@@ -390,13 +390,13 @@ namespace WELTAREL.DeviceSimulation.Operators.PrinterCore
             // blank cover page. The back side is marked blank only if it carries no type yet.
             if (_jobFrontCoverData != null && _jobFrontCoverData.JobFrontCoverMode == JobCoverSchema.EJobCoverModeOption.Blank)
             {
-                CoverSetting cover = new CoverSetting(true, CoverTypeEnum.FrontCoverNone);
+                CoverSetting cover = new CoverSetting(true, CoverTypeEnum.FrontCoverBlank);
 
-                x.WritableSettings.AddSetting(SettingNameEnum.Cover, cover);
-                x.GetFrontSide().SetSheetSideType(EDocumentSheetSideType.CoverBlankPage);
-                if (x.BackSide.SheetSideType == EDocumentSheetSideType.None)
+                x.WritableSettings.AddSetting(SettingNameEnum.CoverSetting, cover);
+                x.GetFrontSide().SetSheetSideType(EDocumentSheetSideType.CoverBlank);
+                if (x.BackSide.SheetSideType == EDocumentSheetSideType.Normal)
                 {
-                    x.GetBackSide().SetSheetSideType(EDocumentSheetSideType.CoverBlankPage);
+                    x.GetBackSide().SetSheetSideType(EDocumentSheetSideType.CoverBlank);
                 }
             }
             return x;
@@ -409,13 +409,13 @@ namespace WELTAREL.DeviceSimulation.Operators.PrinterCore
             {
                 if (_jobBackCoverData != null && _jobBackCoverData.JobBackCoverMode == JobCoverSchema.EJobCoverModeOption.Blank)
                 {
-                    CoverSetting cover = new CoverSetting(true, CoverTypeEnum.BackCoverNone);
+                    CoverSetting cover = new CoverSetting(true, CoverTypeEnum.BackCoverBlank);
 
-                    x.WritableSettings.AddSetting(SettingNameEnum.Cover, cover);
-                    x.GetFrontSide().SetSheetSideType(EDocumentSheetSideType.CoverBlankPage);
-                    if (x.BackSide.SheetSideType == EDocumentSheetSideType.None)
+                    x.WritableSettings.AddSetting(SettingNameEnum.CoverSetting, cover);
+                    x.GetFrontSide().SetSheetSideType(EDocumentSheetSideType.CoverBlank);
+                    if (x.BackSide.SheetSideType == EDocumentSheetSideType.Normal)
                     {
-                        x.GetBackSide().SetSheetSideType(EDocumentSheetSideType.CoverBlankPage);
+                        x.GetBackSide().SetSheetSideType(EDocumentSheetSideType.CoverBlank);
                     }
                 }
             }
@@ -426,11 +426,11 @@ namespace WELTAREL.DeviceSimulation.Operators.PrinterCore
         {
             bool _ret = false;
 
-            CoverSetting _cover = s.Settings.GetSetting(SettingNameEnum.Cover) as CoverSetting;
+            CoverSetting _cover = s.Settings.GetSetting(SettingNameEnum.CoverSetting) as CoverSetting;
             if (_cover != null && _cover.Enabled == true)
             {
-                if (_cover.CoverType == CoverTypeEnum.FrontCoverNone ||
-                    _cover.CoverType == CoverTypeEnum.FrontCoverPrinted)
+                if (_cover.CoverType == CoverTypeEnum.FrontCoverBlank ||
+                    _cover.CoverType == CoverTypeEnum.FrontCoverPrint)
                 {
                     _ret = true;
                 }
@@ -443,11 +443,11 @@ namespace WELTAREL.DeviceSimulation.Operators.PrinterCore
         {
             bool _ret = false;
 
-            CoverSetting _cover = s.Settings.GetSetting(SettingNameEnum.Cover) as CoverSetting;
+            CoverSetting _cover = s.Settings.GetSetting(SettingNameEnum.CoverSetting) as CoverSetting;
             if (_cover != null && _cover.Enabled == true)
             {
-                if (_cover.CoverType == CoverTypeEnum.BackCoverNone ||
-                    _cover.CoverType == CoverTypeEnum.BackCoverPrinted)
+                if (_cover.CoverType == CoverTypeEnum.BackCoverBlank ||
+                    _cover.CoverType == CoverTypeEnum.BackCoverPrint)
                 {
                     _ret = true;
                 }
@@ -462,12 +462,12 @@ namespace WELTAREL.DeviceSimulation.Operators.PrinterCore
         /// </summary>
         private void SetMediaSizeSetting(IWritablePreviewDocumentSheet s, IPrinterDeviceTrayInfo t)
         {
-            MediaSizeSetting m = s.Settings.GetSetting(SettingNameEnum.MediaSize) as MediaSizeSetting;
+            MediaSizeSetting m = s.Settings.GetSetting(SettingNameEnum.MediaSizeSetting) as MediaSizeSetting;
             MediaSizeSetting toSize = new MediaSizeSetting(t.MediaSize, m.MediaOrientation);
             MediaTypeSetting toType = new MediaTypeSetting(t.MediaType);
 
-            s.WritableSettings.AddSetting(SettingNameEnum.MediaSize, toSize);
-            s.WritableSettings.AddSetting(SettingNameEnum.MediaType, toType);
+            s.WritableSettings.AddSetting(SettingNameEnum.MediaSizeSetting, toSize);
+            s.WritableSettings.AddSetting(SettingNameEnum.MediaTypeSetting, toType);
 
             IWritablePreviewPage p;
 
@@ -475,7 +475,7 @@ namespace WELTAREL.DeviceSimulation.Operators.PrinterCore
             foreach (KeyValuePair<IWritablePreviewPage, System.Windows.Point> data in side.WritablePageCollection)
             {
                 p = data.Key;
-                p.WritableSettings.AddSetting(SettingNameEnum.MediaSize, toSize);
+                p.WritableSettings.AddSetting(SettingNameEnum.MediaSizeSetting, toSize);
                 break;
             }
 
@@ -484,7 +484,7 @@ namespace WELTAREL.DeviceSimulation.Operators.PrinterCore
             foreach (KeyValuePair<IWritablePreviewPage, System.Windows.Point> data in side.WritablePageCollection)
             {
                 p = data.Key;
-                p.WritableSettings.AddSetting(SettingNameEnum.MediaSize, toSize);
+                p.WritableSettings.AddSetting(SettingNameEnum.MediaSizeSetting, toSize);
                 break;
             }
 
@@ -498,11 +498,11 @@ namespace WELTAREL.DeviceSimulation.Operators.PrinterCore
             // so pages turn the same way on the printed sheet.
             if (_feedDirection == EPaperFeedDirection.ShortEdgeFeed)
             {
-                _dup.PageDuplex = PageDuplexSchema.EPageDuplexOption.LongEdgeBinding;
+                _dup.PageDuplex = PageDuplexSchema.EPageDuplexOption.TwoSidedLongEdge;
             }
             else
             {
-                _dup.PageDuplex = PageDuplexSchema.EPageDuplexOption.ShortEdgeBinding;
+                _dup.PageDuplex = PageDuplexSchema.EPageDuplexOption.TwoSidedShortEdge;
             }
             return _dup;
         }
@@ -513,7 +513,7 @@ namespace WELTAREL.DeviceSimulation.Operators.PrinterCore
             // Tab paper is always simplex, whatever the other settings say.
             if (pageMediaSizeData.IsTabPaperSize == true)
             {
-                _doption = PageDuplexSchema.EPageDuplexOption.Off;
+                _doption = PageDuplexSchema.EPageDuplexOption.OneSided;
             }
             else if (jdataList != null && jdataList.Count > 0)
             {
@@ -534,12 +534,12 @@ namespace WELTAREL.DeviceSimulation.Operators.PrinterCore
 
                 if (flag == true)
                 {
-                    _doption = PageDuplexSchema.EPageDuplexOption.Off;
+                    _doption = PageDuplexSchema.EPageDuplexOption.OneSided;
                 }
                 else
                 {
                     JobFeedDirectionSchema.EJobFeedDirectionOption _d = deviceInfo.GetFeedDirectionFromMediaSize(pageMediaSizeData.Namespace, pageMediaSizeData.PageMediaSize);
-                    _doption = (_d == JobFeedDirectionSchema.EJobFeedDirectionOption.LongSide ? PageDuplexSchema.EPageDuplexOption.LongEdgeBinding : PageDuplexSchema.EPageDuplexOption.ShortEdgeBinding);
+                    _doption = (_d == JobFeedDirectionSchema.EJobFeedDirectionOption.LEF ? PageDuplexSchema.EPageDuplexOption.TwoSidedLongEdge : PageDuplexSchema.EPageDuplexOption.TwoSidedShortEdge);
                 }
             }
             else
@@ -560,7 +560,7 @@ namespace WELTAREL.DeviceSimulation.Operators.PrinterCore
         {
             foreach (JobPerPageSetData i in e)
             {
-                if (i.PrintMode != JobPerPageSetSchema.EPrintModeOption.Exclusion  &&
+                if (i.PrintMode != JobPerPageSetSchema.EPrintModeOption.Blank  &&
                     i.Duplex == JobPerPageSetSchema.EDuplexOption.Off)
                 {
                     return true;
@@ -578,7 +578,7 @@ namespace WELTAREL.DeviceSimulation.Operators.PrinterCore
         {
             foreach (JobPerPageSetData i in e)
             {
-                if (i.PrintMode == JobPerPageSetSchema.EPrintModeOption.Exclusion )
+                if (i.PrintMode == JobPerPageSetSchema.EPrintModeOption.Blank )
                 {
                     return true;
                 }
@@ -595,7 +595,7 @@ namespace WELTAREL.DeviceSimulation.Operators.PrinterCore
         {
             foreach (JobPerPageSetData i in e)
             {
-                if (i.PrintMode == JobPerPageSetSchema.EPrintModeOption.Composition )
+                if (i.PrintMode == JobPerPageSetSchema.EPrintModeOption.Print )
                 {
                     return true;
                 }
@@ -619,7 +619,7 @@ namespace WELTAREL.DeviceSimulation.Operators.PrinterCore
                 return false;
             }
             // もし、bpage が 強制表面指定管理 に含まれている場合は 異面。　 
-            if (frontSidePages.PageForceFrontSide == PageForceFrontSideSchema.EPageForceFrontSideOption.On ||
+            if (frontSidePages.PageForceFrontSide == PageForceFrontSideSchema.EPageForceFrontSideOption.ForceFrontSide ||
                 (chapter != null && chapter.ChapterPageList.Contains(bpage)))
             {
                 return false;
@@ -666,7 +666,7 @@ namespace WELTAREL.DeviceSimulation.Operators.PrinterCore
             }
 
             // With no per-page entries, a simplex setting on the current page also blocks pairing.
-            if (jdataListFP == null && jdataListBP == null && fpageduplex.PageDuplex == PageDuplexSchema.EPageDuplexOption.Off)
+            if (jdataListFP == null && jdataListBP == null && fpageduplex.PageDuplex == PageDuplexSchema.EPageDuplexOption.OneSided)
             {
                 return false;
             }

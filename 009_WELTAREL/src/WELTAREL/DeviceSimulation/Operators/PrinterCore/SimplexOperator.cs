@@ -16,6 +16,10 @@ namespace WELTAREL.DeviceSimulation.Operators.PrinterCore
     using global::WELTAREL.DeviceSimulation;
     using global::DeviceWarnings;
     using Settings = global::WELTAREL.PreviewDocument.Settings;
+    // Both names stand in two imported namespaces: the print ticket's duplex schema and the
+    // PrvCst condition are meant here.
+    using PageDuplexSchema = global::PrintTicketLib.Device.PrintTicketSchema.PageDuplexSchema;
+    using Condition = global::WELTAREL.PrinterLib.Customize.Condition;
 
     using global::System;
     using global::System.Collections.Generic;
@@ -147,13 +151,13 @@ namespace WELTAREL.DeviceSimulation.Operators.PrinterCore
                     this.SetDocumentSettings(xpsFixedPageModel.FixedDocumentSequenceUri, xpsFixedPageModel.FixedDocumentUri, xpsFixedPageModel.FixedPageUri, previewDocumentSheetSide.WritableSettings, documentSheetSideSetFuncs);
 
                     // Determine front side for now.
-                    previewDocumentSheetSide.SetSheetSideType(EDocumentSheetSideType.FrontSide);
+                    previewDocumentSheetSide.SetSheetSideType(EDocumentSheetSideType.Normal);
 
                     int pageNumber;
                     // The sheet-side functions add MediaSize. If a page has no media size or
                     // orientation data, the setting is absent, and this cast then depends on what
                     // GetSetting returns.
-                    MediaSizeSetting mediaSizeSetting = (MediaSizeSetting)previewDocumentSheetSide.Settings.GetSetting(SettingNameEnum.MediaSize);
+                    MediaSizeSetting mediaSizeSetting = (MediaSizeSetting)previewDocumentSheetSide.Settings.GetSetting(SettingNameEnum.MediaSizeSetting);
                     // Cover, Slip, Inner, Interpose, Back Cover are not count in this machine
                     if (mediaSizeSetting.IsTabPaperSize)
                     {
@@ -203,7 +207,7 @@ namespace WELTAREL.DeviceSimulation.Operators.PrinterCore
                     this.SetDocumentSettings(xpsFixedPageModel.FixedDocumentSequenceUri, xpsFixedPageModel.FixedDocumentUri, xpsFixedPageModel.FixedPageUri, blankSheetSide.WritableSettings, documentSheetSideSetFuncs);
 
                     // Determine back side for now.
-                    blankSheetSide.SetSheetSideType(EDocumentSheetSideType.BackSideBlank);
+                    blankSheetSide.SetSheetSideType(EDocumentSheetSideType.Blank);
 
                     // Every sheet is one-sided: the printed page goes on the front and a generated
                     // blank goes on the back.
@@ -309,7 +313,7 @@ namespace WELTAREL.DeviceSimulation.Operators.PrinterCore
         /// <param name="settingName">Generic setting item name.</param>
         private Settings.ISetting GetBindingEdgeSetting(Uri fixedDocumentSequenceUri, Uri fixedDocumentUri, Uri fixedPageUri, out SettingNameEnum settingName)
         {
-            settingName = SettingNameEnum.BindingEdge;
+            settingName = SettingNameEnum.BindingPositionSetting;
 
             Settings.ISetting setting = null;
 
@@ -332,7 +336,7 @@ namespace WELTAREL.DeviceSimulation.Operators.PrinterCore
         /// <param name="settingName">Generic setting item name.</param>
         private Settings.ISetting GetDuplexTypeSetting(Uri fixedDocumentSequenceUri, Uri fixedDocumentUri, Uri fixedPageUri, out SettingNameEnum settingName)
         {
-            settingName = SettingNameEnum.DuplexType;
+            settingName = SettingNameEnum.DuplexTypeSetting;
 
             Settings.ISetting setting = null;
 
@@ -345,7 +349,7 @@ namespace WELTAREL.DeviceSimulation.Operators.PrinterCore
             else
             {
                 // If there is no PageDuplex of job. Set it to Simplex.
-                setting = new DuplexTypeSetting(DuplexTypeEnum.ONE_SIDED);
+                setting = new DuplexTypeSetting(DuplexTypeEnum.OneSided);
             }
 
             return setting;
@@ -360,7 +364,7 @@ namespace WELTAREL.DeviceSimulation.Operators.PrinterCore
         /// <param name="settingName">Generic setting item name.</param>
         private Settings.ISetting GetJobTonerSaveTimesSetting(Uri fixedDocumentSequenceUri, Uri fixedDocumentUri, Uri fixedPageUri, out SettingNameEnum settingName)
         {
-            settingName = SettingNameEnum.TonerSaveTimes;
+            settingName = SettingNameEnum.TonerSaveSetting;
 
             Settings.ISetting setting = null;
 
@@ -383,7 +387,7 @@ namespace WELTAREL.DeviceSimulation.Operators.PrinterCore
         /// <param name="settingName">Generic setting item name.</param>
         private Settings.ISetting GetOutputBinSetting(Uri fixedDocumentSequenceUri, Uri fixedDocumentUri, Uri fixedPageUri, out SettingNameEnum settingName)
         {
-            settingName = SettingNameEnum.OutputBin;
+            settingName = SettingNameEnum.OutputBinSetting;
 
             IXpsFixedDocumentSequenceModel fixedDocumentSequence = xpsDocument.GetFixedDocumentSequence();
             Settings.ISetting setting = null;
@@ -420,7 +424,7 @@ namespace WELTAREL.DeviceSimulation.Operators.PrinterCore
         /// <param name="settingName">Generic setting item name.</param>
         private Settings.ISetting GetJobInputBinSetting(Uri fixedDocumentSequenceUri, Uri fixedDocumentUri, Uri fixedPageUri, out SettingNameEnum settingName)
         {
-            settingName = SettingNameEnum.InputBin;
+            settingName = SettingNameEnum.InputBinSetting;
 
             IXpsFixedDocumentSequenceModel documentSequence = xpsDocument.GetFixedDocumentSequence();
             IXpsFixedDocumentModel document = documentSequence.GetFixedDocument(fixedDocumentUri);
@@ -446,7 +450,7 @@ namespace WELTAREL.DeviceSimulation.Operators.PrinterCore
         /// </summary>
         private Settings.ISetting GetJobOutputBinSetting(Uri fixedDocumentSequenceUri, Uri fixedDocumentUri, Uri fixedPageUri, out SettingNameEnum settingName)
         {
-            settingName = SettingNameEnum.OutputBin;
+            settingName = SettingNameEnum.OutputBinSetting;
 
             IXpsFixedDocumentSequenceModel documentSequence = xpsDocument.GetFixedDocumentSequence();
             IXpsFixedDocumentModel document = documentSequence.GetFixedDocument(fixedDocumentUri);
@@ -505,7 +509,7 @@ namespace WELTAREL.DeviceSimulation.Operators.PrinterCore
         /// <param name="settingName">Generic setting item name.</param>
         private Settings.ISetting GetMediaSizeSetting(Uri fixedDocumentSequenceUri, Uri fixedDocumentUri, Uri fixedPageUri, out SettingNameEnum settingName)
         {
-            settingName = SettingNameEnum.MediaSize;
+            settingName = SettingNameEnum.MediaSizeSetting;
 
             Settings.ISetting setting;
 
@@ -538,7 +542,7 @@ namespace WELTAREL.DeviceSimulation.Operators.PrinterCore
         /// <param name="settingName">Generic setting item name.</param>
         private Settings.ISetting GetCopiesSetting(Uri fixedDocumentSequenceUri, Uri fixedDocumentUri, Uri fixedPageUri, out SettingNameEnum settingName)
         {
-            settingName = SettingNameEnum.Copy;
+            settingName = SettingNameEnum.CopySetting;
 
             PageCopiesData pageCopies;
             Settings.ISetting setting = null;
@@ -560,7 +564,7 @@ namespace WELTAREL.DeviceSimulation.Operators.PrinterCore
         /// <param name="settingName">Generic setting item name.</param>
         private Settings.ISetting GetSortSetting(Uri fixedDocumentSequenceUri, Uri fixedDocumentUri, Uri fixedPageUri, out SettingNameEnum settingName)
         {
-            settingName = SettingNameEnum.Sort;
+            settingName = SettingNameEnum.SortSetting;
 
             DocumentCollateData documentCollate;
             Settings.ISetting setting = null;
@@ -580,7 +584,7 @@ namespace WELTAREL.DeviceSimulation.Operators.PrinterCore
         /// </summary>
         private Settings.ISetting GetPageOutputColorSetting(Uri fixedDocumentSequenceUri, Uri fixedDocumentUri, Uri fixedPageUri, out SettingNameEnum settingName)
         {
-            settingName = SettingNameEnum.PageColor;
+            settingName = SettingNameEnum.PageColorSetting;
 
             IXpsFixedDocumentSequenceModel documentSequence = xpsDocument.GetFixedDocumentSequence();
             IXpsFixedDocumentModel document = documentSequence.GetFixedDocument(fixedDocumentUri);
@@ -594,7 +598,7 @@ namespace WELTAREL.DeviceSimulation.Operators.PrinterCore
 
             Settings.ISetting pageColorSetting;
 
-            if (jobTwoColor != null && jobTwoColor.TwoColor != JobTwoColorSchema.EJobTwoColorOption.OFF)
+            if (jobTwoColor != null && jobTwoColor.TwoColor != JobTwoColorSchema.EJobTwoColorOption.Off)
             {
                 pageColorSetting = new PageColorSetting(SettingsDataConvert.ToPreviewDocumentSetting(jobTwoColor.TwoColorColor));
             }
@@ -604,7 +608,7 @@ namespace WELTAREL.DeviceSimulation.Operators.PrinterCore
             }
             else
             {
-                pageColorSetting = new PageColorSetting(ColorTransform.FullColor);
+                pageColorSetting = new PageColorSetting(ColorTransform.Normal);
             }
 
             return pageColorSetting;
@@ -648,7 +652,7 @@ namespace WELTAREL.DeviceSimulation.Operators.PrinterCore
             documentSequence.Settings.Get(out perPageSetData);
             documentSequence.Settings.Get(out pageDuplexData);
 
-            bool isSimplex = (pageDuplexData == null || pageDuplexData.PageDuplex == PageDuplexSchema.EPageDuplexOption.ONE_SIDED) ? true : false;
+            bool isSimplex = (pageDuplexData == null || pageDuplexData.PageDuplex == PageDuplexSchema.EPageDuplexOption.OneSided) ? true : false;
 
             if (perPageSetData != null)
             {

@@ -8,9 +8,8 @@ using WELTAREL.PrinterLib;
 
 namespace WELTAREL.DeviceSimulation.Operators.PrinterFinisher
 {
-    using static global::PrintTicketLib.Device.PrintSettingsData.JobFoldingData;
+    using global::PrintTicketLib.Device.PrintSettingsData;
     using static global::PrintTicketLib.Device.PrintTicketSchema.JobFoldingSchema;
-    using static global::PrintTicketLib.Device.PrintSettingsData.JobFeedDirectionData;
 
     /// <summary>
     /// Class defined the Fold operator class method.
@@ -72,8 +71,8 @@ namespace WELTAREL.DeviceSimulation.Operators.PrinterFinisher
 
             // Selection is by fold mode first, then fold type; any fold type other than Saddle or
             // Binding falls to the last branch of each group.
-            if (foldingData.JobFolding == EJobFoldingOption.CenterFoldLeft
-                || foldingData.JobFolding == EJobFoldingOption.CenterFoldRight)
+            if (foldingData.JobFolding == EJobFoldingOption.CenterFoldIn
+                || foldingData.JobFolding == EJobFoldingOption.CenterFoldOut)
             {
                 if (foldingData.JobFoldingType == EJobFoldingTypeOption.Saddle)
                 {
@@ -89,8 +88,8 @@ namespace WELTAREL.DeviceSimulation.Operators.PrinterFinisher
                 }
             }
             else if (foldingData.JobFolding == EJobFoldingOption.ZFold
-                        || foldingData.JobFolding == EJobFoldingOption.ZAccordionLeftFold
-                        || foldingData.JobFolding == EJobFoldingOption.ZAccordionRightFold
+                        || foldingData.JobFolding == EJobFoldingOption.ZigzagIn
+                        || foldingData.JobFolding == EJobFoldingOption.ZigZagOut
                         || foldingData.JobFolding == EJobFoldingOption.ZAccordionBothSidesFold)
             {
                 if (foldingData.JobFoldingType == EJobFoldingTypeOption.Saddle)

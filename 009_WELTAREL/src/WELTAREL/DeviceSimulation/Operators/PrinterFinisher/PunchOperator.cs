@@ -236,7 +236,7 @@ namespace WELTAREL.DeviceSimulation.Operators.PrinterFinisher
                     
             // Punching is skipped when no punch is requested or once an invalid media type has
             // marked the limit as exceeded, so later sheets are passed through without checks.
-            if (punchData != null && punchData.JobPunch != SettingsData.PrintTicketSchema.JobPunchSchema.EJobPunchOption.None && !limitSetting.IsLimitExceeded())
+            if (punchData != null && punchData.JobPunch != global::PrintTicketLib.Device.PrintTicketSchema.JobPunchSchema.EJobPunchOption.None && !limitSetting.IsLimitExceeded())
             {
                 try
                 {                    
@@ -299,7 +299,7 @@ namespace WELTAREL.DeviceSimulation.Operators.PrinterFinisher
             deviceWarning = new PunchDeviceWarning(null, null, false, 0, 0);            
 
             //GetDevicePunchInfo
-            punchInfo = this.deviceInfo.GetDevicePunchInfo(SettingsDataConvert.ToPreviewDocumentSetting(jobFoldingData.JobFolding),
+            punchInfo = this.deviceInfo.GetDevicePunchInfo(SettingsDataConvert.ToPreviewDocumentSetting(jobFoldingData.JobFolding, jobFeedDirectionData.JobFeedDirectionMode),
                                                         out this.isopp);
             
             // assigning the punch device name
@@ -436,7 +436,7 @@ namespace WELTAREL.DeviceSimulation.Operators.PrinterFinisher
             IWritableSettings writeableSetting = documentSheet.WritableSettings;
             // The sheet's MediaSize setting is required; a missing one fails on the dereferences
             // below.
-            MediaSizeSetting originalPaperMediaSize = writeableSetting.GetSetting(SettingNameEnum.MediaSize) as MediaSizeSetting;
+            MediaSizeSetting originalPaperMediaSize = writeableSetting.GetSetting(SettingNameEnum.MediaSizeSetting) as MediaSizeSetting;
             SettingsData.PageMediaTypeData writeMediaType = GetMediaType(documentSheet);
             SettingsData.JobMediaWeightData writeMediatWeight = GetMediaWeight(writeMediaType);
             SettingsData.PageMediaSizeData writeMediaSize = GetMediaSize(documentSheet);
@@ -466,13 +466,13 @@ namespace WELTAREL.DeviceSimulation.Operators.PrinterFinisher
                     // about the binding edge.
                     PunchedHoleSetting frontPunchedHoleSetting = GetPunchedHoleSetting(originalPaperMediaSize, punchDeviceSetting, true, origBindingPosition);
                     frontPunchedHoleSetting.SetLimitDelegate(limitSetting);
-                    parentWritableSettings.AddSetting(SettingNameEnum.PunchedHole, frontPunchedHoleSetting);
+                    parentWritableSettings.AddSetting(SettingNameEnum.PunchedHoleSetting, frontPunchedHoleSetting);
 
                     // Adding PunchedHoleSetting to childsheet
                     parentWritableSettings = documentSheet.GetBackSide().WritableSettings;
                     PunchedHoleSetting backPunchedHoleSetting = GetPunchedHoleSetting(originalPaperMediaSize, punchDeviceSetting, false, origBindingPosition);
                     backPunchedHoleSetting.SetLimitDelegate(limitSetting);
-                    parentWritableSettings.AddSetting(SettingNameEnum.PunchedHole, backPunchedHoleSetting);
+                    parentWritableSettings.AddSetting(SettingNameEnum.PunchedHoleSetting, backPunchedHoleSetting);
 
                 }
                 else
@@ -617,7 +617,7 @@ namespace WELTAREL.DeviceSimulation.Operators.PrinterFinisher
 
             // A media type set on the sheet wins over the tray's type and keeps its pre-punched
             // flag.
-            MediaTypeSetting mSetting = writableSettings.GetSetting(SettingNameEnum.MediaType) as MediaTypeSetting;
+            MediaTypeSetting mSetting = writableSettings.GetSetting(SettingNameEnum.MediaTypeSetting) as MediaTypeSetting;
 
             if (mSetting != null)
             {
@@ -633,7 +633,7 @@ namespace WELTAREL.DeviceSimulation.Operators.PrinterFinisher
             {
                 // Falls back to the media type of the tray in the sheet's InputBin; that setting
                 // and the tray must exist.
-                InputBinSetting iSetting = writableSettings.GetSetting(SettingNameEnum.InputBin) as InputBinSetting;
+                InputBinSetting iSetting = writableSettings.GetSetting(SettingNameEnum.InputBinSetting) as InputBinSetting;
                 IPrinterDeviceTrayInfo tray = deviceInfo.GetDeviceInputTray(iSetting.TrayName);
                 mediaType = tray.MediaType;
             }
@@ -651,7 +651,7 @@ namespace WELTAREL.DeviceSimulation.Operators.PrinterFinisher
             SettingsData.PageMediaSizeData mediaSize = null;
 
             // A media size on the sheet wins; otherwise the tray's loaded size is used.
-            MediaSizeSetting mSetting = writableSettings.GetSetting(SettingNameEnum.MediaSize) as MediaSizeSetting;
+            MediaSizeSetting mSetting = writableSettings.GetSetting(SettingNameEnum.MediaSizeSetting) as MediaSizeSetting;
 
             if (mSetting != null)
             {
@@ -661,7 +661,7 @@ namespace WELTAREL.DeviceSimulation.Operators.PrinterFinisher
             }
             else
             {
-                InputBinSetting iSetting = writableSettings.GetSetting(SettingNameEnum.InputBin) as InputBinSetting;
+                InputBinSetting iSetting = writableSettings.GetSetting(SettingNameEnum.InputBinSetting) as InputBinSetting;
                 IPrinterDeviceTrayInfo tray = this.deviceInfo.GetDeviceInputTray(iSetting.TrayName);
                 mediaSize = tray.MediaSize;
             }
@@ -736,8 +736,8 @@ namespace WELTAREL.DeviceSimulation.Operators.PrinterFinisher
             }
             // Check for valid Media Size
             // Check for Paper Feed Orientation Compatibility
-            if (paperFeedEdge == EPaperFeedDirection.LongEdge && mediaOrientation == OrientationEnum.Landscape ||
-                paperFeedEdge == EPaperFeedDirection.ShortEdge && mediaOrientation == OrientationEnum.Portrait)
+            if (paperFeedEdge == EPaperFeedDirection.LongEdgeFeed && mediaOrientation == OrientationEnum.Landscape ||
+                paperFeedEdge == EPaperFeedDirection.ShortEdgeFeed && mediaOrientation == OrientationEnum.Portrait)
             {
                 switch (bindingPosition)
                 {
@@ -747,8 +747,8 @@ namespace WELTAREL.DeviceSimulation.Operators.PrinterFinisher
                 }
             }
             // The opposite case: top or bottom binding cannot be punched.
-            if (paperFeedEdge == EPaperFeedDirection.LongEdge && mediaOrientation == OrientationEnum.Portrait ||
-                paperFeedEdge == EPaperFeedDirection.ShortEdge && mediaOrientation == OrientationEnum.Landscape)
+            if (paperFeedEdge == EPaperFeedDirection.LongEdgeFeed && mediaOrientation == OrientationEnum.Portrait ||
+                paperFeedEdge == EPaperFeedDirection.ShortEdgeFeed && mediaOrientation == OrientationEnum.Landscape)
             {
                 switch (bindingPosition)
                 {
@@ -803,7 +803,7 @@ namespace WELTAREL.DeviceSimulation.Operators.PrinterFinisher
         private BindingPositionEnum GetSheetBindingPosition(IWritablePreviewDocumentSheet documentSheet)
         {
             // A sheet with no BindingPosition setting fails on the dereference below.
-            BindingPositionSetting bpSetting = documentSheet.Settings.GetSetting(SettingNameEnum.BindingPosition) as BindingPositionSetting;
+            BindingPositionSetting bpSetting = documentSheet.Settings.GetSetting(SettingNameEnum.BindingPositionSetting) as BindingPositionSetting;
             return bpSetting.BindingPosition;
         }
         #endregion

@@ -46,7 +46,7 @@ namespace WELTAREL.DeviceSimulation.Operators.PrinterFinisher
             m_isEntireJob = isEntireJob;
             m_startPage = startPage;
             m_endPage = endPage;
-            m_setting = isCenterStaple ? EDeviceSimulation.StapleCenter : EDeviceSimulation.Staple;
+            m_setting = isCenterStaple ? EDeviceSimulation.CenterStaple : EDeviceSimulation.Staple;
             IsVisited = false;
         }
 

@@ -149,7 +149,7 @@ namespace WELTAREL.DeviceSimulation.Operators.PrinterFinisher
                             StapleDeviceWarning tempStapleDeviceWarning =
                                 this.stapleOption.StapleDeviceWarning;
                             // For a folding job the warning is reported as a centre staple.
-                            if (stapleOption.Staple.JobFinish == JobFinishSchema.EJobFinishOption.Folding)
+                            if (stapleOption.Staple.JobFinish == JobFinishSchema.EJobFinishOption.Center)
                             {
                                 tempStapleDeviceWarning.Setting = EDeviceSimulation.
                                     CenterStaple;
@@ -168,7 +168,7 @@ namespace WELTAREL.DeviceSimulation.Operators.PrinterFinisher
                             // geometry, which mirrors the front side.
                             StapleSetting tempStaple = this.ToBackSideStaple(this.documentSheet.BackSide,
                                                         this.stapleOption);
-                            this.documentSheet.GetBackSide().WritableSettings.AddSetting(SettingNameEnum.Staple,
+                            this.documentSheet.GetBackSide().WritableSettings.AddSetting(SettingNameEnum.StapleSetting,
                                                                                tempStaple);
                         }
                     }
@@ -177,7 +177,7 @@ namespace WELTAREL.DeviceSimulation.Operators.PrinterFinisher
                         StapleSetting tempStaple = this.ToBackSideStaple(this.documentSheet.BackSide,
                                                             this.stapleOption);
                         tempStaple.InfoType = StapleInfoType.ForDevice;
-                        this.documentSheet.GetBackSide().WritableSettings.AddSetting(SettingNameEnum.Staple,
+                        this.documentSheet.GetBackSide().WritableSettings.AddSetting(SettingNameEnum.StapleSetting,
                                                                                tempStaple);
                     }
 
@@ -189,14 +189,14 @@ namespace WELTAREL.DeviceSimulation.Operators.PrinterFinisher
                         FoldSetting foldSetting = this.ToFolder(this.documentSheet.BackSide, false);
                         foldSetting.SetLimitDelegate(this.stapleOption.FoldLimit);
                         this.documentSheet.GetBackSide().WritableSettings.AddSetting(
-                            SettingNameEnum.Fold, foldSetting);
+                            SettingNameEnum.FoldSetting, foldSetting);
                     }
                 }
                 catch (StapleException stapleException)
                 {
                     // A folding job is not finalized or disabled by a failed staple. Only the
                     // warning is updated, so later sheets of the group are still processed.
-                    if (stapleOption.Staple.JobFinish != JobFinishSchema.EJobFinishOption.Folding)
+                    if (stapleOption.Staple.JobFinish != JobFinishSchema.EJobFinishOption.Center)
                     {
                         this.stapleOption.IsFinalized = true;
                         this.stapleOption.StapleControl.IsEnabled = false;
@@ -206,7 +206,7 @@ namespace WELTAREL.DeviceSimulation.Operators.PrinterFinisher
                                         new DeviceStapleExceptionHandler();
                     StapleDeviceWarning tempStapleDeviceWarning =
                         this.stapleOption.StapleDeviceWarning;
-                    if (stapleOption.Staple.JobFinish == JobFinishSchema.EJobFinishOption.Folding)
+                    if (stapleOption.Staple.JobFinish == JobFinishSchema.EJobFinishOption.Center)
                     {
                         tempStapleDeviceWarning.Setting = EDeviceSimulation.
                             CenterStaple;
@@ -246,7 +246,7 @@ namespace WELTAREL.DeviceSimulation.Operators.PrinterFinisher
                     // ForDocument. Later sheets of the group are marked ForDevice.
                     StapleSetting tempStaple =
                         ToStaple(documentSheet.FrontSide, this.stapleOption);
-                    documentSheet.GetFrontSide().WritableSettings.AddSetting(SettingNameEnum.Staple,
+                    documentSheet.GetFrontSide().WritableSettings.AddSetting(SettingNameEnum.StapleSetting,
                                                                         tempStaple);
                 }
                 else if (this.stapleOption.IsEnabled)
@@ -254,7 +254,7 @@ namespace WELTAREL.DeviceSimulation.Operators.PrinterFinisher
                     StapleSetting tempStaple = ToStaple(documentSheet.FrontSide,
                                                         this.stapleOption);
                     tempStaple.InfoType = StapleInfoType.ForDevice;
-                    documentSheet.GetFrontSide().WritableSettings.AddSetting(SettingNameEnum.Staple,
+                    documentSheet.GetFrontSide().WritableSettings.AddSetting(SettingNameEnum.StapleSetting,
                                                                         tempStaple);
                 }
 
@@ -263,14 +263,14 @@ namespace WELTAREL.DeviceSimulation.Operators.PrinterFinisher
                     FoldSetting foldSetting = this.ToFolder(documentSheet.FrontSide, true);
                     foldSetting.SetLimitDelegate(this.stapleOption.FoldLimit);
                     documentSheet.GetFrontSide().WritableSettings.AddSetting(
-                       SettingNameEnum.Fold, foldSetting);
+                       SettingNameEnum.FoldSetting, foldSetting);
                 }
             }
             catch (StapleException stapleException)
             {
                 // Same handling as the first catch block, applied to the front side of the new
                 // sheet.
-                if (stapleOption.Staple.JobFinish != JobFinishSchema.EJobFinishOption.Folding)
+                if (stapleOption.Staple.JobFinish != JobFinishSchema.EJobFinishOption.Center)
                 {
                     this.stapleOption.IsFinalized = true;
                     this.stapleOption.StapleControl.IsEnabled = false;
@@ -280,7 +280,7 @@ namespace WELTAREL.DeviceSimulation.Operators.PrinterFinisher
                                     new DeviceStapleExceptionHandler();
                 StapleDeviceWarning tempStapleDeviceWarning =
                     this.stapleOption.StapleDeviceWarning;
-                if (stapleOption.Staple.JobFinish == JobFinishSchema.EJobFinishOption.Folding)
+                if (stapleOption.Staple.JobFinish == JobFinishSchema.EJobFinishOption.Center)
                 {
                     tempStapleDeviceWarning.Setting = EDeviceSimulation.
                         CenterStaple;
@@ -321,13 +321,13 @@ namespace WELTAREL.DeviceSimulation.Operators.PrinterFinisher
                         documentSheet.FrontSide), this.GetMediaType(documentSheet.FrontSide),
                     this.GetMediaSizeData(documentSheet.FrontSide), this.GetMediaWeight(
                     documentSheet.FrontSide), documentSheet.Settings.GetSetting(
-                    SettingNameEnum.MediaSize) as MediaSizeSetting, stapleDeviceWarning,
+                    SettingNameEnum.MediaSizeSetting) as MediaSizeSetting, stapleDeviceWarning,
                     new FoldLimitSetting(false));
                 MediaSizeSetting tempMedia =
                     documentSheet.Settings.GetSetting(
-                        SettingNameEnum.MediaSize) as MediaSizeSetting;
+                        SettingNameEnum.MediaSizeSetting) as MediaSizeSetting;
                 EStapleBindingEdge tempBindingEdge = this.ToMediaFeedDirection(
-                    tempMedia, BindingPositionEnum.LeftEdge);
+                    tempMedia, BindingPositionEnum.Left);
                 this.stapleOptionForDelay.ReferenceStapleEdgeLength = this.GetSheetEffectiveEdgeLength(
                     tempMedia, tempBindingEdge);
                 this.stapleOption = this.stapleOptionForDelay;
@@ -370,7 +370,7 @@ namespace WELTAREL.DeviceSimulation.Operators.PrinterFinisher
                                             new DeviceStapleExceptionHandler();
                         StapleDeviceWarning tempStapleDeviceWarning =
                             this.stapleOption.StapleDeviceWarning;
-                        if (stapleOption.Staple.JobFinish == JobFinishSchema.EJobFinishOption.Folding)
+                        if (stapleOption.Staple.JobFinish == JobFinishSchema.EJobFinishOption.Center)
                         {
                             tempStapleDeviceWarning.Setting = EDeviceSimulation.
                                 CenterStaple;
@@ -387,7 +387,7 @@ namespace WELTAREL.DeviceSimulation.Operators.PrinterFinisher
                             FoldSetting foldSetting = this.ToFolder(documentSheet.BackSide, false);
                             foldSetting.SetLimitDelegate(this.stapleOption.FoldLimit);
                             documentSheet.GetBackSide().WritableSettings.AddSetting(
-                                SettingNameEnum.Fold, foldSetting);
+                                SettingNameEnum.FoldSetting, foldSetting);
                         }
                     }
                     else
@@ -398,7 +398,7 @@ namespace WELTAREL.DeviceSimulation.Operators.PrinterFinisher
                         {
                             StapleSetting tempStaple = this.ToBackSideStaple(documentSheet.BackSide,
                                                                 this.stapleOption);
-                            documentSheet.GetBackSide().WritableSettings.AddSetting(SettingNameEnum.Staple,
+                            documentSheet.GetBackSide().WritableSettings.AddSetting(SettingNameEnum.StapleSetting,
                                                                                tempStaple);
                             // After the last group's back-side staple is placed, the state returns
                             // to the job-wide one so the fold check below uses it.
@@ -410,7 +410,7 @@ namespace WELTAREL.DeviceSimulation.Operators.PrinterFinisher
                             FoldSetting foldSetting = this.ToFolder(documentSheet.BackSide, false);
                             foldSetting.SetLimitDelegate(this.stapleOption.FoldLimit);
                             documentSheet.GetBackSide().WritableSettings.AddSetting(
-                                SettingNameEnum.Fold, foldSetting);
+                                SettingNameEnum.FoldSetting, foldSetting);
                         }
                     }
                 }
@@ -422,7 +422,7 @@ namespace WELTAREL.DeviceSimulation.Operators.PrinterFinisher
                                         new DeviceStapleExceptionHandler();
                     StapleDeviceWarning tempStapleDeviceWarning =
                         this.stapleOption.StapleDeviceWarning;
-                    if (stapleOption.Staple.JobFinish == JobFinishSchema.EJobFinishOption.Folding)
+                    if (stapleOption.Staple.JobFinish == JobFinishSchema.EJobFinishOption.Center)
                     {
                         tempStapleDeviceWarning.Setting = EDeviceSimulation.
                             CenterStaple;
@@ -457,11 +457,11 @@ namespace WELTAREL.DeviceSimulation.Operators.PrinterFinisher
             bool staple = false;
             // Only centre staple (folding) jobs whose job folding option is Fold get a fold; a
             // missing fold setting means no fold.
-            if (stapleOption.Staple.JobFinish == JobFinishSchema.EJobFinishOption.Folding)
+            if (stapleOption.Staple.JobFinish == JobFinishSchema.EJobFinishOption.Center)
             {
                 if (this.foldData != null)
                 {
-                    if (this.foldData.JobFolding == JobFoldingSchema.EJobFoldingOption.Fold)
+                    if (this.foldData.JobFolding == JobFoldingSchema.EJobFoldingOption.MultiCenterFold)
                     {
                         staple = true;
                     }
@@ -482,7 +482,7 @@ namespace WELTAREL.DeviceSimulation.Operators.PrinterFinisher
             bool static_fold = false;
             // Relies on the enum order: every finishing option after NoFinishing counts as
             // stapled.
-            if (stapleOption.Staple.JobFinish > JobFinishSchema.EJobFinishOption.NoFinishing)
+            if (stapleOption.Staple.JobFinish > JobFinishSchema.EJobFinishOption.None)
             {
                 if (this.foldData != null)
                 {
@@ -504,10 +504,10 @@ namespace WELTAREL.DeviceSimulation.Operators.PrinterFinisher
             // The centre staple fold setting is document-wide and shares the staple control, so
             // disabling the staple also affects this setting.
             if (stapleOption.Staple != null && stapleOption.Staple.IsEnabled &&
-                stapleOption.Staple.JobFinish == JobFinishSchema.EJobFinishOption.Folding)
+                stapleOption.Staple.JobFinish == JobFinishSchema.EJobFinishOption.Center)
             {
                 CenterStapleFoldSetting centerStapleFoldSetting = new CenterStapleFoldSetting(stapleOption.StapleControl);
-                this.documentSettings.AddSetting(SettingNameEnum.CenterStapleFold, centerStapleFoldSetting);
+                this.documentSettings.AddSetting(SettingNameEnum.CenterStapleFoldSetting, centerStapleFoldSetting);
             }
         }
 
@@ -530,7 +530,7 @@ namespace WELTAREL.DeviceSimulation.Operators.PrinterFinisher
                 // A folding job that exceeds the sheet limit also gets a fold warning, and both
                 // staple and fold are switched off.
                 if (stapleOption.IsSheetCountLimitExceeded &&
-                    this.ToEStapleMode(stapleOption.Staple.JobFinish) == EStapleMode.Folding)
+                    this.ToEStapleMode(stapleOption.Staple.JobFinish) == EStapleMode.CenterStapleMode)
                 {
                     DeviceFoldExceptionHandler deviceFoldExceptionHandler = new DeviceFoldExceptionHandler();
                     FoldDeviceWarning foldDeviceWarning = deviceFoldExceptionHandler.GetFoldDeviceWarning(
@@ -681,7 +681,7 @@ namespace WELTAREL.DeviceSimulation.Operators.PrinterFinisher
                     {
                         isStapling = true;
                     }
-                    else if (jobPerPage2.StapleEnd == JobPerPageSetSchema.EStapleEndOption.StapleEndExcludingSheet)
+                    else if (jobPerPage2.StapleEnd == JobPerPageSetSchema.EStapleEndOption.End)
                     {
                         isStapling = true;
                     }
@@ -706,9 +706,9 @@ namespace WELTAREL.DeviceSimulation.Operators.PrinterFinisher
 
                     MediaSizeSetting tempMedia =
                         newSheet.Settings.GetSetting(
-                            SettingNameEnum.MediaSize) as MediaSizeSetting;
+                            SettingNameEnum.MediaSizeSetting) as MediaSizeSetting;
                     EStapleBindingEdge tempBindingEdge = this.ToMediaFeedDirection(
-                        tempMedia, BindingPositionEnum.LeftEdge);
+                        tempMedia, BindingPositionEnum.Left);
                     newStapleOption.ReferenceStapleEdgeLength = this.GetSheetEffectiveEdgeLength(
                         tempMedia, tempBindingEdge);
                 }
@@ -830,7 +830,7 @@ namespace WELTAREL.DeviceSimulation.Operators.PrinterFinisher
                 {
                     // Cover sides never count as a staple start.
                     if (sheet.FrontSide != null &&
-                         sheet.FrontSide.SheetSideType != EDocumentSheetSideType.CoverDocument)
+                         sheet.FrontSide.SheetSideType != EDocumentSheetSideType.CoverPrint)
                     {
                         IsStapling = this.ContainsPage(
                             sheet.FrontSide.PageCollection, intList[0]);
@@ -843,7 +843,7 @@ namespace WELTAREL.DeviceSimulation.Operators.PrinterFinisher
                     }
 
                     if (!IsStapling && sheet.BackSide != null &&
-                         sheet.BackSide.SheetSideType != EDocumentSheetSideType.CoverDocument)
+                         sheet.BackSide.SheetSideType != EDocumentSheetSideType.CoverPrint)
                     {
                         IsStapling = this.ContainsPage(
                             sheet.BackSide.PageCollection, intList[0]);
@@ -876,7 +876,7 @@ namespace WELTAREL.DeviceSimulation.Operators.PrinterFinisher
                 foreach (List<int> intList in tempLists)
                 {
                     if (sheet.FrontSide != null &&
-                         sheet.FrontSide.SheetSideType != EDocumentSheetSideType.CoverDocument)
+                         sheet.FrontSide.SheetSideType != EDocumentSheetSideType.CoverPrint)
                     {
                         IsStapling = this.ContainsPage(
                             sheet.FrontSide.PageCollection, intList[intList.Count - 1]);
@@ -887,7 +887,7 @@ namespace WELTAREL.DeviceSimulation.Operators.PrinterFinisher
                     }
 
                     if (!IsStapling && sheet.BackSide != null &&
-                         sheet.BackSide.SheetSideType != EDocumentSheetSideType.CoverDocument)
+                         sheet.BackSide.SheetSideType != EDocumentSheetSideType.CoverPrint)
                     {
                         IsStapling = this.ContainsPage(
                             sheet.BackSide.PageCollection, intList[intList.Count - 1]);
@@ -913,7 +913,7 @@ namespace WELTAREL.DeviceSimulation.Operators.PrinterFinisher
             // Reads the job-wide finish setting. The sheet argument is not used, so every sheet
             // gets the same result.
             this.documentModel.GetFixedDocumentSequence().Settings.Get(
-                ref tempFinishData);
+                out tempFinishData);
             return tempFinishData;
         }
 
@@ -940,14 +940,14 @@ namespace WELTAREL.DeviceSimulation.Operators.PrinterFinisher
             // it is missing, the lookup is repeated on every call.
             if (this.jobPerPageSetData == null)
             {
-                this.documentModel.GetFixedDocumentSequence().Settings.Get(ref this.jobPerPageSetData);
+                this.documentModel.GetFixedDocumentSequence().Settings.Get(out this.jobPerPageSetData);
             }
             if (this.jobPerPageSetData != null)
             {
                 JobPerPageSetData tempJobPerPageSetData = null;
                 // The front side is searched before the back side, and pages in their collection
                 // order. The first page belonging to an enabled staple set decides.
-                if (sheet.FrontSide != null && sheet.FrontSide.SheetSideType != EDocumentSheetSideType.CoverDocument)
+                if (sheet.FrontSide != null && sheet.FrontSide.SheetSideType != EDocumentSheetSideType.CoverPrint)
                 {
                     foreach (IPreviewPage pageItem in sheet.FrontSide.PageCollection.Keys)
                     {
@@ -959,7 +959,7 @@ namespace WELTAREL.DeviceSimulation.Operators.PrinterFinisher
                         }
                     }
                 }
-                if (sheet.BackSide != null && sheet.BackSide.SheetSideType != EDocumentSheetSideType.CoverDocument)
+                if (sheet.BackSide != null && sheet.BackSide.SheetSideType != EDocumentSheetSideType.CoverPrint)
                 {
                     foreach (IPreviewPage pageItem in sheet.BackSide.PageCollection.Keys)
                     {
@@ -1105,9 +1105,9 @@ namespace WELTAREL.DeviceSimulation.Operators.PrinterFinisher
             double stapleLength = PrinterDeviceOperator.HundredthsToPixels(stapleDistance);
             switch (stapleMode)
             {
-                case JobFinishSchema.EJobFinishOption.CornerStapleUpperRightFaceUp:
-                case JobFinishSchema.EJobFinishOption.CornerStapleUpperLeft:
-                case JobFinishSchema.EJobFinishOption.CornerStapleLowerLeft:
+                case JobFinishSchema.EJobFinishOption.Right1Point:
+                case JobFinishSchema.EJobFinishOption.Left1Point:
+                case JobFinishSchema.EJobFinishOption.Left1PointZero:
                     Point tempPoint = new Point(0.0, 0.0);
                     double stapleOrientation = 90;
                     double radian = DegreeToRadian(stapleOrientation);
@@ -1117,7 +1117,7 @@ namespace WELTAREL.DeviceSimulation.Operators.PrinterFinisher
                     // With a fixed angle the staple lies parallel to a sheet edge. PointB is the
                     // offset along the binding edge and PointC the offset in from it.
                     if (ret.OrientationType ==
-                        EStapleOrientationType.AngleCorrespondedToEffectiveMediaSizeWidth)
+                        EStapleOrientationType.Parallel)
                     {
                         // Short-edge binding in portrait, or long-edge binding in landscape, gives
                         // a horizontal staple (0 degrees). The opposite pairing below gives a
@@ -1129,24 +1129,24 @@ namespace WELTAREL.DeviceSimulation.Operators.PrinterFinisher
                         {
                             stapleOrientation = 0;
                             radian = DegreeToRadian(stapleOrientation);
-                            if (stapleMode == JobFinishSchema.EJobFinishOption.CornerStapleUpperRightFaceUp &&
-                                (bindingPosition == BindingPositionEnum.LeftEdge ||
-                                 bindingPosition == BindingPositionEnum.TopEdge))
+                            if (stapleMode == JobFinishSchema.EJobFinishOption.Right1Point &&
+                                (bindingPosition == BindingPositionEnum.Left ||
+                                 bindingPosition == BindingPositionEnum.Top))
                             {
                                 tempPoint = new Point(
                                     PrinterDeviceOperator.HundredthsToPixels(ret.PointB.Value),
                                     PrinterDeviceOperator.HundredthsToPixels(ret.PointC.Value));
                             }
-                            else if (stapleMode == JobFinishSchema.EJobFinishOption.CornerStapleUpperLeft &&
-                                     bindingPosition == BindingPositionEnum.LeftEdge)
+                            else if (stapleMode == JobFinishSchema.EJobFinishOption.Left1Point &&
+                                     bindingPosition == BindingPositionEnum.Left)
                             {
                                 tempPoint = new Point(
                                     PrinterDeviceOperator.HundredthsToPixels(ret.PointB.Value),
                                     PrinterDeviceOperator.HundredthsToPixels(ret.PointC.Value));
                             }
-                            else if (stapleMode == JobFinishSchema.EJobFinishOption.CornerStapleLowerLeft &&
-                                     (bindingPosition == BindingPositionEnum.RightEdge ||
-                                      bindingPosition == BindingPositionEnum.TopEdge))
+                            else if (stapleMode == JobFinishSchema.EJobFinishOption.Left1PointZero &&
+                                     (bindingPosition == BindingPositionEnum.Right ||
+                                      bindingPosition == BindingPositionEnum.Top))
                             {
                                 // On the right side, x is measured from the right edge and
                                 // includes the staple length, so the staple ends PointB in from
@@ -1157,15 +1157,15 @@ namespace WELTAREL.DeviceSimulation.Operators.PrinterFinisher
                                     ret.PointB.Value + stapleDistance)),
                                     PrinterDeviceOperator.HundredthsToPixels(ret.PointC.Value));
                             }
-                            else if (stapleMode == JobFinishSchema.EJobFinishOption.CornerStapleUpperRightFaceUp &&
-                                     bindingPosition == BindingPositionEnum.BottomEdge)
+                            else if (stapleMode == JobFinishSchema.EJobFinishOption.Right1Point &&
+                                     bindingPosition == BindingPositionEnum.Bottom)
                             {
                                 tempPoint = new Point(
                                     PrinterDeviceOperator.HundredthsToPixels(ret.PointB.Value),
                                     effectiveMeida.Height - (PrinterDeviceOperator.HundredthsToPixels(ret.PointC.Value)));
                             }
-                            else if (stapleMode == JobFinishSchema.EJobFinishOption.CornerStapleLowerLeft &&
-                                     bindingPosition == BindingPositionEnum.BottomEdge)
+                            else if (stapleMode == JobFinishSchema.EJobFinishOption.Left1PointZero &&
+                                     bindingPosition == BindingPositionEnum.Bottom)
                             {
                                 tempPoint = new Point(
                                     effectiveMeida.Width - (PrinterDeviceOperator.HundredthsToPixels(
@@ -1186,38 +1186,38 @@ namespace WELTAREL.DeviceSimulation.Operators.PrinterFinisher
                         {
                             stapleOrientation = 90;
                             radian = DegreeToRadian(stapleOrientation);
-                            if (stapleMode == JobFinishSchema.EJobFinishOption.CornerStapleUpperRightFaceUp &&
-                                (bindingPosition == BindingPositionEnum.LeftEdge ||
-                                 bindingPosition == BindingPositionEnum.TopEdge))
+                            if (stapleMode == JobFinishSchema.EJobFinishOption.Right1Point &&
+                                (bindingPosition == BindingPositionEnum.Left ||
+                                 bindingPosition == BindingPositionEnum.Top))
                             {
                                 tempPoint = new Point(
                                     PrinterDeviceOperator.HundredthsToPixels(ret.PointC.Value),
                                     PrinterDeviceOperator.HundredthsToPixels(ret.PointB.Value + stapleDistance));
                             }
-                            else if (stapleMode == JobFinishSchema.EJobFinishOption.CornerStapleUpperLeft &&
-                                     bindingPosition == BindingPositionEnum.LeftEdge)
+                            else if (stapleMode == JobFinishSchema.EJobFinishOption.Left1Point &&
+                                     bindingPosition == BindingPositionEnum.Left)
                             {
                                 tempPoint = new Point(
                                     PrinterDeviceOperator.HundredthsToPixels(ret.PointC.Value),
                                     PrinterDeviceOperator.HundredthsToPixels(ret.PointB.Value + stapleDistance));
                             }
-                            else if (stapleMode == JobFinishSchema.EJobFinishOption.CornerStapleLowerLeft &&
-                                     (bindingPosition == BindingPositionEnum.RightEdge ||
-                                      bindingPosition == BindingPositionEnum.TopEdge))
+                            else if (stapleMode == JobFinishSchema.EJobFinishOption.Left1PointZero &&
+                                     (bindingPosition == BindingPositionEnum.Right ||
+                                      bindingPosition == BindingPositionEnum.Top))
                             {
                                 tempPoint = new Point(
                                     effectiveMeida.Width - PrinterDeviceOperator.HundredthsToPixels(ret.PointC.Value),
                                     PrinterDeviceOperator.HundredthsToPixels(ret.PointB.Value + stapleDistance));
                             }
-                            else if (stapleMode == JobFinishSchema.EJobFinishOption.CornerStapleUpperRightFaceUp &&
-                                     bindingPosition == BindingPositionEnum.BottomEdge)
+                            else if (stapleMode == JobFinishSchema.EJobFinishOption.Right1Point &&
+                                     bindingPosition == BindingPositionEnum.Bottom)
                             {
                                 tempPoint = new Point(
                                     PrinterDeviceOperator.HundredthsToPixels(ret.PointC.Value),
                                     effectiveMeida.Height - PrinterDeviceOperator.HundredthsToPixels(ret.PointB.Value));
                             }
-                            else if (stapleMode == JobFinishSchema.EJobFinishOption.CornerStapleLowerLeft &&
-                                     bindingPosition == BindingPositionEnum.BottomEdge)
+                            else if (stapleMode == JobFinishSchema.EJobFinishOption.Left1PointZero &&
+                                     bindingPosition == BindingPositionEnum.Bottom)
                             {
                                 tempPoint = new Point(
                                     effectiveMeida.Width - PrinterDeviceOperator.HundredthsToPixels(ret.PointC.Value),
@@ -1233,15 +1233,15 @@ namespace WELTAREL.DeviceSimulation.Operators.PrinterFinisher
                         lengthError = PrinterDeviceOperator.HundredthsToPixels(ret.PointC.ErrorMargin);
                     }
                     else if (ret.OrientationType ==
-                        EStapleOrientationType.AnyAngle)
+                        EStapleOrientationType.Diagonal)
                     {
                         // For an angled corner staple, the point is moved back by half the staple
                         // along the angle. stapleDistance / 2 is integer division, so 125 gives
                         // 62.
-                        if ((stapleMode == JobFinishSchema.EJobFinishOption.CornerStapleUpperRightFaceUp ||
-                             stapleMode == JobFinishSchema.EJobFinishOption.CornerStapleUpperLeft) &&
-                            (bindingPosition == BindingPositionEnum.LeftEdge ||
-                             bindingPosition == BindingPositionEnum.TopEdge))
+                        if ((stapleMode == JobFinishSchema.EJobFinishOption.Right1Point ||
+                             stapleMode == JobFinishSchema.EJobFinishOption.Left1Point) &&
+                            (bindingPosition == BindingPositionEnum.Left ||
+                             bindingPosition == BindingPositionEnum.Top))
                         {
                             stapleOrientation = ret.OrientationAngle;
                             radian = DegreeToRadian(ret.OrientationAngle);
@@ -1250,9 +1250,9 @@ namespace WELTAREL.DeviceSimulation.Operators.PrinterFinisher
                                 PrinterDeviceOperator.HundredthsToPixels(ret.PointA.Value +
                                 ((stapleDistance / 2) * Math.Sin(radian))));
                         }
-                        else if (stapleMode == JobFinishSchema.EJobFinishOption.CornerStapleLowerLeft &&
-                                 (bindingPosition == BindingPositionEnum.RightEdge ||
-                                  bindingPosition == BindingPositionEnum.TopEdge))
+                        else if (stapleMode == JobFinishSchema.EJobFinishOption.Left1PointZero &&
+                                 (bindingPosition == BindingPositionEnum.Right ||
+                                  bindingPosition == BindingPositionEnum.Top))
                         {
                             // On the right side the angle is mirrored to 180 minus the device
                             // angle, while the offset still uses the device angle.
@@ -1265,9 +1265,9 @@ namespace WELTAREL.DeviceSimulation.Operators.PrinterFinisher
                                 PrinterDeviceOperator.HundredthsToPixels(ret.PointA.Value +
                                 ((stapleDistance / 2) * Math.Sin(radian))));
                         }
-                        else if ((stapleMode == JobFinishSchema.EJobFinishOption.CornerStapleUpperRightFaceUp ||
-                                  stapleMode == JobFinishSchema.EJobFinishOption.CornerStapleUpperLeft) &&
-                                 bindingPosition == BindingPositionEnum.BottomEdge)
+                        else if ((stapleMode == JobFinishSchema.EJobFinishOption.Right1Point ||
+                                  stapleMode == JobFinishSchema.EJobFinishOption.Left1Point) &&
+                                 bindingPosition == BindingPositionEnum.Bottom)
                         {
                             // At the bottom edge the angle is negated, so the staple slants the
                             // other way.
@@ -1280,8 +1280,8 @@ namespace WELTAREL.DeviceSimulation.Operators.PrinterFinisher
                                 bottomY - PrinterDeviceOperator.HundredthsToPixels(
                                 (stapleDistance / 2) * Math.Sin(radian)));
                         }
-                        else if (stapleMode == JobFinishSchema.EJobFinishOption.CornerStapleLowerLeft &&
-                                 bindingPosition == BindingPositionEnum.BottomEdge)
+                        else if (stapleMode == JobFinishSchema.EJobFinishOption.Left1PointZero &&
+                                 bindingPosition == BindingPositionEnum.Bottom)
                         {
                             stapleOrientation = (180 - ret.OrientationAngle) * -1;
                             radian = DegreeToRadian(ret.OrientationAngle);
@@ -1319,7 +1319,7 @@ namespace WELTAREL.DeviceSimulation.Operators.PrinterFinisher
                         tempStapleInfo, widthError, lengthError, stapleOrientation));
                     break;
 
-                case JobFinishSchema.EJobFinishOption.PairLeftRight:
+                case JobFinishSchema.EJobFinishOption.Any2Point:
                     Point[] pointBC = new Point[2];
                     double[] widthErrors = new double[2];
                     double[] lengthErrors = new double[2];
@@ -1334,12 +1334,12 @@ namespace WELTAREL.DeviceSimulation.Operators.PrinterFinisher
                         // A horizontal pair cannot be placed on a left or right binding. This
                         // throws a StapleException, which callers report as an unsupported media
                         // size.
-                        if (bindingPosition == BindingPositionEnum.LeftEdge ||
-                            bindingPosition == BindingPositionEnum.RightEdge)
+                        if (bindingPosition == BindingPositionEnum.Left ||
+                            bindingPosition == BindingPositionEnum.Right)
                         {
                             throw new StapleException(StapleException.EStapleOptionWarning.UnsupportedMediaSize, null);
                         }
-                        else if (bindingPosition == BindingPositionEnum.TopEdge)
+                        else if (bindingPosition == BindingPositionEnum.Top)
                         {
                             hOrientation = 0;
                             // The first staple sits PointB plus the staple length in from the
@@ -1353,7 +1353,7 @@ namespace WELTAREL.DeviceSimulation.Operators.PrinterFinisher
                                 new Point(effectiveMeida.Width - PrinterDeviceOperator.HundredthsToPixels(
                                 ret.PointB.Value + ret.PointC.Value + stapleDistance), pointBC[0].Y);
                         }
-                        else if (bindingPosition == BindingPositionEnum.BottomEdge)
+                        else if (bindingPosition == BindingPositionEnum.Bottom)
                         {
                             hOrientation = 0;
                             pointBC[0] =
@@ -1372,12 +1372,12 @@ namespace WELTAREL.DeviceSimulation.Operators.PrinterFinisher
                         (bindingEdge == EStapleBindingEdge.LongEdge &&
                         (orientation == OrientationEnum.Portrait)))
                     {
-                        if (bindingPosition == BindingPositionEnum.TopEdge ||
-                                    bindingPosition == BindingPositionEnum.BottomEdge)
+                        if (bindingPosition == BindingPositionEnum.Top ||
+                                    bindingPosition == BindingPositionEnum.Bottom)
                         {
                             throw new StapleException(StapleException.EStapleOptionWarning.UnsupportedMediaSize, null);
                         }
-                        else if (bindingPosition == BindingPositionEnum.LeftEdge)
+                        else if (bindingPosition == BindingPositionEnum.Left)
                         {
                             hOrientation = 90;
                             pointBC[0] =
@@ -1388,7 +1388,7 @@ namespace WELTAREL.DeviceSimulation.Operators.PrinterFinisher
                                 new Point(pointBC[0].X, PrinterDeviceOperator.HundredthsToPixels(
                                 ret.PointB.Value + ret.PointC.Value + stapleDistance));
                         }
-                        else if (bindingPosition == BindingPositionEnum.RightEdge)
+                        else if (bindingPosition == BindingPositionEnum.Right)
                         {
                             hOrientation = 90;
                             pointBC[0] =
@@ -1421,7 +1421,7 @@ namespace WELTAREL.DeviceSimulation.Operators.PrinterFinisher
                     break;
                 // Centre staples lie on the fold line across the middle of the longer dimension of
                 // the effective media.
-                case JobFinishSchema.EJobFinishOption.Folding:
+                case JobFinishSchema.EJobFinishOption.Center:
                     Point[] pointAB = new Point[2];
                     double[] widthsErrors = new double[2];
                     double[] lengthsErrors = new double[2];
@@ -1515,22 +1515,22 @@ namespace WELTAREL.DeviceSimulation.Operators.PrinterFinisher
             double lengthError;
             switch (stapleMode)
             {
-                case JobFinishSchema.EJobFinishOption.CornerStapleUpperRightFaceUp:
-                case JobFinishSchema.EJobFinishOption.CornerStapleUpperLeft:
-                case JobFinishSchema.EJobFinishOption.CornerStapleLowerLeft:
+                case JobFinishSchema.EJobFinishOption.Right1Point:
+                case JobFinishSchema.EJobFinishOption.Left1Point:
+                case JobFinishSchema.EJobFinishOption.Left1PointZero:
                     stapleOrientation = 90;
                     radian = DegreeToRadian(stapleOrientation);
                     if (ret.OrientationType ==
-                        EStapleOrientationType.AngleCorrespondedToEffectiveMediaSizeWidth)
+                        EStapleOrientationType.Parallel)
                     {
                         stapleOrientation = 90;
                         radian = DegreeToRadian(stapleOrientation);
                         // The line spans the full height at PointC in from the binding side. Front
                         // and back swap sides, because the back side is mirrored.
                         stapleLength = effectiveMeida.Height;
-                        if ((isFrontSide && stapleMode == JobFinishSchema.EJobFinishOption.CornerStapleUpperRightFaceUp) ||
-                            (isFrontSide && stapleMode == JobFinishSchema.EJobFinishOption.CornerStapleUpperLeft) ||
-                            (!isFrontSide && stapleMode == JobFinishSchema.EJobFinishOption.CornerStapleLowerLeft))
+                        if ((isFrontSide && stapleMode == JobFinishSchema.EJobFinishOption.Right1Point) ||
+                            (isFrontSide && stapleMode == JobFinishSchema.EJobFinishOption.Left1Point) ||
+                            (!isFrontSide && stapleMode == JobFinishSchema.EJobFinishOption.Left1PointZero))
                         {
                             position = new Point(
                                 PrinterDeviceOperator.HundredthsToPixels(ret.PointC.Value), effectiveMeida.Height);
@@ -1547,79 +1547,79 @@ namespace WELTAREL.DeviceSimulation.Operators.PrinterFinisher
                         lengthError = PrinterDeviceOperator.HundredthsToPixels(ret.PointC.ErrorMargin);
                     }
                     else if (ret.OrientationType ==
-                        EStapleOrientationType.AnyAngle)
+                        EStapleOrientationType.Diagonal)
                     {
                         radian = DegreeToRadian(ret.OrientationAngle);
                         // Length of the corner line across the sheet at the device angle. Example:
                         // 45 degrees with A = B = 1000 gives 1414 + 1414, about 2828 hundredths.
                         foldLength = ret.PointA.Value / Math.Sin(radian) + ret.PointB.Value / Math.Cos(radian);
                         stapleLength = PrinterDeviceOperator.HundredthsToPixels(foldLength);
-                        if ((isFrontSide && stapleMode == JobFinishSchema.EJobFinishOption.CornerStapleUpperRightFaceUp &&
-                                bindingPosition == BindingPositionEnum.LeftEdge) ||
-                            (isFrontSide && stapleMode == JobFinishSchema.EJobFinishOption.CornerStapleUpperLeft &&
-                                bindingPosition == BindingPositionEnum.LeftEdge) ||
-                            (!isFrontSide && stapleMode == JobFinishSchema.EJobFinishOption.CornerStapleLowerLeft &&
-                                bindingPosition == BindingPositionEnum.RightEdge))
+                        if ((isFrontSide && stapleMode == JobFinishSchema.EJobFinishOption.Right1Point &&
+                                bindingPosition == BindingPositionEnum.Left) ||
+                            (isFrontSide && stapleMode == JobFinishSchema.EJobFinishOption.Left1Point &&
+                                bindingPosition == BindingPositionEnum.Left) ||
+                            (!isFrontSide && stapleMode == JobFinishSchema.EJobFinishOption.Left1PointZero &&
+                                bindingPosition == BindingPositionEnum.Right))
                         {
                             stapleOrientation = ret.OrientationAngle;
                             // The line starts on the left edge at A + B * tan(angle) from the top.
                             position = new Point(0, PrinterDeviceOperator.HundredthsToPixels(
                                 ret.PointA.Value + ret.PointB.Value * Math.Tan(radian)));
                         }
-                        else if ((isFrontSide && stapleMode == JobFinishSchema.EJobFinishOption.CornerStapleLowerLeft &&
-                                    bindingPosition == BindingPositionEnum.RightEdge) ||
-                                 (!isFrontSide && stapleMode == JobFinishSchema.EJobFinishOption.CornerStapleUpperRightFaceUp &&
-                                    bindingPosition == BindingPositionEnum.LeftEdge) ||
-                                 (!isFrontSide && stapleMode == JobFinishSchema.EJobFinishOption.CornerStapleUpperLeft &&
-                                    bindingPosition == BindingPositionEnum.LeftEdge))
+                        else if ((isFrontSide && stapleMode == JobFinishSchema.EJobFinishOption.Left1PointZero &&
+                                    bindingPosition == BindingPositionEnum.Right) ||
+                                 (!isFrontSide && stapleMode == JobFinishSchema.EJobFinishOption.Right1Point &&
+                                    bindingPosition == BindingPositionEnum.Left) ||
+                                 (!isFrontSide && stapleMode == JobFinishSchema.EJobFinishOption.Left1Point &&
+                                    bindingPosition == BindingPositionEnum.Left))
                         {
                             stapleOrientation = 180 - ret.OrientationAngle;
                             position = new Point(effectiveMeida.Width, PrinterDeviceOperator.HundredthsToPixels(
                                 ret.PointA.Value + ret.PointB.Value * Math.Tan(radian)));
                         }
-                        else if (stapleMode == JobFinishSchema.EJobFinishOption.CornerStapleUpperRightFaceUp &&
-                                 ((isFrontSide && bindingPosition == BindingPositionEnum.TopEdge) ||
-                                  (!isFrontSide && bindingPosition == BindingPositionEnum.BottomEdge)))
+                        else if (stapleMode == JobFinishSchema.EJobFinishOption.Right1Point &&
+                                 ((isFrontSide && bindingPosition == BindingPositionEnum.Top) ||
+                                  (!isFrontSide && bindingPosition == BindingPositionEnum.Bottom)))
                         {
                             stapleOrientation = ret.OrientationAngle;
                             position = new Point(0, PrinterDeviceOperator.HundredthsToPixels(
                                 ret.PointA.Value + ret.PointB.Value * Math.Tan(radian)));
                         }
-                        else if (stapleMode == JobFinishSchema.EJobFinishOption.CornerStapleUpperRightFaceUp &&
-                                 ((!isFrontSide && bindingPosition == BindingPositionEnum.TopEdge) ||
-                                  (isFrontSide && bindingPosition == BindingPositionEnum.BottomEdge)))
+                        else if (stapleMode == JobFinishSchema.EJobFinishOption.Right1Point &&
+                                 ((!isFrontSide && bindingPosition == BindingPositionEnum.Top) ||
+                                  (isFrontSide && bindingPosition == BindingPositionEnum.Bottom)))
                         {
                             stapleOrientation = ret.OrientationAngle * -1;
                             position = new Point(0, effectiveMeida.Height - PrinterDeviceOperator.HundredthsToPixels(
                                 ret.PointA.Value + ret.PointB.Value * Math.Tan(radian)));
                         }
-                        else if (stapleMode == JobFinishSchema.EJobFinishOption.CornerStapleUpperLeft &&
-                                 ((isFrontSide && bindingPosition == BindingPositionEnum.TopEdge) ||
-                                  (!isFrontSide && bindingPosition == BindingPositionEnum.BottomEdge)))
+                        else if (stapleMode == JobFinishSchema.EJobFinishOption.Left1Point &&
+                                 ((isFrontSide && bindingPosition == BindingPositionEnum.Top) ||
+                                  (!isFrontSide && bindingPosition == BindingPositionEnum.Bottom)))
                         {
                             stapleOrientation = ret.OrientationAngle;
                             position = new Point(0, PrinterDeviceOperator.HundredthsToPixels(
                                 ret.PointA.Value + ret.PointB.Value * Math.Tan(radian)));
                         }
-                        else if (stapleMode == JobFinishSchema.EJobFinishOption.CornerStapleUpperLeft &&
-                                 ((!isFrontSide && bindingPosition == BindingPositionEnum.TopEdge) ||
-                                  (isFrontSide && bindingPosition == BindingPositionEnum.BottomEdge)))
+                        else if (stapleMode == JobFinishSchema.EJobFinishOption.Left1Point &&
+                                 ((!isFrontSide && bindingPosition == BindingPositionEnum.Top) ||
+                                  (isFrontSide && bindingPosition == BindingPositionEnum.Bottom)))
                         {
                             stapleOrientation = ret.OrientationAngle * -1;
                             position = new Point(0, effectiveMeida.Height - PrinterDeviceOperator.HundredthsToPixels(
                                 ret.PointA.Value + ret.PointB.Value * Math.Tan(radian)));
                         }
-                        else if (stapleMode == JobFinishSchema.EJobFinishOption.CornerStapleLowerLeft &&
-                                 ((isFrontSide && bindingPosition == BindingPositionEnum.TopEdge) ||
-                                  (!isFrontSide && bindingPosition == BindingPositionEnum.BottomEdge)))
+                        else if (stapleMode == JobFinishSchema.EJobFinishOption.Left1PointZero &&
+                                 ((isFrontSide && bindingPosition == BindingPositionEnum.Top) ||
+                                  (!isFrontSide && bindingPosition == BindingPositionEnum.Bottom)))
                         {
                             stapleOrientation = 180 - ret.OrientationAngle;
                             position = new Point(effectiveMeida.Width, PrinterDeviceOperator.HundredthsToPixels(
                                 ret.PointA.Value + ret.PointB.Value * Math.Tan(radian)));
                         }
-                        else if (stapleMode == JobFinishSchema.EJobFinishOption.CornerStapleLowerLeft &&
-                                 ((!isFrontSide && bindingPosition == BindingPositionEnum.TopEdge) ||
-                                  (isFrontSide && bindingPosition == BindingPositionEnum.BottomEdge)))
+                        else if (stapleMode == JobFinishSchema.EJobFinishOption.Left1PointZero &&
+                                 ((!isFrontSide && bindingPosition == BindingPositionEnum.Top) ||
+                                  (isFrontSide && bindingPosition == BindingPositionEnum.Bottom)))
                         {
                             stapleOrientation = (180 - ret.OrientationAngle) * -1;
                             position = new Point(effectiveMeida.Width, effectiveMeida.Height -
@@ -1646,18 +1646,18 @@ namespace WELTAREL.DeviceSimulation.Operators.PrinterFinisher
                         tempStapleInfo, widthError, lengthError, stapleOrientation));
                     break;
 
-                case JobFinishSchema.EJobFinishOption.PairLeftRight:
+                case JobFinishSchema.EJobFinishOption.Any2Point:
                     // A pair binding gets one line along the binding edge at PointA in from it.
                     position = default(Point);
                     stapleOrientation = 0;
                     switch (bindingPosition)
                     {
-                        case BindingPositionEnum.LeftEdge:
-                        case BindingPositionEnum.RightEdge:
+                        case BindingPositionEnum.Left:
+                        case BindingPositionEnum.Right:
                             stapleLength = effectiveMeida.Height;
                             stapleOrientation = 90;
-                            if ((isFrontSide && bindingPosition == BindingPositionEnum.LeftEdge) ||
-                                (!isFrontSide && bindingPosition == BindingPositionEnum.RightEdge))
+                            if ((isFrontSide && bindingPosition == BindingPositionEnum.Left) ||
+                                (!isFrontSide && bindingPosition == BindingPositionEnum.Right))
                             {
                                 position = new Point(
                                     PrinterDeviceOperator.HundredthsToPixels(ret.PointA.Value), effectiveMeida.Height);
@@ -1670,12 +1670,12 @@ namespace WELTAREL.DeviceSimulation.Operators.PrinterFinisher
                             }
 
                             break;
-                        case BindingPositionEnum.TopEdge:
-                        case BindingPositionEnum.BottomEdge:
+                        case BindingPositionEnum.Top:
+                        case BindingPositionEnum.Bottom:
                             stapleLength = effectiveMeida.Width;
                             stapleOrientation = 0;
-                            if ((isFrontSide && bindingPosition == BindingPositionEnum.TopEdge) ||
-                                (!isFrontSide && bindingPosition == BindingPositionEnum.BottomEdge))
+                            if ((isFrontSide && bindingPosition == BindingPositionEnum.Top) ||
+                                (!isFrontSide && bindingPosition == BindingPositionEnum.Bottom))
                             {
                                 position = new Point(0, PrinterDeviceOperator.HundredthsToPixels(ret.PointA.Value));
                             }
@@ -1693,7 +1693,7 @@ namespace WELTAREL.DeviceSimulation.Operators.PrinterFinisher
                     stapleAreaInfos.Add(this.CreateStapleAreaInfoV(
                         new StapleInfo(position, stapleLength), widthError, lengthError, stapleOrientation));
                     break;
-                case JobFinishSchema.EJobFinishOption.Folding:
+                case JobFinishSchema.EJobFinishOption.Center:
                     if (effectiveMeida.Width > effectiveMeida.Height)
                     {
                         stapleOrientation = 90;
@@ -1765,9 +1765,9 @@ namespace WELTAREL.DeviceSimulation.Operators.PrinterFinisher
             double stapleLength = PrinterDeviceOperator.HundredthsToPixels(stapleDistance);
             switch (stapleMode)
             {
-                case JobFinishSchema.EJobFinishOption.CornerStapleUpperRightFaceUp:
-                case JobFinishSchema.EJobFinishOption.CornerStapleUpperLeft:
-                case JobFinishSchema.EJobFinishOption.CornerStapleLowerLeft:
+                case JobFinishSchema.EJobFinishOption.Right1Point:
+                case JobFinishSchema.EJobFinishOption.Left1Point:
+                case JobFinishSchema.EJobFinishOption.Left1PointZero:
                     Point tempPoint = new Point(0.0, 0.0);
                     double stapleOrientation = 90;
                     double radian = DegreeToRadian(stapleOrientation);
@@ -1775,7 +1775,7 @@ namespace WELTAREL.DeviceSimulation.Operators.PrinterFinisher
                     double widthError;
                     double lengthError;
                     if (ret.OrientationType ==
-                        EStapleOrientationType.AngleCorrespondedToEffectiveMediaSizeWidth)
+                        EStapleOrientationType.Parallel)
                     {
                         if ((bindingEdge == EStapleBindingEdge.ShortEdge &&
                                         (orientation == OrientationEnum.Portrait)) ||
@@ -1786,46 +1786,46 @@ namespace WELTAREL.DeviceSimulation.Operators.PrinterFinisher
                             radian = DegreeToRadian(stapleOrientation);
                             // The back of a left binding sits against the right edge, so x is
                             // measured from the right as on the front's right-edge cases.
-                            if ((stapleMode == JobFinishSchema.EJobFinishOption.CornerStapleUpperRightFaceUp ||
-                                 stapleMode == JobFinishSchema.EJobFinishOption.CornerStapleUpperLeft) &&
-                                bindingPosition == BindingPositionEnum.LeftEdge)
+                            if ((stapleMode == JobFinishSchema.EJobFinishOption.Right1Point ||
+                                 stapleMode == JobFinishSchema.EJobFinishOption.Left1Point) &&
+                                bindingPosition == BindingPositionEnum.Left)
                             {
                                 tempPoint = new Point(
                                     effectiveMeida.Width - PrinterDeviceOperator.HundredthsToPixels(
                                     ret.PointB.Value + stapleDistance),
                                     PrinterDeviceOperator.HundredthsToPixels(ret.PointC.Value));
                             }
-                            else if (stapleMode == JobFinishSchema.EJobFinishOption.CornerStapleLowerLeft &&
-                                     bindingPosition == BindingPositionEnum.RightEdge)
+                            else if (stapleMode == JobFinishSchema.EJobFinishOption.Left1PointZero &&
+                                     bindingPosition == BindingPositionEnum.Right)
                             {
                                 tempPoint = new Point(
                                     PrinterDeviceOperator.HundredthsToPixels(ret.PointB.Value),
                                     PrinterDeviceOperator.HundredthsToPixels(ret.PointC.Value));
                             }
-                            else if (stapleMode == JobFinishSchema.EJobFinishOption.CornerStapleUpperRightFaceUp &&
-                                     bindingPosition == BindingPositionEnum.TopEdge)
+                            else if (stapleMode == JobFinishSchema.EJobFinishOption.Right1Point &&
+                                     bindingPosition == BindingPositionEnum.Top)
                             {
                                 tempPoint = new Point(
                                     PrinterDeviceOperator.HundredthsToPixels(ret.PointB.Value),
                                     effectiveMeida.Height - PrinterDeviceOperator.HundredthsToPixels(ret.PointC.Value));
                             }
-                            else if (stapleMode == JobFinishSchema.EJobFinishOption.CornerStapleLowerLeft &&
-                                     bindingPosition == BindingPositionEnum.TopEdge)
+                            else if (stapleMode == JobFinishSchema.EJobFinishOption.Left1PointZero &&
+                                     bindingPosition == BindingPositionEnum.Top)
                             {
                                 tempPoint = new Point(
                                     effectiveMeida.Width - PrinterDeviceOperator.HundredthsToPixels(
                                     ret.PointB.Value + stapleDistance),
                                     effectiveMeida.Height - PrinterDeviceOperator.HundredthsToPixels(ret.PointC.Value));
                             }
-                            else if (stapleMode == JobFinishSchema.EJobFinishOption.CornerStapleUpperRightFaceUp &&
-                                     bindingPosition == BindingPositionEnum.BottomEdge)
+                            else if (stapleMode == JobFinishSchema.EJobFinishOption.Right1Point &&
+                                     bindingPosition == BindingPositionEnum.Bottom)
                             {
                                 tempPoint = new Point(
                                     PrinterDeviceOperator.HundredthsToPixels(ret.PointB.Value),
                                     PrinterDeviceOperator.HundredthsToPixels(ret.PointC.Value));
                             }
-                            else if (stapleMode == JobFinishSchema.EJobFinishOption.CornerStapleLowerLeft &&
-                                     bindingPosition == BindingPositionEnum.BottomEdge)
+                            else if (stapleMode == JobFinishSchema.EJobFinishOption.Left1PointZero &&
+                                     bindingPosition == BindingPositionEnum.Bottom)
                             {
                                 tempPoint = new Point(
                                     effectiveMeida.Width - PrinterDeviceOperator.HundredthsToPixels(
@@ -1844,44 +1844,44 @@ namespace WELTAREL.DeviceSimulation.Operators.PrinterFinisher
                         {
                             stapleOrientation = 90;
                             radian = DegreeToRadian(stapleOrientation);
-                            if ((stapleMode == JobFinishSchema.EJobFinishOption.CornerStapleUpperRightFaceUp ||
-                                 stapleMode == JobFinishSchema.EJobFinishOption.CornerStapleUpperLeft) &&
-                                bindingPosition == BindingPositionEnum.LeftEdge)
+                            if ((stapleMode == JobFinishSchema.EJobFinishOption.Right1Point ||
+                                 stapleMode == JobFinishSchema.EJobFinishOption.Left1Point) &&
+                                bindingPosition == BindingPositionEnum.Left)
                             {
                                 tempPoint = new Point(
                                     effectiveMeida.Width - PrinterDeviceOperator.HundredthsToPixels(ret.PointC.Value),
                                     PrinterDeviceOperator.HundredthsToPixels(ret.PointB.Value + stapleDistance));
                             }
-                            else if (stapleMode == JobFinishSchema.EJobFinishOption.CornerStapleLowerLeft &&
-                                     bindingPosition == BindingPositionEnum.RightEdge)
+                            else if (stapleMode == JobFinishSchema.EJobFinishOption.Left1PointZero &&
+                                     bindingPosition == BindingPositionEnum.Right)
                             {
                                 tempPoint = new Point(
                                     PrinterDeviceOperator.HundredthsToPixels(ret.PointC.Value),
                                     PrinterDeviceOperator.HundredthsToPixels(ret.PointB.Value + stapleDistance));
                             }
-                            else if (stapleMode == JobFinishSchema.EJobFinishOption.CornerStapleUpperRightFaceUp &&
-                                     bindingPosition == BindingPositionEnum.TopEdge)
+                            else if (stapleMode == JobFinishSchema.EJobFinishOption.Right1Point &&
+                                     bindingPosition == BindingPositionEnum.Top)
                             {
                                 tempPoint = new Point(
                                     PrinterDeviceOperator.HundredthsToPixels(ret.PointC.Value),
                                     effectiveMeida.Height - PrinterDeviceOperator.HundredthsToPixels(ret.PointB.Value));
                             }
-                            else if (stapleMode == JobFinishSchema.EJobFinishOption.CornerStapleLowerLeft &&
-                                     bindingPosition == BindingPositionEnum.TopEdge)
+                            else if (stapleMode == JobFinishSchema.EJobFinishOption.Left1PointZero &&
+                                     bindingPosition == BindingPositionEnum.Top)
                             {
                                 tempPoint = new Point(
                                     effectiveMeida.Width - PrinterDeviceOperator.HundredthsToPixels(ret.PointC.Value),
                                     effectiveMeida.Height - PrinterDeviceOperator.HundredthsToPixels(ret.PointB.Value));
                             }
-                            else if (stapleMode == JobFinishSchema.EJobFinishOption.CornerStapleUpperRightFaceUp &&
-                                     bindingPosition == BindingPositionEnum.BottomEdge)
+                            else if (stapleMode == JobFinishSchema.EJobFinishOption.Right1Point &&
+                                     bindingPosition == BindingPositionEnum.Bottom)
                             {
                                 tempPoint = new Point(
                                     PrinterDeviceOperator.HundredthsToPixels(ret.PointC.Value),
                                     PrinterDeviceOperator.HundredthsToPixels(ret.PointB.Value + stapleDistance));
                             }
-                            else if (stapleMode == JobFinishSchema.EJobFinishOption.CornerStapleLowerLeft &&
-                                     bindingPosition == BindingPositionEnum.BottomEdge)
+                            else if (stapleMode == JobFinishSchema.EJobFinishOption.Left1PointZero &&
+                                     bindingPosition == BindingPositionEnum.Bottom)
                             {
                                 tempPoint = new Point(
                                     effectiveMeida.Width - PrinterDeviceOperator.HundredthsToPixels(ret.PointC.Value),
@@ -1897,11 +1897,11 @@ namespace WELTAREL.DeviceSimulation.Operators.PrinterFinisher
                         lengthError = PrinterDeviceOperator.HundredthsToPixels(ret.PointC.ErrorMargin);
                     }
                     else if (ret.OrientationType ==
-                        EStapleOrientationType.AnyAngle)
+                        EStapleOrientationType.Diagonal)
                     {
-                        if ((stapleMode == JobFinishSchema.EJobFinishOption.CornerStapleUpperRightFaceUp ||
-                             stapleMode == JobFinishSchema.EJobFinishOption.CornerStapleUpperLeft) &&
-                            bindingPosition == BindingPositionEnum.LeftEdge)
+                        if ((stapleMode == JobFinishSchema.EJobFinishOption.Right1Point ||
+                             stapleMode == JobFinishSchema.EJobFinishOption.Left1Point) &&
+                            bindingPosition == BindingPositionEnum.Left)
                         {
                             // The mirrored left binding uses 180 minus the angle, as a front
                             // right-edge staple does.
@@ -1912,10 +1912,10 @@ namespace WELTAREL.DeviceSimulation.Operators.PrinterFinisher
                                 PrinterDeviceOperator.HundredthsToPixels(ret.PointA.Value +
                                 ((stapleDistance / 2) * Math.Sin(radian))));
                         }
-                        else if ((stapleMode == JobFinishSchema.EJobFinishOption.CornerStapleLowerLeft &&
-                                  bindingPosition == BindingPositionEnum.RightEdge) ||
-                                 (stapleMode == JobFinishSchema.EJobFinishOption.CornerStapleUpperRightFaceUp &&
-                                  bindingPosition == BindingPositionEnum.BottomEdge))
+                        else if ((stapleMode == JobFinishSchema.EJobFinishOption.Left1PointZero &&
+                                  bindingPosition == BindingPositionEnum.Right) ||
+                                 (stapleMode == JobFinishSchema.EJobFinishOption.Right1Point &&
+                                  bindingPosition == BindingPositionEnum.Bottom))
                         {
                             stapleOrientation = ret.OrientationAngle;
                             radian = DegreeToRadian(ret.OrientationAngle);
@@ -1924,9 +1924,9 @@ namespace WELTAREL.DeviceSimulation.Operators.PrinterFinisher
                                 PrinterDeviceOperator.HundredthsToPixels(ret.PointA.Value +
                                 ((stapleDistance / 2) * Math.Sin(radian))));
                         }
-                        else if ((stapleMode == JobFinishSchema.EJobFinishOption.CornerStapleUpperRightFaceUp ||
-                                  stapleMode == JobFinishSchema.EJobFinishOption.CornerStapleUpperLeft) &&
-                                 bindingPosition == BindingPositionEnum.TopEdge)
+                        else if ((stapleMode == JobFinishSchema.EJobFinishOption.Right1Point ||
+                                  stapleMode == JobFinishSchema.EJobFinishOption.Left1Point) &&
+                                 bindingPosition == BindingPositionEnum.Top)
                         {
                             stapleOrientation = ret.OrientationAngle * -1;
                             radian = DegreeToRadian(ret.OrientationAngle);
@@ -1937,8 +1937,8 @@ namespace WELTAREL.DeviceSimulation.Operators.PrinterFinisher
                                 bottomY - PrinterDeviceOperator.HundredthsToPixels(
                                 (stapleDistance / 2) * Math.Sin(radian)));
                         }
-                        else if (stapleMode == JobFinishSchema.EJobFinishOption.CornerStapleLowerLeft &&
-                                 bindingPosition == BindingPositionEnum.TopEdge)
+                        else if (stapleMode == JobFinishSchema.EJobFinishOption.Left1PointZero &&
+                                 bindingPosition == BindingPositionEnum.Top)
                         {
                             stapleOrientation = (180 - ret.OrientationAngle) * -1;
                             radian = DegreeToRadian(ret.OrientationAngle);
@@ -1950,8 +1950,8 @@ namespace WELTAREL.DeviceSimulation.Operators.PrinterFinisher
                                 (stapleDistance / 2) * Math.Cos(radian)), bottomY -
                                 PrinterDeviceOperator.HundredthsToPixels((stapleDistance / 2) * Math.Sin(radian)));
                         }
-                        else if (stapleMode == JobFinishSchema.EJobFinishOption.CornerStapleLowerLeft &&
-                                 bindingPosition == BindingPositionEnum.BottomEdge)
+                        else if (stapleMode == JobFinishSchema.EJobFinishOption.Left1PointZero &&
+                                 bindingPosition == BindingPositionEnum.Bottom)
                         {
                             stapleOrientation = ret.OrientationAngle * -1;
                             radian = DegreeToRadian(ret.OrientationAngle);
@@ -1984,7 +1984,7 @@ namespace WELTAREL.DeviceSimulation.Operators.PrinterFinisher
                         tempStapleInfo, widthError, lengthError, stapleOrientation));
                     break;
 
-                case JobFinishSchema.EJobFinishOption.PairLeftRight:
+                case JobFinishSchema.EJobFinishOption.Any2Point:
                     Point[] pointBC = new Point[2];
                     double[] widthErrors = new double[2];
                     double[] lengthErrors = new double[2];
@@ -1994,12 +1994,12 @@ namespace WELTAREL.DeviceSimulation.Operators.PrinterFinisher
                         (bindingEdge == EStapleBindingEdge.LongEdge &&
                         (orientation == OrientationEnum.Landscape)))
                     {
-                        if (bindingPosition == BindingPositionEnum.LeftEdge ||
-                            bindingPosition == BindingPositionEnum.RightEdge)
+                        if (bindingPosition == BindingPositionEnum.Left ||
+                            bindingPosition == BindingPositionEnum.Right)
                         {
                             throw new StapleException(StapleException.EStapleOptionWarning.UnsupportedMediaSize, null);
                         }
-                        else if (bindingPosition == BindingPositionEnum.BottomEdge)
+                        else if (bindingPosition == BindingPositionEnum.Bottom)
                         {
                             hOrientation = 0;
                             pointBC[0] =
@@ -2010,7 +2010,7 @@ namespace WELTAREL.DeviceSimulation.Operators.PrinterFinisher
                                 new Point(effectiveMeida.Width - PrinterDeviceOperator.HundredthsToPixels(
                                 ret.PointB.Value + ret.PointC.Value + stapleDistance), pointBC[0].Y);
                         }
-                        else if (bindingPosition == BindingPositionEnum.TopEdge)
+                        else if (bindingPosition == BindingPositionEnum.Top)
                         {
                             hOrientation = 0;
                             pointBC[0] =
@@ -2029,12 +2029,12 @@ namespace WELTAREL.DeviceSimulation.Operators.PrinterFinisher
                         (bindingEdge == EStapleBindingEdge.LongEdge &&
                         (orientation == OrientationEnum.Portrait)))
                     {
-                        if (bindingPosition == BindingPositionEnum.TopEdge ||
-                                    bindingPosition == BindingPositionEnum.BottomEdge)
+                        if (bindingPosition == BindingPositionEnum.Top ||
+                                    bindingPosition == BindingPositionEnum.Bottom)
                         {
                             throw new StapleException(StapleException.EStapleOptionWarning.UnsupportedMediaSize, null);
                         }
-                        else if (bindingPosition == BindingPositionEnum.RightEdge)
+                        else if (bindingPosition == BindingPositionEnum.Right)
                         {
                             hOrientation = 90;
                             pointBC[0] =
@@ -2045,7 +2045,7 @@ namespace WELTAREL.DeviceSimulation.Operators.PrinterFinisher
                                 new Point(pointBC[0].X, PrinterDeviceOperator.HundredthsToPixels(
                                 ret.PointB.Value + ret.PointC.Value + stapleDistance));
                         }
-                        else if (bindingPosition == BindingPositionEnum.LeftEdge)
+                        else if (bindingPosition == BindingPositionEnum.Left)
                         {
                             hOrientation = 90;
                             pointBC[0] =
@@ -2074,7 +2074,7 @@ namespace WELTAREL.DeviceSimulation.Operators.PrinterFinisher
                     }
 
                     break;
-                case JobFinishSchema.EJobFinishOption.Folding:
+                case JobFinishSchema.EJobFinishOption.Center:
                     Point[] pointAB = new Point[2];
                     double[] widthsErrors = new double[2];
                     double[] lengthsErrors = new double[2];
@@ -2118,7 +2118,7 @@ namespace WELTAREL.DeviceSimulation.Operators.PrinterFinisher
 
             // Marked ForBackSide so the back-side marks can be told apart from the front-side
             // ones.
-            return new StapleSetting(control, StapleInfoType.ForBackSide, stapleAreaInfos,
+            return new StapleSetting(control, StapleInfoType.BackStaple, stapleAreaInfos,
                 stapleMode.ToString());
         }
 
@@ -2131,7 +2131,7 @@ namespace WELTAREL.DeviceSimulation.Operators.PrinterFinisher
         /// <returns>StaplePosition.</returns>
         private StaplePosition GetStaplePosition(StapleFinishingState stapleOption, IPreviewDocumentSheetSide side, out int stapleDistance)
         {
-            EStaplePaperErrorType paperError = EStaplePaperErrorType.NoError;
+            EStaplePaperErrorType paperError = EStaplePaperErrorType.StapleNoError;
             int maxSheetCount;
             bool isInboard = false;
 
@@ -2162,13 +2162,13 @@ namespace WELTAREL.DeviceSimulation.Operators.PrinterFinisher
             // Only the upper-left corner staple is located from the back side; every other mode
             // uses the front side.
             if (stapleOption.Staple.JobFinish ==
-                    JobFinishSchema.EJobFinishOption.CornerStapleUpperLeft)
+                    JobFinishSchema.EJobFinishOption.Left1Point)
             {
-                stapleSide = EStaplePositionSide.Back;
+                stapleSide = EStaplePositionSide.BackSide;
             }
             else
             {
-                stapleSide = EStaplePositionSide.Front;
+                stapleSide = EStaplePositionSide.NearSide;
             }
 
             EStapleBindingEdge bindingEdge;
@@ -2176,14 +2176,14 @@ namespace WELTAREL.DeviceSimulation.Operators.PrinterFinisher
 
             PageMediaSizeData mediaSizeTemp = mediaSizeData;
             // Every sheet of a centre staple group must share the media size of the group.
-            if (stapleMode == EStapleMode.Folding && !stapleOption.IsSameMediaSize(mediaSizeTemp))
+            if (stapleMode == EStapleMode.CenterStapleMode && !stapleOption.IsSameMediaSize(mediaSizeTemp))
             {
                 throw new StapleException(
                     StapleException.EStapleOptionWarning.MediaSizeNotMatched, null);
             }
 
             // Folding always binds on the short edge, whatever binding position was requested.
-            if (stapleMode == EStapleMode.Folding)
+            if (stapleMode == EStapleMode.CenterStapleMode)
             {
                 bindingEdge = EStapleBindingEdge.ShortEdge;
             }
@@ -2195,7 +2195,7 @@ namespace WELTAREL.DeviceSimulation.Operators.PrinterFinisher
             mediaFeedDirection = ToMediaFeedDirection(mediaSize, bindingPosition);
 
             // A pair along the long edge is not possible when the media feeds short edge first.
-            if (stapleOption.Staple.JobFinish == JobFinishSchema.EJobFinishOption.PairLeftRight &&
+            if (stapleOption.Staple.JobFinish == JobFinishSchema.EJobFinishOption.Any2Point &&
                 mediaFeedDirection == EStapleBindingEdge.ShortEdge &&
                 bindingEdge == EStapleBindingEdge.LongEdge)
             {
@@ -2204,7 +2204,7 @@ namespace WELTAREL.DeviceSimulation.Operators.PrinterFinisher
                     LocalizationData.QueryOutputPaperSize(mediaSizeData.PageMediaSize));
             }
 
-            if (stapleOption.Staple.JobFinish == JobFinishSchema.EJobFinishOption.CornerStapleUpperLeft)
+            if (stapleOption.Staple.JobFinish == JobFinishSchema.EJobFinishOption.Left1Point)
             {
                 // Some named sizes allow the upper-left staple only in set feed, orientation and
                 // binding combinations. Others throw as unsupported.
@@ -2213,7 +2213,7 @@ namespace WELTAREL.DeviceSimulation.Operators.PrinterFinisher
                 {
                     if (mediaFeedDirection != EStapleBindingEdge.ShortEdge ||
                         mediaSize.MediaOrientation != OrientationEnum.Landscape ||
-                        stapleOption.Binding.BindingPosition != BindingPositionEnum.LeftEdge)
+                        stapleOption.Binding.BindingPosition != BindingPositionEnum.Left)
                     {
                         throw new StapleException(
                             StapleException.EStapleOptionWarning.UnsupportedMediaSize,
@@ -2225,10 +2225,10 @@ namespace WELTAREL.DeviceSimulation.Operators.PrinterFinisher
                 {
                     if ((mediaFeedDirection == EStapleBindingEdge.LongEdge &&
                             (mediaSize.MediaOrientation != OrientationEnum.Portrait ||
-                             stapleOption.Binding.BindingPosition != BindingPositionEnum.LeftEdge)) ||
+                             stapleOption.Binding.BindingPosition != BindingPositionEnum.Left)) ||
                         (mediaFeedDirection == EStapleBindingEdge.ShortEdge &&
-                            stapleOption.Binding.BindingPosition != BindingPositionEnum.TopEdge &&
-                            stapleOption.Binding.BindingPosition != BindingPositionEnum.LeftEdge))
+                            stapleOption.Binding.BindingPosition != BindingPositionEnum.Top &&
+                            stapleOption.Binding.BindingPosition != BindingPositionEnum.Left))
                     {
                         throw new StapleException(
                             StapleException.EStapleOptionWarning.UnsupportedMediaSize,
@@ -2237,31 +2237,32 @@ namespace WELTAREL.DeviceSimulation.Operators.PrinterFinisher
                 }
             }
 
-            // Orientation is always passed as portrait; orientation is handled by the callers
-            // through bindingEdge and mediaFeedDirection.
+            // Orientation is always passed as landscape, the one orientation the device's staple
+            // positions are stored under; orientation is handled by the callers through
+            // bindingEdge and mediaFeedDirection.
             RawStaplePosition rawStaplePosition =
                             stapleInfo.GetRawStaplePosition(
                                 stapleMode,
                                 printMode,
                                 stapleSide,
-                                OrientationEnum.Portrait,
+                                OrientationEnum.Landscape,
                                 bindingEdge,
                                 mediaFeedDirection,
                                 mediaSizeData,
                                 isInboard,
-                                ref paperError);
+                                out paperError);
 
             // Only these two paper errors throw. Any other error value falls through and
             // processing continues.
-            if (paperError != EStaplePaperErrorType.NoError)
+            if (paperError != EStaplePaperErrorType.StapleNoError)
             {
-                if (paperError == EStaplePaperErrorType.XyratioError)
+                if (paperError == EStaplePaperErrorType.UnsupportedPaperSize)
                 {
                     throw new StapleException(
                         StapleException.EStapleOptionWarning.UnsupportedMediaSize,
                         LocalizationData.QueryOutputPaperSize(mediaSizeData.PageMediaSize));
                 }
-                else if (paperError == EStaplePaperErrorType.XlengthError)
+                else if (paperError == EStaplePaperErrorType.UnsupportedFeedEdge)
                 {
                     throw new StapleException(
                         StapleException.EStapleOptionWarning.UnsupportedMediaSize,
@@ -2285,7 +2286,7 @@ namespace WELTAREL.DeviceSimulation.Operators.PrinterFinisher
             bool useFinisherSpecificationSettingByMedia = false;
             maxSheetCount = stapleInfo.GetSheetCountLimit(stapleMode,
                 sheetLimitSepcifier, printMode, stapleLength, this.HasStaticFold(stapleOption, side),
-                ref useFinisherSpecificationSettingByMedia);
+                out useFinisherSpecificationSettingByMedia);
 
             // When the limit comes from the per-media specification, this block always throws. It
             // throws the most specific StapleException that fails, otherwise an
@@ -2340,9 +2341,9 @@ namespace WELTAREL.DeviceSimulation.Operators.PrinterFinisher
                                                    rawStaplePosition);
             // The upper-left corner staple supports only fixed-angle positions.
             if (stapleOption.Staple.JobFinish ==
-                    JobFinishSchema.EJobFinishOption.CornerStapleUpperLeft &&
+                    JobFinishSchema.EJobFinishOption.Left1Point &&
                 ret.OrientationType !=
-                    EStapleOrientationType.AngleCorrespondedToEffectiveMediaSizeWidth)
+                    EStapleOrientationType.Parallel)
             {
                 throw new StapleException(
                     StapleException.EStapleOptionWarning.UnsupportedMediaSize,
@@ -2401,8 +2402,8 @@ namespace WELTAREL.DeviceSimulation.Operators.PrinterFinisher
         {
             // Left or right binding gives the height, top or bottom the width, without regard to
             // orientation.
-            if (bindingPosition == BindingPositionEnum.LeftEdge ||
-                bindingPosition == BindingPositionEnum.RightEdge)
+            if (bindingPosition == BindingPositionEnum.Left ||
+                bindingPosition == BindingPositionEnum.Right)
             {
                 return mediaSize.EffectiveMediaSizeHeightInMicrons;
             }
@@ -2420,7 +2421,7 @@ namespace WELTAREL.DeviceSimulation.Operators.PrinterFinisher
         /// <returns>To return a foldsetting.</returns>
         private FoldSetting ToFolder(IPreviewDocumentSheetSide sheetSide, bool isFrontSide)
         {
-            MediaSizeSetting mediaSize = sheetSide.Settings.GetSetting(SettingNameEnum.MediaSize) as MediaSizeSetting;
+            MediaSizeSetting mediaSize = sheetSide.Settings.GetSetting(SettingNameEnum.MediaSizeSetting) as MediaSizeSetting;
             List<FoldPosition> foldPosition = this.ToFoldPosistion(mediaSize);
             List<FoldTypeEnum> foldType = this.ToFoldType();
             List<FoldInfo> foldInfos = new List<FoldInfo>();
@@ -2593,7 +2594,7 @@ namespace WELTAREL.DeviceSimulation.Operators.PrinterFinisher
 
             EStapleBindingEdge retBindingEdge = EStapleBindingEdge.ShortEdge;
             if (tempFeedDir ==
-                JobFeedDirectionSchema.EJobFeedDirectionOption.LongEdgeFirst)
+                JobFeedDirectionSchema.EJobFeedDirectionOption.LEF)
             {
                 retBindingEdge = EStapleBindingEdge.LongEdge;
             }
@@ -2614,11 +2615,11 @@ namespace WELTAREL.DeviceSimulation.Operators.PrinterFinisher
             // Portrait with a left or right binding, or landscape with a top or bottom binding,
             // binds on the long edge.
             if ((mediaSize.MediaOrientation == OrientationEnum.Portrait &&
-                (position == BindingPositionEnum.LeftEdge ||
-                      position == BindingPositionEnum.RightEdge)) ||
+                (position == BindingPositionEnum.Left ||
+                      position == BindingPositionEnum.Right)) ||
                 (mediaSize.MediaOrientation == OrientationEnum.Landscape &&
-                      (position == BindingPositionEnum.TopEdge ||
-                      position == BindingPositionEnum.BottomEdge)))
+                      (position == BindingPositionEnum.Top ||
+                      position == BindingPositionEnum.Bottom)))
             {
                 return EStapleBindingEdge.LongEdge;
             }
@@ -2635,23 +2636,23 @@ namespace WELTAREL.DeviceSimulation.Operators.PrinterFinisher
             // Unknown finish options fall back to corner stapling.
             switch (e)
             {
-                case JobFinishSchema.EJobFinishOption.CornerStapleUpperRightFaceUp:
-                case JobFinishSchema.EJobFinishOption.CornerStapleUpperLeft:
-                case JobFinishSchema.EJobFinishOption.CornerStapleLowerLeft:
-                    return EStapleMode.CornerStaple;
-                case JobFinishSchema.EJobFinishOption.PairLeftRight:
-                    return EStapleMode.PairStaple;
-                case JobFinishSchema.EJobFinishOption.Folding:
-                    return EStapleMode.Folding;
+                case JobFinishSchema.EJobFinishOption.Right1Point:
+                case JobFinishSchema.EJobFinishOption.Left1Point:
+                case JobFinishSchema.EJobFinishOption.Left1PointZero:
+                    return EStapleMode.OneStapleMode;
+                case JobFinishSchema.EJobFinishOption.Any2Point:
+                    return EStapleMode.TwoStapleMode;
+                case JobFinishSchema.EJobFinishOption.Center:
+                    return EStapleMode.CenterStapleMode;
                 default:
-                    return EStapleMode.CornerStaple;
+                    return EStapleMode.OneStapleMode;
             }
         }
 
         private EPrintMode ToPrintMode(IPreviewDocumentSheetSide sheetSide)
         {
-            // Always FullColor; the side is not inspected.
-            EPrintMode tempPrintMode = EPrintMode.FullColor;
+            // Always Normal; the side is not inspected.
+            EPrintMode tempPrintMode = EPrintMode.Normal;
 
             return tempPrintMode;
         }
@@ -2659,7 +2660,7 @@ namespace WELTAREL.DeviceSimulation.Operators.PrinterFinisher
         private IPrinterDeviceStapleInfo GetDeviceStapleInfo(StapleFinishingState stapleOption, out bool isInboard)
         {
             JobFinishSchema.EJobFinishOption jobFinishOption =
-                            JobFinishSchema.EJobFinishOption.NoFinishing;
+                            JobFinishSchema.EJobFinishOption.None;
             // Looked up only once, from the first state passed in, and cached with the inboard
             // flag for the rest of the job.
             if (this.stapleDeviceInfo == null)
@@ -2669,7 +2670,7 @@ namespace WELTAREL.DeviceSimulation.Operators.PrinterFinisher
                     jobFinishOption = stapleOption.Staple.JobFinish;
                     this.stapleDeviceInfo = this.deviceInfo.GetDeviceStapleInfo(
                                 this.ToEStapleMode(jobFinishOption),
-                                jobFinishOption, ref this.isInboardBinder);
+                                jobFinishOption, out this.isInboardBinder);
                 }
             }
 
@@ -2680,7 +2681,7 @@ namespace WELTAREL.DeviceSimulation.Operators.PrinterFinisher
         private PageMediaSizeData GetMediaSizeData(IPreviewDocumentSheetSide sheetSide)
         {
             MediaSizeSetting mediaSize = sheetSide.Settings.GetSetting(
-                                            SettingNameEnum.MediaSize) as MediaSizeSetting;
+                                            SettingNameEnum.MediaSizeSetting) as MediaSizeSetting;
             return mediaSize.MediaSizePTData;
         }
 
@@ -2697,7 +2698,7 @@ namespace WELTAREL.DeviceSimulation.Operators.PrinterFinisher
                                 this.documentModel.GetFixedDocumentSequence()
                                 .GetFixedDocument(pageItem.FixedDocumentUri).GetFixedPage(
                                 pageItem.FixedPageUri).Settings;
-                    printSettings.Get(ref result);
+                    printSettings.Get(out result);
                     if (result != null)
                     {
                         break;
@@ -2709,7 +2710,7 @@ namespace WELTAREL.DeviceSimulation.Operators.PrinterFinisher
             if (result == null)
             {
                 InputBinSetting inputBinSetting =
-                    sheetSide.Settings.GetSetting(SettingNameEnum.InputBin) as InputBinSetting;
+                    sheetSide.Settings.GetSetting(SettingNameEnum.InputBinSetting) as InputBinSetting;
                 IPrinterDeviceTrayInfo trayInfo =
                     this.deviceInfo.GetDeviceInputTray(inputBinSetting.TrayName);
                 result = trayInfo.MediaType;
@@ -2744,8 +2745,8 @@ namespace WELTAREL.DeviceSimulation.Operators.PrinterFinisher
         private bool MatchCoverSetting(IPreviewDocumentSheetSide sheetSide)
         {
             CoverSetting covorSetting = sheetSide.Settings.GetSetting(
-                SettingNameEnum.FrontCoverSheet) as CoverSetting;
-            if ((covorSetting != null) && ((covorSetting.CoverType == CoverTypeEnum.FrontCoverPrinted) ||
+                SettingNameEnum.CoverSetting) as CoverSetting;
+            if ((covorSetting != null) && ((covorSetting.CoverType == CoverTypeEnum.FrontCoverPrint) ||
                                     (covorSetting.CoverType == CoverTypeEnum.FrontCover)))
             {
                 return covorSetting.Enabled;
@@ -2757,8 +2758,8 @@ namespace WELTAREL.DeviceSimulation.Operators.PrinterFinisher
         private bool MatchCoverSetting2(IPreviewDocumentSheetSide sheetSide)
         {
             CoverSetting covorSetting = sheetSide.Settings.GetSetting(
-                SettingNameEnum.FrontCoverSheet) as CoverSetting;
-            if ((covorSetting != null) && ((covorSetting.CoverType == CoverTypeEnum.BackCoverPrinted) ||
+                SettingNameEnum.CoverSetting) as CoverSetting;
+            if ((covorSetting != null) && ((covorSetting.CoverType == CoverTypeEnum.BackCoverPrint) ||
                                     (covorSetting.CoverType == CoverTypeEnum.BackCover)))
             {
                 return covorSetting.Enabled;
@@ -2770,7 +2771,7 @@ namespace WELTAREL.DeviceSimulation.Operators.PrinterFinisher
         private bool MatchPostInsertCoverSetting(IPreviewDocumentSheetSide sheetSide)
         {
             PostInsertCoverSetting postInsertCoverSetting = sheetSide.Settings.GetSetting(
-                SettingNameEnum.PostInsertCoverSheet) as PostInsertCoverSetting;
+                SettingNameEnum.PostInsertCoverSetting) as PostInsertCoverSetting;
 
             return ((postInsertCoverSetting != null) &&
                 (postInsertCoverSetting.CoverType == CoverTypeEnum.FrontCover) &&
@@ -2780,7 +2781,7 @@ namespace WELTAREL.DeviceSimulation.Operators.PrinterFinisher
         private bool MatchPostInsertCoverSetting2(IPreviewDocumentSheetSide sheetSide)
         {
             PostInsertCoverSetting postInsertCoverSetting = sheetSide.Settings.GetSetting(
-                SettingNameEnum.PostInsertCoverSheet) as PostInsertCoverSetting;
+                SettingNameEnum.PostInsertCoverSetting) as PostInsertCoverSetting;
 
             return ((postInsertCoverSetting != null) &&
                 (postInsertCoverSetting.CoverType == CoverTypeEnum.BackCover) &&
@@ -2789,20 +2790,20 @@ namespace WELTAREL.DeviceSimulation.Operators.PrinterFinisher
 
         private BindingPositionSetting GetBindingPosition(IPreviewDocumentSheetSide sheetSide)
         {
-            return sheetSide.Settings.GetSetting(SettingNameEnum.Binding) as BindingPositionSetting;
+            return sheetSide.Settings.GetSetting(SettingNameEnum.BindingPositionSetting) as BindingPositionSetting;
         }
 
         private MediaSizeSetting ToMediaSizeSetting(ISettingHandler settings)
         {
             MediaSizeSetting retMediaSize = null;
-            retMediaSize = settings.GetSetting(SettingNameEnum.MediaSize) as MediaSizeSetting;
+            retMediaSize = settings.GetSetting(SettingNameEnum.MediaSizeSetting) as MediaSizeSetting;
             return retMediaSize;
         }
 
         private RotationSetting GetRotation(IPreviewDocumentSheetSide sheetSide)
         {
             RotationSetting rotation = sheetSide.Settings.GetSetting(
-                SettingNameEnum.Rotation) as RotationSetting;
+                SettingNameEnum.RotationSetting) as RotationSetting;
             return rotation;
         }
         #endregion

@@ -1,0 +1,20 @@
+namespace WELTAREL.PrinterLib.Customize
+{
+    using System.Diagnostics;
+    using System.Xml.Serialization;
+
+    /// <remarks/>
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.1432")]
+    [System.SerializableAttribute()]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    public struct CenterStapleLimitations {
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute("StapleLimitation")]
+        public StapleLimitation[] StapleLimitation
+        {
+            get;
+            set;
+        }
+    }
+}

@@ -1,0 +1,29 @@
+namespace WELTAREL.PrinterLib.Customize
+{
+    using System.Diagnostics;
+    using System.Xml.Serialization;
+
+    /// <remarks/>
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.1432")]
+    [System.SerializableAttribute()]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true)]
+    public struct FourHolePunch {
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlArrayItemAttribute("Quantity", IsNullable=false)]
+        public Quantity[] FourHolePunchDefinition
+        {
+            get;
+            set;
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlArrayItemAttribute("AllowedPaperSize", IsNullable=false)]
+        public AllowedPaperSize[] FourHoleAllowedPaperSizes
+        {
+            get;
+            set;
+        }
+    }
+}

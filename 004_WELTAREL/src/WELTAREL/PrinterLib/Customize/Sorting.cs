@@ -1,0 +1,13 @@
+namespace WELTAREL.PrinterLib.Customize
+{
+    using System.Diagnostics;
+    using System.Xml.Serialization;
+
+    /// <remarks/>
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.1432")]
+    [System.SerializableAttribute()]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true)]
+    public struct Sorting {
+    }
+}

@@ -1,0 +1,44 @@
+namespace WELTAREL.PrinterLib.Customize
+{
+    using System.Diagnostics;
+    using System.Xml.Serialization;
+
+    /// <remarks/>
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.1432")]
+    [System.SerializableAttribute()]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    public struct TwoStapleDefinition {
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute("Quantity")]
+        public Quantity[] Quantity
+        {
+            get;
+            set;
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlAttributeAttribute()]
+        public string PaperSize
+        {
+            get;
+            set;
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlAttributeAttribute()]
+        public string PaperSizeRange
+        {
+            get;
+            set;
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlAttributeAttribute()]
+        public SupportedFeedDirection FeedDirection
+        {
+            get;
+            set;
+        }
+    }
+}

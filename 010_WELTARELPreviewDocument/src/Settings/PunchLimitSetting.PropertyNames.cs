@@ -1,0 +1,10 @@
+namespace WELTAREL.PreviewDocument.Settings
+{
+    public partial class PunchLimitSetting
+    {
+        /// <summary>
+        /// The name PropertyChanged gives when the limit flag (IsLimitExceeded) is set.
+        /// </summary>
+        public static string IsLimitExceededPropertyName = "IsLimitExceeded";
+    }
+}

@@ -1,0 +1,297 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.IO.Packaging;
+using System.Linq;
+using System.Runtime.Remoting.Messaging;
+using System.Runtime.Remoting.Proxies;
+using System.Threading;
+using System.Xml;
+using PageEditorLib;
+using PageEditorViewModels;
+using PageEditorViewModelViewLib.LogicalDocumentViewViewModel;
+using PrintTicketLib;
+using PrintTicketLib.TalbeDex;
+using PrintTicketLib.TalbeDex.Schema;
+using WELTAREL.XpsDocument;
+using XpsInternal;
+using Xunit;
+
+namespace PrintPreview.Tests
+{
+    /// <summary>
+    /// The page editor over a job's XPS package, built in each test. Selection (SelectPageRange,
+    /// next/previous, add to selection) and the rule that a one-page job offers no delete live in
+    /// PageEditorLogicalPageDocumentViewModel, which needs WPF (CompositeCollection,
+    /// Application.Current): checked by reading only.
+    /// </summary>
+    public class PageEditorTests : IDisposable
+    {
+        private readonly string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".xps");
+        private XpsPackage package;
+        private readonly List<Uri> pageUris = new List<Uri>();
+
+        public void Dispose()
+        {
+            if (package != null)
+            {
+                package.Dispose();
+            }
+            File.Delete(file);
+        }
+
+        private static XmlDocument Ticket(uint nup, bool duplex)
+        {
+            XmlDocument pt = new XmlDocument();
+            string root = ElteVikTicketSchema.PRINTTICKET_VALUE + ":" + ElteVikTicketSchema.PRINTTICKET_NAME;
+            pt.LoadXml("<" + root + " xmlns:" + ElteVikTicketSchema.PRINTTICKET_VALUE + "=\"" + ElteVikTicketSchema.FRAMEWORK_URI
+                + "\" xmlns:psk=\"" + ElteVikTicketSchema.PUBLIC_KEYWORDS_URI + "\" xmlns:xsi=\"" + ElteVikTicketSchema.SCHEMA_INST_URI
+                + "\" xmlns:xsd=\"" + ElteVikTicketSchema.SCHEMA_DEF_URI + "\" xmlns:ns0000=\"" + ElteVikTicketSchema.KEYWORDS_URI + "\" version=\"1\"/>");
+            NIn1Data nin1 = new NIn1Data();
+            nin1.Enabled = nup > 1;
+            nin1.ApplyTo(pt);
+            KMPageDuplexData duplexData = new KMPageDuplexData();
+            duplexData.Duplex = duplex ? PageDuplexSchema.EDuplexOption.Duplex : PageDuplexSchema.EDuplexOption.Simplex;
+            duplexData.ApplyTo(pt);
+            return pt;
+        }
+
+        private static void AddXml(Package pkg, Uri uri, string contentType, string xml)
+        {
+            using (StreamWriter writer = new StreamWriter(pkg.CreatePart(uri, contentType).GetStream()))
+            {
+                writer.Write(xml);
+            }
+        }
+
+        private static void AddTicket(Package pkg, Uri owner, Uri uri, XmlDocument pt)
+        {
+            AddXml(pkg, uri, XpsContentType.PrintTicket, pt.OuterXml);
+            pkg.GetPart(owner).CreateRelationship(uri, TargetMode.Internal, XpsRelationshipType.PrintTicket);
+        }
+
+        /// <summary>
+        /// Writes a one-document XPS job of the given pages, duplex or not by its job ticket, the
+        /// pages from simplexFrom on (1-based, 0 for none) with a simplex page ticket, and gives
+        /// the page editor over it, created as the controller does.
+        /// </summary>
+        private PageEditor OpenJob(bool duplex, int pageCount, int simplexFrom = 0)
+        {
+            const string Xps = "http://schemas.microsoft.com/xps/2005/06";
+            Uri fds = new Uri("/FixedDocumentSequence.fdseq", UriKind.Relative);
+            Uri fd = new Uri("/Documents/1/FixedDocument.fdoc", UriKind.Relative);
+            using (Package pkg = Package.Open(file, FileMode.Create))
+            {
+                AddXml(pkg, fds, XpsContentType.FixedDocumentSequence, "<FixedDocumentSequence xmlns=\"" + Xps + "\"><DocumentReference Source=\"Documents/1/FixedDocument.fdoc\"/></FixedDocumentSequence>");
+                pkg.CreateRelationship(fds, TargetMode.Internal, XpsRelationshipType.FixedDocumentSequence);
+                AddTicket(pkg, fds, new Uri("/Metadata/Job_PT.xml", UriKind.Relative), Ticket(1, duplex));
+                string pages = "";
+                for (int i = 1; i <= pageCount; i++)
+                {
+                    Uri fp = new Uri("/Documents/1/Pages/" + i + ".fpage", UriKind.Relative);
+                    pageUris.Add(fp);
+                    pages += "<PageContent Source=\"Pages/" + i + ".fpage\"/>";
+                    AddXml(pkg, fp, XpsContentType.FixedPage, "<FixedPage xmlns=\"" + Xps + "\" Width=\"816\" Height=\"1056\" xml:lang=\"en-US\"/>");
+                    if (simplexFrom > 0 && i >= simplexFrom)
+                    {
+                        AddTicket(pkg, fp, new Uri("/Documents/1/Metadata/Page" + i + "_PT.xml", UriKind.Relative), Ticket(1, false));
+                    }
+                }
+                AddXml(pkg, fd, XpsContentType.FixedDocument, "<FixedDocument xmlns=\"" + Xps + "\">" + pages + "</FixedDocument>");
+            }
+            // The job's own reference, as XpsData holds it.
+            package = new XpsPackage(file, false);
+            package.AddRef();
+            // The badged document posts its page notifications to the context it is created on (the
+            // UI thread's in the program); xunit's test context would wait for those posts to end.
+            SynchronizationContext testContext = SynchronizationContext.Current;
+            SynchronizationContext.SetSynchronizationContext(new SynchronizationContext());
+            try
+            {
+                return new PageEditor(() => new XpsPackageReaderAdapter(package), () => new XpsPackageWriter(package));
+            }
+            finally
+            {
+                SynchronizationContext.SetSynchronizationContext(testContext);
+            }
+        }
+
+        /// <summary>
+        /// Repaginates as the job controller does and waits for the editor to be Ready again; with
+        /// a spool writer still open, the pagination must go on until the spool is closed.
+        /// </summary>
+        private static void Repaginate(PageEditor editor, IXpsPackageWriter spool = null)
+        {
+            using (ManualResetEvent ready = new ManualResetEvent(false))
+            {
+                EventHandler<StatusChangedEventArgs> onStatusChanged = (sender, e) =>
+                {
+                    if (e.NewStatus == PageEditorStatus.Ready)
+                    {
+                        ready.Set();
+                    }
+                };
+                editor.StatusChanged += onStatusChanged;
+                editor.Repaginate();
+                if (spool != null)
+                {
+                    Assert.False(ready.WaitOne(500));
+                    Assert.Equal(PageEditorStatus.Updating, editor.Status);
+                    spool.CloseWriter();
+                }
+                Assert.True(ready.WaitOne(10000));
+                editor.StatusChanged -= onStatusChanged;
+            }
+        }
+
+        /// <summary>
+        /// The sheets as "front/back" per sheet, ";" between sheets: page numbers joined by ",",
+        /// "-" for a blank side.
+        /// </summary>
+        private string Layout(IPageEditorPaginatedDocument document)
+        {
+            Func<IPageEditorSheetSide, string> side = s => s.IsType(PageEditorDocumentPartType.Blank) ? "-"
+                : string.Join(",", s.Pages.Select(p => (pageUris.IndexOf(p.Uri) + 1).ToString()));
+            return string.Join(";", document.Sheets.Select(s => side(s.Front) + "/" + side(s.Back)));
+        }
+
+        /// <summary>
+        /// A command set nothing calls in these tests: the logical page view model only keeps it.
+        /// </summary>
+        private class Unused<T> : RealProxy
+        {
+            public Unused() : base(typeof(T)) { }
+
+            public override IMessage Invoke(IMessage msg)
+            {
+                throw new NotSupportedException();
+            }
+
+            public static T Instance
+            {
+                get { return (T)new Unused<T>().GetTransparentProxy(); }
+            }
+        }
+
+        [Fact]
+        public void RepaginateLaysTheJobsPagesOntoNumberedSheetSides()
+        {
+            PageEditor editor = OpenJob(true, 3);
+            List<PageEditorStatus> statuses = new List<PageEditorStatus>();
+            editor.StatusChanged += (sender, e) => statuses.Add(e.NewStatus);
+            int finished = 0;
+            editor.PaginationFinished += () => finished++;
+
+            Repaginate(editor);
+
+            Assert.Equal(pageUris, editor.BadgedDocument.Pages.Select(p => p.Uri));
+            Assert.Equal("1/2;3/-", Layout(editor.PaginatedDocument));
+            Assert.Equal(new[] { 1, 2, 3 }, pageUris.Select(uri => editor.PaginatedDocument.GetSheetSideLogicalNumber(uri)));
+            Assert.Equal(PageEditorStatus.Ready, Assert.Single(statuses));
+            Assert.Equal(1, finished);
+        }
+
+        [Fact]
+        public void APaginationEndsWhenTheSpoolIsWritten()
+        {
+            PageEditor editor = OpenJob(false, 2);
+
+            Repaginate(editor, new XpsPackageWriter(package));
+
+            Assert.Equal("1/-;2/-", Layout(editor.PaginatedDocument));
+        }
+
+        [Fact]
+        public void DeleteAndUndeleteMarkThePageInThePackage()
+        {
+            PageEditor editor = OpenJob(false, 3);
+            Repaginate(editor);
+            LogicalPageViewModel page2 = new LogicalPageViewModel(editor.BadgedDocument.Pages[1], editor.PaginatedDocument, Unused<IPageEditorLogicalPageDocumentCommands>.Instance);
+
+            page2.Delete();
+
+            Assert.True(package.IsFixedPageDeleted(pageUris[1]));
+            IXpsPackageReader reader = new XpsPackageReaderAdapter(package);
+            Assert.Equal(new[] { pageUris[0], pageUris[2] }, reader.GetFixedPageUriList(false));
+            reader.CloseReader();
+            Assert.False(page2.IsDeletable());
+            Assert.Equal(new[] { 0, -1, 1 }, Enumerable.Range(0, 3).Select(editor.ConvertLogicalPageIndexToVirtualPipelinePageIndex));
+            // Repaginated, the deleted page stays selectable on the side of the page before it.
+            Repaginate(editor);
+            Assert.Equal("1,2/-;3/-", Layout(editor.PaginatedDocument));
+            Assert.Equal(1, page2.LogicalSideNumber);
+
+            page2.Undelete();
+
+            Assert.False(package.IsFixedPageDeleted(pageUris[1]));
+            Assert.False(page2.Deleted);
+            Assert.Equal(new[] { 0, 1, 2 }, Enumerable.Range(0, 3).Select(editor.ConvertLogicalPageIndexToVirtualPipelinePageIndex));
+        }
+
+        [Theory]
+        [InlineData(false, 3, 0, "1/-;2/-;3/-")]
+        [InlineData(true, 4, 0, "1/2;3/4")]
+        [InlineData(true, 5, 4, "1/2;3/-;4/-;5/-")]
+        public void DuplexPutsPagesOnBothSidesUntilItIsSwitchedOff(bool duplex, int pageCount, int simplexFrom, string layout)
+        {
+            PageEditor editor = OpenJob(duplex, pageCount, simplexFrom);
+
+            Repaginate(editor);
+
+            Assert.Equal(layout, Layout(editor.PaginatedDocument));
+        }
+
+        /// <summary>
+        /// The classifier the paginator asks for each page's place; the tickets of the job path
+        /// lose the N-up feature (its name is hidden, see the README), so N-up is checked here.
+        /// </summary>
+        [Theory]
+        [InlineData(2, false, 3, "NextSheet SameSheetSide NextSheet")]
+        [InlineData(2, true, 5, "NextSheet SameSheetSide NextSheetSide SameSheetSide NextSheet")]
+        [InlineData(1, true, 3, "NextSheet NextSheetSide NextSheet")]
+        public void NupFillsASideBeforeTheNextOne(uint nup, bool duplex, int pageCount, string locations)
+        {
+            PageEditorPageClassifier classifier = new PageEditorPageClassifier();
+
+            IEnumerable<EPageEditorPageLocation> placed = Enumerable.Range(0, pageCount).Select(i => classifier.GetNextLogicalPageLocation(Ticket(nup, duplex))).ToList();
+
+            Assert.Equal(locations, string.Join(" ", placed));
+        }
+
+        [Fact]
+        public void SideNumbersAfterADeleteCountOnlyTheRemainingPages()
+        {
+            PageEditor editor = OpenJob(true, 4);
+            Repaginate(editor);
+            List<int> sideNumbers = new List<int>();
+
+            editor.GetLogicalSideNumbers(new List<Uri> { pageUris[0], pageUris[2], pageUris[3] }, sideNumbers);
+
+            Assert.Equal(new[] { 1, 2, 3 }, sideNumbers);
+            Assert.Equal("1/2;3/4", Layout(editor.PaginatedDocument));
+        }
+
+        [Fact]
+        public void PageLevelSettingsNeedTheirPageOnASheetSide()
+        {
+            PageEditor editor = OpenJob(true, 4);
+            Repaginate(editor);
+            PageEditorSharedDataLib.IPageLevelSettingsContainer settings = editor.BadgedDocument.PageLevelSettings;
+            PageEditorSharedDataLib.IKmPrintTicket pt = editor.BadgedDocument.GetPrintTicket();
+            Uri notPaginated = new Uri("/Documents/1/Pages/9.fpage", UriKind.Relative);
+            foreach (Uri pageUri in new[] { pageUris[2], notPaginated })
+            {
+                settings.AddPageLevelSettingsOnPageUri(pageUri);
+                settings.GetPageLevelSettings(pageUri).Chapter.IsEnabled = true;
+            }
+
+            // A chapter starts on its page's sheet side, which a page the pagination did not
+            // place lacks.
+            Assert.Throws<Exception>(() => pt.GetResultingPrintTicket(editor.PaginatedDocument));
+            settings.DeletePageLevelSettings(pageUris[2]);
+            Assert.True(settings.GetPageLevelSettings(pageUris[2]).Deleted);
+            settings.UndeletePageLevelSettings(pageUris[2]);
+            Assert.False(settings.GetPageLevelSettings(pageUris[2]).Deleted);
+        }
+    }
+}
