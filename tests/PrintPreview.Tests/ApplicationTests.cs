@@ -2,7 +2,11 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.IO.Packaging;
+using System.Runtime.Remoting.Messaging;
+using System.Runtime.Remoting.Proxies;
 using Microsoft.Win32;
+using PageEditorLib;
+using WarningNavigation;
 using WELTAREL.PreviewDocument;
 using WELTAREL.PrintPreviewApp.Data;
 using WELTAREL.PrintPreviewApp.JobListArea;
@@ -18,8 +22,8 @@ namespace PrintPreview.Tests
 {
     /// <summary>
     /// The application's plain logic: job list, resource table, warning settings, print savings
-    /// and page warnings. The start (EntryPoint, SingleInstanceApplication), the main window, the
-    /// controller's commands and the spooler jobs need WPF and Windows, and the job store's units
+    /// and page warnings with their navigator. The start (EntryPoint, SingleInstanceApplication),
+    /// the main window, the controller's commands and the spooler jobs need WPF and Windows, and the job store's units
     /// (IPrintJobUnit names ReachFramework's XpsDocumentWriter, JobRenderSummary holds
     /// PresentationCore's BitmapSource) do not load under Mono: checked by reading only.
     /// </summary>
@@ -228,6 +232,55 @@ namespace PrintPreview.Tests
             settings.IsDetectBlankPage = detectBlank;
             settings.BlankPageTolerance = tolerance;
             Assert.Equal(warns, new BlankPageWarning(1, blankRate).IsWarningExist(settings));
+        }
+
+        /// <summary>
+        /// The page editor as the warning navigator reads it: Ready, and the displayed page.
+        /// </summary>
+        private class ShownPage : RealProxy
+        {
+            public int Page;
+
+            public ShownPage() : base(typeof(IPageEditor)) { }
+
+            public override IMessage Invoke(IMessage msg)
+            {
+                IMethodCallMessage call = (IMethodCallMessage)msg;
+                object result = null;
+                switch (call.MethodName)
+                {
+                    case "get_Status": result = PageEditorStatus.Ready; break;
+                    case "get_CurrentDisplayedLogicalPageNumber": result = Page; break;
+                    case "set_CurrentDisplayedLogicalPageNumber": Page = (int)call.Args[0]; break;
+                    default: throw new NotSupportedException(call.MethodName);
+                }
+                return new ReturnMessage(result, null, 0, call.LogicalCallContext, call);
+            }
+        }
+
+        [Fact]
+        public void WarningNavigatorShowsTheNearestPageWithAWarningAndMarksItVisited()
+        {
+            ShownPage shown = new ShownPage { Page = 3 };
+            IPageEditor editor = (IPageEditor)shown.GetTransparentProxy();
+            PageWarningAnalyzer analyzer = new PageWarningAnalyzer(() => null, editor, null);
+            analyzer.PageWarnings.AddBlankWarning(1, 99.0);
+            analyzer.PageWarnings.AddBlankWarning(2, 99.0);
+            analyzer.PageWarnings.AddOverflowWarning(6, true);
+            using (WarningNavigator navigator = new WarningNavigator(editor, new DeviceWarningList(), analyzer))
+            {
+                navigator.NextWarningCommand.Execute(null);
+                Assert.Equal(6, shown.Page);
+                Assert.True(analyzer.PageWarnings.PageWarnings[6][0].IsVisited);
+                Assert.False(navigator.NextWarningCommand.CanExecute(null));
+
+                navigator.PrevWarningCommand.Execute(null);
+                Assert.Equal(2, shown.Page);
+                navigator.PrevWarningCommand.Execute(null);
+                Assert.Equal(1, shown.Page);
+                Assert.False(navigator.PrevWarningCommand.CanExecute(null));
+                Assert.True(navigator.NextWarningCommand.CanExecute(null));
+            }
         }
     }
 }

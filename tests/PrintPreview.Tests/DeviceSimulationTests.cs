@@ -229,7 +229,7 @@ namespace PrintPreview.Tests
         /// The settings every page of a driver's job carries: plain A4 portrait from the tray,
         /// bound on the left, and the job's own settings.
         /// </summary>
-        private static XmlDocument JobTicket(params IPrintTicketData[] settings)
+        internal static XmlDocument JobTicket(params IPrintTicketData[] settings)
         {
             return JobTicket("Plain", settings);
         }
@@ -292,7 +292,7 @@ namespace PrintPreview.Tests
         /// <summary>
         /// What a simulated job leaves: the preview document, the warnings and the job's tickets.
         /// </summary>
-        private class Simulation
+        internal class Simulation
         {
             public IPreviewDocument Preview;
             public DeviceWarningList Warnings = new DeviceWarningList();
@@ -312,7 +312,7 @@ namespace PrintPreview.Tests
         /// ticket reads share one temporary file (XpsInternal StringTable.DecodedText14, a hidden
         /// format) and fail at random.
         /// </summary>
-        private Simulation Simulate(TestPrinter printer, int pages, XmlDocument jobTicket, string deviceRotateType = "Type2")
+        internal Simulation Simulate(TestPrinter printer, int pages, XmlDocument jobTicket, string deviceRotateType = "Type2")
         {
             PrvCapFactory.InitializePrvCapData(Zip("<PrvCap Version='1'><Functions><DeviceRotateType name='" + deviceRotateType + "'/></Functions></PrvCap>"));
             Simulation simulation = new Simulation();

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Xml;
 using PrintTicketLib;
 using PrintTicketLib.Device.PrintSettingsData;
@@ -167,6 +168,79 @@ namespace PrintPreview.Tests
             size.RetrieveFrom(ticket);
 
             Assert.Equal(new object[] { true, 100000, 150000 }, new object[] { size.IsCustomSize, size.PageMediaSizeWidth, size.PageMediaSizeHeight });
+        }
+
+        // The program merges each page's tickets before it reads them (PageWarningAnalyzer), and the
+        // merge keeps two parts of a name, so a name written with a second prefix is lost there.
+        [Theory]
+        [InlineData(false)]
+        [InlineData(true)]
+        public void SettingsWrittenToATicketAreReadBackAfterTheMerge(bool customSize)
+        {
+            string tray = KMCoverPageSchema.COVER_PAGE_TRAY_OPTIONS[(int)KMCoverPageSchema.ECoverPageTrayOption.CoverPageTray2];
+            PageMediaSizeData size = new PageMediaSizeData { Namespace = S.MS_KEYWORDS_URI, PageMediaSize = "ISOA4", PageMediaSizeWidth = 210000, PageMediaSizeHeight = 297000 };
+            size = customSize ? size.GetCustomSize(100000, 150000) : size;
+            SybeTecData paper = new SybeTecData();
+            paper.inputPage = new SybeTecProp { bstrName = SybeTecSchema.TAB_PAGESIZE_OPTIONS[0], bstrDevName = "ISOA4", pageWidth = 2100 };
+            paper.outputPage = paper.halfPage = paper.inputPage;
+            // Bind-shift mode, unit and same length come from the driver; the handler only reads them.
+            XmlDocument ticket = Ticket(Feature(Q(Dm, KMBindShiftSchema.BIND_SHIFT_MODE), Q(Dm, KMBindShiftSchema.BIND_SHIFT_MODE_OPTIONS[1])),
+                Feature(Q(Dm, KMBindShiftSchema.BIND_SHIFT_UNIT), Q(Dm, KMBindShiftSchema.BIND_SHIFT_UNIT_OPTIONS[1])),
+                Feature(Q(Dm, KMBindShiftSchema.BIND_SHIFT_SAME_LENGTH), Q(Dm, KMBindShiftSchema.BIND_SHIFT_SAME_LENGTH_OPTIONS[1])));
+            IPrintTicketData[] written =
+            {
+                size, new PageResolutionData { PageResolutionX = 600, PageResolutionY = 1200 }, new PageOutputBinData { Namespace = S.MS_KEYWORDS_URI, PageOutputBin = tray },
+                new JobTonerSaveData { JobTonerSave = JobTonerSaveSchema.EJobTonerSaveOption.Type2 },
+                new JobOHPData { OHPInterleave = JobOHPSchema.EJobOHPInterleaveOption.Print, OHPInterleaveTray = tray },
+                new JobChapterData { ChapterMode = JobChapterSchema.EJobChapterOption.On, ChapterPageList = new List<int> { 3, 7 } },
+                new KMPrintQualityResolutionData { qualityResolution = KMPrintQualityResolutionSchema.EPrintQualityResolutionOption.DPI_1200 },
+                new KMBindShiftData { Option = KMBindShiftSchema.EBindShiftOption.On, LengthFront = 5, LenghtBack = 7 }, paper
+            };
+            foreach (IPrintTicketData data in written)
+            {
+                data.ApplyTo(ticket);
+            }
+
+            XmlDocument merged = PTHandler.MergeAndValidatePrintTicket(ticket, Ticket(), EPrintTicketScope.PageScope);
+
+            PageMediaSizeData s = new PageMediaSizeData(); PageResolutionData r = new PageResolutionData(); PageOutputBinData bin = new PageOutputBinData();
+            JobTonerSaveData toner = new JobTonerSaveData(); JobOHPData ohp = new JobOHPData(); JobChapterData chapter = new JobChapterData();
+            KMPrintQualityResolutionData quality = new KMPrintQualityResolutionData(); KMBindShiftData shift = new KMBindShiftData(); SybeTecData p = new SybeTecData();
+            foreach (IPrintTicketData data in new IPrintTicketData[] { s, r, bin, toner, ohp, chapter, quality, shift, p })
+            {
+                data.RetrieveFrom(merged);
+            }
+            Assert.Equal(new object[] { size.PageMediaSize, size.PageMediaSizeWidth, size.PageMediaSizeHeight, customSize, 600, 1200, tray,
+                JobTonerSaveSchema.EJobTonerSaveOption.Type2, JobOHPSchema.EJobOHPInterleaveOption.Print, tray, JobChapterSchema.EJobChapterOption.On, "3 7",
+                KMPrintQualityResolutionSchema.EPrintQualityResolutionOption.DPI_1200, "On Parallel Inch On 5 7", paper.inputPage.bstrName, 2100, 2100 },
+                new object[] { s.PageMediaSize, s.PageMediaSizeWidth, s.PageMediaSizeHeight, s.IsCustomSize, r.PageResolutionX, r.PageResolutionY, bin.PageOutputBin,
+                toner.JobTonerSave, ohp.OHPInterleave, ohp.OHPInterleaveTray, chapter.ChapterMode, string.Join(" ", chapter.ChapterPageList),
+                quality.qualityResolution, string.Join(" ", shift.Option, shift.Mode, shift.Unit, shift.SameLengthMode, shift.LengthFront, shift.LenghtBack), p.inputPage.bstrName, p.inputPage.pageWidth, p.halfPage.pageWidth });
+        }
+
+        [Theory]
+        [InlineData(null)]
+        [InlineData("")]
+        public void MediaTypeWithoutPrePunchedIsWritten(string prePunched)
+        {
+            XmlDocument ticket = Ticket();
+
+            new PageMediaTypeData { Namespace = S.MS_KEYWORDS_URI, PageMediaType = Globals.MT_STR_TAB, PrePunched = prePunched }.ApplyTo(ticket);
+
+            PageMediaTypeData read = new PageMediaTypeData();
+            read.RetrieveFrom(ticket);
+            Assert.True(read.IsPageMediaTypeTab);
+        }
+
+        [Fact]
+        public void ChapterPagesAreReadBack()
+        {
+            XmlDocument ticket = Ticket();
+            new ChapterData { ChapterOption = KMChapterSchema.EChapterOption.ON, ChapterPages = new List<int> { 2, 5 } }.ApplyTo(ticket);
+
+            ChapterData read = new ChapterData();
+            read.RetrieveFrom(ticket);
+            Assert.Equal(new object[] { KMChapterSchema.EChapterOption.ON, "2 5" }, new object[] { read.ChapterOption, string.Join(" ", read.ChapterPages) });
         }
 
         [Theory]

@@ -256,20 +256,20 @@ namespace PrintPreview.Tests
             IPrinterDeviceFoldInfo info = new PrinterDeviceFoldInfoFactory(utility).GetFoldInfo();
 
             Assert.Equal("FD", info.DeviceName);
-            Assert.True(info.IsValidFoldMode(EFoldMode.InLetterFold));
-            Assert.False(info.IsValidFoldMode(EFoldMode.Half));
+            Assert.True(info.IsValidFoldMode(EFoldMode.ThreeFoldIn));
+            Assert.False(info.IsValidFoldMode(EFoldMode.TwoFoldIn));
             MediaSizeSetting a4 = new MediaSizeSetting(A4(), OrientationEnum.Portrait);
             // The positions are formulas over the fold length, the height of a portrait sheet.
-            System.Collections.Generic.List<FoldPosition> folds = info.GetFoldSettings(EFoldMode.OutLetterFold2, a4, EPaperFeedDirection.ShortEdgeFeed, false);
+            System.Collections.Generic.List<FoldPosition> folds = info.GetFoldSettings(EFoldMode.ZigZagOut, a4, EPaperFeedDirection.ShortEdgeFeed, false);
             Assert.Equal(new[] { 99000.0, 198000.0, 297000.0 }, folds.ConvertAll(p => p.FoldSize));
             Assert.Equal(2UL, folds[0].SizeErrorMargin);
             Assert.Equal(3UL, folds[1].AlignmentErrorMargin);
             // A long edge feed without its own entry falls back to the short edge one.
-            Assert.Equal(3, info.GetFoldSettings(EFoldMode.InLetterFold, a4, EPaperFeedDirection.LongEdgeFeed, false).Count);
-            Assert.False(info.IsValidMediaSize(EFoldMode.InLetterFold, EPrintMode.Normal,
+            Assert.Equal(3, info.GetFoldSettings(EFoldMode.ThreeFoldIn, a4, EPaperFeedDirection.LongEdgeFeed, false).Count);
+            Assert.False(info.IsValidMediaSize(EFoldMode.ThreeFoldIn, EPrintMode.Normal,
                 new MediaSizeSetting(new PageMediaSizeData { PageMediaSize = "ISOA3", PageMediaSizeWidth = 297000, PageMediaSizeHeight = 420000 }, OrientationEnum.Portrait),
                 EPaperFeedDirection.ShortEdgeFeed, false));
-            IFoldDeviceLimitation limitation = info.GetFoldLimitation(EFoldMode.InLetterFold);
+            IFoldDeviceLimitation limitation = info.GetFoldLimitation(EFoldMode.ThreeFoldIn);
             Assert.Equal(5UL, limitation.GetSheetCountLimit(new PageMediaTypeData { PageMediaType = "Plain" }, EPrintMode.Normal));
             Assert.False(limitation.IsValidMediaType(new PageMediaTypeData { PageMediaType = "Label" }, EPrintMode.Normal));
         }

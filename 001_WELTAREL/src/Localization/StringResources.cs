@@ -1,6 +1,6 @@
 // Hidden strings: the program's own texts for these members are not in the tree, so each value is its member's own name.
 // Except the names of view-model properties raised in change notifications (SimulatedSheet's *PropertyName, PageRegionViewModel's
-// regions, the page editor's PageSelectionCursor and PageNumber, DeviceWarningSummaryItem's IsVisited): each equals the
+// regions, the page editor's PageSelectionCursor, PageNumber, Deleted and Selected, DeviceWarningSummaryItem's IsVisited): each equals the
 // property it names (CONVENTIONS.md, hidden strings rule 3).
 namespace Localization
 {
@@ -39,8 +39,8 @@ namespace Localization
         internal static string ImmGroupId() { return "ImmGroupId"; }
         internal static string Key_PageEditor_ArgumentNull { get { return "Key_PageEditor_ArgumentNull"; } }
         internal static string Key_PageEditor_PageNumber { get { return "PageNumber"; } }
-        internal static string Key_PageEditor_PageStatus { get { return "Key_PageEditor_PageStatus"; } }
-        internal static string Key_PageEditor_SubmittedState { get { return "Key_PageEditor_SubmittedState"; } }
+        internal static string Key_PageEditor_PageStatus { get { return "Deleted"; } }
+        internal static string Key_PageEditor_SubmittedState { get { return "Selected"; } }
         internal static string Key_PageEditor_WarningNumberSummary { get { return "Key_PageEditor_WarningNumberSummary"; } }
         internal static string LowerClipRegionLowerLeft() { return "LowerClipRegion_LowerLeft"; }
         internal static string LowerClipRegionLowerRight() { return "LowerClipRegion_LowerRight"; }

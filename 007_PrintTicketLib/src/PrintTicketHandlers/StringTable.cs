@@ -4,7 +4,6 @@ namespace PrintTicketHandlers
     internal static class StringTable
     {
         internal static string FrontCoverFeature() { return "FrontCoverFeature"; }
-        internal static string GetInt32() { return "GetInt32"; }
         internal static string JobCollateAllDocumentsCollated() { return "JobCollateAllDocumentsCollated"; }
         internal static string JobCollateAllDocumentsFeature() { return "JobCollateAllDocumentsFeature"; }
         internal static string JobCollateAllDocumentsUncollated() { return "JobCollateAllDocumentsUncollated"; }

@@ -76,7 +76,7 @@ namespace PrintTicketLib
         private int[] GetChapterPages()
         {
             string text1;
-            GetDevmodeValue(KMChapterSchema.CHAPTER_FEATURE, KMChapterSchema.CHAPTER_SCORED_PROP, out text1);
+            GetDevmodeValue(KMChapterSchema.CHAPTER_TEXT_FEATURE, KMChapterSchema.CHAPTER_SCORED_PROP, out text1);
             return Device.PTHandler.NumberRangeParser.GetNumberListFromRange(text1);
         }
 
@@ -106,7 +106,7 @@ namespace PrintTicketLib
         /// </summary>
         private XmlElement getChapter(List<int> chapterPageList)
         {
-            string str = "<MPFXD_VALUE_SEPARATOR>";
+            string str = PrintTicketHandlers.StringTable.pe();
             XmlElement element;
             StringBuilder builder = new StringBuilder();
             for (int i = 0; i < chapterPageList.Count; i++)

@@ -6,7 +6,7 @@ namespace FoldProcessing
     internal static class BasicFoldMaps
     {
         /// <summary>
-        /// Each known mode yields its folds ending in a half fold. Any other mode returns an empty
+        /// Each known mode yields two folds ending in a half fold. Any other mode returns an empty
         /// list, never null.
         /// </summary>
         public static List<FoldTypeEnum> GetFoldTypeMap(EFoldMode foldMode)
@@ -15,18 +15,13 @@ namespace FoldProcessing
 
             switch (foldMode)
             {
-                case EFoldMode.eInside2Fold:
-                    list.Add(FoldTypeEnum.eTri);
-                    list.Add(FoldTypeEnum.eHalf);
+                case EFoldMode.TwoFoldIn:
+                    list.Add(FoldTypeEnum.Tri);
+                    list.Add(FoldTypeEnum.Half);
                     break;
-                case EFoldMode.eInside3Fold:
-                    list.Add(FoldTypeEnum.eZ);
-                    list.Add(FoldTypeEnum.eHalf);
-                    break;
-                // A center fold is a single half fold.
-                case EFoldMode.Half:
-                case EFoldMode.HalfCenter:
-                    list.Add(FoldTypeEnum.eHalf);
+                case EFoldMode.TwoFoldOut:
+                    list.Add(FoldTypeEnum.Z);
+                    list.Add(FoldTypeEnum.Half);
                     break;
             }
 

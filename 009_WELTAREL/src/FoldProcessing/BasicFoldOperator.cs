@@ -60,7 +60,7 @@ namespace FoldProcessing
             // Non-standard sizes can only take a plain fold of a single page.
             if (!IsStandardMedia(sheetMediaSize))
             {
-                if (foldModeType == EFoldModeType.Saddle || foldModeType == EFoldModeType.Bind || foldingData.JobFoldingPages > 1)
+                if (foldModeType == EFoldModeType.AllPage || foldModeType == EFoldModeType.PageUnit || foldingData.JobFoldingPages > 1)
                 {
                     throw new FoldException(FoldException.EFoldOptionWarning.InvalidMediaSize, null);
                 }

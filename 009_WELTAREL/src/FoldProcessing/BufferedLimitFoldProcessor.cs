@@ -71,9 +71,10 @@ namespace FoldProcessing {
 				throw new FoldException(FoldException.EFoldOptionWarning.FoldModeNotSupported, null);
 			}
 			if (!IsLocalSheetValidMediaSize(sheetMediaSize)) {
-				// A sheet size that fails the local check is rejected only for cover or book folds
-				// or when more than one page is folded; other cases go on to the finisher check.
-				if (foldModeType == EFoldModeType.Fold_Cover || foldModeType == EFoldModeType.Fold_Book || foldingData.JobFoldingPages > 1uL) {
+				// A sheet size that fails the local check is rejected only for folds of all pages or
+				// of page units or when more than one page is folded; other cases go on to the
+				// finisher check.
+				if (foldModeType == EFoldModeType.AllPage || foldModeType == EFoldModeType.PageUnit || foldingData.JobFoldingPages > 1uL) {
 					throw new FoldException(FoldException.EFoldOptionWarning.InvalidMediaSize, null);
 				}
 			}
@@ -90,7 +91,7 @@ namespace FoldProcessing {
 				if (!limitation.IsValidSheetWeight(mediaWeight, printMode)) {
 					throw new FoldException(FoldException.EFoldOptionWarning.InvalidMediaWeight, null);
 				}
-				if (foldModeType == EFoldModeType.Fold_Cover || foldModeType == EFoldModeType.Fold_Book || foldModeType == EFoldModeType.Fold_Tri) {
+				if (foldModeType == EFoldModeType.AllPage || foldModeType == EFoldModeType.PageUnit || foldModeType == EFoldModeType.OnePage) {
 					// The limit is always looked up for the Normal mode, whatever the actual
 					// print mode.
 					sizeLimit = limitation.GetSheetCountLimit(mediaType, EPrintMode.Normal);

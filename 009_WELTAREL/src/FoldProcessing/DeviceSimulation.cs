@@ -112,9 +112,9 @@ namespace FoldProcessing
             IWritablePreviewDocumentSheet result = documentSheet;
             if (this.foldingData != null && this.foldingData.JobFolding != EJobFoldingOption.Off && !this.m_mediaSizeChecked && !this.IsFoldExcluded(documentSheet))
             {
-                // For GatherAccordion, sheets are buffered until m_validFold is set, and are
+                // For PageUnit, sheets are buffered until m_validFold is set, and are
                 // then folded here one by one.
-                if (this.foldingData.JobFoldingType == EJobFoldingTypeOption.GatherAccordion && !this.m_validFold)
+                if (this.foldingData.JobFoldingType == EJobFoldingTypeOption.PageUnit && !this.m_validFold)
                 {
                     this.m_documentSheetList.Add(documentSheet);
                     result = null;
@@ -208,7 +208,7 @@ namespace FoldProcessing
             IWritablePreviewDocumentSheet result = documentSheet;
             if (this.foldingData != null && this.foldingData.JobFolding != EJobFoldingOption.Off && !this.isFoldPending && !this.IsFoldExcluded(documentSheet))
             {
-                if (this.foldingData.JobFoldingType == EJobFoldingTypeOption.GatherAccordion && !this.hasGroupedPages)
+                if (this.foldingData.JobFoldingType == EJobFoldingTypeOption.PageUnit && !this.hasGroupedPages)
                 {
                     this.allDocumentSheets.Add(documentSheet);
                     // Returns null while buffering, so callers must accept a null sheet.

@@ -15,25 +15,25 @@ namespace FoldProcessing
 
             switch (foldMode)
             {
-                case EFoldMode.eGateFold:
-                    list.Add(FoldTypeEnum.eZ);
-                    list.Add(FoldTypeEnum.eZ);
-                    list.Add(FoldTypeEnum.eHalf);
+                case EFoldMode.ZigzagIn:
+                    list.Add(FoldTypeEnum.Z);
+                    list.Add(FoldTypeEnum.Z);
+                    list.Add(FoldTypeEnum.Half);
                     break;
-                case EFoldMode.eKahuFold:
-                    list.Add(FoldTypeEnum.eTri);
-                    list.Add(FoldTypeEnum.eTri);
-                    list.Add(FoldTypeEnum.eHalf);
+                case EFoldMode.ZigZagOut:
+                    list.Add(FoldTypeEnum.Tri);
+                    list.Add(FoldTypeEnum.Tri);
+                    list.Add(FoldTypeEnum.Half);
                     break;
-                case EFoldMode.eZTriFold:
-                    list.Add(FoldTypeEnum.eZ);
-                    list.Add(FoldTypeEnum.eTri);
-                    list.Add(FoldTypeEnum.eHalf);
+                case EFoldMode.ZFold1:
+                    list.Add(FoldTypeEnum.Z);
+                    list.Add(FoldTypeEnum.Tri);
+                    list.Add(FoldTypeEnum.Half);
                     break;
-                case EFoldMode.eTriZFold:
-                    list.Add(FoldTypeEnum.eTri);
-                    list.Add(FoldTypeEnum.eZ);
-                    list.Add(FoldTypeEnum.eHalf);
+                case EFoldMode.ZFold2:
+                    list.Add(FoldTypeEnum.Tri);
+                    list.Add(FoldTypeEnum.Z);
+                    list.Add(FoldTypeEnum.Half);
                     break;
             }
 

@@ -120,11 +120,11 @@ namespace FoldProcessing
                 throw new FoldException(FoldException.EFoldOptionWarning.FoldModeNotSupported, null);
             }
 
-            // Non-standard sizes can only take a plain fold of a single page; saddle, bind or more
-            // than one page is refused.
+            // Non-standard sizes can only take a plain fold of a single page; folding all pages or
+            // page units together, or more than one page, is refused.
             if (!IsStandardMedia(sheetMediaSize))
             {
-                if (foldModeType == EFoldModeType.Saddle || foldModeType == EFoldModeType.Bind || foldingData.JobFoldingPages > 1)
+                if (foldModeType == EFoldModeType.AllPage || foldModeType == EFoldModeType.PageUnit || foldingData.JobFoldingPages > 1)
                 {
                     throw new FoldException(FoldException.EFoldOptionWarning.InvalidMediaSize, null);
                 }

@@ -35,14 +35,15 @@ namespace FoldProcessing
         {
             List<FoldTypeEnum> foldTypeList = new List<FoldTypeEnum>();
             EFoldMode ef = foldMode;
-            // CWind and EWind give the same fold types. Any other mode returns an empty list.
-            if (ef == EFoldMode.CWind)
+            // ThreeFoldIn and ThreeFoldOut give the same fold types. Any other mode returns an
+            // empty list.
+            if (ef == EFoldMode.ThreeFoldIn)
             {
                 foldTypeList.Add(FoldTypeEnum.Tri);
                 foldTypeList.Add(FoldTypeEnum.Z);
                 foldTypeList.Add(FoldTypeEnum.Half);
             }
-            else if (ef == EFoldMode.EWind)
+            else if (ef == EFoldMode.ThreeFoldOut)
             {
                 foldTypeList.Add(FoldTypeEnum.Tri);
                 foldTypeList.Add(FoldTypeEnum.Z);
@@ -87,7 +88,7 @@ namespace FoldProcessing
 			if (!foldInfo.IsValidFoldMode(foldMode))
 				throw new FoldException(FoldException.EFoldOptionWarning.FoldModeNotSupported, null);
 
-			if ((foldMode == EFoldMode.CWind) || (foldMode == EFoldMode.EWind))
+			if ((foldMode == EFoldMode.ThreeFoldIn) || (foldMode == EFoldMode.ThreeFoldOut))
 			{
 				PaperSize[] paperSizes = deviceInfo.GetSupportedPaperSizes();
 
@@ -110,12 +111,12 @@ namespace FoldProcessing
 				// Before a fold size is known, sizes outside the mode's allowed lists are
 				// remembered as invalid. The error is raised only once a foldable sheet shows up.
 				if (foldMediaSize == null &&
-					!((foldMode == EFoldMode.CWind) && ((sheetMediaSize.MediaSizeName == paperSize9) || (sheetMediaSize.MediaSizeName == paperSize1) ||
+					!((foldMode == EFoldMode.ThreeFoldIn) && ((sheetMediaSize.MediaSizeName == paperSize9) || (sheetMediaSize.MediaSizeName == paperSize1) ||
 					(sheetMediaSize.MediaSizeName == paperSize2) || (sheetMediaSize.MediaSizeName == paperSize3) || (sheetMediaSize.MediaSizeName == paperSize4) ||
 					(sheetMediaSize.MediaSizeName == paperSize5) || (sheetMediaSize.MediaSizeName == paperSize6) ||
 					(sheetMediaSize.MediaSizeName == paperSize7))))
 				{
-					if (!((foldMode == EFoldMode.EWind) &&
+					if (!((foldMode == EFoldMode.ThreeFoldOut) &&
 							((sheetMediaSize.MediaSizeName == paperSize8) || (sheetMediaSize.MediaSizeName == paperSize7))))
 						invalidMediaSize = sheetMediaSize;
 				}

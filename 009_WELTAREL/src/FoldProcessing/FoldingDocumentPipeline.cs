@@ -88,9 +88,9 @@ namespace FoldProcessing
             }
             if (!IsValidMediaSizeForValid(sheetMediaSize))
             {
-                // Failing this size check only blocks Z-fold, booklet or multi-page folding; other
-                // modes go on to the device size check.
-                if (foldModeType == EFoldModeType.ZFold || foldModeType == EFoldModeType.Booklet
+                // Failing this size check only blocks folding all pages or page units together or
+                // multi-page folding; other modes go on to the device size check.
+                if (foldModeType == EFoldModeType.AllPage || foldModeType == EFoldModeType.PageUnit
                     || this.foldingData.JobFoldingPages > 1)
                 {
                     throw new FoldException(FoldException.EFoldOptionWarning.InvalidMediaSize, null);
@@ -111,7 +111,7 @@ namespace FoldProcessing
                 {
                     throw new FoldException(FoldException.EFoldOptionWarning.InvalidMediaWeight, null);
                 }
-                if (foldModeType == EFoldModeType.ZFold || foldModeType == EFoldModeType.Booklet || foldModeType == EFoldModeType.HalfFold)
+                if (foldModeType == EFoldModeType.AllPage || foldModeType == EFoldModeType.PageUnit || foldModeType == EFoldModeType.OnePage)
                 {
                     // The limit is always looked up with Side1, whatever printMode is.
                     currentMaxFoldLimit = foldLimitation.GetSheetCountLimit(mediaType,(EPrintMode)WELTAREL.PrinterLib.DeviceOptions.Fold.ESideMode.Side1);
@@ -137,13 +137,13 @@ namespace FoldProcessing
         }
 
         /// <summary>
-        /// If JobFolding is set and JobFoldingType is Perfect then the pages are processed again by calling 
+        /// If JobFolding is set and JobFoldingType is PageUnit then the pages are processed again by calling 
         /// GetProcessedDocumentSheet and SendDocumentSheet methods
         /// </summary>
         public override void FinalizeDocument()
         {
             if (this.foldingData != null && this.foldingData.JobFolding != JobFoldingSchema.EJobFoldingOption.Off
-                && this.foldingData.JobFoldingType == JobFoldingSchema.EJobFoldingTypeOption.Perfect)
+                && this.foldingData.JobFoldingType == JobFoldingSchema.EJobFoldingTypeOption.PageUnit)
             {
                 EFoldMode foldMode = SettingsDataConvert.ToPreviewDocumentSetting(foldingData.JobFolding,
                     feedDirectionData.JobFeedDirectionMode);

@@ -111,9 +111,9 @@ namespace FoldProcessing
             //check document mediasize
             if ( !this.IsPageSizeValid(sheetMediaSize))
             {
-                // A bad page size is only an error for manual folding or for multi-page folding;
-                // single-page automatic folding skips this check.
-                if (foldModeType == EFoldModeType.Manual || foldModeType == EFoldModeType.Both || foldingData.JobFoldingPages > 1)
+                // A bad page size is only an error for folding all pages or page units together or
+                // for multi-page folding; single-page folding skips this check.
+                if (foldModeType == EFoldModeType.AllPage || foldModeType == EFoldModeType.PageUnit || foldingData.JobFoldingPages > 1)
                 {
                     throw new FoldException(FoldException.EFoldOptionWarning.InvalidMediaSize, null);
                 }
@@ -218,7 +218,7 @@ namespace FoldProcessing
             {
                 throw new FoldException(FoldException.EFoldOptionWarning.FoldModeNotSupported, null);
             }
-            bool multiPageOrManual = foldModeType == EFoldModeType.Manual || foldModeType == EFoldModeType.Both || foldingData.JobFoldingPages > 1;
+            bool multiPageOrManual = foldModeType == EFoldModeType.AllPage || foldModeType == EFoldModeType.PageUnit || foldingData.JobFoldingPages > 1;
             if (!IsPageSizeValid(sheetMediaSize) && multiPageOrManual)
             {
                 throw new FoldException(FoldException.EFoldOptionWarning.InvalidMediaSize, null);

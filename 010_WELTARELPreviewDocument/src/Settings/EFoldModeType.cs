@@ -12,24 +12,11 @@ namespace WELTAREL.PreviewDocument.Settings
         OnePage = 2,
 		PageUnit = 3,
 		/// <summary>
-		/// The kinds of fold that the device options, the fold pipeline and the finisher name.
+		/// Kinds that none of the fold units above is: the gate and center fold types the device
+		/// options pass with the two half fold modes, and the type of the stapler's fold.
 		/// </summary>
-		MonoFold = 4,
-		HalfFold = 5,
-		CenterFold = 6,
-		GateFold = 7,
-		Gate = 8,
-		DoubleParallelFold = 9,
-		JapanFold = 10,
-		ZFold = 11,
-		Saddle = 12,
-		Bind = 13,
-		Booklet = 14,
-		Fold_Cover = 15,
-		Fold_Book = 16,
-		Fold_Tri = 17,
-		Manual = 18,
-		Both = 19,
-		PreTimingModeForFoldingXyMode = 20
+		GateFold = 4,
+		CenterFold = 5,
+		PreTimingModeForFoldingXyMode = 6
 	}
 }

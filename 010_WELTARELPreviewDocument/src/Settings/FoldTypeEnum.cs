@@ -9,20 +9,16 @@ namespace WELTAREL.PreviewDocument.Settings
         MountainFold = 1,
         ValleyFold = 2,
         /// <summary>
-        /// Fold shapes of the fold maps and the finisher (half, tri, Z, C and N folds, also in
-        /// their e-prefixed forms), and the fold marks the views draw for normal, super thick and
-        /// ultra super thick paper.
+        /// Fold shapes of the fold maps and the finisher (half, tri, Z, C and N folds), and the
+        /// fold marks the views draw for normal, super thick and ultra super thick paper.
         /// </summary>
         Half = 3,
         Tri = 4,
         Z = 5,
         C = 6,
         N = 7,
-        eHalf = 8,
-        eTri = 9,
-        eZ = 10,
-        Normal = 11,
-        SuperThick = 12,
-        UltraSuperThick = 13
+        Normal = 8,
+        SuperThick = 9,
+        UltraSuperThick = 10
     }
 }

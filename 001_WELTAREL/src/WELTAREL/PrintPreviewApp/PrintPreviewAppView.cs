@@ -41,6 +41,8 @@ namespace WELTAREL.PrintPreviewApp
 
         FrameworkElement Warnings { get; }
 
+        FrameworkElement WarningNavigation { get; }
+
         FrameworkElement PrintSavings { get; }
 
         void OpenView();

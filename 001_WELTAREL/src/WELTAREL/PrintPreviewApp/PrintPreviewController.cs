@@ -72,6 +72,7 @@ namespace WELTAREL.PrintPreviewApp
         private IJobListViewModel mJobListViewModel;
         private IPageEditorViewModel mPageEditorVM;
         private WarningSummaryViewModel mWarningSummaryVM;
+        private WarningNavigation.WarningNavigator mWarningNavigator;
         private PrintSavingsViewModel mPrintSavingsVM;
         private IPrintPreviewAppView mPrintPreviewAppView;
         private IPrintPreviewDialogsFactory _printPreviewDialogsFactory;
@@ -633,6 +634,10 @@ namespace WELTAREL.PrintPreviewApp
             {
                 mWarningSummaryVM.Dispose();
             }
+            if (mWarningNavigator != null)
+            {
+                mWarningNavigator.Dispose();
+            }
 
             // The warning summary needs all three resources and a live job. Otherwise the panel is
             // unbound, and the old view model has already been disposed above.
@@ -646,11 +651,15 @@ namespace WELTAREL.PrintPreviewApp
                 mJobResourceTable.Get(jid, out PageEditorLib.IPageEditor pageEditor);
                 mWarningSummaryVM = new WarningSummaryViewModel(pageEditor, new GetXpsPackageReaderDelegate(printJob.GetPackageReader), deviceWarningList, pageWarningAnalyzer);
                 mPrintPreviewAppView.Warnings.DataContext = mWarningSummaryVM;
+                mWarningNavigator = new WarningNavigation.WarningNavigator(pageEditor, deviceWarningList, pageWarningAnalyzer);
+                mPrintPreviewAppView.WarningNavigation.DataContext = mWarningNavigator;
             }
             else
             {
                 mWarningSummaryVM = null;
                 mPrintPreviewAppView.Warnings.DataContext = null;
+                mWarningNavigator = null;
+                mPrintPreviewAppView.WarningNavigation.DataContext = null;
             }
 
             if(printJob != null)

@@ -111,6 +111,30 @@ namespace PageEditorViewModelViewLib.LogicalDocumentViewViewModel
       CheckForFocusButtonStatus();
     }
 
+    //Event to handle selecting a page by clicking its thumbnail: Ctrl toggles the page, Shift selects
+    //the range from the selection cursor, a plain click selects the page alone
+    private void Page_MouseDown(object sender, MouseButtonEventArgs e)
+    {
+      IPageEditorLogicalPageViewModel page = ((FrameworkElement)sender).DataContext as IPageEditorLogicalPageViewModel;
+      if (page != null)
+      {
+        // Marked handled so the list box does not change its own selection; it shows the cursor.
+        e.Handled = true;
+        if (Keyboard.IsKeyDown(Key.LeftCtrl) || Keyboard.IsKeyDown(Key.RightCtrl))
+        {
+          page.SelectDeselectPageCommand();
+        }
+        else if (Keyboard.IsKeyDown(Key.LeftShift) || Keyboard.IsKeyDown(Key.RightShift))
+        {
+          page.SelectPageRangeCommand();
+        }
+        else
+        {
+          page.SelectSinglePageCommand();
+        }
+      }
+    }
+
     #endregion
 
     #region Private Methods

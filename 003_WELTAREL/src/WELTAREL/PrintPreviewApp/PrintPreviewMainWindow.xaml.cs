@@ -81,6 +81,11 @@ namespace WELTAREL.PrintPreviewApp
             get { return warningSummaryView; }
         }
 
+        public FrameworkElement WarningNavigation
+        {
+            get { return warningNavigationView; }
+        }
+
         public FrameworkElement PrintSavings
         {
             get { return printSavingsDiagram; }

@@ -44,7 +44,7 @@ namespace WELTAREL.PreviewDocument
 
         /// <summary>
         /// The fold option alone picks the mode, except for zFold, where the feed direction decides
-        /// horizontal or vertical. Unknown fold options give NoFold.
+        /// horizontal or vertical. Unknown fold options give Off.
         /// </summary>
         public static EFoldMode ToPreviewDocumentSetting(PT.JobFoldingSchema.EJobFoldingOption foldOption, PT.JobFeedDirectionSchema.EJobFeedDirectionOption feedDirectionOption)
         {
@@ -52,27 +52,18 @@ namespace WELTAREL.PreviewDocument
             {
                 case PT.JobFoldingSchema.EJobFoldingOption.Off:
                     return EFoldMode.Off;
-                // The ticket's own fold options, named as the device's fold modes.
                 case PT.JobFoldingSchema.EJobFoldingOption.CenterFoldIn:
-                    return EFoldMode.HalfCenter;
+                    return EFoldMode.TwoFoldIn;
                 case PT.JobFoldingSchema.EJobFoldingOption.CenterFoldOut:
-                    return EFoldMode.Half;
+                    return EFoldMode.TwoFoldOut;
                 case PT.JobFoldingSchema.EJobFoldingOption.LetterFoldIn:
-                    return EFoldMode.InLetterFold;
+                    return EFoldMode.ThreeFoldIn;
                 case PT.JobFoldingSchema.EJobFoldingOption.LetterFoldOut:
-                    return EFoldMode.OutLetterFold;
-                case PT.JobFoldingSchema.EJobFoldingOption.MultiLetterFoldIn:
-                    return EFoldMode.InLetterFold2;
-                case PT.JobFoldingSchema.EJobFoldingOption.MultiLetterFoldOut:
-                    return EFoldMode.OutLetterFold2;
+                    return EFoldMode.ThreeFoldOut;
                 case PT.JobFoldingSchema.EJobFoldingOption.ZigzagIn:
                     return EFoldMode.ZigzagIn;
                 case PT.JobFoldingSchema.EJobFoldingOption.ZigZagOut:
                     return EFoldMode.ZigZagOut;
-                case PT.JobFoldingSchema.EJobFoldingOption.oneFoldMiddle:
-                    return EFoldMode.A4OneFoldInMiddle;
-                case PT.JobFoldingSchema.EJobFoldingOption.twoFold:
-                    return EFoldMode.A3TwoFolds;
                 case PT.JobFoldingSchema.EJobFoldingOption.twoFoldGatefoldDouble:
                     return EFoldMode.A3GateFoldDouble;
                 case PT.JobFoldingSchema.EJobFoldingOption.twoFoldGatefoldSingle:
@@ -82,34 +73,35 @@ namespace WELTAREL.PreviewDocument
                 case PT.JobFoldingSchema.EJobFoldingOption.fourFold:
                     return EFoldMode.A3FourFolds;
                 case PT.JobFoldingSchema.EJobFoldingOption.ZFold:
-                    // A short-edge feed gives the horizontal Z-fold. A long-edge feed or any other
-                    // value gives the vertical Z-fold.
+                    // A short-edge feed gives the horizontal Z-fold, Z fold 1. A long-edge feed or any
+                    // other value gives the vertical Z-fold, Z fold 2.
                     if (feedDirectionOption == PT.JobFeedDirectionSchema.EJobFeedDirectionOption.SEF)
                     {
-                        return EFoldMode.LetterZFoldHorizontal;
+                        return EFoldMode.ZFold1;
                     }
-                    return EFoldMode.LetterZFoldVertical;
+                    return EFoldMode.ZFold2;
             }
             return EFoldMode.Off;
         }
 
         /// <summary>
-        /// Fold types that are not listed fall back to MonoFold.
+        /// Each fold type gives the fold unit of the same name. Fold types that are not listed
+        /// fall back to None.
         /// </summary>
         public static EFoldModeType ToPreviewDocumentSetting(PT.JobFoldingSchema.EJobFoldingTypeOption foldTypeOption)
         {
             switch (foldTypeOption)
             {
-                case PT.JobFoldingSchema.EJobFoldingTypeOption.monoFold:
-                    return EFoldModeType.MonoFold;
-                case PT.JobFoldingSchema.EJobFoldingTypeOption.doubleParallelFold:
-                    return EFoldModeType.DoubleParallelFold;
-                case PT.JobFoldingSchema.EJobFoldingTypeOption.gate:
-                    return EFoldModeType.Gate;
-                case PT.JobFoldingSchema.EJobFoldingTypeOption.japanFold:
-                    return EFoldModeType.JapanFold;
+                case PT.JobFoldingSchema.EJobFoldingTypeOption.None:
+                    return EFoldModeType.None;
+                case PT.JobFoldingSchema.EJobFoldingTypeOption.AllPage:
+                    return EFoldModeType.AllPage;
+                case PT.JobFoldingSchema.EJobFoldingTypeOption.OnePage:
+                    return EFoldModeType.OnePage;
+                case PT.JobFoldingSchema.EJobFoldingTypeOption.PageUnit:
+                    return EFoldModeType.PageUnit;
             }
-            return EFoldModeType.MonoFold;
+            return EFoldModeType.None;
         }
 
         /// <summary>

@@ -670,7 +670,7 @@ namespace WELTAREL.PreviewAreaControlLib.View
             FoldSetting foldSetting;
             foldSetting = displayedSide.Settings.GetSetting(SettingNameEnum.FoldSetting) as FoldSetting;
 
-            if ((foldSetting != null) && (foldSetting.FoldMode == EFoldMode.CenterStapled || foldSetting.FoldMode == EFoldMode.Folded))
+            if ((foldSetting != null) && (foldSetting.FoldMode == EFoldMode.CenterStapled || foldSetting.FoldMode == EFoldMode.TwoFoldIn || foldSetting.FoldMode == EFoldMode.TwoFoldOut))
             {
                 return true;
             }

@@ -447,7 +447,7 @@ namespace WELTAREL.PrinterLib.Dummy
 			isDefault = false;
 			int effectiveUnitID;
 
-			if (foldMode == EFoldMode.ZFold || foldMode == EFoldMode.ZFoldWithParfectBind)
+			if (foldMode == EFoldMode.ZFold1 || foldMode == EFoldMode.ZFold2)
 			{
 				// Z-Fold: Z-Fold, Punch
 
@@ -645,24 +645,26 @@ namespace WELTAREL.PrinterLib.Dummy
 			Customize.Fold fold = deviceUtility.GetFoldSettings();
 			switch (foldMode)
 			{
-				// A mode that also uses perfect binding needs the same fold ability as the plain
-				// mode; binding is not checked separately.
-				case EFoldMode.HalfFold:
-				case EFoldMode.HalfFoldWithParfectBind:
+				// Each mode needs the fold definition the fold info factory registers it from; the
+				// In and Out forms, and Z fold 1 and 2, are not checked separately.
+				case EFoldMode.TwoFoldIn:
+				case EFoldMode.TwoFoldOut:
 					// half fold
 					return fold.HalfFoldSpecified;
 
-				case EFoldMode.TriFold:
-				case EFoldMode.TriFoldWithParfectBind:
+				case EFoldMode.ThreeFoldIn:
+				case EFoldMode.ThreeFoldOut:
+				case EFoldMode.ZigzagIn:
+				case EFoldMode.ZigZagOut:
 					// tri fold
 					return fold.ThreeFoldSpecified;
 
-				case EFoldMode.ZFold:
+				case EFoldMode.ZFold1:
 					// z fold
 					return fold.ZFoldSpecified;
 
-				case EFoldMode.ZFoldWithParfectBind:
-					// z fold with saddle
+				case EFoldMode.ZFold2:
+					// z fold
 					return fold.ZFoldSpecified;
 			}
 

@@ -102,12 +102,12 @@ namespace PrintTicketLib.Device.PTHandler
         }
 
         /// <summary>
-        /// Joins the page numbers with the StringTable separator, with no separator after the last
-        /// one. An empty list yields an empty string.
+        /// Joins the page numbers with the item separator that NumberRangeParser reads them back
+        /// with, with no separator after the last one. An empty list yields an empty string.
         /// </summary>
         private XmlElement SetJobChapterList(List<int> chapterPageList)
         {
-            string defaultInitValue = StringTable.GetInt32();
+            string defaultInitValue = StringTable.pe();
             XmlElement jobChapterPgMode;
 
             StringBuilder chapterPage = new StringBuilder();

@@ -110,9 +110,9 @@ namespace PrintTicketLib.Device.PTHandler
                                                 ns,
                                                 out featureElement,
                                                 out optionElement);
-            // The pre-punched property is always added to the option, whatever value PrePunched
-            // holds.
-            optionElement.AppendChild(CreatePageMediaTypeProperty(data.PrePunched));
+            // The pre-punched property is added to the option only when PrePunched holds a value.
+            if (!string.IsNullOrEmpty(data.PrePunched))
+                optionElement.AppendChild(CreatePageMediaTypeProperty(data.PrePunched));
 
             return featureElement;
         }

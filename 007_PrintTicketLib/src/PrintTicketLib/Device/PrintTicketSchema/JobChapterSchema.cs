@@ -3,8 +3,8 @@ namespace PrintTicketLib.Device.PrintTicketSchema
     public class JobChapterSchema
     {
         #region Option strings
-        public static string JOBCHAPTER_FEATURE = "PelroRia:JobChapter";
-        public static string JOBCHAPTER_TEXT_FEATURE = "PelroRia:JobChapterText";
+        public static string JOBCHAPTER_FEATURE = "JobChapter";
+        public static string JOBCHAPTER_TEXT_FEATURE = "JobChapterText";
 
         /// <summary>
         /// The set of options that can be specified as valid Job Chaptor settings for this

@@ -65,14 +65,13 @@ namespace PrintTicketLib.Device.PrintTicketSchema
 			MultiCenterFold = 14,
 			EJobFoldingOptionMax = 15,
 			/// <summary>
-			/// Options that callers compare with and that have no entry in the option table; they
-			/// follow Max, so reading a ticket never yields them and the table bounds stay the same.
+			/// Folds that callers compare with and that none of the options above is; they have
+			/// no entry in the option table and follow Max, so reading a ticket never yields them
+			/// and the table bounds stay the same.
 			/// </summary>
 			ZAccordionBothSidesFold,
 			SingleSheetCenterFold,
 			StaticFold,
-			oneFoldMiddle,
-			twoFold,
 			twoFoldGatefoldDouble,
 			twoFoldGatefoldSingle,
 			threeFold,
@@ -86,19 +85,7 @@ namespace PrintTicketLib.Device.PrintTicketSchema
 			AllPage = 1,
 			OnePage = 2,
 			PageUnit = 3,
-			EJobFoldingTypeOptionMax = 4,
-			/// <summary>
-			/// Options that callers compare with and that have no entry in the option table; they
-			/// follow Max, so reading a ticket never yields them and the table bounds stay the same.
-			/// </summary>
-			Saddle,
-			Binding,
-			GatherAccordion,
-			Perfect,
-			monoFold,
-			doubleParallelFold,
-			gate,
-			japanFold
+			EJobFoldingTypeOptionMax = 4
 		};
 	}
 }

@@ -29,7 +29,7 @@ namespace PrintTicketLib.Device.PrintTicketSchema
 	    /// Static variable for JOB OHP Interleave feature
 	    /// </summary>
 	    public static string JOBOHPINTERLEAVE_FEATURE = 
-		    "eadk:JobOHPInterleave";
+		    "JobOHPInterleave";
 
 	    /// <summary>
 	    /// Static variable for JOB OHP Interleave Options
@@ -41,7 +41,7 @@ namespace PrintTicketLib.Device.PrintTicketSchema
 	    /// Static variable for JOB OHP Interleave Option Tray feature
 	    /// </summary>
 	    public static string JOBOHPOPTRAY_FEATURE = 
-            "eadk:JobOHPInterleaveOptTray";
+            "JobOHPInterleaveOptTray";
 	    #endregion
     }
     #endregion

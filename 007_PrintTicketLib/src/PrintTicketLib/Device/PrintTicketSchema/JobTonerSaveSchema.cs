@@ -5,8 +5,8 @@ namespace PrintTicketLib.Device.PrintTicketSchema
         /// <summary>
         /// Names for the toner save feature and options; enum values index JOBTONERSAVE_OPTIONS.
         /// </summary>
-        public static string JOBTONERSAVE_FEATURE = "ns0005:JobTonerSave";
-        public static string[] JOBTONERSAVE_OPTIONS = {"ns0005:Off", "ns0005:Type1", "ns0005:Type2"};
+        public static string JOBTONERSAVE_FEATURE = "JobTonerSave";
+        public static string[] JOBTONERSAVE_OPTIONS = {"Off", "Type1", "Type2"};
 
         public JobTonerSaveSchema()
         {

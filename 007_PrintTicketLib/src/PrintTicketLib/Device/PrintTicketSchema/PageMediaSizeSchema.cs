@@ -3,19 +3,19 @@ namespace PrintTicketLib.Device.PrintTicketSchema
     public class PageMediaSizeSchema
     {
         /// <summary>
-        /// Qualified names used to look up the media size feature and its width and height
-        /// properties.
+        /// Names of the media size feature and its width and height properties; the handler puts
+        /// the ticket's prefix in front of them.
         /// </summary>
-        public static string PAGEMEDIASIZE_FEATURE = "psk:PageMediaSize";
-        public static string PAGEMEDIASIZEWIDTH_PROPERTY = "psk:MediaSizeWidth";
-        public static string PAGEMEDIASIZEHEIGHT_PROPERTY = "psk:MediaSizeHeight";
+        public static string PAGEMEDIASIZE_FEATURE = "PageMediaSize";
+        public static string PAGEMEDIASIZEWIDTH_PROPERTY = "MediaSizeWidth";
+        public static string PAGEMEDIASIZEHEIGHT_PROPERTY = "MediaSizeHeight";
 
         /// <summary>
-        /// Custom size entries use the ns0000 prefix, so the ticket must bind that prefix.
+        /// Names of the custom size option and of the parameters that hold its width and height.
         /// </summary>
-        public static string PAGEMEDIASIZE_CUSTOMMEDIASIZE = "ns0000:CustomPageMediaSize";
-        public static string PAGEMEDIASIZEWIDTH_PARAMREF = "ns0000:CustomMediaSizeWidth";
-        public static string PAGEMEDIASIZHEIGHT_PARAMREF = "ns0000:CustomMediaSizeHeight";
+        public static string PAGEMEDIASIZE_CUSTOMMEDIASIZE = "CustomPageMediaSize";
+        public static string PAGEMEDIASIZEWIDTH_PARAMREF = "CustomMediaSizeWidth";
+        public static string PAGEMEDIASIZHEIGHT_PARAMREF = "CustomMediaSizeHeight";
 
         public PageMediaSizeSchema()
         {

@@ -12,7 +12,7 @@ namespace PrintTicketLib.Device.PrintTicketSchema
         /// <summary>
         /// Page Output Bin Feature
         /// </summary>
-        public static string PAGEOUPUTBIN_FEATURE = "eadk:PageOutputBin";
+        public static string PAGEOUPUTBIN_FEATURE = "PageOutputBin";
         #endregion
     }
     #endregion

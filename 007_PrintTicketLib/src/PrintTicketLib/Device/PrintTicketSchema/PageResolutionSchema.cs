@@ -11,17 +11,17 @@ namespace PrintTicketLib.Device.PrintTicketSchema
         /// PageResolution feature
         /// </summary>
         public static string PAGERESOLUTION_FEATURE =
-            "eadk:PageResolution";
+            "PageResolution";
         /// <summary>
         /// PageResolution resolution x
         /// </summary>
         public static string PAGERESOLUTION_RESOLUTIONX_PROPERTY =
-            "eadk:ResolutionX";
+            "ResolutionX";
         /// <summary>
         /// PageResolution resolution y
         /// </summary>
         public static string PAGERESOLUTION_RESOLUTIONY_PROPERTY =
-            "eadk:ResolutionY";
+            "ResolutionY";
         #endregion
     }
     #endregion

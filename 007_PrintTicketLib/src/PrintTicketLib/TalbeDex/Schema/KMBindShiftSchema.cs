@@ -43,26 +43,25 @@ namespace PrintTicketLib.TalbeDex.Schema
         }
 
         /// <summary>
-        /// These names include the kmext or psk namespace prefix, so the prefixes must be declared
-        /// in the ticket.
+        /// The handler puts the ticket's prefix in front of the names it reads and writes.
         /// </summary>
-        public static string BIND_SHIFT_FEATURE = "kmext:BindShift";
+        public static string BIND_SHIFT_FEATURE = "BindShift";
 
-        public static string BIND_SHIFT_MODE = "kmext:BindShiftMode";
+        public static string BIND_SHIFT_MODE = "BindShiftMode";
 
-        public static string BIND_SHIFT_UNIT = "kmext:BindShiftUnit";
+        public static string BIND_SHIFT_UNIT = "BindShiftUnit";
 
         public static string BIND_SHIFT_SCORED_PROPERTY = "psk:JobShiftMethod";
 
         public static string BIND_SHIFT_LENGTH_FRONT = "kmext:BindShiftLengthFront";
 
-        public static string BIND_SHIFT_LENGTH_FRONT_PARAM_INIT = "kmext:BindShiftLengthFront_ParamInit";
+        public static string BIND_SHIFT_LENGTH_FRONT_PARAM_INIT = "BindShiftLengthFront_ParamInit";
 
         public static string BIND_SHIFT_LENGTH_BACK = "kmext:BindShiftLengthBack";
 
-        public static string BIND_SHIFT_LENGTH_BACK_PARAM_INIT = "kmext:BindShiftLengthBack_ParamInit";
+        public static string BIND_SHIFT_LENGTH_BACK_PARAM_INIT = "BindShiftLengthBack_ParamInit";
 
-        public static string BIND_SHIFT_SAME_LENGTH = "kmext:BindShiftSameLength";
+        public static string BIND_SHIFT_SAME_LENGTH = "BindShiftSameLength";
 
         public static string[] BIND_SHIFT_FEATURE_OPTIONS = 
 			{ 

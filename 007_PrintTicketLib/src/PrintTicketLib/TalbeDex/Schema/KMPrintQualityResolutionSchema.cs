@@ -6,7 +6,7 @@ namespace PrintTicketLib.TalbeDex.Schema
     {
         #region Resolution option strings
 
-        public static string PRINT_QUALITY_RESOLUTION_FEATURE = ("PelroRia:PrintQualityResolution");
+        public static string PRINT_QUALITY_RESOLUTION_FEATURE = ("PrintQualityResolution");
 
         /// <summary>
         /// The set of options that can be specified as valid option settings for this Xps device.

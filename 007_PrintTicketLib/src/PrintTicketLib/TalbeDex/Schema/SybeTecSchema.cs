@@ -6,9 +6,9 @@ namespace PrintTicketLib.TalbeDex.Schema
         /// <summary>
         /// Name of the PrintCapability that is PageSize
         /// </summary>
-        public static string PAGESIZE_FEATURE = ("PelroRia:PageSize");
-		public static string OUTPUT_PAGESIZE_FEATURE = ("PelroRia:OutputPageSize");
-		public static string OUTPUT_HALFPAGESIZE_FEATURE = ("PelroRia:OutputHalfpageSize");
+        public static string PAGESIZE_FEATURE = ("PageSize");
+		public static string OUTPUT_PAGESIZE_FEATURE = ("OutputPageSize");
+		public static string OUTPUT_HALFPAGESIZE_FEATURE = ("OutputHalfpageSize");
 
         /// <summary>
         /// Namespaces of PrintFeatureOption Properties for PageSize

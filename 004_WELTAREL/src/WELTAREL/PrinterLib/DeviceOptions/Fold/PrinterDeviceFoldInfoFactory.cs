@@ -41,25 +41,25 @@ namespace WELTAREL.PrinterLib.DeviceOptions.Fold
             PrinterDeviceFoldInfo deviceFoldInfo = new PrinterDeviceFoldInfo(printerDeviceUtility.GetFinisherName());
 
             // One half fold definition feeds two modes, which differ only in the mode type passed
-            // on: gate fold for Half and center fold for HalfCenter.
+            // on: gate fold for TwoFoldIn and center fold for TwoFoldOut.
             if (fold.HalfFoldSpecified)
             {
-                deviceFoldInfo.AddFoldModeSettings(EFoldMode.Half, CreateTwoFoldModeSettings(fold.HalfFold, printerDeviceUtility, EFoldMode.Half, EFoldModeType.GateFold));
+                deviceFoldInfo.AddFoldModeSettings(EFoldMode.TwoFoldIn, CreateTwoFoldModeSettings(fold.HalfFold, printerDeviceUtility, EFoldMode.TwoFoldIn, EFoldModeType.GateFold));
 
-                deviceFoldInfo.AddFoldModeSettings(EFoldMode.HalfCenter, CreateTwoFoldModeSettings(fold.HalfFold, printerDeviceUtility, EFoldMode.HalfCenter, EFoldModeType.CenterFold));
+                deviceFoldInfo.AddFoldModeSettings(EFoldMode.TwoFoldOut, CreateTwoFoldModeSettings(fold.HalfFold, printerDeviceUtility, EFoldMode.TwoFoldOut, EFoldModeType.CenterFold));
             }
 
-            // The four letter fold variants share one definition, but each gets its own freshly
+            // The letter fold and zigzag variants share one definition, but each gets its own freshly
             // built settings object, so later changes to one variant do not reach the others.
             if (fold.ThreeFoldSpecified)
             {
-                deviceFoldInfo.AddFoldModeSettings(EFoldMode.InLetterFold, CreateThreeFoldModeSettings(fold.ThreeFold, printerDeviceUtility));
+                deviceFoldInfo.AddFoldModeSettings(EFoldMode.ThreeFoldIn, CreateThreeFoldModeSettings(fold.ThreeFold, printerDeviceUtility));
 
-                deviceFoldInfo.AddFoldModeSettings(EFoldMode.OutLetterFold, CreateThreeFoldModeSettings(fold.ThreeFold, printerDeviceUtility));
+                deviceFoldInfo.AddFoldModeSettings(EFoldMode.ThreeFoldOut, CreateThreeFoldModeSettings(fold.ThreeFold, printerDeviceUtility));
 
-                deviceFoldInfo.AddFoldModeSettings(EFoldMode.InLetterFold2, CreateThreeFoldModeSettings(fold.ThreeFold, printerDeviceUtility));
+                deviceFoldInfo.AddFoldModeSettings(EFoldMode.ZigzagIn, CreateThreeFoldModeSettings(fold.ThreeFold, printerDeviceUtility));
 
-                deviceFoldInfo.AddFoldModeSettings(EFoldMode.OutLetterFold2, CreateThreeFoldModeSettings(fold.ThreeFold, printerDeviceUtility));
+                deviceFoldInfo.AddFoldModeSettings(EFoldMode.ZigZagOut, CreateThreeFoldModeSettings(fold.ThreeFold, printerDeviceUtility));
             }
 
             // Z1 and Z2 are checked separately because each has its own specified flag and its own

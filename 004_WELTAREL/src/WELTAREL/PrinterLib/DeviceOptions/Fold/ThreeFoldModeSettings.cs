@@ -14,7 +14,7 @@ namespace WELTAREL.PrinterLib.DeviceOptions.Fold
         /// <summary>
         /// 三つ折りモードの設定情報を初期化する
         /// </summary>
-        public ThreeFoldModeSettings() : base(EFoldMode.ThreeFold)
+        public ThreeFoldModeSettings() : base(EFoldMode.ThreeFoldIn)
         {
         }
         #endregion コンストラクタ

@@ -13,7 +13,7 @@ namespace WELTAREL.PrinterLib.DeviceOptions.Fold
 		/// <summary>
 		/// Constructor
 		/// </summary>
-		public TwoFoldModeSettings() : base(EFoldMode.Double) { }
+		public TwoFoldModeSettings() : base(EFoldMode.TwoFoldIn) { }
 
 		/// <summary>
 		/// Gets the current Fold mode.
@@ -23,7 +23,7 @@ namespace WELTAREL.PrinterLib.DeviceOptions.Fold
 			get
 			{
 				// FoldMode2 comes from the FoldModeSettings base; this constructor passes
-				// EFoldMode.Double to the base.
+				// EFoldMode.TwoFoldIn, the first two-fold mode, to the base.
 				return FoldMode2;
 			}
 		}

@@ -69,16 +69,16 @@ namespace WELTAREL.DeviceSimulation.Operators.PrinterFinisher
             JobFeedDirectionData directionData;
             this.documentModel.GetFixedDocumentSequence().Settings.Get(out directionData);
 
-            // Selection is by fold mode first, then fold type; any fold type other than Saddle or
-            // Binding falls to the last branch of each group.
+            // Selection is by fold mode first, then fold type; any fold type other than PageUnit or
+            // OnePage falls to the last branch of each group.
             if (foldingData.JobFolding == EJobFoldingOption.CenterFoldIn
                 || foldingData.JobFolding == EJobFoldingOption.CenterFoldOut)
             {
-                if (foldingData.JobFoldingType == EJobFoldingTypeOption.Saddle)
+                if (foldingData.JobFoldingType == EJobFoldingTypeOption.PageUnit)
                 {
                     operatorPart = new BufferedLimitFoldProcessor(this.documentConsumer, this.documentModel, this.deviceInfo, this.printerDeviceWarnings);
                 }
-                else if (foldingData.JobFoldingType == EJobFoldingTypeOption.Binding)
+                else if (foldingData.JobFoldingType == EJobFoldingTypeOption.OnePage)
                 {
                     operatorPart = new BasicFoldOperator2(this.documentConsumer, this.documentModel, this.deviceInfo, this.printerDeviceWarnings);
                 }
@@ -92,11 +92,11 @@ namespace WELTAREL.DeviceSimulation.Operators.PrinterFinisher
                         || foldingData.JobFolding == EJobFoldingOption.ZigZagOut
                         || foldingData.JobFolding == EJobFoldingOption.ZAccordionBothSidesFold)
             {
-                if (foldingData.JobFoldingType == EJobFoldingTypeOption.Saddle)
+                if (foldingData.JobFoldingType == EJobFoldingTypeOption.PageUnit)
                 {
                     operatorPart = new FoldingDocumentPipeline(this.documentConsumer, this.documentModel, this.deviceInfo, this.printerDeviceWarnings);
                 }
-                else if (foldingData.JobFoldingType == EJobFoldingTypeOption.Binding)
+                else if (foldingData.JobFoldingType == EJobFoldingTypeOption.OnePage)
                 {
                     operatorPart = new BasicFoldOperator(this.documentConsumer, this.documentModel, this.deviceInfo, this.printerDeviceWarnings);
                 }

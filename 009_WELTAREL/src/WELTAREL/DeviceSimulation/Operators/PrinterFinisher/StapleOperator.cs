@@ -2502,7 +2502,7 @@ namespace WELTAREL.DeviceSimulation.Operators.PrinterFinisher
             }
 
             FoldSetting foldSetting = new FoldSetting(true, foldInfos,
-                EFoldMode.XyReleaseMode,
+                EFoldMode.CenterStapled,
                 EFoldModeType.PreTimingModeForFoldingXyMode,
                 0);
             return foldSetting;
