@@ -168,9 +168,9 @@ namespace PrintPreview.Tests
             "<PaperTypes><PaperType id='Plain' value='psk:Plain'/><PaperType id='Label' value='psk:Label'/></PaperTypes>" +
             "</PaperDefinitions>" +
             "<FinisherOption id='FS' DriverID='5' UnitType='OutputUnit'><Staple>" +
-            "<OneStaple WireLength='12'><OneStapleDefinition PaperSize='A4' FeedDirection='Both' Side='FarSide' Type='Diagonal' Angle='45'>" +
+            "<OneStaple WireLength='12000'><OneStapleDefinition PaperSize='A4' FeedDirection='Both' Side='FarSide' Type='Parallel' Angle='45'>" +
             Quantity(Props.PropertyNameStaplePositionXBaseOffsetSide, "5000") + Quantity(Props.PropertyNameStaplePositionYOffset, "6000") +
-            Quantity(Props.PropertyNameStapleOffsetWireSaddleNoOffset, "0") +
+            Quantity(Props.PropertyNameStapleOffsetWireSaddleNoOffset, "4000") +
             "</OneStapleDefinition></OneStaple>" +
             "<StapleLimitations><StapleLimitation MinStapleEdgeLength='0' MaxStapleEdgeLength='500000' ZFold='false'>" +
             "<SheetLimit PaperType='Plain'>50</SheetLimit></StapleLimitation></StapleLimitations>" +
@@ -446,6 +446,29 @@ namespace PrintPreview.Tests
             Assert.Equal(new object[] { EDeviceSimulation.Staple, "no stapler" }, new object[] { warning.Setting, warning.Reason });
             Assert.All(simulation.Preview.SheetCollection, sheet => Assert.False(
                 sheet.FrontSide.Settings.GetSetting(SettingNameEnum.StapleSetting) is StapleSetting staple && staple.Enabled));
+        }
+
+        [Fact]
+        public void PipelineStaplesTheCornerOfTheSet()
+        {
+            Simulation simulation = Simulate(Printer(true, false), 2, JobTicket(
+                new JobFinishData { JobFinish = JobFinishSchema.EJobFinishOption.Left1Point }));
+
+            Assert.Equal(PrinterDeviceShutdownReason.JOB_FINISHED, simulation.Reason);
+            Assert.Empty(simulation.Warnings.DeviceWarningsCollection);
+            Assert.Equal(2, simulation.Preview.SheetCollection.Count);
+            // One staple on every sheet, parallel to the left binding edge: the wire-saddle offset
+            // (4 mm) in from it and ending the Y offset (6 mm) plus the wire (12 mm) down, the back
+            // mirroring the front. In pixels at 96 dpi.
+            Func<double, double> px = microns => Math.Round(microns * 96 / 25400, 6);
+            Assert.All(simulation.Preview.SheetCollection, sheet => Assert.All(new[] { sheet.FrontSide, sheet.BackSide }, side =>
+            {
+                StapleSetting staple = (StapleSetting)side.Settings.GetSetting(SettingNameEnum.StapleSetting);
+                Assert.True(staple.Enabled);
+                StapleAreaInfo area = Assert.Single(staple.StapleAreas);
+                Assert.Equal(new[] { side == sheet.FrontSide ? px(4000) : px(210000 - 4000), px(18000), px(12000), 90 },
+                    new[] { Math.Round(area.Position.X, 6), Math.Round(area.Position.Y, 6), Math.Round(area.Width, 6), area.OrientationAngle });
+            }));
         }
 
         [Fact]
