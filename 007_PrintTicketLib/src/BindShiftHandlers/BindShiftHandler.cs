@@ -64,60 +64,28 @@ namespace BindShiftHandlers
         {
             string strOption;
             GetFeatureOptionValue(KMBindShiftSchema.BIND_SHIFT_FEATURE, out strOption);
-            StripNamespacePrefix(ref strOption);
-            for (int i = 0; i < KMBindShiftSchema.BIND_SHIFT_FEATURE_OPTIONS.Length; i++)
-            {
-                if (strOption == KMBindShiftSchema.BIND_SHIFT_FEATURE_OPTIONS[i])
-                {
-                    return (KMBindShiftSchema.EBindShiftOption)i;
-                }
-            }
-            return KMBindShiftSchema.EBindShiftOption.EBindShiftOptionMin;
+            return (KMBindShiftSchema.EBindShiftOption)GetOptionIndex(strOption, KMBindShiftSchema.BIND_SHIFT_FEATURE_OPTIONS);
         }
 
         private KMBindShiftSchema.EBindShiftModeOption GetBindShiftModeOption()
         {
             string strOption;
             GetFeatureOptionValue(KMBindShiftSchema.BIND_SHIFT_MODE, out strOption);
-            StripNamespacePrefix(ref strOption);
-            for (int i = 0; i < KMBindShiftSchema.BIND_SHIFT_MODE_OPTIONS.Length; i++)
-            {
-                if (strOption == KMBindShiftSchema.BIND_SHIFT_MODE_OPTIONS[i])
-                {
-                    return (KMBindShiftSchema.EBindShiftModeOption)i;
-                }
-            }
-            return KMBindShiftSchema.EBindShiftModeOption.EBindShiftModeOptionMin;
+            return (KMBindShiftSchema.EBindShiftModeOption)GetOptionIndex(strOption, KMBindShiftSchema.BIND_SHIFT_MODE_OPTIONS);
         }
 
         private KMBindShiftSchema.EBindShiftUnitOption GetBindShiftUnitOption()
         {
             string strOption;
             GetFeatureOptionValue(KMBindShiftSchema.BIND_SHIFT_UNIT, out strOption);
-            StripNamespacePrefix(ref strOption);
-            for (int i = 0; i < KMBindShiftSchema.BIND_SHIFT_UNIT_OPTIONS.Length; i++)
-            {
-                if (strOption == KMBindShiftSchema.BIND_SHIFT_UNIT_OPTIONS[i])
-                {
-                    return (KMBindShiftSchema.EBindShiftUnitOption)i;
-                }
-            }
-            return KMBindShiftSchema.EBindShiftUnitOption.EBindShiftUnitOptionMin;
+            return (KMBindShiftSchema.EBindShiftUnitOption)GetOptionIndex(strOption, KMBindShiftSchema.BIND_SHIFT_UNIT_OPTIONS);
         }
 
         private KMBindShiftSchema.EBindShiftSameLengthOption GetBindShiftSameLengthModeOption()
         {
             string strOption;
             GetFeatureOptionValue(KMBindShiftSchema.BIND_SHIFT_SAME_LENGTH, out strOption);
-            StripNamespacePrefix(ref strOption);
-            for (int i = 0; i < KMBindShiftSchema.BIND_SHIFT_SAME_LENGTH_OPTIONS.Length; i++)
-            {
-                if (strOption == KMBindShiftSchema.BIND_SHIFT_SAME_LENGTH_OPTIONS[i])
-                {
-                    return (KMBindShiftSchema.EBindShiftSameLengthOption)i;
-                }
-            }
-            return KMBindShiftSchema.EBindShiftSameLengthOption.EBindShiftSameLengthOptionMin;
+            return (KMBindShiftSchema.EBindShiftSameLengthOption)GetOptionIndex(strOption, KMBindShiftSchema.BIND_SHIFT_SAME_LENGTH_OPTIONS);
         }
 
         // The lengths are the integers of the devmode ParameterInits; 0 when they are missing.

@@ -40,15 +40,7 @@ namespace PrintTicketHandlers
         {
             string strOption;
             GetKmFeatureValue(JobCenterEraseSchema.JOBCENTERERASE_FEATURE, out strOption);
-            StripNamespacePrefix(ref strOption);
-            for (int i = 0; i < JobCenterEraseSchema.JOBCENTERERASE_OPTIONS.Length; i++)
-            {
-                if (strOption == JobCenterEraseSchema.JOBCENTERERASE_OPTIONS[i])
-                {
-                    return (JobCenterEraseSchema.EJobCenterEraseOption)i;
-                }
-            }
-            return JobCenterEraseSchema.EJobCenterEraseOption.EJobCenterEraseOptionMin;
+            return (JobCenterEraseSchema.EJobCenterEraseOption)GetOptionIndex(strOption, JobCenterEraseSchema.JOBCENTERERASE_OPTIONS);
         }
 
         /// <summary>

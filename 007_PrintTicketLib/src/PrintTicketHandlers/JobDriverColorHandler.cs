@@ -44,15 +44,7 @@ namespace PrintTicketHandlers
         {
             string strOption;
             GetOptionOfFeature(PrintTicketLib.ElteVikTicketSchema.EKeywordNamespaceEnum.KNMSPublicSchemaKeywords, JobDriverColorSelectSchema.JOBDRIVERCOLORSELECT_FEATURE, out strOption);
-            StripNamespacePrefix(ref strOption);
-            for (int i = 0; i < JobDriverColorSelectSchema.JOBDRIVERCOLORSELECT_OPTIONS.Length; i++)
-            {
-                if (strOption == JobDriverColorSelectSchema.JOBDRIVERCOLORSELECT_OPTIONS[i])
-                {
-                    return (JobDriverColorSelectSchema.EJobDriverColorSelectOption)i;
-                }
-            }
-            return JobDriverColorSelectSchema.EJobDriverColorSelectOption.EJobDriverColorSelectOptionMin;
+            return (JobDriverColorSelectSchema.EJobDriverColorSelectOption)GetOptionIndex(strOption, JobDriverColorSelectSchema.JOBDRIVERCOLORSELECT_OPTIONS);
         }
 
         private XmlElement gd(JobDriverColorSelectData option)

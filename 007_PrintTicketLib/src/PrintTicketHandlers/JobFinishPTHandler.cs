@@ -40,15 +40,7 @@ namespace PrintTicketHandlers
 		{
 			string strOption;
 			GetKmFeatureValue(JobFinishSchema.JOBFINISH_FEATURE, out strOption);
-			StripNamespacePrefix(ref strOption);
-			for (int i = 0; i < JobFinishSchema.JOBFINISH_OPTIONS.Length; i++)
-			{
-				if (strOption == JobFinishSchema.JOBFINISH_OPTIONS[i])
-				{
-					return (JobFinishSchema.EJobFinishOption)i;
-				}
-			}
-			return JobFinishSchema.EJobFinishOption.EJobFinishOptionMin;
+			return (JobFinishSchema.EJobFinishOption)GetOptionIndex(strOption, JobFinishSchema.JOBFINISH_OPTIONS);
 		}
 
 		/// <summary>

@@ -50,15 +50,7 @@ namespace PrintTicketHandlers
         {
             string strOption;
             GetKmFeatureValue(JobFoldingSchema.JOBFOLDING_FEATURE, out strOption);
-            StripNamespacePrefix(ref strOption);
-            for (int i = 0; i < JobFoldingSchema.JOBFOLDING_OPTIONS.Length; i++)
-            {
-                if (strOption == JobFoldingSchema.JOBFOLDING_OPTIONS[i])
-                {
-                    return (JobFoldingSchema.EJobFoldingOption)i;
-                }
-            }
-            return JobFoldingSchema.EJobFoldingOption.EJobFoldingOptionMin;
+            return (JobFoldingSchema.EJobFoldingOption)GetOptionIndex(strOption, JobFoldingSchema.JOBFOLDING_OPTIONS);
         }
 
         /// <summary>
@@ -68,15 +60,7 @@ namespace PrintTicketHandlers
         {
             string strOption;
             GetKmFeatureValue(JobFoldingSchema.JOBFOLDINGTYPE_FEATURE, out strOption);
-            StripNamespacePrefix(ref strOption);
-            for (int i = 0; i < JobFoldingSchema.JOBFOLDINGTYPE_OPTIONS.Length; i++)
-            {
-                if (strOption == JobFoldingSchema.JOBFOLDINGTYPE_OPTIONS[i])
-                {
-                    return (JobFoldingSchema.EJobFoldingTypeOption)i;
-                }
-            }
-            return JobFoldingSchema.EJobFoldingTypeOption.EJobFoldingTypeOptionMin;
+            return (JobFoldingSchema.EJobFoldingTypeOption)GetOptionIndex(strOption, JobFoldingSchema.JOBFOLDINGTYPE_OPTIONS);
         }
 
         /// <summary>

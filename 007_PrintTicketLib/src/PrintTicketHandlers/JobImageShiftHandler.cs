@@ -92,15 +92,7 @@ namespace PrintTicketHandlers
         {
             string strOption;
             GetKmFeatureValue(JobImageShiftSchema.JOBIMAGESHIFT_FEATURE, out strOption);
-            StripNamespacePrefix(ref strOption);
-            for (int i = 0; i < JobImageShiftSchema.JOBIMAGESHIFT_OPTIONS.Length; i++)
-            {
-                if (strOption == JobImageShiftSchema.JOBIMAGESHIFT_OPTIONS[i])
-                {
-                    return (JobImageShiftSchema.EJobImageShiftOption)i;
-                }
-            }
-            return JobImageShiftSchema.EJobImageShiftOption.EJobImageShiftOptionMin;
+            return (JobImageShiftSchema.EJobImageShiftOption)GetOptionIndex(strOption, JobImageShiftSchema.JOBIMAGESHIFT_OPTIONS);
         }
 
         /// <summary>

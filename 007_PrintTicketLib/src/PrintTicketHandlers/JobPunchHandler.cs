@@ -41,15 +41,7 @@ namespace PrintTicketHandlers
         {
             string strOption;
             GetKmFeatureValue(JobPunchSchema.JOBPUNCH_FEATURE, out strOption);
-            StripNamespacePrefix(ref strOption);
-            for (int i = 0; i < JobPunchSchema.JOBPUNCH_OPTIONS.Length; i++)
-            {
-                if (strOption == JobPunchSchema.JOBPUNCH_OPTIONS[i])
-                {
-                    return (JobPunchSchema.EJobPunchOption)i;
-                }
-            }
-            return JobPunchSchema.EJobPunchOption.EJobPunchOptionMin;
+            return (JobPunchSchema.EJobPunchOption)GetOptionIndex(strOption, JobPunchSchema.JOBPUNCH_OPTIONS);
         }
 
         /// <summary>

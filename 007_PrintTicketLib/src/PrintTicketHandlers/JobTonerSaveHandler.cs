@@ -41,15 +41,7 @@ namespace PrintTicketHandlers
         {
             string strOption;
             GetKmFeatureValue(JobTonerSaveSchema.JOBTONERSAVE_FEATURE, out strOption);
-            StripNamespacePrefix(ref strOption);
-            for (int i = 0; i < JobTonerSaveSchema.JOBTONERSAVE_OPTIONS.Length; i++)
-            {
-                if (strOption == JobTonerSaveSchema.JOBTONERSAVE_OPTIONS[i])
-                {
-                    return (JobTonerSaveSchema.EJobTonerSaveOption)i;
-                }
-            }
-            return JobTonerSaveSchema.EJobTonerSaveOption.EJobTonerSaveOptionMin;
+            return (JobTonerSaveSchema.EJobTonerSaveOption)GetOptionIndex(strOption, JobTonerSaveSchema.JOBTONERSAVE_OPTIONS);
         }
 
         /// <summary>

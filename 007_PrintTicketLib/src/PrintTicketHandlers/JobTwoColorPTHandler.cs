@@ -38,15 +38,7 @@ namespace PrintTicketHandlers
         {
             string strOption;
             GetOptionOfFeature(PrintTicketLib.ElteVikTicketSchema.EKeywordNamespaceEnum.KNMSPublicSchemaKeywords, DocumentCollateSchema.DOCUMENTCOLLATE_FEATURE, out strOption);
-            StripNamespacePrefix(ref strOption);
-            for (int i = 0; i < DocumentCollateSchema.DOCUMENTCOLLATE_OPTIONS.Length; i++)
-            {
-                if (strOption == DocumentCollateSchema.DOCUMENTCOLLATE_OPTIONS[i])
-                {
-                    return (DocumentCollateSchema.EDocumentCollateOption)i;
-                }
-            }
-            return DocumentCollateSchema.EDocumentCollateOption.EDocumentCollateOptionMin;
+            return (DocumentCollateSchema.EDocumentCollateOption)GetOptionIndex(strOption, DocumentCollateSchema.DOCUMENTCOLLATE_OPTIONS);
         }
 
         private XmlElement buildDocumentCollateNode(DocumentCollateSchema.EDocumentCollateOption option)

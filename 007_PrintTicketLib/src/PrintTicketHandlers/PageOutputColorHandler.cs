@@ -59,15 +59,7 @@ namespace PrintTicketHandlers
 		{
 			string strOption;
 			GetOptionOfFeature(ElteVikTicketSchema.EKeywordNamespaceEnum.KNMSPublicSchemaKeywords, PageOutputColorSchema.PAGEOUTPUTCOLOR_FEATURE, out strOption);
-			StripNamespacePrefix(ref strOption);
-			for (int i = 0; i < PageOutputColorSchema.PAGEOUTPUTCOLOR_OPTIONS.Length; i++)
-			{
-				if (strOption == PageOutputColorSchema.PAGEOUTPUTCOLOR_OPTIONS[i])
-				{
-					return (PageOutputColorSchema.EPageOutputColorOption)i;
-				}
-			}
-			return PageOutputColorSchema.EPageOutputColorOption.EPageOutputColorOptionMin;
+			return (PageOutputColorSchema.EPageOutputColorOption)GetOptionIndex(strOption, PageOutputColorSchema.PAGEOUTPUTCOLOR_OPTIONS);
 		}
 
 		/// <summary>

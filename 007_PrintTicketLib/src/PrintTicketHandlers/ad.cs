@@ -112,15 +112,7 @@ namespace PrintTicketHandlers
         {
             string strOption;
             GetKmFeatureValue(JobLayoutSchema.JOBLAYOUT_FEATURE, out strOption);
-            StripNamespacePrefix(ref strOption);
-            for (int i = 0; i < JobLayoutSchema.JOBLAYOUT_OPTIONS.Length; i++)
-            {
-                if (strOption == JobLayoutSchema.JOBLAYOUT_OPTIONS[i])
-                {
-                    return (JobLayoutSchema.EJobLayoutOption)i;
-                }
-            }
-            return JobLayoutSchema.EJobLayoutOption.EJobLayoutOptionMin;
+            return (JobLayoutSchema.EJobLayoutOption)GetOptionIndex(strOption, JobLayoutSchema.JOBLAYOUT_OPTIONS);
         }
 
         /// <summary>

@@ -1605,6 +1605,17 @@ namespace PrintTicketLib
                 }
             }
         }
+
+        /// <summary>
+        /// Index in an option table of an option read from the ticket, its namespace prefix
+        /// removed first; 0, the option enums' Min value, when the table does not hold it.
+        /// </summary>
+        protected int GetOptionIndex(string option, string[] options)
+        {
+            StripNamespacePrefix(ref option);
+            int index = Array.IndexOf(options, option);
+            return index < 0 ? 0 : index;
+        }
         #endregion
     }
 }
