@@ -172,6 +172,8 @@ namespace PrintPreview.Tests
             {
                 PreviewDocumentModel document = new PreviewDocumentModel();
                 PrintSavingsViewModel viewModel = new PrintSavingsViewModel(() => new XpsPackageReaderAdapter(package), document.GetReadOnly(), PrintSavingsUpdateMode.UpdateOnReady);
+                List<string> changed = new List<string>();
+                viewModel.PropertyChanged += (sender, e) => changed.Add(e.PropertyName);
                 for (int i = 0; i < sheets; i++)
                 {
                     document.AddSheet(new PreviewDocumentSheetModel());
@@ -182,6 +184,8 @@ namespace PrintPreview.Tests
 
                 Assert.Equal(pages, viewModel.OriginalPageCount);
                 Assert.Equal(sheets, viewModel.OutputSheetCount);
+                // The main window shows the count's text, which changes with the count.
+                Assert.Equal(sheets > 0, changed.Contains(nameof(viewModel.OutputSheetCountText)));
                 Assert.Equal(savings, viewModel.Savings, 6);
                 Assert.Equal(PrintSavingStatus.Ready, viewModel.Status);
                 viewModel.Dispose();

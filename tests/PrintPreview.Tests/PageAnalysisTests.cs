@@ -82,6 +82,28 @@ namespace PrintPreview.Tests
             Assert.Equal(size, result.SmallCharPrintAdviceResult.iFontSize);
         }
 
+        /// <summary>
+        /// A one-inch binding shift on an 800 x 1100 page narrows the side the binding is on,
+        /// with the positions as PageWarningAnalyzer.GetDriverSetting writes them (3 is top).
+        /// </summary>
+        [Theory]
+        [InlineData(2, 704.0 / 800)]    // right: the width
+        [InlineData(3, 1004.0 / 1100)]  // top: the height
+        public void BindingShiftScalesTheSideTheBindingIsOn(int bindPosition, double zoom)
+        {
+            DriverSetting setting = new DriverSetting();
+            setting.iResolution = 96;
+            setting.szInputPaper = new Size(800, 1100);
+            setting.szOutputPaper = new Size(800, 1100);
+            setting.dbMargin = new double[4];
+            setting.bBindShift = true;
+            setting.bFrontSide = true;
+            setting.iFrontShiftValue = 1000;
+            setting.iBindPosition = bindPosition;
+
+            Assert.Equal(zoom, new AdviceWarnInternal.ZoomCalculator(setting).ZoomCaluculation(), 6);
+        }
+
         private static byte[,] Areas(int width, int height, int marked)
         {
             byte[,] areas = new byte[height, width];

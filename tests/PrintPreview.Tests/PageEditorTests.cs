@@ -71,33 +71,39 @@ namespace PrintPreview.Tests
         }
 
         /// <summary>
-        /// Writes a one-document XPS job of the given pages, duplex or not by its job ticket, the
-        /// pages from simplexFrom on (1-based, 0 for none) with a simplex page ticket, and gives
-        /// the page editor over it, created as the controller does.
+        /// Writes an XPS job of the given pages, duplex or not by its job ticket, the pages from
+        /// simplexFrom on (1-based, 0 for none) with a simplex page ticket, and a second document
+        /// of secondDocumentPages pages when that is not 0; gives the page editor over it, created
+        /// as the controller does.
         /// </summary>
-        private PageEditor OpenJob(bool duplex, int pageCount, int simplexFrom = 0)
+        private PageEditor OpenJob(bool duplex, int pageCount, int simplexFrom = 0, int secondDocumentPages = 0)
         {
             const string Xps = "http://schemas.microsoft.com/xps/2005/06";
             Uri fds = new Uri("/FixedDocumentSequence.fdseq", UriKind.Relative);
-            Uri fd = new Uri("/Documents/1/FixedDocument.fdoc", UriKind.Relative);
             using (Package pkg = Package.Open(file, FileMode.Create))
             {
-                AddXml(pkg, fds, XpsContentType.FixedDocumentSequence, "<FixedDocumentSequence xmlns=\"" + Xps + "\"><DocumentReference Source=\"Documents/1/FixedDocument.fdoc\"/></FixedDocumentSequence>");
+                string references = "";
+                int[] documents = secondDocumentPages > 0 ? new[] { pageCount, secondDocumentPages } : new[] { pageCount };
+                for (int d = 1; d <= documents.Length; d++)
+                {
+                    string pages = "";
+                    for (int i = 1; i <= documents[d - 1]; i++)
+                    {
+                        Uri fp = new Uri("/Documents/" + d + "/Pages/" + i + ".fpage", UriKind.Relative);
+                        pageUris.Add(fp);
+                        pages += "<PageContent Source=\"Pages/" + i + ".fpage\" Width=\"816\" Height=\"1056\"/>";
+                        AddXml(pkg, fp, XpsContentType.FixedPage, "<FixedPage xmlns=\"" + Xps + "\" Width=\"816\" Height=\"1056\" xml:lang=\"en-US\"/>");
+                        if (simplexFrom > 0 && i >= simplexFrom)
+                        {
+                            AddTicket(pkg, fp, new Uri("/Documents/" + d + "/Metadata/Page" + i + "_PT.xml", UriKind.Relative), Ticket(1, false));
+                        }
+                    }
+                    AddXml(pkg, new Uri("/Documents/" + d + "/FixedDocument.fdoc", UriKind.Relative), XpsContentType.FixedDocument, "<FixedDocument xmlns=\"" + Xps + "\">" + pages + "</FixedDocument>");
+                    references += "<DocumentReference Source=\"Documents/" + d + "/FixedDocument.fdoc\"/>";
+                }
+                AddXml(pkg, fds, XpsContentType.FixedDocumentSequence, "<FixedDocumentSequence xmlns=\"" + Xps + "\">" + references + "</FixedDocumentSequence>");
                 pkg.CreateRelationship(fds, TargetMode.Internal, XpsRelationshipType.FixedDocumentSequence);
                 AddTicket(pkg, fds, new Uri("/Metadata/Job_PT.xml", UriKind.Relative), Ticket(1, duplex));
-                string pages = "";
-                for (int i = 1; i <= pageCount; i++)
-                {
-                    Uri fp = new Uri("/Documents/1/Pages/" + i + ".fpage", UriKind.Relative);
-                    pageUris.Add(fp);
-                    pages += "<PageContent Source=\"Pages/" + i + ".fpage\"/>";
-                    AddXml(pkg, fp, XpsContentType.FixedPage, "<FixedPage xmlns=\"" + Xps + "\" Width=\"816\" Height=\"1056\" xml:lang=\"en-US\"/>");
-                    if (simplexFrom > 0 && i >= simplexFrom)
-                    {
-                        AddTicket(pkg, fp, new Uri("/Documents/1/Metadata/Page" + i + "_PT.xml", UriKind.Relative), Ticket(1, false));
-                    }
-                }
-                AddXml(pkg, fd, XpsContentType.FixedDocument, "<FixedDocument xmlns=\"" + Xps + "\">" + pages + "</FixedDocument>");
             }
             // The job's own reference, as XpsData holds it.
             package = new XpsPackage(file, false);
@@ -226,6 +232,44 @@ namespace PrintPreview.Tests
             Assert.False(package.IsFixedPageDeleted(pageUris[1]));
             Assert.False(page2.Deleted);
             Assert.Equal(new[] { 0, 1, 2 }, Enumerable.Range(0, 3).Select(editor.ConvertLogicalPageIndexToVirtualPipelinePageIndex));
+        }
+
+        /// <summary>
+        /// A job of two documents: the editor lists the pages of both, and the spool saved after
+        /// a delete keeps the page markup (Width, Height) of the pages left.
+        /// </summary>
+        [Fact]
+        public void EditorListsEveryDocumentAndTheSavedSpoolKeepsThePageMarkup()
+        {
+            string saved = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".xps");
+            PageEditor editor = OpenJob(false, 3, 0, 2);
+            Repaginate(editor);
+            Assert.Equal(pageUris, editor.BadgedDocument.Pages.Select(p => p.Uri));
+
+            new LogicalPageViewModel(editor.BadgedDocument.Pages[3], editor.PaginatedDocument, Unused<IPageEditorLogicalPageDocumentCommands>.Instance).Delete();
+            IXpsPackageReader reader = new XpsPackageReaderAdapter(package);
+            reader.SaveTo(saved);
+            reader.CloseReader();
+
+            try
+            {
+                using (Package pkg = Package.Open(saved, FileMode.Open, FileAccess.Read))
+                {
+                    List<XmlElement> contents = new List<XmlElement>();
+                    foreach (string document in new[] { "/Documents/1/FixedDocument.fdoc", "/Documents/2/FixedDocument.fdoc" })
+                    {
+                        XmlDocument markup = new XmlDocument();
+                        markup.Load(pkg.GetPart(new Uri(document, UriKind.Relative)).GetStream());
+                        contents.AddRange(markup.DocumentElement.ChildNodes.OfType<XmlElement>());
+                    }
+                    Assert.Equal(new[] { "Pages/1.fpage", "Pages/2.fpage", "Pages/3.fpage", "Pages/2.fpage" }, contents.Select(c => c.GetAttribute("Source")));
+                    Assert.All(contents, c => Assert.Equal("816 1056", c.GetAttribute("Width") + " " + c.GetAttribute("Height")));
+                }
+            }
+            finally
+            {
+                File.Delete(saved);
+            }
         }
 
         [Theory]

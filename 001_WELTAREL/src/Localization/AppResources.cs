@@ -1,4 +1,6 @@
 // Hidden strings: the program's own texts for these members are not in the tree, so each value is its member's own name.
+// Except ф, the name of the zoom property that the views raise and DisplayOptionsViewModel raises again: it equals that
+// property's name, ZoomValue.
 namespace Localization
 {
     internal static class AppResources
@@ -12,7 +14,7 @@ namespace Localization
             internal static string с() { return "с"; }
             internal static string т() { return "т"; }
             internal static string у() { return "у"; }
-            internal static string ф() { return "ф"; }
+            internal static string ф() { return "ZoomValue"; }
             internal static string ц() { return "ц"; }
             internal static string ч() { return "ч"; }
             internal static string ш() { return "ш"; }

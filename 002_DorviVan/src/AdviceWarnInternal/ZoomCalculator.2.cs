@@ -94,9 +94,9 @@ namespace AdviceWarnInternal
 
         /// <summary>
         /// Scale added by a binding shift: src, fitted to dest, has to fit into dest less the shift
-        /// instead; the result is the ratio of the two fits. The shift narrows the width for a
-        /// binding at the left or right (iBindPosition 0 and 1) and the height for one at the top
-        /// or bottom (2 and 3).
+        /// instead; the result is the ratio of the two fits. The shift narrows the height for a
+        /// binding at the top (iBindPosition 3) and the width for any other (0 auto, 1 left,
+        /// 2 right).
         /// </summary>
         private double CalcNin1Zoom(Rect src, Rect dest, double shift)
         {
@@ -106,7 +106,7 @@ namespace AdviceWarnInternal
             }
 
             Rect shifted = dest;
-            if (_IDriverSetting.iBindPosition >= 2)
+            if (_IDriverSetting.iBindPosition == 3)
             {
                 shifted.Height = Math.Max(0, dest.Height - shift);
             }

@@ -406,23 +406,52 @@ namespace XpsInternal
         }
 
         /// <summary>
-        /// Writes a sequence or document part: a root element holding one child per source URI.
-        /// The part is created with the content type when it does not exist yet.
+        /// Writes a sequence or document part: a root element holding one child per source URI, in
+        /// their order. A child the part already had for a source is kept as it was, with its
+        /// attributes and content; children for other sources are left out. The part is created
+        /// with the content type when it does not exist yet.
         /// </summary>
         private PackagePart WriteMarkup(Uri uri, string contenttype, string rootname, string childname, IEnumerable<Uri> sources)
         {
-            PackagePart part = _package.PartExists(uri) ? _package.GetPart(uri) : _package.CreatePart(uri, contenttype, CompressionOption.Normal);
-            using (Stream stream = part.GetStream(FileMode.Create, FileAccess.Write))
-            using (XmlWriter writer = XmlWriter.Create(stream))
+            XmlDocument markup = new XmlDocument();
+            List<XmlElement> children = new List<XmlElement>();
+            PackagePart part = _package.PartExists(uri) ? _package.GetPart(uri) : null;
+            if (part != null)
             {
-                writer.WriteStartElement(rootname, XPS05URI);
-                foreach (Uri source in sources)
+                using (Stream stream = part.GetStream(FileMode.Open, FileAccess.Read))
                 {
-                    writer.WriteStartElement(childname, XPS05URI);
-                    writer.WriteAttributeString(SOURCE, source.OriginalString);
-                    writer.WriteEndElement();
+                    markup.Load(stream);
                 }
-                writer.WriteEndElement();
+                foreach (XmlNode node in markup.DocumentElement.ChildNodes)
+                {
+                    if ((node.LocalName == childname) && (node.NamespaceURI == XPS05URI))
+                    {
+                        children.Add((XmlElement)node);
+                    }
+                }
+                foreach (XmlElement child in children)
+                {
+                    markup.DocumentElement.RemoveChild(child);
+                }
+            }
+            else
+            {
+                part = _package.CreatePart(uri, contenttype, CompressionOption.Normal);
+                markup.AppendChild(markup.CreateElement(rootname, XPS05URI));
+            }
+            foreach (Uri source in sources)
+            {
+                XmlElement child = children.Find(c => PackUriHelper.ResolvePartUri(uri, new Uri(c.GetAttribute(SOURCE), UriKind.Relative)) == source);
+                if (child == null)
+                {
+                    child = markup.CreateElement(childname, XPS05URI);
+                    child.SetAttribute(SOURCE, source.OriginalString);
+                }
+                markup.DocumentElement.AppendChild(child);
+            }
+            using (Stream stream = part.GetStream(FileMode.Create, FileAccess.Write))
+            {
+                markup.Save(stream);
             }
             return part;
         }

@@ -974,6 +974,7 @@ namespace XpsInternal
             if (_rootfixeddocumentsequence != null)
             {
                 Uri tmp;
+                lock (_pkglock)
                 lock (_partlock)
                 {
                     if (_rootfixeddocumentsequence.Uri == parturi)

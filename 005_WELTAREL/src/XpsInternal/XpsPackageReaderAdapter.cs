@@ -285,8 +285,8 @@ namespace XpsInternal
         }
 
         /// <summary>
-        /// Because of the break after the first pass, only the first document's pages are returned,
-        /// not those of the whole sequence; an empty document list yields an empty array.
+        /// Returns the pages of every document of the sequence, in order; an empty document list
+        /// yields an empty array.
         /// </summary>
         public Uri[] GetFixedPageUriList(bool includedeleted)
         {
@@ -298,7 +298,6 @@ namespace XpsInternal
                 {
                     list.Add(uri2);
                 }
-                break;
             }
             return list.ToArray();
         }

@@ -312,7 +312,7 @@ namespace XpsRasterizer
                         // The part already exists because AddFixedDocumentSequence created it.
                         var part1 = package.GetPart(docSeqWriter.Uri);
                         var part1PTUri = PackUriHelper.CreatePartUri(
-                            new System.Uri(RelationshipTypes.PrintTicket, System.UriKind.Relative)
+                            new System.Uri("/Metadata/Job_PT.xml", System.UriKind.Relative)
                         );
                         var part1PT = package.CreatePart(part1PTUri, ContentTypes.PrintTicket);
                         copyPart(FixedDocSeqPTStream, part1PT);
@@ -327,7 +327,7 @@ namespace XpsRasterizer
                     {
                         var part2 = package.GetPart(docWriter.Uri);
                         var part2PTUri = PackUriHelper.CreatePartUri(
-                            new System.Uri(RelationshipTypes.Resource, System.UriKind.Relative)
+                            new System.Uri("/Metadata/Document_PT.xml", System.UriKind.Relative)
                         );
                         var part2PT = package.CreatePart(part2PTUri, ContentTypes.PrintTicket);
                         copyPart(FixedDocPTStream, part2PT);

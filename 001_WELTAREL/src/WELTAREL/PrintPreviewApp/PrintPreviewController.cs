@@ -898,11 +898,11 @@ namespace WELTAREL.PrintPreviewApp
                     // other parameter opens at the default.
                     int? jumpToWarningIndex = e.Parameter as int?;
                     dialog.Owner = Application.Current.MainWindow;
-                    dialog.DataContext = warningDialogVM;
                     if (jumpToWarningIndex != null && jumpToWarningIndex.HasValue)
                     {
                         warningDialogVM.FinishingWarningsIndex = jumpToWarningIndex.Value;
                     }
+                    dialog.DataContext = warningDialogVM;
                     dialog.ShowDialog();
                     dialog.Close();
                 }
@@ -2151,6 +2151,11 @@ namespace WELTAREL.PrintPreviewApp
             {
                 mWarningSummaryVM.Dispose();
                 mWarningSummaryVM = null;
+            }
+            if (mWarningNavigator != null)
+            {
+                mWarningNavigator.Dispose();
+                mWarningNavigator = null;
             }
         }
     }

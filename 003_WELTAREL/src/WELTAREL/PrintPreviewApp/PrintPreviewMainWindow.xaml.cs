@@ -41,19 +41,22 @@ namespace WELTAREL.PrintPreviewApp
         public PrintPreviewMainWindow()
         {
             InitializeComponent();
-            // The zoom and pan commands carry no text of their own; their items take the
-            // captions the preview area gives the same actions. The other commands without text
-            // show their command name.
+            // The zoom, pan and page selection commands carry no text of their own; their items
+            // take the captions the preview area and the page editor give the same actions. The
+            // other commands without text show their command name.
             menuItemZoomIn.Header = LocalizationData.Query(Constant.ZoomIn);
             menuItemZoomOut.Header = LocalizationData.Query(Constant.ZoomOut);
             menuItemPanUp.Header = LocalizationData.Query(Constant.PanUp);
             menuItemPanDown.Header = LocalizationData.Query(Constant.PanDown);
             menuItemPanLeft.Header = LocalizationData.Query(Constant.PanLeft);
             menuItemPanRight.Header = LocalizationData.Query(Constant.PanRight);
+            menuItemSelectNextPage.Header = LocalizationData.Query(LocDatabase.PageEditorNextPageBtnTooltip);
+            menuItemSelectPreviousPage.Header = LocalizationData.Query(LocDatabase.PageEditorPreviousPageBtnTooltip);
+            menuItemAddNextPageToSelection.Header = nameof(PrintPreviewCommands.AddNextPageToSelection);
+            menuItemAddPreviousPageToSelection.Header = nameof(PrintPreviewCommands.AddPreviousPageToSelection);
             menuItemWarningSettings.Header = StringResources.bgf();
             menuItemSaveSpoolXps.Header = StringResources.bgj();
             menuItemSavePreviewXps.Header = StringResources.bgk();
-            menuItemTest.Header = StringResources.bgl();
         }
 
         public IPreviewArea PreviewDisplay

@@ -125,6 +125,7 @@ namespace WELTAREL.PrintPreviewApp.PrintSavings.ViewModel
                 {
                     this.originalPageCount = value;
                     this.OnPropertyChanged(PrintSavingsViewModel.OriginalPageCountPropertyName);
+                    this.OnPropertyChanged(nameof(this.OriginalPageCountText));
                 }
             }
         }
@@ -150,6 +151,7 @@ namespace WELTAREL.PrintPreviewApp.PrintSavings.ViewModel
                 {
                     this.outputSheetCount = value;
                     this.OnPropertyChanged(PrintSavingsViewModel.OutputSheetCountPropertyName);
+                    this.OnPropertyChanged(nameof(this.OutputSheetCountText));
                 }
             }
         }

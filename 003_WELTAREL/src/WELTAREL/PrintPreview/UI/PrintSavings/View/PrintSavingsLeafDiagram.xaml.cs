@@ -135,6 +135,7 @@ namespace WELTAREL.PrintPreview.UI.PrintSavings.View
             // Convert.ToInt32 rounds half to even, so 2.5 gives 2 and 3.5 gives 4 in the label.
             int iPrintSavingPercentage = Convert.ToInt32(PrintSavingsPercentage);
             m_strPrintSavingsLabel = string.Format(m_strPrintSavinsLabelFormat, iPrintSavingPercentage);
+            textblockPrintSavingsLabel.Text = m_strPrintSavingsLabel;
 
             int iNumOfLeavesFull = 0;
 
