@@ -1,6 +1,6 @@
 // Hidden strings: the program's own texts for these members are not in the tree, so each value is its member's own name.
 // Except the IDs used as names of raised properties (DisplayModeModel.DisplayMode, StapleAreaViewModel's properties): each
-// equals the property it names (CONVENTIONS.md, hidden strings rule 3).
+// equals the property it names, since a change notification names the property by it.
 internal static class Locale
 {
     internal static string CRSET_ID_10 { get { return "CRSET_ID_10"; } }

@@ -317,7 +317,7 @@ namespace PrintPreview.Tests
             PrvCapFactory.InitializePrvCapData(Zip("<PrvCap Version='1'><Functions><DeviceRotateType name='" + deviceRotateType + "'/></Functions></PrvCap>"));
             Simulation simulation = new Simulation();
             string file = WriteJob(pages, jobTicket);
-            // The spool copy waits while another copy is open (they share one temporary path,
+            // The spool copy loops for ever while another copy is open (they share one temporary path,
             // XpsInternal StringTable.TempPathFormat), so a copy left open fails the test instead
             // of stopping the run.
             XpsData opened = null;

@@ -1,7 +1,7 @@
 // Hidden strings: the program's own texts for these members are not in the tree, so each value is its member's own name.
 // Except the names of view-model properties raised in change notifications (SimulatedSheet's *PropertyName, PageRegionViewModel's
 // regions, the page editor's PageSelectionCursor, PageNumber, Deleted and Selected, DeviceWarningSummaryItem's IsVisited): each equals the
-// property it names (CONVENTIONS.md, hidden strings rule 3).
+// property it names, since a change notification names the property by it.
 namespace Localization
 {
     internal static class StringResources

@@ -52,9 +52,10 @@ namespace PrintTicketLib
 
         #region private variables
         /// <summary>
-        /// These three formats use a fixed scp prefix and ignore the framework prefix. {0} takes
-        /// the keyword length and {1} the keyword text, neither in quotes, so the text must already
-        /// be a valid XPath expression.
+        /// These three formats use a fixed scp prefix. The *OfNamespace methods fill {0} with the
+        /// framework prefix and {1} with the keyword length, neither in quotes, and pass the keyword
+        /// text as {2}, which these formats leave out. FrameworkQueryBuilder overrides all three, and
+        /// its formats are the ones the callers run.
         /// </summary>
         private static readonly string PTQ_FEATURES_IN_NSPACE =
             @"/scp:PrintDeviceCapabilities/scp:Feature" +
@@ -214,8 +215,9 @@ namespace PrintTicketLib
         /// <param name="featureName">Feature Name</param>
         public void AddFeature(string keywordNS, string featureName)
         {
-            // Each Add call appends to _query with no separator, so two calls give two paths
-            // joined without a union operator.
+            // Each Add call appends one more step to _query, so with this class's formats a second
+            // call looks below the node the first one found, such as a sub-feature of a feature.
+            // FrameworkQueryBuilder's formats start at the root, so its queries take one call each.
             _query += stringBuilder(PTQFeature, keywordNS, featureName);
         }
 
@@ -302,8 +304,8 @@ namespace PrintTicketLib
                 nsStr += keywordNS;
             }
 
-            // nsStr.Length fills the namespace-uri comparison and nsStr fills starts-with; the
-            // framework prefix is passed but these formats do not use it.
+            // The framework prefix fills {0}, nsStr.Length {1} and nsStr {2}. FrameworkQueryBuilder's
+            // formats take {0} as the root element's name and {2} in starts-with, and leave {1} out.
             string line = string.Format(PTQFeaturesInNamespace,
                 _frameworkNS, nsStr.Length.ToString(), nsStr);
 

@@ -1,6 +1,6 @@
 // Hidden strings: the program's own texts for these members are not in the tree, so each value is its member's own name.
 // Except HolePosition_Left_Top, the name of PunchedHoleViewModel.HolePositionLeftTop raised on a scale change: it equals that
-// property (CONVENTIONS.md, hidden strings rule 3).
+// property, since the change notification names the property by it.
 namespace WELTAREL.PreviewAreaControlLib
 {
     internal static class Resources

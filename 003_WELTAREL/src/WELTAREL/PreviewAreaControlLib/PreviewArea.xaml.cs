@@ -1316,8 +1316,8 @@ namespace WELTAREL.PreviewAreaControlLib
             displayOptionsViewModel.PropertyChanged += new PropertyChangedEventHandler(DisplayOptionsViewModel_PropertyChanged);
             displayOptions.DataContext = displayOptionsViewModel;
 
-            // The spinner turns on with each new view and is turned off only by
-            // PreviewControl_PropertyChanged, once rendering reports Rendered.
+            // The spinner turns on with each new view. ClearInternals turns it off, and so does
+            // PreviewControl_PropertyChanged on a CanReset change of a view that reports Rendered.
             loadingImage.Spinning = true;
         }
 

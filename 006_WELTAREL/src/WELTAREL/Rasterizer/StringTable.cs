@@ -1,6 +1,6 @@
 // Hidden strings: the program's own texts for these members are not in the tree, so each value is its member's own name.
 // Except the names the dependency properties are registered under: each equals the property it names, which bindings
-// look up by that name (CONVENTIONS.md, hidden strings rule 3).
+// look up by that name.
 namespace WELTAREL.Rasterizer
 {
     internal static class StringTable

@@ -684,7 +684,7 @@ namespace WELTAREL.PrintPreviewApp.Warnings
                     driverSetting.bPoster = nin1Data.IsPoster();
 
                     // The ticket option maps to the module's numbering: 2, 4, 6, 9 and 16 in 1 map
-                    // to 0 through 4. Value07 and Value08 are poster types 1 and 2. Value06 and
+                    // to 0 through 4. Poster33 and Poster44 are poster types 1 and 2. Poster22 and
                     // unknown values give 0 and 0.
                     switch (nin1Data.Type)
                     {
@@ -769,7 +769,7 @@ namespace WELTAREL.PrintPreviewApp.Warnings
                 KMPrintQualityResolutionData PrintQualityResolutionData = new KMPrintQualityResolutionData();
                 if (PrintQualityResolutionData.RetrieveFrom(printTicketForPage) == true)
                 {
-                    // Only Value1 gives 600. Every other resolution option gives 1200, and a
+                    // Only DPI_600 gives 600. Every other resolution option gives 1200, and a
                     // missing setting gives 600.
                     driverSetting.iResolution =
                         (PrintQualityResolutionData.qualityResolution == KMPrintQualityResolutionSchema.EPrintQualityResolutionOption.DPI_600) ? 600 : 1200;
@@ -784,7 +784,7 @@ namespace WELTAREL.PrintPreviewApp.Warnings
                 KMPageOrientationData pageOrientationData = new KMPageOrientationData();
                 if (pageOrientationData.RetrieveFrom(printTicketForPage) == true)
                 {
-                    // Value02 gives 0, and any other orientation gives 1. A missing orientation
+                    // Portrait gives 0, and any other orientation gives 1. A missing orientation
                     // gives 0.
                     driverSetting.iOrientation =
                         (pageOrientationData.Orientation == PageOrientationDataSchema.EOrientationOption.Portrait) ? 0 : 1;
@@ -850,7 +850,7 @@ namespace WELTAREL.PrintPreviewApp.Warnings
                             break;
 						default:
 
-							// An unknown binding option falls back on orientation: Value01 binds
+							// An unknown binding option falls back on orientation: Landscape binds
 							// at position 2, otherwise at 0. The same rule applies when no binding
 							// data exists.
 							if (pageOrientationData.Orientation == PageOrientationDataSchema.EOrientationOption.Landscape)

@@ -119,8 +119,8 @@ namespace WELTAREL.DeviceSimulation.Operators
                 case PrinterDeviceOperatorEnum.SheetInsertOperator:
                     op = new SheetInsertOperator(provider, consumer, xpsDocumentModel, pipelineControl, printerDeviceInfo);
                     break;
-                // PICoverOperator builds the pass-through class, so no cover handling happens at
-                // this stage.
+                // PICoverOperator builds SheetPassThroughOperator, which passes the sheets on and adds
+                // the post inserter's front and back covers the job asks for around them.
                 case PrinterDeviceOperatorEnum.PICoverOperator:
                     op = new SheetPassThroughOperator(provider, consumer, xpsDocumentModel, pipelineControl, printerDeviceInfo);
                     break;

@@ -1,8 +1,8 @@
 // Hidden strings: the program's own texts for these members are not in the tree, so each value is its member's own name.
-// The exception (CONVENTIONS.md rule 3): RegexMatch_NameSpaceRemoval and the Regex_* members hold the plainest
-// pattern for the token their name gives, as TokenParser uses them: the namespace prefix "ns:", a prefixed Print
-// Schema name or value, a bare special name or value, a quoted string, and the operators and parentheses, which
-// TokenParser compares as literal prefixes.
+// The exception, since the constraint rules can't be read without them: RegexMatch_NameSpaceRemoval and the Regex_*
+// members hold the plainest pattern for the token their name gives, as TokenParser uses them: the namespace prefix
+// "ns:", a prefixed Print Schema name or value, a bare special name or value, a quoted string, and the operators and
+// parentheses, which TokenParser compares as literal prefixes.
 namespace WELTAREL.DeviceSimulation.Properties
 {
     internal static class Resources
