@@ -414,7 +414,7 @@ namespace XpsInternal
         private PackagePart WriteMarkup(Uri uri, string contenttype, string rootname, string childname, IEnumerable<Uri> sources)
         {
             XmlDocument markup = new XmlDocument();
-            List<XmlElement> children = new List<XmlElement>();
+            Dictionary<Uri, XmlElement> children = new Dictionary<Uri, XmlElement>();
             PackagePart part = _package.PartExists(uri) ? _package.GetPart(uri) : null;
             if (part != null)
             {
@@ -422,16 +422,20 @@ namespace XpsInternal
                 {
                     markup.Load(stream);
                 }
-                foreach (XmlNode node in markup.DocumentElement.ChildNodes)
+                XmlNode node = markup.DocumentElement.FirstChild;
+                while (node != null)
                 {
+                    XmlNode next = node.NextSibling;
                     if ((node.LocalName == childname) && (node.NamespaceURI == XPS05URI))
                     {
-                        children.Add((XmlElement)node);
+                        Uri source = PackUriHelper.ResolvePartUri(uri, new Uri(((XmlElement)node).GetAttribute(SOURCE), UriKind.Relative));
+                        if (!children.ContainsKey(source))
+                        {
+                            children.Add(source, (XmlElement)node);
+                        }
+                        markup.DocumentElement.RemoveChild(node);
                     }
-                }
-                foreach (XmlElement child in children)
-                {
-                    markup.DocumentElement.RemoveChild(child);
+                    node = next;
                 }
             }
             else
@@ -441,8 +445,8 @@ namespace XpsInternal
             }
             foreach (Uri source in sources)
             {
-                XmlElement child = children.Find(c => PackUriHelper.ResolvePartUri(uri, new Uri(c.GetAttribute(SOURCE), UriKind.Relative)) == source);
-                if (child == null)
+                XmlElement child;
+                if (!children.TryGetValue(source, out child))
                 {
                     child = markup.CreateElement(childname, XPS05URI);
                     child.SetAttribute(SOURCE, source.OriginalString);
