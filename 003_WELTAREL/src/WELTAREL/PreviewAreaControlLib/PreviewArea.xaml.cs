@@ -1317,7 +1317,7 @@ namespace WELTAREL.PreviewAreaControlLib
             displayOptions.DataContext = displayOptionsViewModel;
 
             // The spinner turns on with each new view. ClearInternals turns it off, and so does
-            // PreviewControl_PropertyChanged on a CanReset change of a view that reports Rendered.
+            // PreviewControl_PropertyChanged when the view raises its render status as Rendered.
             loadingImage.Spinning = true;
         }
 
@@ -1333,7 +1333,8 @@ namespace WELTAREL.PreviewAreaControlLib
         void PreviewControl_PropertyChanged(object sender, PropertyChangedEventArgs e)
         {
             // The spinner is only updated while something is subscribed to RenderStatusChanged.
-            if (e.PropertyName == IResetableCanReset && RenderStatusChanged != null)
+            if ((e.PropertyName == SinglePageView.RenderStatusPropertyName ||
+                 e.PropertyName == WELTAREL.PreviewAreaControlLib.View.SpreadView.RenderStatusPropertyName) && RenderStatusChanged != null)
             {
                 loadingImage.Spinning = vm.RenderStatus != EPreviewRenderStatus.Rendered;
                 RenderStatusChanged(this, new RenderStatusEventArgs(vm.RenderStatus));
@@ -1742,7 +1743,12 @@ namespace WELTAREL.PreviewAreaControlLib
                         ((IDisposable)navigation).Dispose();
                   }
                   navigation = null;
+                  if (displayModeModel != null)
+                  {
+                    ((INotifyPropertyChanged)displayModeModel).PropertyChanged -= this.modelPropertyChangedDelegate;
+                  }
                   displayModeModel = new DisplayModeModel(DeriveDisplayModeFromDocument(this.PreviewDocument));
+                  ((INotifyPropertyChanged)displayModeModel).PropertyChanged += this.modelPropertyChangedDelegate;
                   DisplayMode = displayModeModel.DisplayMode;
                   UpdateLocationIndex(0);
                   UpdateView();
