@@ -1,6 +1,7 @@
 namespace ChildSheetOffset
 {
     using System;
+    using System.Globalization;
     using WELTAREL.PreviewAreaControlLib.ViewModel;
     using WELTAREL.PreviewDocument.Settings;
     using System.ComponentModel;
@@ -439,10 +440,10 @@ namespace ChildSheetOffset
             get
             {
                 // The dash length scales with zoom. Example: scale 2 gives "32.4, 32.4, 32.4,
-                // 32.4". string.Format uses the current culture, so the decimal separator follows
-                // it.
+                // 32.4". The invariant culture is used, so the decimal separator is always a
+                // dot.
                 double dashSize = this.previewScale.Scale * DASH_SIZE;
-                this.dashSizeParam = string.Format("{0}, {1}, {2}, {3}", dashSize, dashSize, dashSize, dashSize);
+                this.dashSizeParam = string.Format(CultureInfo.InvariantCulture, "{0}, {1}, {2}, {3}", dashSize, dashSize, dashSize, dashSize);
 
                 return this.dashSizeParam;
             }
