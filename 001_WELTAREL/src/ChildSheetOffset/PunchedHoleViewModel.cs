@@ -98,7 +98,7 @@ namespace ChildSheetOffset
 		{
 			get
 			{
-				return mHoleRadius * mScale.Scale * 2.8;
+				return mHoleRadius * mScale.Scale * 2;
 			}
 		}
 
