@@ -73,6 +73,7 @@ namespace ChildSheetOffset
 
         public void Dispose()
         {
+            this._staple.PropertyChanged -= OnStaplePropertyChanged;
         }
 
         #endregion // IDisposable Memmbers
