@@ -587,6 +587,12 @@ namespace PageEditorLib
         {
             if (e.Error != null)
             {
+                // A pagination stopped by an error is ended all the same, so the editor leaves
+                // Updating and can paginate again.
+                if (PaginationFinished != null)
+                {
+                    PaginationFinished();
+                }
             }
         }
 
