@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using PageEditorSharedDataLib;
 using PrintSettingLibrary;
 using PrintTicketLib.TalbeDex;
@@ -107,9 +108,11 @@ namespace PageEditorPrintSettingLib.PageLevelPrintSettingHandlers
                 if (_pffsIsApplied(ptLevel, pt, pageUri))
                 {
                     _pffsAppliedByChapter = false;
+                    _pagesWithPffsAppliedByChapter.Remove(pageUri);
                     return;
                 }
                 _pffsAppliedByChapter = true;
+                _pagesWithPffsAppliedByChapter.Add(pageUri);
                 _pffsApply(ptLevel, pt, pageUri);
             }
         }
@@ -143,9 +146,9 @@ namespace PageEditorPrintSettingLib.PageLevelPrintSettingHandlers
             {
                 pageLevelSettings.Chapter.IsEnabled = false;
             }
-            // The flag is one field shared by all pages, so it reflects only the most recent
-            // ApplyChapter call. It starts as true before any apply.
-            if (_pffsAppliedByChapter)
+            // Pages are tracked individually, so pffs is removed only on a page where
+            // ApplyChapter added it.
+            if (_pagesWithPffsAppliedByChapter.Remove(pageUri))
             {
                 _pffsRemove(ptLevel, pt, pageUri);
             }
@@ -168,5 +171,7 @@ namespace PageEditorPrintSettingLib.PageLevelPrintSettingHandlers
         private PrintSettingId _id;
 
         private bool _pffsAppliedByChapter = true;
+
+        private readonly HashSet<Uri> _pagesWithPffsAppliedByChapter = new HashSet<Uri>();
     }
 }
