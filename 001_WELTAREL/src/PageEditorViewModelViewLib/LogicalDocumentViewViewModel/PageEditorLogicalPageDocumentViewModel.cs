@@ -177,6 +177,10 @@ namespace PageEditorViewModelViewLib.LogicalDocumentViewViewModel
                 if (selectedPage != null)
                 {
                     PageSelectionCursor = selectedPage;
+                    if (m_PageSelectionRootPage == null)
+                    {
+                        m_PageSelectionRootPage = selectedPage;
+                    }
                 }
             }
         }
