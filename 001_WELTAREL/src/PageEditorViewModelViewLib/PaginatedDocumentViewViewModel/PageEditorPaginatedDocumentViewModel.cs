@@ -130,6 +130,10 @@ namespace PageEditorViewModelViewLib.PaginatedDocumentViewViewModel
 		/// </summary>
 		private void _RebuildParts()
 		{
+			// Drop page selection and the range anchor; they refer to the old sheet view models.
+			_CleanUpCompositeCollection();
+			_LastSelection = null;
+
 			// Clear the collection.
 			_parts.Clear();
 
@@ -137,7 +141,7 @@ namespace PageEditorViewModelViewLib.PaginatedDocumentViewViewModel
             if (_source.Sheets.Count > 0)
 			{
                 // Each sheet gets a new view model, so page selection held in
-                // _selectedItemsComposite refers to the discarded objects.
+                // _selectedItemsComposite was dropped above.
                 foreach (IPageEditorSheet pesheet in _source.Sheets)
                 {
 					// Add a Divider.
