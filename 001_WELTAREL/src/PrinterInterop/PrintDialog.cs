@@ -134,6 +134,8 @@ namespace PrinterInterop
             if (result == PrinterHandle.DocumentPropertiesResult.kCancel)
             {
                 resultingPt = null;
+                DevModeBuffer.Free(finalPtStruct);
+                ticketProvider.ReleaseMemory(initialPtStruct.data);
                 return false;
             }
 
