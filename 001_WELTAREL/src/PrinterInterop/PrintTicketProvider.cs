@@ -101,7 +101,7 @@ namespace PrinterInterop
                 uint result;
                 // The size is written through a pointer to a local and then copied out. The
                 // returned devmode is owned by the provider and is freed with ReleaseMemory.
-                this.mLastError = NativePrintTicketMethods.PTConvertPrintTicketToDevMode(this.mPtHandle, printTicket, EDefaultDevmodeType.kUserDefaultDevmode, EPrintTicketScope.kPTJobScope, new IntPtr(&result), out devMode, out errMsg);
+                this.mLastError = NativePrintTicketMethods.PTConvertPrintTicketToDevMode(this.mPtHandle, printTicket, baseDevModeType, scope, new IntPtr(&result), out devMode, out errMsg);
                 devModeSize = result;
                 return IsSuccessHr(this.mLastError); 
             }
