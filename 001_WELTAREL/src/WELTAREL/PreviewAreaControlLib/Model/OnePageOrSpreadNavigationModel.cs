@@ -32,8 +32,8 @@ namespace WELTAREL.PreviewAreaControlLib.Model
             : base(sheetCollection, logicalSidePreviewDocSheetMap, locationIndex)
 		{
 			_LocationIndex = locationIndex;
-			// Total is computed once here and then only grows in OnSheetCollectionChanged;
-			// removals and setting changes on existing sheets do not change it.
+			// Total is computed here, grows with added sheets in OnSheetCollectionChanged and is
+			// computed again when sheets are removed; setting changes on existing sheets do not change it.
 			_Total = _CalculateTotal();
 
 			// The base constructor also receives locationIndex, but the sheet and side are set
@@ -309,9 +309,15 @@ namespace WELTAREL.PreviewAreaControlLib.Model
 			int bumpCount = 0;
 			IPreviewDocumentSheet sheet;
 
-			// Only added sheets are counted: on a Remove or Reset, NewItems is null and this loop
-			// would throw. bumpCount is reassigned for every sheet, so nothing carries over from
+			// Added sheets are counted on; on a Remove or Reset, NewItems is null and the total is
+			// counted again from the sheets left. bumpCount is reassigned for every sheet, so nothing carries over from
 			// one sheet to the next.
+			if (e.NewItems == null)
+			{
+				_Total = _CalculateTotal();
+				return;
+			}
+
 			foreach (object item in e.NewItems)
 			{
 				sheet = item as IPreviewDocumentSheet;
