@@ -692,7 +692,7 @@ namespace WELTAREL.PreviewAreaControlLib.Model
 			{
 				result = num;
 			}
-			else if (num2 - currentScale < num - currentScale)
+			else if (num == 0.0 || num2 - currentScale < num - currentScale)
 			{
 				result = num2;
 			}
