@@ -153,7 +153,7 @@ namespace WELTAREL.PreviewAreaControlLib.Model
 			{
 				Point offsetMax = base.OffsetMax;
 				Point result = new Point(offsetMax.X, offsetMax.Y);
-				if (_contentSpreadType == PageLayoutMode.TwoPages || _contentSpreadType == PageLayoutMode.OnePageOnlyAtRightRegion)
+				if (_contentSpreadType == PageLayoutMode.TwoPages || _contentSpreadType == PageLayoutMode.OnePageOnlyAtRightRegion || _contentSpreadType == PageLayoutMode.OnePageOnlyAtLeftRegion)
 				{
 					if (result.X > 0.0)
 					{
