@@ -134,7 +134,7 @@ namespace WELTAREL.PreviewAreaControlLib.View
                 // repeats until the slider has created its tooltip.
                 if (_toolTip == null)
                 {
-                    FieldInfo fi = typeof(Slider).GetField("_toolTip", BindingFlags.Instance | BindingFlags.NonPublic);
+                    FieldInfo fi = typeof(Slider).GetField("_autoToolTip", BindingFlags.Instance | BindingFlags.NonPublic);
                     _toolTip = fi.GetValue(this) as ToolTip;
                 }
                 return _toolTip;
