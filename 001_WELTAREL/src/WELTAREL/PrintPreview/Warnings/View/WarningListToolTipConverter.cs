@@ -36,10 +36,10 @@ namespace WELTAREL.PrintPreview.Warnings.View
                 return null;
             }
 
-            // These direct casts throw when a binding passes UnsetValue or something that is not a
-            // double.
-            double containerWidth = (double)values[0];
-            double usedWidth = (double)values[1];
+            // A value that is not a double, such as UnsetValue, is treated as NaN and gives no
+            // tooltip.
+            double containerWidth = values[0] is double ? (double)values[0] : double.NaN;
+            double usedWidth = values[1] is double ? (double)values[1] : double.NaN;
             TextBlock element = values[2] as TextBlock;
 
             if (element != null

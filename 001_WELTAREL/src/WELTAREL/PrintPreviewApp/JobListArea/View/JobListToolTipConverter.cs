@@ -22,9 +22,9 @@ namespace WELTAREL.PrintPreviewApp.JobListArea.View
         /// <returns>object, if returns null means nothing happens</returns>
         public virtual object Convert(object[] values, Type targetType, object parameter, CultureInfo culture)
         {
-            // Expects exactly [maximum width as double, TextBlock]; any other count yields null. A
-            // first value that is not a boxed double throws on the cast.
-            if (values.Length != 2) return null;
+            // Expects exactly [maximum width as double, TextBlock]; any other count, or a first
+            // value that is not a double, such as UnsetValue, yields null.
+            if (values.Length != 2 || !(values[0] is Double)) return null;
             Double valueLenMax = (Double)values[0];
             TextBlock tbBlock = values[1] as TextBlock;
             if (tbBlock != null) //it is a textblock
