@@ -13,5 +13,6 @@ namespace WELTAREL.PrintPreviewApp
         internal string StatusPrinting { get { return "StatusPrinting"; } }
         internal string StatusReady { get { return "StatusReady"; } }
         internal string StatusSpooling { get { return "StatusSpooling"; } }
+        internal string StatusUpdating { get { return "StatusUpdating"; } }
     }
 }

@@ -186,7 +186,7 @@ namespace WELTAREL.PrintPreviewApp.JobListArea.ViewModel
                     tmpString = LocalizationData.Query(MessageData.Default.StatusMerging);
                     break;
                 case EStatus.STATUS_UPDATING:
-                    tmpString = LocalizationData.Query(MessageData.Default.StatusMerging);
+                    tmpString = LocalizationData.Query(MessageData.Default.StatusUpdating);
                     break;
                 default:
                     break;
