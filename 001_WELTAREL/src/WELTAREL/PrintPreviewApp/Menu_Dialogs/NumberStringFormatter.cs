@@ -71,9 +71,10 @@ namespace WELTAREL.PrintPreviewApp.Menu_Dialogs
         private String NumericStringFormatter(String Input, int iNoOfDecimalPlace)
         {
             string s = Input;
+            string sep = System.Globalization.CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator;
 
             // If the number is a floating number
-            if (Input.Contains(@"."))
+            if (Input.Contains(sep))
             {
                 // if the number of decimal place is zero then the digit is trancated
                 if (iNoOfDecimalPlace == 0)
@@ -85,8 +86,8 @@ namespace WELTAREL.PrintPreviewApp.Menu_Dialogs
                 {
                     // Cuts the text after the given number of decimals, without rounding: 1.239
                     // with 2 places gives 1.23; shorter fractions are kept as they are.
-                    if (s.Length > (s.IndexOf(@".") + iNoOfDecimalPlace + 1))
-                        s = s.Remove(s.IndexOf(@".") + iNoOfDecimalPlace + 1);
+                    if (s.Length > (s.IndexOf(sep) + iNoOfDecimalPlace + sep.Length))
+                        s = s.Remove(s.IndexOf(sep) + iNoOfDecimalPlace + sep.Length);
                 }
                
             }// if the number does not contain a floating point, no operation is required.
