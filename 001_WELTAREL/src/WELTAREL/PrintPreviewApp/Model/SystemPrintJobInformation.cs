@@ -79,6 +79,10 @@ namespace WELTAREL.PrintPreviewApp.Model
                 foreach (string row in rows)
                 {
                     string[] tmp = row.Split('=');
+                    if (tmp.Length < 2)
+                    {
+                        continue;
+                    }
                     index = row.IndexOf('=');
                     // The key is the text before the first '=' and the value is everything after
                     // it, so "A=b=c" gives key "A" and value "b=c".
