@@ -352,7 +352,10 @@ namespace WELTAREL.PrintPreviewApp
 
 		private void OnNewPage(object sender, NewPageEventArgs e)
 		{
-			this.newPageQueue.Enqueue(e);
+			lock (this.newPageQueue)
+			{
+				this.newPageQueue.Enqueue(e);
+			}
 			// スレッドの起動
 			this.newPageSignal.Set();
 		}
@@ -361,7 +364,10 @@ namespace WELTAREL.PrintPreviewApp
 		{
 			Console.WriteLine(Localization.StringResources.bgn());
 			// The null marker lets ProcessNewPages leave its loop after the pages already queued.
-			this.newPageQueue.Enqueue(null);
+			lock (this.newPageQueue)
+			{
+				this.newPageQueue.Enqueue(null);
+			}
 			this.isFilterPipelineFinished = true;
 			this.TryReleaseResources();
 		}
@@ -369,7 +375,10 @@ namespace WELTAREL.PrintPreviewApp
 		private void OnFilterPipelineCancelled(object sender, JobCancelledEventArgs e)
 		{
 			Console.WriteLine(Localization.StringResources.bgm());
-			this.newPageQueue.Enqueue(null);
+			lock (this.newPageQueue)
+			{
+				this.newPageQueue.Enqueue(null);
+			}
 			this.isFilterPipelineFinished = true;
 			if (e.Error == EPipelineStatus.USERCANCELLED)
 			{
@@ -409,7 +418,11 @@ namespace WELTAREL.PrintPreviewApp
 				{
 					return;
 				}
-				NewPageEventArgs page = this.newPageQueue.Dequeue();
+				NewPageEventArgs page;
+				lock (this.newPageQueue)
+				{
+					page = this.newPageQueue.Dequeue();
+				}
 				// キューリストに終了通知が設定されていた場合
 				if (null == page)
 				{
