@@ -87,6 +87,13 @@ namespace WELTAREL.PrintPreviewApp.PrintSavings.ViewModel
             {
                 this.UpdateSavings();
             }
+
+            // A document that completed before this view model subscribed raises no further
+            // DocumentCompleted, so its final figure is marked ready here.
+            if (this.previewDocument != null && this.previewDocument.IsDocumentCompleted)
+            {
+                this.Status = PrintSavingStatus.Ready;
+            }
         }
 
         public PrintSavingsViewModel(GetXpsPackageReaderDelegate getXpsReaderDelegate, IPreviewDocument previewDocument)
