@@ -92,6 +92,7 @@ namespace WELTAREL.PrintPreviewApp.Warnings
         {
             // This runs the same work on the caller's thread. Cancel must then come from another
             // thread.
+            this.isCanceled = false;
             AnalyzeWork(previewDocument);
         }
 
@@ -102,6 +103,7 @@ namespace WELTAREL.PrintPreviewApp.Warnings
         {
             // The work runs on a pool thread. Completed and AnalyzeStarting are raised on that
             // thread, not the caller's.
+            this.isCanceled = false;
             ThreadPool.QueueUserWorkItem(new WaitCallback(AnalyzeWork), previewDocument);
         }
 
@@ -207,10 +209,8 @@ namespace WELTAREL.PrintPreviewApp.Warnings
                 // Synch other Page Processing events.
                 lock (lockObject)
                 {
-                    // These fields are reset at each run, so the same analyzer can be started
-                    // again after a Cancel.
-                    this.isCanceled = false;
-
+                    // These fields are reset at each run. The cancel flag is reset by Start and
+                    // StartAsync, so the same analyzer can be started again after a Cancel.
                     this.firstRawPageSize = Size.Empty;
 
                     this.lastRawPageSize = Size.Empty;
