@@ -122,6 +122,25 @@ namespace DorviVan
         {
             Console.Write("Rotate() Start\r\n");
 
+            if (iBpp < 8)
+            {
+                int iStride = (iArrayW * iBpp + 7) / 8;
+                for (int y = 0; y < iArrayH; y++)
+                {
+                    for (int x = 0; x < iArrayW; x++)
+                    {
+                        int iBit = x * iBpp;
+                        int iMask = ((1 << iBpp) - 1) << (8 - iBpp - (iBit % 8));
+                        if ((bInput[y * iStride + iBit / 8] & iMask) != iMask)
+                        {
+                            byResult[x, y] = 1;
+                        }
+                    }
+                }
+                Console.Write("Rotate() Fin\r\n");
+                return;
+            }
+
             int iRest = iBpp / 8 - 1; // 余りバイト数
             int iCnt = 0;
             int iArray = 0;
@@ -157,6 +176,12 @@ namespace DorviVan
                 else
                 {
                     // 余りバイト数まで到達
+                    // The last byte is a colour at 8 and 24 bits; at 32 bits it is alpha or
+                    // padding and is not tested.
+                    if (iBpp != 32 && bInput[i] != 0xFF)
+                    {
+                        byResult[iArray, iLoop] = 1;
+                    }
                     iCnt = 0;
                     iArray++;
                 }
