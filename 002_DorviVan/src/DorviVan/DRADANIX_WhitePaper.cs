@@ -130,7 +130,7 @@ namespace DorviVan
 
             // White rate as a whole percentage rounded down, e.g. 99 white out of 100 areas gives
             // 99, and 199 of 200 also gives 99. An empty grid divides zero by zero and gives NaN.
-            m_dbWhite = ToRoundDown(((double)m_iWhiteNum / (double)(m_iWhiteNum + m_iNoWhiteNum)) * 100, 0);
+            m_dbWhite = ToRoundDown(((double)m_iWhiteNum * 100) / (double)(m_iWhiteNum + m_iNoWhiteNum), 0);
 
             Console.Write("Wh=" + ToHalfAdjust((((double)m_iWhiteNum / (double)(m_iWhiteNum + m_iNoWhiteNum)) * 100), 2).ToString() + "→" + m_dbWhite + "\r\n");
 
