@@ -84,14 +84,14 @@ namespace PageEditorLib.PageEditorViewModelViewLib
       {
         if (_imageContentControl.IsVisible)
         {
-          // Queued at Background priority so layout has run first and Width and Height are read
+          // Queued at Background priority so layout has run first and ActualWidth and ActualHeight are read
           // after the control became visible.
           _imageContentControl.Dispatcher.BeginInvoke(DispatcherPriority.Background, new NoArgDelegate(() =>
           {
             if (_getWaitingImage != null)
             {
               Image waitingImage = new Image();
-              waitingImage.Source = _getWaitingImage(new Size(this.Width, this.Height));
+              waitingImage.Source = _getWaitingImage(new Size(this.ActualWidth, this.ActualHeight));
               _imageContentControl.Content = waitingImage;
             }
             if (_getMainImage != null)
@@ -100,7 +100,7 @@ namespace PageEditorLib.PageEditorViewModelViewLib
               // because WPF imaging objects require it.
               _renderThread = new Thread(new ParameterizedThreadStart(RenderMainImage));
               _renderThread.SetApartmentState(ApartmentState.STA);
-              _renderThread.Start(new Size(this.Width, this.Height));
+              _renderThread.Start(new Size(this.ActualWidth, this.ActualHeight));
             }
           }));
         }
