@@ -24,7 +24,7 @@ namespace PageEditorViewModelViewLib.PaginatedDocumentViewViewModel
         #region Event Handlers
 
         /// <summary>
-        /// Any DataContext other than the expected view model throws, so this view cannot be bound
+        /// Any non-null DataContext other than the expected view model throws, so this view cannot be bound
         /// to a different model type.
         /// </summary>
         private void UserControl_DataContextChanged(object sender, DependencyPropertyChangedEventArgs e)
@@ -32,6 +32,10 @@ namespace PageEditorViewModelViewLib.PaginatedDocumentViewViewModel
             if (this.DataContext is IPageEditorPaginatedDocumentViewModel)
             {
                 _model = this.DataContext as IPageEditorPaginatedDocumentViewModel;
+            }
+            else if (this.DataContext == null)
+            {
+                _model = null;
             }
             else
             {
