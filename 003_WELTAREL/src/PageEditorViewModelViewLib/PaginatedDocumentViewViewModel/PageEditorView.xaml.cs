@@ -20,14 +20,18 @@ namespace PageEditorViewModelViewLib.PaginatedDocumentViewViewModel
 
         private void PageEditorDataContextChanged(object sender, DependencyPropertyChangedEventArgs e)
         {
-            // A null DataContext also fails this test, so clearing the DataContext throws as well.
+            // A null or disconnected DataContext during teardown simply releases the view model.
             if (this.DataContext is IPageEditorViewModel)
             {
                 _pageEditorViewModel = this.DataContext as IPageEditorViewModel;
             }
+            else if (this.DataContext == null || this.DataContext == System.Windows.Data.BindingOperations.DisconnectedSource)
+            {
+                _pageEditorViewModel = null;
+            }
             else
             {
-                // Any DataContext that is not an IPageEditorViewModel is rejected at once, rather
+                // Any other DataContext that is not an IPageEditorViewModel is rejected at once, rather
                 // than letting bindings fail silently later.
                 throw new System.Exception("DataContext for PageEditorView is not the right type");
             }
