@@ -1,6 +1,7 @@
 using System;
 using System.Windows;
 using System.Windows.Controls;
+using System.Windows.Data;
 using System.Windows.Input;
 
 namespace PageEditorViewModelViewLib.PaginatedDocumentViewViewModel
@@ -25,10 +26,12 @@ namespace PageEditorViewModelViewLib.PaginatedDocumentViewViewModel
         /// </summary>
         public void PageView_DataContextChanged(object sender, DependencyPropertyChangedEventArgs e)
         {
-            // Any DataContext that is not a page view model throws, including null when the
-            // context is cleared.
+            // Any other DataContext that is not a page view model throws; null and the
+            // disconnected source, set when the context is cleared, are ignored.
             if (this.DataContext is IPageEditorSheetSidePageViewModel) {
                 _pageRecieverSideViewModel = this.DataContext as IPageEditorSheetSidePageViewModel;
+            }
+            else if (this.DataContext == null || this.DataContext == BindingOperations.DisconnectedSource) {
             }
             else {
                 throw new Exception(PageEditorViewModelViewLib.Properties.ASSEMBLY_INFORMATION.Page_View_XAML);
