@@ -107,7 +107,7 @@ namespace WELTAREL.PrintPreviewApp
                         uint securityDescriptorLength = 0;
 
                         // 整合性レベルを無視するWindowsセキュリティ属性の文字列形式
-                        const string securityDescriptor = "S:(ML;;NW;;;ME)";
+                        const string securityDescriptor = "S:(ML;;NW;;;LW)";
                         NativeMethods.SECURITY_ATTRIBUTES securityAttributes = new NativeMethods.SECURITY_ATTRIBUTES();
 
                         // このセキュリティ属性はパイプの作成者に対してのみ適用されるため、
@@ -470,12 +470,21 @@ namespace WELTAREL.PrintPreviewApp
                 {
                     waitHandle.Reset();
                     // The connect is overlapped, so completion signals the named event set up in
-                    // InitSetting. Only a pending result or error 0 leads to waiting for a client;
-                    // any other error retries the connect.
+                    // InitSetting. A pending result or error 0 leads to waiting for a client, and a
+                    // client that is already connected signals the event at once; any other error
+                    // retries the connect.
                     NativeMethods.ConnectNamedPipe(pipeHandle, lpOverlapped);
                     int lastError = Marshal.GetLastWin32Error();
-                    if (lastError != NativeMethods.ERROR_IO_PENDING && lastError != 0)
+                    if (lastError == 535) // ERROR_PIPE_CONNECTED
                     {
+                        waitHandle.Set();
+                    }
+                    else if (lastError != NativeMethods.ERROR_IO_PENDING && lastError != 0)
+                    {
+                        if (lastError == 232) // ERROR_NO_DATA
+                        {
+                            NativeMethods.DisconnectNamedPipe(pipeHandle);
+                        }
                         continue;
                     }
                     while (pipeConnected)
