@@ -114,8 +114,8 @@ namespace DevModeStructs
                 int lastError = provider.PTConvertPrintTicketToDevMode(
                     this.mPrinter
                     , printTicket
-                    , EDefaultDevmodeType.kUserDefaultDevmode
-                    , EPrintTicketScope.kPTJobScope
+                    , baseDevModeType
+                    , scope
                     , new IntPtr(&DeviceDefaultDevModeSize)
                     , out devMode
                     , out errMsg
