@@ -52,9 +52,9 @@ namespace WELTAREL.PrinterLib.Customize
             // The file is read as a zip package, not as plain XML.
             ICustomizeReader customizeReader = CustomizePackage.GetReader(prvCapFilePath);
 
-            if (customizeReader != null)
+            // The stream is null when the package has no XML entry; the data loaded before stays.
+            if (customizeReader != null && customizeReader.Stream != null)
             {
-                // The stream is null when the package has no XML entry.
                 InitializePrvCapDataDetail(customizeReader.Stream);
             }
         }
