@@ -137,9 +137,9 @@ namespace WELTAREL.PrinterLib.DeviceOptions.Punch
                         holePos.PositionErrorMargin = quantity.Tolerance;
                     }
 
-                    // Inserting at index 1 fails if the list is empty, so B2 must come after B or
-                    // B1 in the definition.
-                    punchDevInfo.PunchHolePointBList.Insert(1, holePos);
+                    // B2 goes at index 1, or at the end when the list is still empty, so B1 added
+                    // later still ends up first.
+                    punchDevInfo.PunchHolePointBList.Insert(Math.Min(1, punchDevInfo.PunchHolePointBList.Count), holePos);
                     break;
                 case ConstNames.C:
                     holePos.PositionExpression = quantity.Value;
