@@ -156,6 +156,10 @@ namespace WELTAREL.PrinterLib
 				dllptr = IntPtr.Zero;
 			}
 			dllptr = NativeKernel32.LoadLibrary(LibraryPath);
+			if (dllptr == IntPtr.Zero)
+			{
+				return -1;
+			}
 			IntPtr Initprt = NativeKernel32.GetProcAddress(dllptr, ElementNames.LibInitEntry());
 			DriverLoadDelegate Initialize = (DriverLoadDelegate)Marshal.GetDelegateForFunctionPointer(Initprt, typeof(DriverLoadDelegate));
 			return Initialize(TetheredPrinter);
@@ -414,8 +418,8 @@ namespace WELTAREL.PrinterLib
 		}
 
 		/// <summary>
-		/// Keys are the text after the last delimiter in strOption. A duplicate key makes
-		/// Dictionary.Add throw ArgumentException.
+		/// Keys are the text after the last delimiter in strOption. For a duplicate key the
+		/// first display name is kept.
 		/// </summary>
 		private static Dictionary<string, string> RetreiveLocalizationDictionaryFromDriver(string printername, uint area)
 		{
@@ -445,7 +449,10 @@ namespace WELTAREL.PrinterLib
 								// With no delimiter, LastIndexOf returns -1, so the start is 0 and
 								// the whole option is kept.
 								string rvOption = eachPaperSize.strOption.Substring(eachPaperSize.strOption.LastIndexOf(ElementNames.DelimiterString()) + 1);
-								localizations.Add(rvOption, eachPaperSize.strDisplayName);
+								if (!localizations.ContainsKey(rvOption))
+								{
+									localizations.Add(rvOption, eachPaperSize.strDisplayName);
+								}
 							}
 							Marshal.FreeCoTaskMem(mediaInfo.DisplayNameInfo);
 						}
