@@ -261,6 +261,8 @@ namespace WELTAREL.PrinterLib
 			if (dialogResults == PrinterHandle.DocumentPropertiesResult.kCancel)
             {
 				resultingPt = null;
+				TicketBuffer.freeAllocatedMemory(newDMSettings);
+				documentPropertiesPrintProcessor.ReleaseMemory(iSettings.data);
 				return false;
             }
 
@@ -446,7 +448,7 @@ namespace WELTAREL.PrinterLib
             TicketBuffer printSettingsData = new TicketBuffer();
             string devPackage;
 
-            // The ticket is serialized to a COM stream once, before any retry.
+            // The ticket is serialized to a COM stream here, and again before any retry.
             IStream iStream = this.ole32Provider.ToComStream(publishedPt);
             bool success = documentPropertiesPrintProcessor.ConvertToDevMode(iStream, EDefaultDevmodeType.kUserDefaultDevmode, 
                 EPrintTicketScope.kPTJobScope, out printSettingsData.size, out printSettingsData.data, out devPackage);
@@ -460,8 +462,13 @@ namespace WELTAREL.PrinterLib
                 bin.RemoveFrom(publishedPt);
                 global::PrintTicketLib.Device.PrintSettingsData.JobFinishData job = new global::PrintTicketLib.Device.PrintSettingsData.JobFinishData();
                 job.RemoveFrom(publishedPt);
+                iStream = this.ole32Provider.ToComStream(publishedPt);
                 success = documentPropertiesPrintProcessor.ConvertToDevMode(iStream, EDefaultDevmodeType.kUserDefaultDevmode,
                     EPrintTicketScope.kPTJobScope, out printSettingsData.size, out printSettingsData.data, out devPackage);
+            }
+            if (!success)
+            {
+                throw new InvalidDataException(ElementNames.ValidatePrintTicket());
             }
 
             return printSettingsData;
