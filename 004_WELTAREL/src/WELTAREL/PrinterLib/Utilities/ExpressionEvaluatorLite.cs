@@ -68,10 +68,9 @@ namespace WELTAREL.PrinterLib.Utilities
 						{
                             throw new Exception("Invalid Argument: Variable- " + variableValue + " not defined in the lookup.");
 						}
-						// The delegate's value is turned into text and evaluated again, so it can
-						// itself be a formula. The result goes in as one number token, including
-						// when it is negative.
-						sbTokens.Append(Execute(this.VariableLookup[variableValue](null).ToString()));
+						// The delegate's value goes in as one number token, including when it is
+						// negative or written with an exponent.
+						sbTokens.Append(this.VariableLookup[variableValue](null));
 						sbVars = new StringBuilder();
 						inVariable = false;
 					}
