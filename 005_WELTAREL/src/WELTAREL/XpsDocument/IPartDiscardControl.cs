@@ -16,9 +16,9 @@ namespace WELTAREL.XpsDocument
     public interface IPartDiscardControl
     {
         /// <summary>
-        /// Both URIs are marshalled as BSTR inputs, not outputs, so nothing comes back to the
+        /// Both URIs are marshalled as BSTR outputs, so the values come back to the
         /// caller through them.
         /// </summary>
-        void GetDiscardProperties([MarshalAs(UnmanagedType.BStr)] String uriSentinelPage, [MarshalAs(UnmanagedType.BStr)] String uriPartToDiscard);
+        void GetDiscardProperties([MarshalAs(UnmanagedType.BStr)] out String uriSentinelPage, [MarshalAs(UnmanagedType.BStr)] out String uriPartToDiscard);
     }
 }
