@@ -217,16 +217,32 @@ namespace WELTAREL.XpsDocument
             // whether the merge finished or was cancelled.
             this.destXpsData = new XpsData();
             //threadpoolスレッドを取得
-            if (ThreadPool.QueueUserWorkItem((param) => { XpsDataMergerCore(); }) == false)
+            if (ThreadPool.QueueUserWorkItem((param) => { XpsDataMergerCoreBackground(); }) == false)
             {
                 //ユーザスレッド生成を起動
-                Thread winthread = new Thread(new ThreadStart(XpsDataMergerCore));
+                Thread winthread = new Thread(new ThreadStart(XpsDataMergerCoreBackground));
                 winthread.Priority = ThreadPriority.Normal;
                 winthread.SetApartmentState(ApartmentState.STA);
                 winthread.Name = "XpsDataGeneratorThread";
                 winthread.Start();
             }
             return this.destXpsData;
+        }
+
+        /// <summary>
+        /// Runs the merge on a background thread. The outcome is reported through the events, so
+        /// exceptions are not rethrown on that thread.
+        /// </summary>
+        private void XpsDataMergerCoreBackground()
+        {
+            try
+            {
+                XpsDataMergerCore();
+            }
+            catch (Exception)
+            {
+                // The completed or cancelled event has already reported the outcome.
+            }
         }
 
         /// <summary>
