@@ -2017,8 +2017,14 @@ namespace WELTAREL.PrintPreviewApp
                 {
                     XpsPackagePrinter packagePrinter = new XpsPackagePrinter(job.GetPackageReader());
                     XpsDocumentWriter documentWriter = System.Windows.Xps.Packaging.XpsDocument.CreateXpsDocumentWriter(xpsDocument);
-                    packagePrinter.WriteToXpsDocumentWriter(documentWriter);
-                    packagePrinter.Dispose();
+                    try
+                    {
+                        packagePrinter.WriteToXpsDocumentWriter(documentWriter);
+                    }
+                    finally
+                    {
+                        packagePrinter.Dispose();
+                    }
                 }
             }
         }

@@ -62,15 +62,19 @@ namespace WELTAREL.XpsDocument
             // The handler has to be attached before Write, because the writer raises the event
             // while it writes.
             xpsdocumentwriter.WritingPrintTicketRequired += this.OnWritingPrintTicketRequired;
-            xpsdocumentwriter.Write(this.document.DocumentPaginator);
-
-            // The pages are disposed only after Write returns. If Write throws, they stay in the
-            // list.
-            foreach (XpsFixedPage page in this.fixedpages)
+            try
             {
-                page.Dispose();
+                xpsdocumentwriter.Write(this.document.DocumentPaginator);
             }
-            this.fixedpages.Clear();
+            finally
+            {
+                // The pages are disposed after Write finishes, whether or not it throws.
+                foreach (XpsFixedPage page in this.fixedpages)
+                {
+                    page.Dispose();
+                }
+                this.fixedpages.Clear();
+            }
         }
 
         /// <summary>
@@ -92,6 +96,7 @@ namespace WELTAREL.XpsDocument
                 Uri printticketuri = this.xpspackagereader[0].GetPrintTicketUri(fixeddocumentsequenceuri);
 
                 // プリントチケット作成
+                if (printticketuri != null)
                 using (Stream pt = this.xpspackagereader[0].GetStream(printticketuri, out partconteltype))
                 {
                     // The ticket is parsed as XML so that print preview can be switched off before

@@ -102,9 +102,15 @@ namespace WELTAREL.PrintPreviewApp.JobStore
         public void Print(XpsDocumentWriter userXpsDocumentWriter)
         {
             XpsPackagePrinter printer = new XpsPackagePrinter(mPackageData.GetXpsPackageReader());
-            printer.WriteToXpsDocumentWriter(userXpsDocumentWriter);
-            // The package printer is not disposed if writing throws.
-            printer.Dispose();
+            try
+            {
+                printer.WriteToXpsDocumentWriter(userXpsDocumentWriter);
+            }
+            finally
+            {
+                // The package printer is disposed whether or not writing throws.
+                printer.Dispose();
+            }
         }
 
 
@@ -159,8 +165,14 @@ namespace WELTAREL.PrintPreviewApp.JobStore
                 writer.CloseWriter();
 
                 XpsPackagePrinter printer = new XpsPackagePrinter(copyReader);
-                printer.WriteToXpsDocumentWriter(userXpsDocumentWriter);
-                printer.Dispose();
+                try
+                {
+                    printer.WriteToXpsDocumentWriter(userXpsDocumentWriter);
+                }
+                finally
+                {
+                    printer.Dispose();
+                }
             }
         }
 

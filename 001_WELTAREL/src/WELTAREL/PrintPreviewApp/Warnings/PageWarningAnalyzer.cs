@@ -364,7 +364,9 @@ namespace WELTAREL.PrintPreviewApp.Warnings
 
                 // The sequence-level ticket stream stays open for the whole page loop and is
                 // shared by every page's advice call.
-                using (Stream seqTicketStream = xpsReader.GetStream(xpsReader.GetPrintTicketUri(xpsName), out mimetypeName))
+                // A sequence without a ticket gives no stream.
+                Uri seqTicketUri = xpsReader.GetPrintTicketUri(xpsName);
+                using (Stream seqTicketStream = seqTicketUri == null ? null : xpsReader.GetStream(seqTicketUri, out mimetypeName))
                 {
                     // Find fixed page list, and then do scan.
                     while (this.isCanceled == false)
