@@ -87,8 +87,13 @@ namespace XpsInternal
         {
             FixedPage fixedpage = _xpsfixedpage[pageNumber].GetFixedPage();
 
-            foreach (Canvas canvas in fixedpage.Children)
+            foreach (UIElement child in fixedpage.Children)
             {
+                Canvas canvas = child as Canvas;
+                if (canvas == null)
+                {
+                    continue;
+                }
                 bool flag;
                 do
                 {
