@@ -40,11 +40,14 @@ namespace XpsInternal
 				System.Uri fdprintticketuri = xpspackagereader.GetPrintTicketUri(fixeddocumentsequenceuri);
 
 				string contenttype;
-				using (Stream pt = xpspackagereader.GetStream(fdprintticketuri, out contenttype))
+				if (fdprintticketuri != null)
 				{
-					this.package.AddResource(pt, fdprintticketuri, contenttype, CompressionOption.Fast);
-					this.package.AddFixedDocumentSequence(fixeddocumentsequenceuri, fdprintticketuri);
+					using (Stream pt = xpspackagereader.GetStream(fdprintticketuri, out contenttype))
+					{
+						this.package.AddResource(pt, fdprintticketuri, contenttype, CompressionOption.Fast);
+					}
 				}
+				this.package.AddFixedDocumentSequence(fixeddocumentsequenceuri, fdprintticketuri);
 			}
 
 			//FixedDocumentのコピー
@@ -60,6 +63,7 @@ namespace XpsInternal
 			}
 			if (printticketuri != null)
 			{
+				System.Uri srcprintticketuri = printticketuri;
 				// 既存のURIなら変更する
 				if (this.package.IsPartExists(printticketuri))
 				{
@@ -67,7 +71,7 @@ namespace XpsInternal
 				}
 
 				string contenttype;
-				using (Stream printticket = xpspackagereader.GetStream(printticketuri, out contenttype))
+				using (Stream printticket = xpspackagereader.GetStream(srcprintticketuri, out contenttype))
 				{
 					this.package.AddResource(printticket, printticketuri, contenttype, CompressionOption.Fast);
 				}
