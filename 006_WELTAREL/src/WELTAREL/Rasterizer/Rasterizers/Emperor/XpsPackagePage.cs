@@ -193,6 +193,11 @@ namespace WELTAREL.Rasterizer.Rasterizers.Emperor
                 // A disposed reader gives no image instead of an exception on the worker thread.
                 this.m_rasterizedImage = null;
             }
+            catch (Exception)
+            {
+                // A read or parse failure gives no image, so Rasterize reports it to the caller.
+                this.m_rasterizedImage = null;
+            }
         }
 
         /// <summary>
