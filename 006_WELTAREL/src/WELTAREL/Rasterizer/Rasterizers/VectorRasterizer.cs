@@ -110,7 +110,8 @@ namespace WELTAREL.Rasterizer.Rasterizers
             {
                 if (isdisposing)
                 {
-                    this.FixedPageXpsPackage.Dispose();
+                    if (this.FixedPageXpsPackage != null)
+                        this.FixedPageXpsPackage.Dispose();
                 }
             }
         }
