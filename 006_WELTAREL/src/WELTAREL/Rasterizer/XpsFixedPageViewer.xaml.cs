@@ -32,6 +32,8 @@ namespace WELTAREL.Rasterizer
 
 		// XPSビューワ用のダミー解像度(Scale 0.38457897～0.45489203) bug #7640
 		private double? dummyScale = null;
+
+		private BackgroundWorker currentWorker = null;
 		
 		public XpsFixedPageViewer()
 		{
@@ -213,6 +215,7 @@ namespace WELTAREL.Rasterizer
 				Status = RenderingStatus.Rendering;
 				
 				BackgroundWorker bgnd = new BackgroundWorker();
+				currentWorker = bgnd;
 				bgnd.DoWork += new DoWorkEventHandler(bgnd_DoWork);
 				bgnd.RunWorkerCompleted += new RunWorkerCompletedEventHandler(bgnd_RunWorkerCompleted);
 
@@ -225,12 +228,13 @@ namespace WELTAREL.Rasterizer
 				argu.Dispatcher = this.Dispatcher;
 				argu.FixedPageViewerCaller = this.FixedPageViewerCaller;
 
-				// Each call starts its own worker, so overlapping renders can finish in any order
-				// and the last one to complete is shown.
+				// Each call starts its own worker, so overlapping renders can finish in any order;
+				// only the most recently started one is shown.
 				bgnd.RunWorkerAsync(argu);
 			}
 			else
 			{
+				currentWorker = null;
 				Status = RenderingStatus.Empty;
 			}
 		}
@@ -254,6 +258,9 @@ namespace WELTAREL.Rasterizer
 		}
 		void bgnd_RunWorkerCompleted( object sender, RunWorkerCompletedEventArgs e )
 		{
+			if (sender != currentWorker)
+				return;
+
 			if (e.Error == null)
 			{
 				if (e.Result is FrameworkElement)
