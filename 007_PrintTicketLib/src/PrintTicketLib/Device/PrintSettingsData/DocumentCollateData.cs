@@ -70,9 +70,9 @@ namespace PrintTicketLib.Device.PrintSettingsData
         /// <returns> (Type: int) </returns>
         public override int GetHashCode()
         {
-            // base.GetHashCode() is the reference-based object hash, so two instances that compare
-            // equal can still hash differently.
-            return (base.GetHashCode() ^ this.DocumentCollate.GetHashCode());
+            // Derived from the runtime type and the collate value, so instances that compare
+            // equal hash the same.
+            return (this.GetType().GetHashCode() ^ this.DocumentCollate.GetHashCode());
         }
 
         public bool RetrieveFrom(XmlDocument printTicket)
