@@ -41,10 +41,8 @@ namespace PrintTicketLib.Device.PrintSettingsData
         /// </summary>
         public override int GetHashCode()
         {
-            // base.GetHashCode() is per instance, so two infos that are Equal usually hash
-            // differently; a hashed collection will not treat them as the same key.
-            return base.GetHashCode()
-                    ^ HorizontalOffset.GetHashCode()
+            // The hash is built from the offsets only, so infos that are Equal hash alike.
+            return HorizontalOffset.GetHashCode()
                     ^ VerticalOffset.GetHashCode();
         }
     }
@@ -177,10 +175,9 @@ namespace PrintTicketLib.Device.PrintSettingsData
         /// </summary>
         public override int GetHashCode()
         {
-            // Null sides add 0 to the hash. Because the base hash is per instance, equal objects
-            // still rarely share a hash.
-            return base.GetHashCode()
-                    ^ JobImageShift.GetHashCode()
+            // Null sides add 0 to the hash. Only the compared values feed the hash, so equal
+            // objects share a hash.
+            return JobImageShift.GetHashCode()
                     ^ (Front != null ? Front.GetHashCode() : 0)
                     ^ (Back != null ? Back.GetHashCode() : 0);
         }
