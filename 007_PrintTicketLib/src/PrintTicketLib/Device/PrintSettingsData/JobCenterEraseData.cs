@@ -33,9 +33,8 @@ namespace PrintTicketLib.Device.PrintSettingsData
 
         public override int GetHashCode()
         {
-            // Mixes in the base (reference-based) hash, so equal instances will generally hash
-            // differently.
-            return base.GetHashCode() ^ this.JobCenterErase.GetHashCode();
+            // Depends only on the JobCenterErase option, matching Equals.
+            return this.JobCenterErase.GetHashCode();
         }
         
         public bool RetrieveFrom(XmlDocument printTicket)
