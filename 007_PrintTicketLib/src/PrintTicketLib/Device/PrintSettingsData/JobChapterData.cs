@@ -62,9 +62,13 @@ namespace PrintTicketLib.Device.PrintSettingsData
 
         public override int GetHashCode()
         {
-            // Uses the list reference hash and the base hash, so equal instances usually hash
-            // differently.
-            return ((base.GetHashCode() ^ this.ChapterMode.GetHashCode()) ^ this.ChapterPageList.GetHashCode());
+            // Combines the mode with each page in order, so equal instances hash alike.
+            int hash = this.ChapterMode.GetHashCode();
+            foreach (var page in this.ChapterPageList)
+            {
+                hash = unchecked((hash * 31) ^ page.GetHashCode());
+            }
+            return hash;
         }
 
         public bool RetrieveFrom(System.Xml.XmlDocument printTicket)
