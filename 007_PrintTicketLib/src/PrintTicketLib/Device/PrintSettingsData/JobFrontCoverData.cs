@@ -65,10 +65,9 @@ namespace PrintTicketLib.Device.PrintSettingsData
         /// <returns>hash code</returns>
         public override int GetHashCode()
         {
-            // The null tray case hashes as 0. The base hash is the reference hash, so equal
-            // instances rarely hash the same.
-            return base.GetHashCode() ^ 
-                (this.JobFrontCoverMode.GetHashCode()) ^ 
+            // The null tray case hashes as 0. Only mode and tray are mixed in, so equal
+            // instances hash the same.
+            return (this.JobFrontCoverMode.GetHashCode()) ^ 
                 (this.JobFrontCoverTray == null ? 0 : this.JobFrontCoverTray.GetHashCode());
         }
 
