@@ -46,7 +46,7 @@ namespace PrintTicketLib.Device.PrintSettingsData
 
         public override int GetHashCode()
         {
-            return base.GetHashCode() ^
+            return this.GetType().GetHashCode() ^
                 this.JobLayout.GetHashCode();
         }
         #region IPrintTicketData 成員
