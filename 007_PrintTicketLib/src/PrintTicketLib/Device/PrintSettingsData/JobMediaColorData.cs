@@ -33,9 +33,8 @@ namespace PrintTicketLib.Device.PrintSettingsData
 
         public override int GetHashCode()
         {
-            // A null colour contributes 0; the base object hash still makes equal instances hash
-            // differently.
-            return (base.GetHashCode() ^ (this.JobMediaColor == null ? 0 : this.JobMediaColor.GetHashCode()));
+            // A null colour hashes to 0.
+            return (this.JobMediaColor == null ? 0 : this.JobMediaColor.GetHashCode());
         }
 
         public bool RetrieveFrom(XmlDocument printTicket)
