@@ -21,8 +21,8 @@ namespace PrintTicketLib.Device.PrintSettingsData
 
         public override int GetHashCode()
         {
-            // Mixes in the base object hash, so two equal instances normally hash differently.
-            return (base.GetHashCode() ^ this.JobMediaPrePunchedMode.GetHashCode());
+            // Uses only the mode, so two equal instances hash the same.
+            return this.JobMediaPrePunchedMode.GetHashCode();
         }
 
         public bool RetrieveFrom(XmlDocument printTicket)
