@@ -65,8 +65,7 @@ namespace PrintTicketLib.Device.PrintSettingsData
         public override int GetHashCode()
         {
             // A null weight contributes 0, so GetHashCode does not throw when the weight is unset.
-            return base.GetHashCode() ^
-                (this.JobMediaWeight == null ? 0 : this.JobMediaWeight.GetHashCode());
+            return (this.JobMediaWeight == null ? 0 : this.JobMediaWeight.GetHashCode());
         }
         #region IPrintTicketData 成員
 
