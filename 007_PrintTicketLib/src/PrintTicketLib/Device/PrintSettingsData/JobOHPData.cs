@@ -70,9 +70,9 @@ namespace PrintTicketLib.Device.PrintSettingsData
         /// <returns>hash code</returns>
         public override int GetHashCode()
         {
-            // base.GetHashCode is the reference hash, so two instances that compare equal usually
-            // give different hash codes and will not match as keys in a hash table.
-            return base.GetHashCode() ^ (this.OHPInterleave.GetHashCode()) ^
+            // The hash is built only from the fields that Equals compares, so two instances that
+            // compare equal give the same hash code and match as keys in a hash table.
+            return (this.OHPInterleave.GetHashCode()) ^
                 (this.OHPInterleaveTray.GetHashCode());
         }
 
