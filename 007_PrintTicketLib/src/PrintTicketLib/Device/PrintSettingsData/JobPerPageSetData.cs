@@ -56,12 +56,10 @@ namespace PrintTicketLib.Device.PrintSettingsData
         public override int GetHashCode()
         {
             // Throws when Tray, Staple or Punch is null, unlike Equals.
-            return base.GetHashCode() ^
-                   JobPerPageSetMode.GetHashCode() ^
-                   PrintMode.GetHashCode() ^
-                   Tray.GetHashCode() ^
-                   Staple.GetHashCode() ^
-                   Punch.GetHashCode() ^
+            return PrintMode.GetHashCode() ^
+                   (Tray.PageInputBin == null ? 0 : Tray.PageInputBin.GetHashCode()) ^
+                   Staple.JobFinish.GetHashCode() ^
+                   Punch.JobPunch.GetHashCode() ^
                    Duplex.GetHashCode();
         }
 
