@@ -70,10 +70,9 @@ namespace PrintTicketLib.Device.PrintSettingsData
         //
         public override int GetHashCode()
         {
-            // The base object hash depends on the instance, so two objects that Equals reports as
-            // equal can still give different hashes.
-            return base.GetHashCode() ^
-                              PageOutputColor.GetHashCode() ^
+            // The hash is built only from the compared values, so objects that Equals reports as
+            // equal give equal hashes.
+            return PageOutputColor.GetHashCode() ^
                               DeviceBitsPerPixel.GetHashCode();
         }
 
@@ -194,15 +193,15 @@ namespace PrintTicketLib.Device.PrintSettingsData
         public int JobPIBackCoverPages { get; set; }
 
         /// <summary>
-        /// A null JobPIBackCoverTray throws on the last comparison whenever mode and pages match,
-        /// which happens after a read with no tray in the ticket.
+        /// A null JobPIBackCoverTray, as after a read with no tray in the ticket, is compared like
+        /// any other value.
         /// </summary>
         public override bool Equals(object obj)
         {
             if (obj != null && obj.GetType() == GetType() &&
                 (obj as JobPIBackCoverData).JobPIBackCoverMode.Equals(JobPIBackCoverMode) &&
                 (obj as JobPIBackCoverData).JobPIBackCoverPages.Equals(JobPIBackCoverPages) &&
-                (obj as JobPIBackCoverData).JobPIBackCoverTray.Equals(JobPIBackCoverTray))
+                string.Equals((obj as JobPIBackCoverData).JobPIBackCoverTray, JobPIBackCoverTray))
             {
                 return true;
             }
@@ -212,11 +211,9 @@ namespace PrintTicketLib.Device.PrintSettingsData
 
         public override int GetHashCode()
         {
-            // Throws when JobPIBackCoverTray is null, and like Equals it mixes in the base hash
-            // that depends on the instance.
-            return base.GetHashCode()
-                ^ JobPIBackCoverMode.GetHashCode() ^ JobPIBackCoverPages.GetHashCode()
-                ^ JobPIBackCoverTray.GetHashCode();
+            // Built from the values Equals compares; a null JobPIBackCoverTray adds 0.
+            return JobPIBackCoverMode.GetHashCode() ^ JobPIBackCoverPages.GetHashCode()
+                ^ (JobPIBackCoverTray == null ? 0 : JobPIBackCoverTray.GetHashCode());
         }
         #region IPrintTicketData Members
 
@@ -336,10 +333,10 @@ namespace PrintTicketLib.Device.PrintSettingsData
 
         public override bool Equals(object obj)
         {
-            // The tray comparison throws when JobBackCoverTray is null and the modes match.
+            // The tray comparison treats a null JobBackCoverTray like any other value.
             if (obj != null && obj.GetType() == GetType() &&
                 (obj as JobBackCoverData).JobBackCoverMode.Equals(JobBackCoverMode) &&
-                (obj as JobBackCoverData).JobBackCoverTray.Equals(JobBackCoverTray))
+                string.Equals((obj as JobBackCoverData).JobBackCoverTray, JobBackCoverTray))
             {
                 return true;
             }
@@ -349,9 +346,8 @@ namespace PrintTicketLib.Device.PrintSettingsData
 
         public override int GetHashCode()
         {
-            return base.GetHashCode()
-                ^ JobBackCoverMode.GetHashCode()
-                ^ JobBackCoverTray.GetHashCode();
+            return JobBackCoverMode.GetHashCode()
+                ^ (JobBackCoverTray == null ? 0 : JobBackCoverTray.GetHashCode());
         }
         #region IPrintTicketData Members
 
