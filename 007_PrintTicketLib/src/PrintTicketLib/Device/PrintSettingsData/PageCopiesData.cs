@@ -36,9 +36,8 @@ namespace PrintTicketLib.Device.PrintSettingsData
 
         public override int GetHashCode()
         {
-            // base.GetHashCode() is the reference hash, so equal instances can still hash
-            // differently.
-            return base.GetHashCode() ^ PageCopies.GetHashCode();
+            // The hash uses only PageCopies, matching Equals.
+            return PageCopies.GetHashCode();
         }
 
         // Interface method
