@@ -53,12 +53,12 @@ namespace PrintTicketLib.Device.PrintSettingsData
         }
 
         /// <summary>
-        /// Includes base.GetHashCode(), so two instances that Equals treats as equal can still hash
-        /// differently.
+        /// Includes the runtime type's hash, so two instances that Equals treats as equal hash the
+        /// same.
         /// </summary>
         public override int GetHashCode()
         {
-            return base.GetHashCode() ^
+            return this.GetType().GetHashCode() ^
                 this.PageMediaSizeHeight.GetHashCode() ^
                 this.PageMediaSizeWidth.GetHashCode();
         }
