@@ -56,9 +56,8 @@ namespace PrintTicketLib.Device.PrintSettingsData
         /// <returns> (Type: int) </returns>
         public override int GetHashCode()
         {
-            // Mixes in the reference-based object hash, so equal instances can produce different
-            // hash codes.
-            return (base.GetHashCode() ^ this.PageDuplex.GetHashCode());
+            // Based only on the duplex value, so equal instances produce the same hash code.
+            return this.PageDuplex.GetHashCode();
         }
 
         public bool RetrieveFrom(XmlDocument printTicket)
