@@ -22,7 +22,7 @@ namespace PrintTicketLib.Device.PrintSettingsData
 
         public override int GetHashCode()
         {
-            return base.GetHashCode() ^ PageForceFrontSide.GetHashCode();
+            return PageForceFrontSide.GetHashCode();
         }
 
         public bool RetrieveFrom(XmlDocument printTicket)
