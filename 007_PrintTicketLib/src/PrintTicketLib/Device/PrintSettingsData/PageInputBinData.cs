@@ -40,9 +40,8 @@ namespace PrintTicketLib.Device.PrintSettingsData
 
         public override int GetHashCode()
         {
-            // Mixes in the object's base hash, so equal instances do not share a hash code.
-            return base.GetHashCode()
-                ^ (PageInputBin == null ? 0 : PageInputBin.GetHashCode())
+            // Built only from the fields compared in Equals, so equal instances share a hash code.
+            return (PageInputBin == null ? 0 : PageInputBin.GetHashCode())
                 ^ (Namespace == null ? 0 : Namespace.GetHashCode());
         }
         #region IPrintTicketData Members
