@@ -70,16 +70,13 @@ namespace PrintTicketLib.Device.PrintSettingsData
         {
             if (obj == null || obj.GetType() != this.GetType())
                 return false;
-            // Equality looks only at PageMediaType, while GetHashCode also mixes in Namespace and
-            // the reference hash, so equal objects can hash differently.
+            // Equality looks only at PageMediaType, and GetHashCode uses the same field.
             return string.Equals((obj as PageMediaTypeData).PageMediaType, PageMediaType);
         }
 
         public override int GetHashCode()
         {
-            return base.GetHashCode()
-                ^ (Namespace == null ? 0 : Namespace.GetHashCode())
-                ^ (PageMediaType == null ? 0 : PageMediaType.GetHashCode());
+            return PageMediaType == null ? 0 : PageMediaType.GetHashCode();
         }
 
         // Interface method
