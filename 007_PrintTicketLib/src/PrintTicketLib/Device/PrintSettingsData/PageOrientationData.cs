@@ -54,13 +54,12 @@ namespace PrintTicketLib.Device.PrintSettingsData
         }
 
         /// <summary>
-        /// base.GetHashCode() is the reference hash, so two instances that Equals calls equal can
-        /// still give different hash codes.
+        /// The hash depends only on the orientation, so two instances that Equals calls equal
+        /// give the same hash code.
         /// </summary>
         public override int GetHashCode()
         {
-            return base.GetHashCode() ^
-                    Orientation.GetHashCode();
+            return Orientation.GetHashCode();
         }
 
 		#endregion
