@@ -40,9 +40,8 @@ namespace PrintTicketLib.Device.PrintSettingsData
 
         public override int GetHashCode()
         {
-            // Mixes in the object's base hash, so equal instances do not share a hash code.
-            return base.GetHashCode()
-                ^ (PageOutputBin == null ? 0 : PageOutputBin.GetHashCode())
+            // Combines the hashes of both strings, so equal instances share a hash code.
+            return (PageOutputBin == null ? 0 : PageOutputBin.GetHashCode())
                 ^ (Namespace == null ? 0 : Namespace.GetHashCode());
         }
         #region IPrintTicketData Members
