@@ -39,8 +39,8 @@ namespace PrintTicketLib.Device.PrintSettingsData
 
         public override int GetHashCode()
         {
-            // Mixes in the object's base hash, so equal instances do not share a hash code.
-            return base.GetHashCode() ^ PageResolutionX.GetHashCode() ^ PageResolutionY.GetHashCode();
+            // Built from both resolutions only, so equal instances share a hash code.
+            return PageResolutionX.GetHashCode() ^ PageResolutionY.GetHashCode();
         }
         #region IPrintTicketData Members
         public bool RetrieveFrom(System.Xml.XmlDocument printTicket)
