@@ -426,19 +426,17 @@ namespace PrintTicketLib
             if (tempArray.Length < 2)
             {
                 ElteVikTicketSchema.EKeywordNamespaceEnum frameworkNS;
-                // The literal "ns0" is compared with prefixes that end in ":", so it matches only
-                // if a stored prefix is exactly "ns0". That happens only through the fallback, and
-                // otherwise the result is the default enum value.
-                this.GetKeywordNamespaceEnum("ns0", out frameworkNS);
+                // The framework prefix is looked up so the result is the framework namespace.
+                this.GetKeywordNamespaceEnum(frameworkPrefix, out frameworkNS);
                 string tmpNS = this.GetNamespaceUri(frameworkNS);
                 kvPair = new System.Collections.Generic.KeyValuePair<string, string>(tmpNS, tempArray[0]);
             }
             else
             {
                 ElteVikTicketSchema.EKeywordNamespaceEnum tmpNsEnum;
-                // Prepends "ns" to the text before the colon, so "psk:Foo" gives "nspsk", which is
+                // Appends ":" to the text before the colon, so "psk:Foo" gives "psk:", which is
                 // compared with colon-terminated prefixes.
-                string indexString = String.Format("ns{0}", tempArray[0]);
+                string indexString = String.Format("{0}:", tempArray[0]);
                 this.GetKeywordNamespaceEnum(indexString, out tmpNsEnum);
                 string tmpNS = this.GetNamespaceUri(tmpNsEnum);
                 kvPair = new System.Collections.Generic.KeyValuePair<string, string>(tmpNS, tempArray[1]);
