@@ -2,6 +2,7 @@ using System;
 using System.Xml;
 using System.Collections.Generic;
 using System.IO;
+using System.Globalization;
 using PrintTicketLib.Device.PrintTicketSchema;
 using PrintTicketLib.Device.PrintSettingsData;
 using QueryBuilders;
@@ -902,9 +903,9 @@ namespace PrintTicketLib
                 GetOptionOfFeature(eFeatureNamespace, feature, eOptionNamespace, scoredProperty, out strResult);
                 if (strResult.Length > 0)
                 {
-                    // double.TryParse uses the current culture here, so the decimal separator
-                    // expected follows the thread culture. A value that does not parse gives 0.0.
-                    double.TryParse(strResult, out result);
+                    // The value is parsed with the invariant culture, so the decimal separator
+                    // is always a dot. A value that does not parse gives 0.0.
+                    double.TryParse(strResult, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out result);
                 }
             }
         }
@@ -950,9 +951,9 @@ namespace PrintTicketLib
                 GetDevmodeValue(feature, scoredProperty, out result);
                 if (result.Length > 0)
                 {
-                    // A value that does not parse leaves 0.0, and parsing follows the current
+                    // A value that does not parse leaves 0.0, and parsing follows the invariant
                     // culture.
-                    double.TryParse(result, out doubleResult);
+                    double.TryParse(result, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out doubleResult);
                 }
             }
         }
