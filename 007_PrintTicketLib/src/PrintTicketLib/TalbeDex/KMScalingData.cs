@@ -68,9 +68,9 @@ namespace PrintTicketLib.TalbeDex
         /// <returns>HashCode integer</returns>
         public override int GetHashCode()
         {
-            // base.GetHashCode() is the reference hash, so two objects that compare equal can
-            // still have different hash codes.
-            return base.GetHashCode() ^ ScalingOption.GetHashCode() ^ ScaleValue.GetHashCode();
+            // Uses only the fields that Equals compares, so objects that compare equal share a
+            // hash code.
+            return ScalingOption.GetHashCode() ^ ScaleValue.GetHashCode();
         }
 
         /// <summary>

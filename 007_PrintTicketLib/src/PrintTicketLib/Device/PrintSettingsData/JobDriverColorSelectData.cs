@@ -27,8 +27,8 @@ namespace PrintTicketLib.Device.PrintSettingsData
 
         public override int GetHashCode()
         {
-            // The reference hash is mixed in, so equal instances can still hash differently.
-            return base.GetHashCode() ^ this.JobDriverColor.GetHashCode();
+            // Only the color mode is hashed, matching Equals.
+            return this.JobDriverColor.GetHashCode();
         }
 
         // Interface method

@@ -26,8 +26,8 @@ namespace PrintTicketLib.Device.PrintSettingsData
 
         public override int GetHashCode()
         {
-            // The reference hash is mixed in, so equal instances can still hash differently.
-            return base.GetHashCode() ^ this.JobFeedDirectionMode.GetHashCode();
+            // Only the feed direction is hashed, matching Equals.
+            return this.JobFeedDirectionMode.GetHashCode();
         }
 
         // Interface method

@@ -42,9 +42,8 @@ namespace PrintTicketLib.Device.PrintSettingsData
 
         public override int GetHashCode()
         {
-            // Mixes in the base (reference-based) hash, so two equal instances will generally hash
-            // differently.
-            return base.GetHashCode() ^ this.JobFinish.GetHashCode();
+            // Depends only on JobFinish, matching Equals.
+            return this.JobFinish.GetHashCode();
         }
 
         public bool RetrieveFrom(XmlDocument printTicket)

@@ -47,9 +47,8 @@ namespace PrintTicketLib.Device.PrintSettingsData
 
         public override int GetHashCode()
         {
-            // Mixes in the base (reference-based) hash, so equal instances will generally hash
-            // differently; keep this in mind before using the type as a dictionary key.
-            return base.GetHashCode() ^ this.JobFolding.GetHashCode();
+            // Depends only on JobFolding, matching Equals.
+            return this.JobFolding.GetHashCode();
         }
 
         public bool RetrieveFrom(XmlDocument printTicket)

@@ -37,10 +37,8 @@ namespace PrintTicketLib.Device.PrintSettingsData
         // GetHashCode
         public override int GetHashCode()
         {
-            // Includes the reference hash from base.GetHashCode(), so equal objects can hash
-            // differently.
-            return base.GetHashCode() ^
-                   JobPIFrontCoverMode.GetHashCode() ^
+            // Built only from the values Equals compares, so equal objects hash alike.
+            return JobPIFrontCoverMode.GetHashCode() ^
                    JobPIFrontCoverPages.GetHashCode() ^
                    (JobPIFrontCoverTray == null ? 0 : JobPIFrontCoverTray.GetHashCode());
         }

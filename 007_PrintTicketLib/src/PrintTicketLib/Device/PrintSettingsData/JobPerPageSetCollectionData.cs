@@ -214,9 +214,8 @@ namespace PrintTicketLib.Device.PrintSettingsData
 
         public override int GetHashCode()
         {
-            // Uses the dictionary's reference hash, so two objects that compare equal can still
-            // hash differently.
-            return base.GetHashCode() ^ this.JobPerPageSetCollection.GetHashCode();
+            // Uses the entry count, which Equals compares first, so equal objects hash alike.
+            return this.JobPerPageSetCollection.Count;
         }
 
         #endregion
