@@ -260,6 +260,8 @@ namespace PrintTicketLib.TalbeDex.PrintTicketHandler
 					ENIn1PosterMarginLineOption eNIn1PosterMarginLineOption = ENIn1PosterMarginLineOption.ENIn1PosterMarginLineOptionMin;
 					eNIn1PosterMarginLineOption = (nUpData.PosterMarginEnabled ? ENIn1PosterMarginLineOption.PosterMarginOn : ENIn1PosterMarginLineOption.ENIn1PosterMarginLineOptionMin);
 					CreateDevmodeNamedFeature(NIN1_POSTER_MARGIN_LINE_FEATURE, NIN1_POSTER_MARGIN_LINE_OPTION[(int)eNIn1PosterMarginLineOption], out XmlElement targetMarginOptionsFeature, out XmlElement _);
+					CreateDevmodeNamedFeature(NIN1_BOOKLET_BINDING_TYPE_SUBFEATURE, NIN1_BOOKLET_BINDING_TYPE_OPTIONS[(int)nUpData.BookletBindingType], out XmlElement targetBookletBindingFeature, out XmlElement _);
+					CreateDevmodeNamedFeature(NIN1_BOOKLET_BORDER_SUBFEATURE, NIN1_BOOKLET_BORDER_OPTIONS[(int)(nUpData.BookletBorderEnabled ? ENIn1BookletBorderOption.NIn1BookletBorderOn : ENIn1BookletBorderOption.ENIn1BookletBorderOptionMin)], out XmlElement targetBookletBorderFeature, out XmlElement _);
 
 					// The border type is nested under the border feature, matching how
 					// Get_2_4_8_in_1_border reads it back.
@@ -271,6 +273,8 @@ namespace PrintTicketLib.TalbeDex.PrintTicketHandler
 					targetOptionsFeature.AppendChild(targetOrderTypeFeature);
 					targetOptionsFeature.AppendChild(borderTargetOptionsFeature);
 					targetOptionsFeature.AppendChild(targetMarginOptionsFeature);
+					targetOptionsFeature.AppendChild(targetBookletBindingFeature);
+					targetOptionsFeature.AppendChild(targetBookletBorderFeature);
 
 					// Appends without deleting first, so callers that don't remove the old feature
 					// beforehand can end up with duplicates.
