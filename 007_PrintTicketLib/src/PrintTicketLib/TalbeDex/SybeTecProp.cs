@@ -58,7 +58,7 @@ namespace PrintTicketLib.TalbeDex
         /// </summary>
         public bool IsValid()
         {
-            return ((bstrName.Length > 0 )
+            return ((bstrName != null && bstrName.Length > 0 )
                     &&(IsPageKMDevPTNameValid()
                         || (!IsPageKMDevPTNameValid() && IsTabPaperSize())     
                     )
