@@ -301,7 +301,7 @@ namespace XpsRasterizer
             public Bit_InfoHeader()
             {
                 biSize = (sizeofBITMAPINFOHEADER);
-                biPlanes = 0x4d42;
+                biPlanes = 1;
             }
             public void Read(byte[] b, int offset)
             {
