@@ -120,7 +120,7 @@ namespace FoldProcessing {
 			// nothing.
 			if (foldingData != null && foldingData.JobFolding != EJobFoldingOption.Off && foldingData.JobFoldingType == EJobFoldingTypeOption.PageUnit) {
 				EFoldMode eFoldMode = SettingsDataConvert.ToPreviewDocumentSetting(foldingData.JobFolding, feedDirectionData.JobFeedDirectionMode);
-				foldedSheetGroups = PageGrouper.GroupPagesForFoldPerPage(allDocumentSheets, foldingData.JobFoldingPages, foldInfo.GetFoldLimitation(eFoldMode), new PageMediaTypeSelector(SelectPageMediaType));
+				foldedSheetGroups = PageGrouper.GroupPagesForFoldPerPage(allDocumentSheets, foldingData.JobFoldingPages, foldInfo != null ? foldInfo.GetFoldLimitation(eFoldMode) : null, new PageMediaTypeSelector(SelectPageMediaType));
 				hasGroupedPages = true;
 				isSendingGroupedPages = true;
 				bool isFolded = false;

@@ -36,7 +36,7 @@ namespace FoldProcessing
 			foreach (IWritablePreviewDocumentSheet docSheet in originalSheets)
 			{
 				PrintTicketLib.Device.PrintSettingsData.PageMediaTypeData mediaType = GetMediaType(docSheet);
-				ulong sheetLimit = foldLimitation.GetSheetCountLimit(mediaType, EPrintMode.Normal);
+				ulong sheetLimit = foldLimitation != null ? foldLimitation.GetSheetCountLimit(mediaType, EPrintMode.Normal) : 0ul;
 				// IndexOf compares by reference and scans the list, so a sheet listed twice finds
 				// its first position. Each test also costs time linear in the list length.
 				bool isLastPage = originalSheets.IndexOf(docSheet) == (originalSheets.Count - 1);
