@@ -151,7 +151,7 @@ namespace FoldProcessing
                 // Pages are grouped per fold so that each group is checked against the sheet count
                 // limit on its own.
                 m_pageGroupList = PageGrouper.GroupPagesForFoldPerPage(m_documentSheetList, foldingData.JobFoldingPages,
-                    this.foldInfo.GetFoldLimitation(foldMode),
+                    this.foldInfo != null ? this.foldInfo.GetFoldLimitation(foldMode) : null,
                     new PageMediaTypeSelector(SelectPageMediaType));
                 // Both flags are set before the first pass over all sheets.
                 m_validFold = true;
