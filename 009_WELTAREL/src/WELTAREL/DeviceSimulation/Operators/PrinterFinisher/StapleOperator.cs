@@ -400,9 +400,6 @@ namespace WELTAREL.DeviceSimulation.Operators.PrinterFinisher
                                                                 this.stapleOption);
                             documentSheet.GetBackSide().WritableSettings.AddSetting(SettingNameEnum.StapleSetting,
                                                                                tempStaple);
-                            // After the last group's back-side staple is placed, the state returns
-                            // to the job-wide one so the fold check below uses it.
-                            this.stapleOption = this.stapleOptionForDelay;
                         }
 
                         if (this.HasStapleFold(this.stapleOption, documentSheet.GetBackSide()))
