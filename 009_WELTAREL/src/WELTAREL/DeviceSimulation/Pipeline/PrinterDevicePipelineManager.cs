@@ -50,6 +50,7 @@ namespace WELTAREL.DeviceSimulation.Pipeline
         private bool _updateDocumentFinished = false;
         private bool _addSettingsFinished = false;
         private bool _addSheetFinished = false;
+        private readonly object _finishLock = new object();
 
         // Control interface used for shutdown etc.
         private IPrinterDevicePipelineManagerControl _devicePipelineControl;
@@ -256,8 +257,13 @@ namespace WELTAREL.DeviceSimulation.Pipeline
                     }
                     else
                     {
-                        _addSettingsFinished = true;
-                        if (_addSheetFinished)
+                        bool bothFinished;
+                        lock (_finishLock)
+                        {
+                            _addSettingsFinished = true;
+                            bothFinished = _addSheetFinished;
+                        }
+                        if (bothFinished)
                         {
                             PipelineStatus = PipelineStatusEnum.FINISHED;
                             Console.WriteLine("Sending AddSettingsFinished");
@@ -302,8 +308,13 @@ namespace WELTAREL.DeviceSimulation.Pipeline
                     }
                     else
                     {
-                        _addSheetFinished = true;
-                        if (_addSettingsFinished)
+                        bool bothFinished;
+                        lock (_finishLock)
+                        {
+                            _addSheetFinished = true;
+                            bothFinished = _addSettingsFinished;
+                        }
+                        if (bothFinished)
                         {
                             PipelineStatus = PipelineStatusEnum.FINISHED;
                             Console.WriteLine("Sending AddSheedFinished");
