@@ -32,7 +32,7 @@ namespace WELTAREL.PrintPreview.Localization
                     else if (idx != (text.Length - 1))
                     {
                         int newidx = 0;
-                        while (text[idx + newidx] == '&')
+                        while ((idx + newidx < text.Length) && text[idx + newidx] == '&')
                         {
                             newidx++;
                             // Each step pairs up two '&' characters. The bounds check stops the
