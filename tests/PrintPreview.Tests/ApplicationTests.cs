@@ -188,6 +188,13 @@ namespace PrintPreview.Tests
                 Assert.Equal(sheets > 0, changed.Contains(nameof(viewModel.OutputSheetCountText)));
                 Assert.Equal(savings, viewModel.Savings, 6);
                 Assert.Equal(PrintSavingStatus.Ready, viewModel.Status);
+
+                // A view model built over the completed document, as UpdateUI builds it for a job
+                // shown again, is ready at once with the same figure.
+                PrintSavingsViewModel late = new PrintSavingsViewModel(() => new XpsPackageReaderAdapter(package), document.GetReadOnly(), PrintSavingsUpdateMode.UpdateOnReady);
+                Assert.Equal(PrintSavingStatus.Ready, late.Status);
+                Assert.Equal(savings, late.Savings, 6);
+                late.Dispose();
                 viewModel.Dispose();
             }
             finally

@@ -448,6 +448,33 @@ namespace PrintPreview.Tests
                 sheet.FrontSide.Settings.GetSetting(SettingNameEnum.StapleSetting) is StapleSetting staple && staple.Enabled));
         }
 
+        /// <summary>
+        /// Folding per page unit asked of a printer without a fold unit (CenterFoldIn goes through
+        /// BufferedLimitFoldProcessor, ZigzagIn through FoldingDocumentPipeline): the job still
+        /// comes out whole, with a fold warning.
+        /// </summary>
+        [Theory]
+        [InlineData(JobFoldingSchema.EJobFoldingOption.CenterFoldIn)]
+        [InlineData(JobFoldingSchema.EJobFoldingOption.ZigzagIn)]
+        public void PerPageFoldingWithoutAFoldUnitIsWarnedAndTheJobStillSimulated(JobFoldingSchema.EJobFoldingOption folding)
+        {
+            XmlDocument ticket = JobTicket(new JobFoldingData { JobFolding = folding },
+                new JobFeedDirectionData { JobFeedDirectionMode = JobFeedDirectionSchema.EJobFeedDirectionOption.SEF });
+            // The fold type, which JobFoldingData does not write.
+            XmlElement type = ticket.CreateElement(S.PRINTTICKET_VALUE, S.FEATURE_ELEMENT_NAME, S.FRAMEWORK_URI);
+            type.SetAttribute(S.NAME_ATTRIBUTE_NAME, Km + ":" + JobFoldingSchema.JOBFOLDINGTYPE_FEATURE);
+            XmlElement option = ticket.CreateElement(S.PRINTTICKET_VALUE, S.OPTION_ELEMENT_NAME, S.FRAMEWORK_URI);
+            option.SetAttribute(S.NAME_ATTRIBUTE_NAME, Km + ":" + JobFoldingSchema.JOBFOLDINGTYPE_OPTIONS[(int)JobFoldingSchema.EJobFoldingTypeOption.PageUnit]);
+            type.AppendChild(option);
+            ticket.DocumentElement.AppendChild(type);
+
+            Simulation simulation = Simulate(Printer(false, false), 2, ticket);
+
+            Assert.Equal(PrinterDeviceShutdownReason.JOB_FINISHED, simulation.Reason);
+            Assert.Equal(2, simulation.Preview.SheetCollection.Count);
+            Assert.Equal(EDeviceSimulation.Fold, Assert.Single(simulation.Warnings.DeviceWarningsCollection).Setting);
+        }
+
         [Fact]
         public void PipelineStaplesTheCornerOfTheSet()
         {
@@ -529,6 +556,9 @@ namespace PrintPreview.Tests
         {
             global::PrintPreview.Ini ini = new global::PrintPreview.Ini();
             global::PrintPreview.Section first = new global::PrintPreview.Section { name = "First" };
+            // A doubled '&' at the end of an access-key text stays as it is, and the items after
+            // it load.
+            first.item.Add(new global::PrintPreview.Item { key = LocalizationKeyStrings.AccessKeyPrefix() + "Fold", value = "Fold &&" });
             first.item.Add(new global::PrintPreview.Item { key = "Title", value = "Preview" });
             first.item.Add(new global::PrintPreview.Item { key = LocalizationKeyStrings.AccessKeyPrefix() + "Open", value = "&Open" });
             global::PrintPreview.Section second = new global::PrintPreview.Section { name = "Second" };
@@ -548,6 +578,7 @@ namespace PrintPreview.Tests
             // target marker.
             Assert.Equal("Print preview", LocalizationData.Query("Title"));
             Assert.Equal(FoldProcessing.StringTable.ό() + "Open", LocalizationData.Query(LocalizationKeyStrings.AccessKeyPrefix() + "Open"));
+            Assert.Equal("Fold &&", LocalizationData.Query(LocalizationKeyStrings.AccessKeyPrefix() + "Fold"));
             Assert.Equal("", LocalizationData.Query("Unknown"));
         }
 

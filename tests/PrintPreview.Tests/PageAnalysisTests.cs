@@ -134,6 +134,7 @@ namespace PrintPreview.Tests
         [InlineData(10, 10, 6, 95, 94, false)]    // just below it
         [InlineData(20, 10, 1, 100, 99, false)]   // 99.5 % is rounded down
         [InlineData(10, 10, 0, 100, 100, true)]   // empty page
+        [InlineData(10, 10, 43, 57, 57, true)]    // 57 of 100 white: 0.57 * 100 is just below 57
         public void WhitePaperRateIsRoundedDownAndTheToleranceIncluded(int width, int height, int marked, int tolerance, double rate, bool blank)
         {
             byte[,] areas = Areas(width, height, marked);

@@ -8,8 +8,11 @@ using System.Runtime.Remoting.Proxies;
 using System.Threading;
 using System.Xml;
 using PageEditorLib;
+using PageEditorPrintSettingLib.PageLevelPrintSettingHandlers;
 using PageEditorViewModels;
 using PageEditorViewModelViewLib.LogicalDocumentViewViewModel;
+using PageEditorViewModelViewLib.PrintSettingViewModel.PageLevelSetting;
+using PrintSettingLibrary;
 using PrintTicketLib;
 using PrintTicketLib.TalbeDex;
 using PrintTicketLib.TalbeDex.Schema;
@@ -64,19 +67,19 @@ namespace PrintPreview.Tests
             }
         }
 
-        private static void AddTicket(Package pkg, Uri owner, Uri uri, XmlDocument pt)
+        private static void AddTicket(Package pkg, Uri owner, Uri uri, string pt)
         {
-            AddXml(pkg, uri, XpsContentType.PrintTicket, pt.OuterXml);
+            AddXml(pkg, uri, XpsContentType.PrintTicket, pt);
             pkg.GetPart(owner).CreateRelationship(uri, TargetMode.Internal, XpsRelationshipType.PrintTicket);
         }
 
         /// <summary>
         /// Writes an XPS job of the given pages, duplex or not by its job ticket, the pages from
-        /// simplexFrom on (1-based, 0 for none) with a simplex page ticket, and a second document
-        /// of secondDocumentPages pages when that is not 0; gives the page editor over it, created
-        /// as the controller does.
+        /// simplexFrom on (1-based, 0 for none) with a simplex page ticket (or the pageTicket text
+        /// when given), and a second document of secondDocumentPages pages when that is not 0;
+        /// gives the page editor over it, created as the controller does.
         /// </summary>
-        private PageEditor OpenJob(bool duplex, int pageCount, int simplexFrom = 0, int secondDocumentPages = 0)
+        private PageEditor OpenJob(bool duplex, int pageCount, int simplexFrom = 0, int secondDocumentPages = 0, string pageTicket = null)
         {
             const string Xps = "http://schemas.microsoft.com/xps/2005/06";
             Uri fds = new Uri("/FixedDocumentSequence.fdseq", UriKind.Relative);
@@ -95,7 +98,7 @@ namespace PrintPreview.Tests
                         AddXml(pkg, fp, XpsContentType.FixedPage, "<FixedPage xmlns=\"" + Xps + "\" Width=\"816\" Height=\"1056\" xml:lang=\"en-US\"/>");
                         if (simplexFrom > 0 && i >= simplexFrom)
                         {
-                            AddTicket(pkg, fp, new Uri("/Documents/" + d + "/Metadata/Page" + i + "_PT.xml", UriKind.Relative), Ticket(1, false));
+                            AddTicket(pkg, fp, new Uri("/Documents/" + d + "/Metadata/Page" + i + "_PT.xml", UriKind.Relative), pageTicket ?? Ticket(1, false).OuterXml);
                         }
                     }
                     AddXml(pkg, new Uri("/Documents/" + d + "/FixedDocument.fdoc", UriKind.Relative), XpsContentType.FixedDocument, "<FixedDocument xmlns=\"" + Xps + "\">" + pages + "</FixedDocument>");
@@ -103,7 +106,7 @@ namespace PrintPreview.Tests
                 }
                 AddXml(pkg, fds, XpsContentType.FixedDocumentSequence, "<FixedDocumentSequence xmlns=\"" + Xps + "\">" + references + "</FixedDocumentSequence>");
                 pkg.CreateRelationship(fds, TargetMode.Internal, XpsRelationshipType.FixedDocumentSequence);
-                AddTicket(pkg, fds, new Uri("/Metadata/Job_PT.xml", UriKind.Relative), Ticket(1, duplex));
+                AddTicket(pkg, fds, new Uri("/Metadata/Job_PT.xml", UriKind.Relative), Ticket(1, duplex).OuterXml);
             }
             // The job's own reference, as XpsData holds it.
             package = new XpsPackage(file, false);
@@ -205,6 +208,33 @@ namespace PrintPreview.Tests
             Repaginate(editor, new XpsPackageWriter(package));
 
             Assert.Equal("1/-;2/-", Layout(editor.PaginatedDocument));
+        }
+
+        /// <summary>
+        /// A page ticket that is not XML stops the pagination worker with an error; the pagination
+        /// ends all the same and the editor is Ready again.
+        /// </summary>
+        [Fact]
+        public void APaginationStoppedByAnErrorEndsAllTheSame()
+        {
+            PageEditor editor = OpenJob(false, 2, 2, 0, "x");
+            int finished = 0;
+            editor.PaginationFinished += () => finished++;
+            // The worker's completion is posted to the context Repaginate runs on, which must not
+            // be the test thread that waits for Ready.
+            SynchronizationContext testContext = SynchronizationContext.Current;
+            SynchronizationContext.SetSynchronizationContext(new SynchronizationContext());
+            try
+            {
+                Repaginate(editor);
+            }
+            finally
+            {
+                SynchronizationContext.SetSynchronizationContext(testContext);
+            }
+
+            Assert.Equal(PageEditorStatus.Ready, editor.Status);
+            Assert.Equal(1, finished);
         }
 
         [Fact]
@@ -336,6 +366,29 @@ namespace PrintPreview.Tests
             Assert.True(settings.GetPageLevelSettings(pageUris[2]).Deleted);
             settings.UndeletePageLevelSettings(pageUris[2]);
             Assert.False(settings.GetPageLevelSettings(pageUris[2]).Deleted);
+        }
+
+        /// <summary>
+        /// Removing a chapter from a page takes off the pffs only where applying the chapter put
+        /// it on, whatever it did on other pages since.
+        /// </summary>
+        [Fact]
+        public void RemovingAChapterTakesOffOnlyThePffsItPutOnThatPage()
+        {
+            PageEditor editor = OpenJob(true, 2);
+            PageEditorSharedDataLib.IKmPrintTicket pt = editor.BadgedDocument.GetPrintTicket();
+            // Page 1 has pffs before the chapter comes.
+            HashSet<Uri> pffs = new HashSet<Uri> { pageUris[0] };
+            ChapterPrintSettingHandler chapter = new ChapterPrintSettingHandler(new PrintSettingId(PrintSettingGroupId.Pagination, ""), PrintTicketLevel.Page,
+                (level, ticket, uri) => pffs.Add(uri), (level, ticket, uri) => pffs.Contains(uri), (level, ticket, uri) => pffs.Remove(uri));
+
+            chapter.Apply(PrintTicketLevel.Page, pt, pageUris[0]);
+            chapter.Apply(PrintTicketLevel.Page, pt, pageUris[1]);
+            chapter.Remove(PrintTicketLevel.Page, pt, pageUris[0]);
+
+            Assert.Contains(pageUris[0], pffs);
+            chapter.Remove(PrintTicketLevel.Page, pt, pageUris[1]);
+            Assert.DoesNotContain(pageUris[1], pffs);
         }
     }
 }

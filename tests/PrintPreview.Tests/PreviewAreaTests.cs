@@ -115,6 +115,10 @@ namespace PrintPreview.Tests
             Assert.True(navigation.GoToLogicalPage(3));
             Assert.Equal(4, navigation.LogicalPageNumber);
             Assert.False(navigation.GoToLogicalPage(9));
+
+            // Clearing the document counts the sides again: none are left.
+            document.RemoveAllSheets();
+            Assert.Equal(0, navigation.TotalCount);
         }
 
         [Fact]
@@ -203,6 +207,28 @@ namespace PrintPreview.Tests
             Assert.Equal(ZoomModel.ZoomList[3] / ZoomModel.ZOOM_FACTOR, state.ZoomValue, 3);
         }
 
+        [Fact]
+        public void ZoomInTakesTheFitScaleWhenTheOnlyListStepAboveIsSkipped()
+        {
+            // A 100 x 100 page in a 597 x 597 view fits at 5.97; the list's 6.0 lies within 0.05
+            // of it and is skipped, so zooming in from 5.5 goes to the fit scale, not to 0.
+            OnePagePreviewDisplayStateModel state = new OnePagePreviewDisplayStateModel(new OnePageViewContentManager(new Size(100, 100), new Size(597, 597), 0, 0, 0));
+            state.ZoomTo(5.5m);
+            state.ZoomIn();
+            Assert.Equal(5.97, state.ZoomValue, 3);
+        }
+
+        [Fact]
+        public void OnePageSpreadLeavesTheCentreMarginOutOfTheScrollRange()
+        {
+            // A 1000 x 1000 page alone in the left region of a left-bound spread, margin 20, in a
+            // 500 x 500 view at 100 %: the content is 1020 wide, the page scrolls 1000 - 500.
+            TwoPageViewContentManager content = new TwoPageViewContentManager(new[] { new Size(1000, 1000), new Size(0, 0) }, new Size(500, 500), 20, EDisplayContentOrientation.Horizontal, 0, 0, 0);
+            OnePageSpreadViewDisplayStateModel state = new OnePageSpreadViewDisplayStateModel(content, new[] { new DisplayedPage(null, 0, ESheetSide.Front), null }, 20, BindingPositionEnum.Left);
+            state.ZoomTo(1m);
+            Assert.Equal(500.0, state.OffsetMax.X, 3);
+        }
+
         [Theory]
         [InlineData(EZoomType.FitWidth, 0.5)]
         [InlineData(EZoomType.FitHeight, 0.25)]
@@ -254,6 +280,15 @@ namespace PrintPreview.Tests
             names.Clear();
             scale.Scale = 2.0;
             Assert.Empty(names);
+        }
+
+        [Fact]
+        public void PunchedHoleIsTwiceTheScaledRadiusWide()
+        {
+            // Radius 2 at scale 1.5: the hole is 6 wide.
+            PunchedHoleViewModel hole = new PunchedHoleViewModel(new PunchedHoleInfo(new Point(10, 20), 2, 3, 3), new PreviewScale(1.5));
+            Assert.Equal(6.0, hole.HoleDiameter, 6);
+            hole.Dispose();
         }
 
         [Fact]

@@ -232,6 +232,18 @@ namespace PrintPreview.Tests
             Assert.True(read.IsPageMediaTypeTab);
         }
 
+        // A vendor-prefixed option is read back with the namespace its prefix declares.
+        [Fact]
+        public void VendorPrefixedOutputBinIsReadWithItsNamespace()
+        {
+            string tray = KMCoverPageSchema.COVER_PAGE_TRAY_OPTIONS[(int)KMCoverPageSchema.ECoverPageTrayOption.CoverPageTray2];
+            XmlDocument ticket = Ticket(Feature(Q(Psk, PageOutputBinSchema.PAGEOUPUTBIN_FEATURE), Q(Km, tray)));
+
+            PageOutputBinData bin = new PageOutputBinData();
+            bin.RetrieveFrom(ticket);
+            Assert.Equal(new[] { KMPrintTicketSchema.ADDED_KEYWORDS_URI, tray }, new[] { bin.Namespace, bin.PageOutputBin });
+        }
+
         [Fact]
         public void ChapterPagesAreReadBack()
         {
@@ -284,7 +296,10 @@ namespace PrintPreview.Tests
                 new PageDuplexData { PageDuplex = PageDuplexSchema.EPageDuplexOption.TwoSidedShortEdge },
                 new DocumentBindingEdgeData { BindingEdge = DocumentBindingEdgeSchema.EDocumentBindingOption.Right },
                 new PageForceFrontSideData { PageForceFrontSide = PageForceFrontSideSchema.EPageForceFrontSideOption.ForceFrontSide },
-                cover, property
+                cover, property,
+                // A booklet's binding and border are written with the N-up feature.
+                new NIn1Data { Enabled = true, Type = NIn1DataSchema.ENIn1TypeOption.Booklet,
+                    BookletBindingType = NIn1DataSchema.ENIn1BookletBindingTypeOption.NIn1BookletBindingTypeRight, BookletBorderEnabled = true }
             };
             foreach (IPrintTicketData data in written)
             {
@@ -293,19 +308,22 @@ namespace PrintPreview.Tests
 
             JobFinishData finish = new JobFinishData(); PageDuplexData duplex = new PageDuplexData(); DocumentBindingEdgeData binding = new DocumentBindingEdgeData();
             PageForceFrontSideData frontSide = new PageForceFrontSideData(); KMCoverPageData coverRead = new KMCoverPageData(); KMPropertyData propertyRead = new KMBackCoverPropertyData();
+            NIn1Data nUp = new NIn1Data();
             Func<object[]> read = () =>
             {
-                foreach (IPrintTicketData data in new IPrintTicketData[] { finish, duplex, binding, frontSide, coverRead, propertyRead })
+                foreach (IPrintTicketData data in new IPrintTicketData[] { finish, duplex, binding, frontSide, coverRead, propertyRead, nUp })
                 {
                     data.RetrieveFrom(ticket);
                 }
                 return new object[] { finish.JobFinish, duplex.PageDuplex, binding.BindingEdge, frontSide.PageForceFrontSide,
-                    coverRead.IsFrontCoverBlank(), coverRead.GetFrontCoverTray(), coverRead.IsBackCoverEnabled(), propertyRead.IsDriver() };
+                    coverRead.IsFrontCoverBlank(), coverRead.GetFrontCoverTray(), coverRead.IsBackCoverEnabled(), propertyRead.IsDriver(),
+                    nUp.BookletBindingType, nUp.BookletBorderEnabled };
             };
 
             Assert.Equal(new object[] { JobFinishSchema.EJobFinishOption.Any2Point, PageDuplexSchema.EPageDuplexOption.TwoSidedShortEdge,
                 DocumentBindingEdgeSchema.EDocumentBindingOption.Right, PageForceFrontSideSchema.EPageForceFrontSideOption.ForceFrontSide,
-                true, KMCoverPageSchema.ECoverPageTrayOption.CoverPageTray2, false, false }, read());
+                true, KMCoverPageSchema.ECoverPageTrayOption.CoverPageTray2, false, false,
+                NIn1DataSchema.ENIn1BookletBindingTypeOption.NIn1BookletBindingTypeRight, true }, read());
 
             foreach (IPrintTicketData data in written)
             {

@@ -81,9 +81,9 @@ namespace PrintPreview.Tests
             return path;
         }
 
-        private static PrvOption LoadDeviceOptions()
+        private static PrvOption LoadDeviceOptions(string xml = null)
         {
-            using (ICustomizeReader reader = CustomizePackage.GetReader(Package(ConstNames.XmlSource, DeviceOptionsXml)))
+            using (ICustomizeReader reader = CustomizePackage.GetReader(Package(ConstNames.XmlSource, xml ?? DeviceOptionsXml)))
             {
                 return PrvOptionFactory.Load(reader.Stream);
             }
@@ -122,9 +122,11 @@ namespace PrintPreview.Tests
             Assert.Equal("psk:JobStapleAllDocuments", cst.Conditions[0].Action.function);
             Assert.Equal("2008Sep30", PrvVersionFactory.GetPrvVersionData().Version);
 
-            // A package that is not there leaves the data loaded before; one without the XML
-            // entry has no stream to read.
+            // A package that is not there, or one without the XML entry (no stream to read),
+            // leaves the data loaded before.
             PrvCapFactory.InitializePrvCapData(Path.Combine(Path.GetTempPath(), "missing-" + Guid.NewGuid().ToString("N")));
+            Assert.Same(cap, PrvCapFactory.GetPrvCapData());
+            PrvCapFactory.InitializePrvCapData(Package("other.xml", "<PrvCap/>"));
             Assert.Same(cap, PrvCapFactory.GetPrvCapData());
             using (ICustomizeReader reader = CustomizePackage.GetReader(Package("other.xml", "<PrvCap/>")))
             {
@@ -246,6 +248,12 @@ namespace PrintPreview.Tests
             Assert.Equal(6500.0, settings.PunchHoleSize.Diameter);
             Assert.False(info.GetPunchLimitation().IsValidMediaType(new PageMediaTypeData { Namespace = Psk, PageMediaType = "Label" }));
             Assert.True(info.GetPunchLimitation().IsValidMediaType(new PageMediaTypeData { Namespace = Psk, PageMediaType = "Plain" }));
+
+            // B2 listed before B1: both are read and B1 still comes first.
+            string b2First = DeviceOptionsXml.Replace(Quantity(ConstNames.B, "80000", 1), Quantity(ConstNames.B2, "90000", 0) + Quantity(ConstNames.B1, "80000", 1));
+            info = new PrinterDevicePunchInfoFactory(new PrinterDeviceUtility(LoadDeviceOptions(b2First), 7, UnitType.PunchKit, false, "Driver")).GetPunchInfo();
+            settings = info.GetPunchSettings(EPunchMode.TwoPunchHoles, a4, BindingPositionEnum.Left);
+            Assert.Equal(new[] { 80000.0, 90000.0 }, settings.PunchHolePointBList.ConvertAll(p => p.Position));
         }
 
         [Fact]
@@ -272,6 +280,12 @@ namespace PrintPreview.Tests
             IFoldDeviceLimitation limitation = info.GetFoldLimitation(EFoldMode.ThreeFoldIn);
             Assert.Equal(5UL, limitation.GetSheetCountLimit(new PageMediaTypeData { PageMediaType = "Plain" }, EPrintMode.Normal));
             Assert.False(limitation.IsValidMediaType(new PageMediaTypeData { PageMediaType = "Label" }, EPrintMode.Normal));
+
+            // The limits are keyed by paper type: adding the same type again replaces its limit.
+            FoldDeviceSheetCountLimitation limits = new FoldDeviceSheetCountLimitation();
+            limits.AddSheetCountLimit(new PageMediaTypeData { Namespace = Psk, PageMediaType = "Plain" }, 5);
+            limits.AddSheetCountLimit(new PageMediaTypeData { Namespace = Psk, PageMediaType = "Plain" }, 4);
+            Assert.Equal(4UL, limits.GetSheetCountLimit(new PageMediaTypeData { Namespace = Psk, PageMediaType = "Plain" }));
         }
 
         [Theory]
@@ -289,12 +303,17 @@ namespace PrintPreview.Tests
         [InlineData("2+3*4", 14.0)]
         [InlineData("(2+3)*4", 20.0)]
         [InlineData("$(w)/4 - 500", 52000.0)]
+        [InlineData("$(n)+1000", 500.0)]
+        [InlineData("1000-$(n)", 1500.0)]
+        [InlineData("$(e)*100000", 1.0)]
         [InlineData("", 0.0)]
         [InlineData("(2+3", 0.0)]
         public void FormulasEvaluate(string formula, double expected)
         {
             ExpressionEvaluatorLite evaluator = new ExpressionEvaluatorLite();
-            evaluator.VariableLookup = new System.Collections.Generic.Dictionary<object, GetValueDelegate> { { "w", p => 210000 } };
+            // n and e: a negative value and one written with an exponent each go in as one number.
+            evaluator.VariableLookup = new System.Collections.Generic.Dictionary<object, GetValueDelegate>
+                { { "w", p => 210000 }, { "n", p => -500 }, { "e", p => 0.00001 } };
 
             Assert.Equal(expected, evaluator.Execute(formula));
         }

@@ -4,6 +4,7 @@ using System.IO.Packaging;
 using System.Linq;
 using System.Xml;
 using WELTAREL.XpsDocument;
+using XpsInternal;
 using Xunit;
 
 namespace PrintPreview.Tests
@@ -226,6 +227,51 @@ namespace PrintPreview.Tests
                 Uri page = reader.GetFixedPageUri(index, includeDeleted);
                 Assert.Equal(expected, page == null ? null : TicketName(reader.GetFixedPagePrintTicket(page)));
             });
+        }
+
+        /// <summary>
+        /// The first document of a job whose sequence has no ticket is copied into an empty spool:
+        /// the spool's sequence gets no ticket, the document keeps its own.
+        /// </summary>
+        [Fact]
+        public void FirstDocumentOfAJobWhoseSequenceHasNoTicketIsCopiedIntoAnEmptySpool()
+        {
+            string file = WriteJob("job", 1);
+            using (Package pkg = Package.Open(file, FileMode.Open))
+            {
+                PackagePart sequence = pkg.GetPart(PartUri("/FixedDocumentSequence.fdseq"));
+                foreach (PackageRelationship ticket in sequence.GetRelationshipsByType(XpsRelationshipType.PrintTicket).ToList())
+                {
+                    sequence.DeleteRelationship(ticket.Id);
+                }
+                pkg.DeletePart(PartUri("/Metadata/seq_PT.xml"));
+            }
+            XpsPackage source = new XpsPackage(file, false);
+            XpsPackage target = new XpsPackage();
+            // The spool's own reference, as XpsData holds it.
+            target.AddRef();
+            try
+            {
+                IXpsPackageReader sourceReader = new XpsPackageReaderAdapter(source);
+                IXpsPackageWriter writer = new XpsPackageWriter(target);
+                Uri copied = writer.AddXpsPackageFixedDocument(sourceReader, sourceReader.GetFixedDocumentUriList()[0]);
+                writer.CloseWriter();
+                sourceReader.CloseReader();
+
+                IXpsPackageReader reader = new XpsPackageReaderAdapter(target);
+                Assert.Equal(PartUri("/Documents/1/FixedDocument.fdoc"), copied);
+                Assert.Equal(new[] { copied }, reader.GetFixedDocumentUriList());
+                Assert.Null(reader.GetFixedDocumentSequencePrintTicket());
+                Assert.Equal("doc1", TicketName(reader.GetFixedDocumentPrintTicket(copied)));
+                reader.CloseReader();
+            }
+            finally
+            {
+                // The spool's temporary file must go even when the copy fails: the next spool
+                // takes the same name.
+                target.Dispose();
+                source.Dispose();
+            }
         }
     }
 
