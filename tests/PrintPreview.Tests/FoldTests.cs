@@ -20,7 +20,7 @@ using S = PrintTicketLib.ElteVikTicketSchema;
 namespace PrintPreview.Tests
 {
     /// <summary>
-    /// The fold job (J6): a ticket's fold option, converted to a fold mode, finds the mode the
+    /// The fold job: a ticket's fold option, converted to a fold mode, finds the mode the
     /// device's fold options register, and the fold operator folds the sheets.
     /// </summary>
     public class FoldTests
