@@ -97,23 +97,25 @@ namespace WELTAREL.XpsDocument
 
                 // プリントチケット作成
                 if (printticketuri != null)
-                using (Stream pt = this.xpspackagereader[0].GetStream(printticketuri, out partconteltype))
                 {
-                    // The ticket is parsed as XML so that print preview can be switched off before
-                    // the printer sees it.
-                    XmlDocument orgpt = new XmlDocument();
-                    orgpt.Load(pt);
-
-                    PrintPreviewData printpreview = new PrintPreviewData { Enabled = false };
-                    printpreview.ApplyTo(orgpt);
-
-                    using (Stream s = new MemoryStream())
+                    using (Stream pt = this.xpspackagereader[0].GetStream(printticketuri, out partconteltype))
                     {
-                        orgpt.Save(s);
-                        // The stream has to be rewound because PrintTicket reads from the current
-                        // position.
-                        s.Seek(0, SeekOrigin.Begin);
-                        e.CurrentPrintTicket = new PrintTicket(s);
+                        // The ticket is parsed as XML so that print preview can be switched off before
+                        // the printer sees it.
+                        XmlDocument orgpt = new XmlDocument();
+                        orgpt.Load(pt);
+
+                        PrintPreviewData printpreview = new PrintPreviewData { Enabled = false };
+                        printpreview.ApplyTo(orgpt);
+
+                        using (Stream s = new MemoryStream())
+                        {
+                            orgpt.Save(s);
+                            // The stream has to be rewound because PrintTicket reads from the current
+                            // position.
+                            s.Seek(0, SeekOrigin.Begin);
+                            e.CurrentPrintTicket = new PrintTicket(s);
+                        }
                     }
                 }
             }
