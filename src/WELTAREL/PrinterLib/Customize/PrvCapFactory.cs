@@ -53,9 +53,10 @@ namespace WELTAREL.PrinterLib.Customize
             ICustomizeReader customizeReader = CustomizePackage.GetReader(prvCapFilePath);
 
             // The stream is null when the package has no XML entry; the data loaded before stays.
-            if (customizeReader != null && customizeReader.Stream != null)
+            Stream stream = customizeReader != null ? customizeReader.Stream : null;
+            if (stream != null)
             {
-                InitializePrvCapDataDetail(customizeReader.Stream);
+                InitializePrvCapDataDetail(stream);
             }
         }
 
