@@ -434,10 +434,7 @@ namespace PrintTicketLib
             else
             {
                 ElteVikTicketSchema.EKeywordNamespaceEnum tmpNsEnum;
-                // Appends ":" to the text before the colon, so "psk:Foo" gives "psk:", which is
-                // compared with colon-terminated prefixes.
-                string indexString = String.Format("{0}:", tempArray[0]);
-                this.GetKeywordNamespaceEnum(indexString, out tmpNsEnum);
+                this.GetKeywordNamespaceEnumOfName(optionString, out tmpNsEnum);
                 string tmpNS = this.GetNamespaceUri(tmpNsEnum);
                 kvPair = new System.Collections.Generic.KeyValuePair<string, string>(tmpNS, tempArray[1]);
             }
@@ -491,6 +488,18 @@ namespace PrintTicketLib
             {
                 nameSpaceEnum = ElteVikTicketSchema.EKeywordNamespaceEnum.KNKMEmperor;
             }
+        }
+
+        /// <summary>
+        /// Converts the prefix of a qualified name into the matching PT Keyword Namespace enum: the
+        /// text up to and including the first colon, so "psk:Foo" is looked up as "psk:". A name
+        /// without a colon is looked up as "", which matches no prefix.
+        /// </summary>
+        /// <param name="qualifiedName">A name of the form prefix:Name</param>
+        /// <param name="nameSpaceEnum">The output enum corresponding to the name's prefix</param>
+        protected void GetKeywordNamespaceEnumOfName(string qualifiedName, out ElteVikTicketSchema.EKeywordNamespaceEnum nameSpaceEnum)
+        {
+            GetKeywordNamespaceEnum(qualifiedName.Substring(0, qualifiedName.IndexOf(':') + 1), out nameSpaceEnum);
         }
         #endregion
 

@@ -196,7 +196,7 @@ namespace PrintTicketLib.TalbeDex.PrintTicketHandler
             // name null.
             if (!String.IsNullOrEmpty(outDeviceName))
             {
-                GetKeywordNamespaceEnum(outDeviceName.Substring(0, outDeviceName.IndexOf(':') + 1),
+                GetKeywordNamespaceEnumOfName(outDeviceName,
                     out outEKeywordNamespaceEnum);
                 StripNamespacePrefix(ref outDeviceName);
 

@@ -44,7 +44,7 @@ namespace PrintTicketLib.TalbeDex.PrintTicketHandler
                 GetDevmodeValue(KMInputTraySchema.INPUT_TRAY_FEATURE, KMInputTraySchema.DEVICE_NAME_PROPERTY, out pPageInputTrayData.bstrDevName);
 				if (pPageInputTrayData.IsTrayKMDevPTNameValid())
 				{
-					GetKeywordNamespaceEnum(pPageInputTrayData.bstrDevName.Substring(0, pPageInputTrayData.bstrDevName.IndexOf(':') + 1), out pPageInputTrayData.eNamespace);
+					GetKeywordNamespaceEnumOfName(pPageInputTrayData.bstrDevName, out pPageInputTrayData.eNamespace);
 					StripNamespacePrefix(ref pPageInputTrayData.bstrDevName);
 				}
 			}

@@ -267,7 +267,7 @@ namespace PrintTicketLib.TalbeDex.PrintTicketHandler
             {
                // The namespace is taken from the prefix first; StripNamespacePrefix then leaves
                // only the bare name.
-               GetKeywordNamespaceEnum( SybeTecProp.bstrDevName.Substring( 0, SybeTecProp.bstrDevName.IndexOf( ':' ) + 1 ), out SybeTecProp.eNamespace );
+               GetKeywordNamespaceEnumOfName( SybeTecProp.bstrDevName, out SybeTecProp.eNamespace );
                StripNamespacePrefix( ref SybeTecProp.bstrDevName );
             }
             else
@@ -454,7 +454,7 @@ namespace PrintTicketLib.TalbeDex.PrintTicketHandler
 
             // The namespace is read from the prefixed name, so this must run before
             // StripNamespacePrefix removes that prefix.
-            GetKeywordNamespaceEnum( sPDevPTName.Substring( 0, sPDevPTName.IndexOf( ':' ) + 1 ),
+            GetKeywordNamespaceEnumOfName( sPDevPTName,
                               out eNamespace
                               );
             PageSetItemData.Namespace = eNamespace;

@@ -57,7 +57,7 @@ namespace PrintTicketLib.TalbeDex.PrintTicketHandler {
                 // The namespace enum and the prefix key are taken from the qualified name first.
                 // The prefix is stripped only after that, because stripping it first would lose
                 // the namespace.
-                GetKeywordNamespaceEnum(pPageMediaSizeData.inputPage.bstrDevName.Substring(0, pPageMediaSizeData.inputPage.bstrDevName.IndexOf(':') + 1), out pPageMediaSizeData.inputPage.eNamespace);
+                GetKeywordNamespaceEnumOfName(pPageMediaSizeData.inputPage.bstrDevName, out pPageMediaSizeData.inputPage.eNamespace);
                 KeyValuePair<string, string> outSchemaName;
                 SplitQualifiedName(pPageMediaSizeData.inputPage.bstrDevName, out outSchemaName);
                 pPageMediaSizeData.inputPage.bstrNamespace = outSchemaName.Key;
@@ -76,7 +76,7 @@ namespace PrintTicketLib.TalbeDex.PrintTicketHandler {
                 // The namespace is parsed only when the device name is valid. Otherwise eNamespace
                 // and bstrNamespace keep whatever values they had before.
                 if (pPageMediaSizeData.outputPage.IsPageKMDevPTNameValid()) {
-                    GetKeywordNamespaceEnum(pPageMediaSizeData.outputPage.bstrDevName.Substring(0, pPageMediaSizeData.outputPage.bstrDevName.IndexOf(':') + 1), out pPageMediaSizeData.outputPage.eNamespace);
+                    GetKeywordNamespaceEnumOfName(pPageMediaSizeData.outputPage.bstrDevName, out pPageMediaSizeData.outputPage.eNamespace);
                     KeyValuePair<string, string> outSchemaName;
                     SplitQualifiedName(pPageMediaSizeData.outputPage.bstrDevName, out outSchemaName);
                     pPageMediaSizeData.outputPage.bstrNamespace = outSchemaName.Key;
@@ -102,7 +102,7 @@ namespace PrintTicketLib.TalbeDex.PrintTicketHandler {
                 // Unlike the output page, bstrNamespace is never set here, so it stays at its
                 // earlier value.
                 if (pPageMediaSizeData.halfPage.IsPageKMDevPTNameValid()) {
-                    GetKeywordNamespaceEnum(pPageMediaSizeData.halfPage.bstrDevName.Substring(0, pPageMediaSizeData.halfPage.bstrDevName.IndexOf(':') + 1), out pPageMediaSizeData.halfPage.eNamespace);
+                    GetKeywordNamespaceEnumOfName(pPageMediaSizeData.halfPage.bstrDevName, out pPageMediaSizeData.halfPage.eNamespace);
                     StripNamespacePrefix(ref pPageMediaSizeData.halfPage.bstrDevName);
                 }
 
