@@ -414,6 +414,17 @@ namespace PrintPreview.Tests
         }
 
         [Fact]
+        public void BlankFrontCoverMarksOnlyTheFirstSheet()
+        {
+            Simulation simulation = Simulate(Printer(false, false), 3, JobTicket(
+                new JobFrontCoverData { JobFrontCoverMode = JobCoverSchema.EJobCoverModeOption.Blank, JobFrontCoverTray = Tray }));
+
+            Assert.Equal(PrinterDeviceShutdownReason.JOB_FINISHED, simulation.Reason);
+            Assert.Equal(new[] { true, false, false }, simulation.Preview.SheetCollection.Select(sheet =>
+                sheet.Settings.GetSetting(SettingNameEnum.CoverSetting) is CoverSetting cover && cover.CoverType == CoverTypeEnum.FrontCoverBlank).ToArray());
+        }
+
+        [Fact]
         public void BookletJobImposesThePagesInBookletOrderOnFoldedSheets()
         {
             Simulation simulation = Simulate(Printer(false, false), 6, JobTicket(

@@ -357,9 +357,9 @@ namespace WELTAREL.DeviceSimulation.Operators.PrinterCore
 
         private void FinalizeDocumentSheet(IWritablePreviewDocumentSheet s)
         {
-            // Front cover marking is applied only until a back cover is captured; after that,
-            // sheets pass through unchanged.
-            if (_backCoverSheet == null)
+            // Front cover marking is applied to the first sheet sent only, and only until a back
+            // cover is captured; after that, sheets pass through unchanged.
+            if (_backCoverSheet == null && _sheetNum == 0)
             {
                 s = MakeFrontCover(s);
             }
