@@ -414,6 +414,24 @@ namespace PrintPreview.Tests
         }
 
         [Fact]
+        public void PerPageSetPunchesTheSheetsOfItsPages()
+        {
+            JobPerPageSetCollectionData perPage = new JobPerPageSetCollectionData();
+            perPage.AddToCollection(1, new JobPerPageSetData
+            {
+                PrintMode = JobPerPageSetSchema.EPrintModeOption.Print, Binding = new DocumentBindingEdgeData(), Tray = new PageInputBinData { PageInputBin = Tray },
+                MediaType = new PageMediaTypeData { PageMediaType = "Plain" }, MediaWeight = new JobMediaWeightData(), MediaColor = new JobMediaColorData(),
+                MediaPrePunched = new JobMediaPrePunchedData(), MediaTabType = "", Staple = new JobFinishData(),
+                Punch = new JobPunchData { JobPunch = JobPunchSchema.EJobPunchOption.Num2 }, PageList = new List<int> { 2 }
+            });
+            Simulation simulation = Simulate(Printer(false, true), 3, JobTicket(perPage));
+
+            Assert.Equal(PrinterDeviceShutdownReason.JOB_FINISHED, simulation.Reason);
+            Assert.Equal(new[] { false, true, false }, simulation.Preview.SheetCollection.Select(sheet =>
+                sheet.FrontSide.Settings.GetSetting(SettingNameEnum.PunchedHoleSetting) is PunchedHoleSetting holes && holes.Enabled).ToArray());
+        }
+
+        [Fact]
         public void BlankFrontCoverMarksOnlyTheFirstSheet()
         {
             Simulation simulation = Simulate(Printer(false, false), 3, JobTicket(

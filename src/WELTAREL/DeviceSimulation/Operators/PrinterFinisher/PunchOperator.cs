@@ -160,14 +160,15 @@ namespace WELTAREL.DeviceSimulation.Operators.PrinterFinisher
                 InitializeDocument();
             }
 
-            SettingsData.JobPerPageSetData sectionPerPageData = null;
+            SettingsData.JobPerPageSetData sectionPerPageData = GetSectionPerPageSetData(documentSheet);
             SettingsData.JobPunchData punchData = null;
             PunchLimitSetting limitSetting = null;
            
-            // sectionPerPageData is always null here, so the else branch runs for every sheet and
-            // the job-wide punch data and limit apply.
+            // A sheet holding a page of a per-page set is punched as that set says, with the limit
+            // of its section; every other sheet takes the job-wide punch data and limit.
             if (sectionPerPageData != null)
             {             
+                punchData = sectionPerPageData.Punch;
                 // A new per-page set begins a new section: the warning for the section just ended
                 // is flushed with its sheet range before the range restarts at this sheet.
                 if (jobPerpagesetData == null || !jobPerpagesetData.Equals(sectionPerPageData))
