@@ -197,6 +197,7 @@ namespace DorviVan
 			{
 				string matrix = in_Reader.GetAttribute(StringTable.TextAt416());
 				int i;
+				m_dbAllMatrix = 1;
 				if (matrix != null)
 				{
 					ary = matrix.Split(',');
@@ -252,7 +253,7 @@ namespace DorviVan
 						int iRound = (int)(dbScreenScale * m_dbParentMatrix * m_dbAllMatrix * m_dbPathMatrix * 72d / 96d + 0.5);//四捨五入
 						Console.WriteLine("<SmallChar Gray zone>" + (m_dbParentMatrix * m_dbAllMatrix * m_dbPathMatrix * 72d / 96d + 0.5));
 						Console.WriteLine("<GetMinFontSize>" + iRound + "/" + m_iMinFontSize);
-						if (iRound <= m_iMinFontSize)
+						if (lw != null && iRound <= m_iMinFontSize)
 						{
 							pdlresult.iFontSize = iRound;
 							m_iMinFontSize = pdlresult.iFontSize;

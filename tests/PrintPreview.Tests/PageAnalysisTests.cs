@@ -21,12 +21,17 @@ namespace PrintPreview.Tests
         // with that stroke inside a clipped path; the matrix attribute is the one PdlAnalyzer reads.
         private static string PageXml(double strokeThickness)
         {
+            return PageXml(strokeThickness > 0
+                ? "<PathGeometry M=\"1,0,0,1,0,0\" StrokeThickness=\"" + strokeThickness.ToString(System.Globalization.CultureInfo.InvariantCulture) + "\" Data=\"M 10,10 L 20,20\" />"
+                : "");
+        }
+
+        // " M=" in the glyphs stands for the matrix attribute.
+        private static string PageXml(string glyphs)
+        {
             string matrix = StringTable.TextAt416() + "=\"1,0,0,1,0,0\"";
-            string glyph = strokeThickness > 0
-                ? "<PathGeometry " + matrix + " StrokeThickness=\"" + strokeThickness.ToString(System.Globalization.CultureInfo.InvariantCulture) + "\" Data=\"M 10,10 L 20,20\" />"
-                : "";
             return "<FixedPage xmlns=\"" + XpsNamespace + "\" Width=\"816\" Height=\"1056\" xml:lang=\"en-US\">"
-                + "<Path " + matrix + " Clip=\"M 0,0 L 100,0 100,100 0,100 Z\">" + glyph + "</Path></FixedPage>";
+                + "<Path " + matrix + " Clip=\"M 0,0 L 100,0 100,100 0,100 Z\">" + glyphs.Replace(" M=", " " + StringTable.TextAt416() + "=") + "</Path></FixedPage>";
         }
 
         private static Stream Page(double strokeThickness)
@@ -66,6 +71,23 @@ namespace PrintPreview.Tests
             copy.Load(result.fixedpagestreamNoClip);
             Assert.Equal(0, copy.SelectNodes("//@Clip").Count);
             Assert.Equal(2, copy.SelectNodes("//@" + StringTable.TextAt416()).Count);
+        }
+
+        // Each outline is sized by its own stroke and transform: a fill-only outline has no size,
+        // and one without a transform is not scaled by the transform of the outline before it.
+        [Theory]
+        [InlineData("<PathGeometry Data=\"M 0,0 L 5,5\" />", "<PathGeometry M=\"1,0,0,1,0,0\" StrokeThickness=\"4\" Data=\"M 10,10 L 20,20\" />", 3)]
+        [InlineData("<PathGeometry M=\"0.5,0,0,0.5,0,0\" StrokeThickness=\"8\" Data=\"M 0,0 L 5,5\" />", "<PathGeometry StrokeThickness=\"2\" Data=\"M 10,10 L 20,20\" />", 2)]
+        public void SmallTextIsSizedByEachOutlinesOwnStrokeAndTransform(string first, string second, int size)
+        {
+            PDLPrcSetting setting = new PDLPrcSetting();
+            setting.fixedpagestream = new MemoryStream(Encoding.UTF8.GetBytes(PageXml(first + second)));
+            setting.uiCharSize = 3;
+            setting.bSmallChar = true;
+
+            IPDLPrcResult result = new PdlAnalyzer(setting, A4()).PDLAnalyze();
+
+            Assert.Equal(size, result.iFontSize);
         }
 
         [Theory]
