@@ -157,9 +157,9 @@ namespace PageEditorLib
         public void Paginate(ref PageEditorPaginatedDocument paginatedDoc, List<Uri> pagesToPaginate)
         {
             mPagedDoc = paginatedDoc;
-            // Each run rebuilds the sheets from scratch, but counters, last-page flags and the
-            // classifier keep their state from earlier runs.
+            // Each run rebuilds the sheets from scratch, from the first sheet on.
             mPagedDoc.Sheets.Clear();
+            resetPaginationState();
 
             // Marks the run as incremental, which keeps deleted pages going through the classifier
             // like other pages.
@@ -188,6 +188,7 @@ namespace PageEditorLib
         {
             mPagedDoc = paginatedDoc;
             mPagedDoc.Sheets.Clear();
+            resetPaginationState();
             if (isAsync)
             {
                 this.paginatorAsyncWork = new System.ComponentModel.BackgroundWorker();
@@ -235,6 +236,26 @@ namespace PageEditorLib
 			{
 				PaginationFinished();
 			}
+        }
+
+        /// <summary>
+        ///  Clears what an earlier run left: the classifier, the open sheet and sheet side, the
+        ///  counters and the last-page flags.
+        /// </summary>
+        private void resetPaginationState()
+        {
+            mPageClassifier.Reset();
+            mPaginatedFrontBackSheet = null;
+            mPaginatedFrontBackSheetSide = null;
+            mPreviousPage = null;
+            mLogicalPageNumber = 0;
+            mSheetSideNumber = 0;
+            mLogicalSheetSideNumber = 0;
+            bIsLastPage = false;
+            bPaginationStarted = false;
+            bAlreadyHandledLast = false;
+            mBlankPageNeedfulThisPagination = false;
+            mLogicalPageLocation = EPageEditorPageLocation.NextSheet;
         }
 
         /// <summary>
@@ -476,8 +497,7 @@ namespace PageEditorLib
 
         private void handleLastPage()
         {
-            // Guarded so closing the sheets happens once per paginator, even if another run sets
-            // bIsLastPage again.
+            // Guarded so closing the sheets happens once per run.
             if (bAlreadyHandledLast == false)
             {
                 mBlankPageNeedfulThisPagination = true;

@@ -8,6 +8,7 @@ using System.Runtime.Remoting.Proxies;
 using System.Threading;
 using System.Xml;
 using PageEditorLib;
+using PageEditorPrintSettingLib;
 using PageEditorPrintSettingLib.PageLevelPrintSettingHandlers;
 using PageEditorViewModels;
 using PageEditorViewModelViewLib.LogicalDocumentViewViewModel;
@@ -198,6 +199,21 @@ namespace PrintPreview.Tests
             Assert.Equal(new[] { 1, 2, 3 }, pageUris.Select(uri => editor.PaginatedDocument.GetSheetSideLogicalNumber(uri)));
             Assert.Equal(PageEditorStatus.Ready, Assert.Single(statuses));
             Assert.Equal(1, finished);
+        }
+
+        [Fact]
+        public void APaginatorRunAgainLaysOutTheSameSheets()
+        {
+            PageEditor editor = OpenJob(true, 3);
+            Repaginate(editor);
+            PageEditorPaginator paginator = new PageEditorPaginator(editor.BadgedDocument, new PrintSettingsFactory());
+            PageEditorPaginatedDocument document = new PageEditorPaginatedDocument(editor.BadgedDocument);
+
+            paginator.Paginate(ref document, pageUris);
+            paginator.Paginate(ref document, pageUris);
+
+            Assert.Equal("1/2;3/-", Layout(document));
+            Assert.Equal(new[] { 1, 2, 3 }, pageUris.Select(uri => document.GetSheetSideLogicalNumber(uri)));
         }
 
         [Fact]
