@@ -646,7 +646,7 @@ namespace WELTAREL.PreviewAreaControlLib
 
         public bool CanSpreadView()
         {
-            if (vm != null && DisplayMode != EPreviewType.OnePageOrSpreadView)
+            if (vm != null && DisplayMode != EPreviewType.BookletView)
                 return true;
             else
                 return false;
@@ -659,7 +659,7 @@ namespace WELTAREL.PreviewAreaControlLib
 
         public void SpreadView()
         {
-            DisplayMode = EPreviewType.OnePageOrSpreadView;
+            DisplayMode = EPreviewType.BookletView;
         }
 
         public bool CanGoToFirstSheet()
