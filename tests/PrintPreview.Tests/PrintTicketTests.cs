@@ -153,6 +153,29 @@ namespace PrintPreview.Tests
                 new object[] { front.JobFrontCoverMode, front.JobFrontCoverTray, back.JobBackCoverMode });
         }
 
+        // The index margins, gap and text position are checked in the ticket's units before they
+        // are scaled; an index out of range is not taken.
+        [Theory]
+        [InlineData(5, 1)]
+        [InlineData(60, 0)]
+        public void PerPageIndexIsTakenOnlyWithinItsRange(int upperMargin, int indexCount)
+        {
+            string index = PerPageDataSchema.PER_PAGE_SET_INDEX_COUNT[0], tabSize = PerPageDataSchema.TAB_PAPER_SIZE_FEATURE + index;
+            Func<string, string, string> scored = (name, value) => Feature(Q(Dm, name), Q(Dm, PerPageDataSchema.TAB_PAPER_SIZE_OPTIONS[0]), value);
+            XmlDocument ticket = Ticket(
+                El(S.FEATURE_ELEMENT_NAME, Q(Dm, PerPageDataSchema.PER_PAGE_SET_FEATURE), El(S.OPTION_ELEMENT_NAME, Q(Dm, PerPageDataSchema.PER_PAGE_SET_OPTIONS[1]), "")
+                    + Feature(Q(Dm, PerPageDataSchema.TAB_COUNT_FEATURE + index), Q(Dm, PerPageDataSchema.TAB_COUNT_OPTIONS[0]))
+                    + Feature(Q(Dm, tabSize), Q(Dm, PerPageDataSchema.TAB_PAPER_SIZE_OPTIONS[0]))),
+                scored(PerPageDataSchema.PER_PAGE_SET_SUBFEATURE_PROPS[0] + index, Scored(Q(Dm, PerPageDataSchema.REF_PROPERTY), Value(S.SCHEMA_INTEGER, upperMargin))),
+                scored(tabSize, Scored(Q(Dm, PerPageDataSchema.TAB_PAPER_SIZE_PROPS[7]), Value("QName", Q(Psf, "ISOA4")))));
+
+            PerPageData perPage = new PerPageData();
+            perPage.RetrieveFrom(ticket);
+
+            Assert.Equal(indexCount, perPage.IndexData.Count);
+            Assert.All(perPage.IndexData, data => Assert.Equal(upperMargin * 100, data.UpperMargin));
+        }
+
         [Fact]
         public void CustomMediaSizeIsReadThroughItsParameterReferences()
         {

@@ -90,8 +90,11 @@ namespace PrintTicketLib.TalbeDex.PrintTicketHandler
                           out TextPosition
                           );
 
-            // The range check runs on IndexData as passed in, before the values just read are
-            // copied into it.
+            // The range check runs on the values just read, in the units of the ticket.
+            IndexData.UpperMargin = UpperMargin;
+            IndexData.LowerMargin = LowerMargin;
+            IndexData.Gap = Gap;
+            IndexData.TextPosition = TextPosition;
             if ( true == IsIndexDataValid( IndexData ) )
             {
                // The ticket stores these values in units 100 times coarser than PerPageIndexData;
