@@ -32,14 +32,20 @@ namespace PrintTicketHandlers
             // calls leave one feature instead of adding duplicates.
             Delete();
             XmlElement jfNode = CreateJobFoldingNode(data.JobFolding);
-            // Only JobFolding is used to build the node; JobFoldingType and JobFoldingPages on the
-            // data are not written here.
             this.AppendNodeToFeature(PrintTicketLib.ElteVikTicketSchema.PRINTTICKET_NAME, jfNode);
+            // The folding type and page count are written beside it, where Get reads them.
+            XmlElement typeNode, typeOption, pagesNode;
+            CreateKmNamedFeature(JobFoldingSchema.JOBFOLDINGTYPE_FEATURE, JobFoldingSchema.JOBFOLDINGTYPE_OPTIONS[(int)data.JobFoldingType], out typeNode, out typeOption);
+            this.AppendNodeToFeature(PrintTicketLib.ElteVikTicketSchema.PRINTTICKET_NAME, typeNode);
+            CreateKmParamInitElement(JobFoldingSchema.JOBFOLDINGPAGES_PARAMINIT, PrintTicketLib.ElteVikTicketSchema.SCHEMA_INTEGER, data.JobFoldingPages.ToString(), out pagesNode);
+            this.AppendNodeToFeature(PrintTicketLib.ElteVikTicketSchema.PRINTTICKET_NAME, pagesNode);
         }
 
         public void Delete()
         {
             DeleteKmFeature(PrintTicketLib.Device.PrintTicketSchema.JobFoldingSchema.JOBFOLDING_FEATURE);
+            DeleteKmFeature(JobFoldingSchema.JOBFOLDINGTYPE_FEATURE);
+            DeleteKMParamInit(JobFoldingSchema.JOBFOLDINGPAGES_PARAMINIT);
         }
 
         /// <summary>

@@ -487,15 +487,8 @@ namespace PrintPreview.Tests
         [InlineData(JobFoldingSchema.EJobFoldingOption.ZigzagIn)]
         public void PerPageFoldingWithoutAFoldUnitIsWarnedAndTheJobStillSimulated(JobFoldingSchema.EJobFoldingOption folding)
         {
-            XmlDocument ticket = JobTicket(new JobFoldingData { JobFolding = folding },
+            XmlDocument ticket = JobTicket(new JobFoldingData { JobFolding = folding, JobFoldingType = JobFoldingSchema.EJobFoldingTypeOption.PageUnit },
                 new JobFeedDirectionData { JobFeedDirectionMode = JobFeedDirectionSchema.EJobFeedDirectionOption.SEF });
-            // The fold type, which JobFoldingData does not write.
-            XmlElement type = ticket.CreateElement(S.PRINTTICKET_VALUE, S.FEATURE_ELEMENT_NAME, S.FRAMEWORK_URI);
-            type.SetAttribute(S.NAME_ATTRIBUTE_NAME, Km + ":" + JobFoldingSchema.JOBFOLDINGTYPE_FEATURE);
-            XmlElement option = ticket.CreateElement(S.PRINTTICKET_VALUE, S.OPTION_ELEMENT_NAME, S.FRAMEWORK_URI);
-            option.SetAttribute(S.NAME_ATTRIBUTE_NAME, Km + ":" + JobFoldingSchema.JOBFOLDINGTYPE_OPTIONS[(int)JobFoldingSchema.EJobFoldingTypeOption.PageUnit]);
-            type.AppendChild(option);
-            ticket.DocumentElement.AppendChild(type);
 
             Simulation simulation = Simulate(Printer(false, false), 2, ticket);
 

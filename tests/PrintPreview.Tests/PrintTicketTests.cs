@@ -318,6 +318,7 @@ namespace PrintPreview.Tests
                 new JobFinishData { JobFinish = JobFinishSchema.EJobFinishOption.Any2Point },
                 new PageDuplexData { PageDuplex = PageDuplexSchema.EPageDuplexOption.TwoSidedShortEdge },
                 new DocumentBindingEdgeData { BindingEdge = DocumentBindingEdgeSchema.EDocumentBindingOption.Right },
+                new JobFoldingData { JobFolding = JobFoldingSchema.EJobFoldingOption.ZFold, JobFoldingType = JobFoldingSchema.EJobFoldingTypeOption.OnePage, JobFoldingPages = 4 },
                 new PageForceFrontSideData { PageForceFrontSide = PageForceFrontSideSchema.EPageForceFrontSideOption.ForceFrontSide },
                 cover, property,
                 // A booklet's binding and border are written with the N-up feature.
@@ -331,22 +332,23 @@ namespace PrintPreview.Tests
 
             JobFinishData finish = new JobFinishData(); PageDuplexData duplex = new PageDuplexData(); DocumentBindingEdgeData binding = new DocumentBindingEdgeData();
             PageForceFrontSideData frontSide = new PageForceFrontSideData(); KMCoverPageData coverRead = new KMCoverPageData(); KMPropertyData propertyRead = new KMBackCoverPropertyData();
-            NIn1Data nUp = new NIn1Data();
+            NIn1Data nUp = new NIn1Data(); JobFoldingData folding = new JobFoldingData();
             Func<object[]> read = () =>
             {
-                foreach (IPrintTicketData data in new IPrintTicketData[] { finish, duplex, binding, frontSide, coverRead, propertyRead, nUp })
+                foreach (IPrintTicketData data in new IPrintTicketData[] { finish, duplex, binding, frontSide, coverRead, propertyRead, nUp, folding })
                 {
                     data.RetrieveFrom(ticket);
                 }
                 return new object[] { finish.JobFinish, duplex.PageDuplex, binding.BindingEdge, frontSide.PageForceFrontSide,
                     coverRead.IsFrontCoverBlank(), coverRead.GetFrontCoverTray(), coverRead.IsBackCoverEnabled(), propertyRead.IsDriver(),
-                    nUp.BookletBindingType, nUp.BookletBorderEnabled };
+                    nUp.BookletBindingType, nUp.BookletBorderEnabled, folding.JobFolding, folding.JobFoldingType, folding.JobFoldingPages };
             };
 
             Assert.Equal(new object[] { JobFinishSchema.EJobFinishOption.Any2Point, PageDuplexSchema.EPageDuplexOption.TwoSidedShortEdge,
                 DocumentBindingEdgeSchema.EDocumentBindingOption.Right, PageForceFrontSideSchema.EPageForceFrontSideOption.ForceFrontSide,
                 true, KMCoverPageSchema.ECoverPageTrayOption.CoverPageTray2, false, false,
-                NIn1DataSchema.ENIn1BookletBindingTypeOption.NIn1BookletBindingTypeRight, true }, read());
+                NIn1DataSchema.ENIn1BookletBindingTypeOption.NIn1BookletBindingTypeRight, true,
+                JobFoldingSchema.EJobFoldingOption.ZFold, JobFoldingSchema.EJobFoldingTypeOption.OnePage, 4UL }, read());
 
             foreach (IPrintTicketData data in written)
             {
