@@ -145,18 +145,30 @@ namespace WELTAREL.PreviewAreaControlLib.View
         }
 
         /// <summary>
-        /// Returns 0 only when both coordinates are equal; SortedList treats that as a duplicate
-        /// key.
+        /// Orders positions along the panel's orientation first, then across it. Returns 0 only
+        /// when both coordinates are equal; SortedList treats that as a duplicate key.
         /// </summary>
         private class PositionComparer : IComparer<Point>
         {
+            private readonly Orientation orientation;
+
+            public PositionComparer(Orientation orientation)
+            {
+                this.orientation = orientation;
+            }
+
             public int Compare(Point a, Point b)
             {
-                if (a.X < b.X || a.Y < b.Y)
+                if (orientation == Orientation.Vertical)
+                {
+                    a = new Point(a.Y, a.X);
+                    b = new Point(b.Y, b.X);
+                }
+                if (a.X < b.X || (a.X == b.X && a.Y < b.Y))
                 {
                     return -1;
                 }
-                else if (a.X > b.X || a.Y > b.Y)
+                else if (a.X > b.X || (a.X == b.X && a.Y > b.Y))
                 {
                     return 1;
                 }
@@ -453,7 +465,7 @@ namespace WELTAREL.PreviewAreaControlLib.View
         /// </summary>
         private IEnumerable GetSortedChildren()
         {
-            var sortedElements = new SortedList<Point, UIElement>(new PositionComparer());
+            var sortedElements = new SortedList<Point, UIElement>(new PositionComparer(Orientation));
             var unsortedElements = new List<UIElement>();
             foreach (UIElement child in InternalChildren)
             {
