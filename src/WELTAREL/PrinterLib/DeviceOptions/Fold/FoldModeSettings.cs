@@ -38,6 +38,15 @@ namespace WELTAREL.PrinterLib.DeviceOptions.Fold
         }
 
         /// <summary>
+        /// Initializes the settings of the given fold mode and fold mode type.
+        /// </summary>
+        public FoldModeSettings(EFoldMode foldMode, EFoldModeType foldModeType)
+            : this(foldMode)
+        {
+            this.FoldModeType2 = foldModeType;
+        }
+
+        /// <summary>
         /// Gets the fold mode given to the constructor.
         /// </summary>
         protected EFoldMode FoldMode2 { get; private set; }

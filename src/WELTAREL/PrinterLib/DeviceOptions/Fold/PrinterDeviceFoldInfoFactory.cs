@@ -86,7 +86,7 @@ namespace WELTAREL.PrinterLib.DeviceOptions.Fold
         /// </summary>
         public TwoFoldModeSettings CreateTwoFoldModeSettings(HalfFold halfFold, IPrinterDeviceUtility printerDeviceUtility, EFoldMode foldMode, EFoldModeType foldModeType)
         {
-            TwoFoldModeSettings twoFoldModeSettings = new TwoFoldModeSettings();
+            TwoFoldModeSettings twoFoldModeSettings = new TwoFoldModeSettings(foldMode, foldModeType);
 
             // Each definition falls into exactly one branch. A named paper size wins over a size
             // range, and a definition with neither becomes a default entry.

@@ -16,14 +16,19 @@ namespace WELTAREL.PrinterLib.DeviceOptions.Fold
 		public TwoFoldModeSettings() : base(EFoldMode.TwoFoldIn) { }
 
 		/// <summary>
+		/// Constructor for one of the two half fold modes and its mode type.
+		/// </summary>
+		public TwoFoldModeSettings(EFoldMode foldMode, EFoldModeType foldModeType) : base(foldMode, foldModeType) { }
+
+		/// <summary>
 		/// Gets the current Fold mode.
 		/// </summary>
 		public EFoldMode FoldMode
 		{
 			get
 			{
-				// FoldMode2 comes from the FoldModeSettings base; this constructor passes
-				// EFoldMode.TwoFoldIn, the first two-fold mode, to the base.
+				// FoldMode2 comes from the FoldModeSettings base: the mode the constructor was
+				// given, EFoldMode.TwoFoldIn by default.
 				return FoldMode2;
 			}
 		}
