@@ -52,20 +52,20 @@ namespace PrintTicketLib
 
         #region private variables
         /// <summary>
-        /// These three formats use a fixed scp prefix. The *OfNamespace methods fill {0} with the
-        /// framework prefix and {1} with the keyword length, neither in quotes, and pass the keyword
-        /// text as {2}, which these formats leave out. FrameworkQueryBuilder overrides all three, and
-        /// its formats are the ones the callers run.
+        /// These three formats use a fixed scp prefix and leave out the framework prefix the
+        /// *OfNamespace methods pass as {0}. {1} takes the keyword length and {2} the keyword text,
+        /// neither in quotes, so the text must already be a valid XPath expression.
+        /// FrameworkQueryBuilder overrides all three, and its formats are the ones the callers run.
         /// </summary>
         private static readonly string PTQ_FEATURES_IN_NSPACE =
             @"/scp:PrintDeviceCapabilities/scp:Feature" +
-            @"[namespace-uri(.)={0} or starts-with(@name,{1})]";
+            @"[namespace-uri(.)={1} or starts-with(@name,{2})]";
         private static readonly string PTQ_PARAMINITS_IN_NSPACE =
             @"/scp:PrintDeviceCapabilities/scp:ParameterInit" +
-            @"[namespace-uri(.)={0} or starts-with(@name,{1})]";
+            @"[namespace-uri(.)={1} or starts-with(@name,{2})]";
         private static readonly string PTQ_PROP_IN_NSPACE =
             @"/scp:PrintDeviceCapabilities/scp:Feature/scp:Property" +
-            @"[namespace-uri(.)={0} or starts-with(@name,{1})]";
+            @"[namespace-uri(.)={1} or starts-with(@name,{2})]";
         #endregion
 
         #region property variables

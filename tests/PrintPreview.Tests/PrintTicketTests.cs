@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Xml;
 using PrintTicketLib;
 using PrintTicketLib.Device.PrintSettingsData;
@@ -174,6 +175,29 @@ namespace PrintPreview.Tests
 
             Assert.Equal(indexCount, perPage.IndexData.Count);
             Assert.All(perPage.IndexData, data => Assert.Equal(upperMargin * 100, data.UpperMargin));
+        }
+
+        // The base query builder's namespace queries, over a capabilities document; the keyword
+        // is given as an XPath string.
+        [Fact]
+        public void NamespaceQueriesSelectTheNodesWhoseNamesStartWithTheKeyword()
+        {
+            XmlDocument capabilities = new XmlDocument();
+            capabilities.LoadXml("<scp:PrintDeviceCapabilities xmlns:scp='" + S.FRAMEWORK_URI + "'><scp:Feature name='p:A'><scp:Property name='p:B'/></scp:Feature>"
+                + "<scp:Feature name='q:C'><scp:Property name='q:D'/></scp:Feature><scp:ParameterInit name='p:E'/><scp:ParameterInit name='q:F'/></scp:PrintDeviceCapabilities>");
+            XmlNamespaceManager manager = new XmlNamespaceManager(capabilities.NameTable);
+            manager.AddNamespace("scp", S.FRAMEWORK_URI);
+            PTQueryBuilder builder = new PTQueryBuilder(Psf);
+            Func<Action<string>, string> select = add =>
+            {
+                string query;
+                builder.Clear();
+                add("'p:'");
+                builder.GetQuery(out query);
+                return string.Join(" ", capabilities.SelectNodes(query, manager).Cast<XmlElement>().Select(node => node.GetAttribute("name")));
+            };
+
+            Assert.Equal(new[] { "p:A", "p:E", "p:B" }, new[] { select(builder.AddFeaturesOfNamespace), select(builder.AddParamInitsOfNamespace), select(builder.AddPropertiesOfNamespace) });
         }
 
         [Fact]
