@@ -435,7 +435,10 @@ namespace WELTAREL.PrintPreviewApp
                 // The controller is registered before Start because OnPrintPreviewJobControllerEnd
                 // looks the job up in this table by controller, and the end event may arrive while
                 // Start is still running.
-                mControllerJobIdTable.Add(controller, jid.Value);
+                lock (mControllerJobIdTable)
+                {
+                    mControllerJobIdTable.Add(controller, jid.Value);
+                }
                 IXpsData xpsData;
                 IPreviewDocument previewDoc;
                 IPrinterDeviceInfo dev;
@@ -730,18 +733,26 @@ namespace WELTAREL.PrintPreviewApp
             else
                 jid = inputJID.Value;
             PrintPreviewJobController assoc_controller = null;
-            if (mControllerJobIdTable.ContainsValue(jid))
+            // The table is also changed on the UI thread and when a controller ends; the
+            // controller is shut down outside the lock, since its end takes the lock too.
+            lock (mControllerJobIdTable)
             {
-                List<PrintPreviewJobController> keySet = new List<PrintPreviewJobController>(mControllerJobIdTable.Keys);
-                foreach (PrintPreviewJobController controller in keySet)
+                if (mControllerJobIdTable.ContainsValue(jid))
                 {
-                    if (mControllerJobIdTable[controller] == jid)
+                    List<PrintPreviewJobController> keySet = new List<PrintPreviewJobController>(mControllerJobIdTable.Keys);
+                    foreach (PrintPreviewJobController controller in keySet)
                     {
-                        assoc_controller = controller;
-                        assoc_controller.UserShutdown();
-                        break;
+                        if (mControllerJobIdTable[controller] == jid)
+                        {
+                            assoc_controller = controller;
+                            break;
+                        }
                     }
                 }
+            }
+            if (assoc_controller != null)
+            {
+                assoc_controller.UserShutdown();
             }
             mJobResourceTable.Remove(jid);
             mPrintJobStore.RemoveJob(jid);
@@ -1222,9 +1233,13 @@ namespace WELTAREL.PrintPreviewApp
             if (controller != null)
             {
                 bool errorMessageAlreadyDisplayed = e != null && e.ErrorMessageDisplayed;
-                JobID jobId = mControllerJobIdTable[controller];
-                controller.PrintPreviewJobControllerEnd -= OnPrintPreviewJobControllerEnd;
-                mControllerJobIdTable.Remove(controller);
+                JobID jobId;
+                lock (mControllerJobIdTable)
+                {
+                    jobId = mControllerJobIdTable[controller];
+                    controller.PrintPreviewJobControllerEnd -= OnPrintPreviewJobControllerEnd;
+                    mControllerJobIdTable.Remove(controller);
+                }
                 if (mJobResourceTable.Contains(jobId, typeof(IJobMergeInfo)))
                 {
                     IJobMergeInfo mergeInfo;
