@@ -527,8 +527,8 @@ namespace XpsInternal
 
         /// <summary>
         /// The package is closed so all pending changes are flushed to the temporary file before it
-        /// is copied, and is then reopened for further use. Any open write session is closed first.
-        /// File.Copy throws if outputfilename already exists.
+        /// is copied, and is then reopened for further use, also when the copy fails. Any open write
+        /// session is closed first. File.Copy throws if outputfilename already exists.
         /// </summary>
         public void SaveTo(string outputfilename)
         {
@@ -544,8 +544,14 @@ namespace XpsInternal
                     CloseWrite();
                 }
                 _package.Close();
-                File.Copy(_pkgpath, outputfilename);
-                _package = Package.Open(_pkgpath);
+                try
+                {
+                    File.Copy(_pkgpath, outputfilename);
+                }
+                finally
+                {
+                    _package = Package.Open(_pkgpath);
+                }
             }
         }
 

@@ -168,6 +168,10 @@ namespace PrintPreview.Tests
                 Assert.Equal(pages.Take(2), reader.GetFixedPageUriList(document));
                 Assert.Equal(pages, reader.GetFixedPageUriList(document, true));
                 reader.SaveTo(saved);
+
+                // A second save to the same path fails, and the spool stays open for reading.
+                Assert.Throws<IOException>(() => reader.SaveTo(saved));
+                Assert.Equal(new[] { "doc1page1", "doc1page2" }, PageTickets(reader));
             });
 
             WithJob(saved, (data, reader) =>
