@@ -98,8 +98,7 @@ namespace PrintPreviewPaginatorLib
 
 
                 // For a collection that is still growing, sides arrive through events; for a
-                // finished one, everything is queued up front, and the loop then drains it when
-                // the first wait times out.
+                // finished one, everything is queued up front and the loop is signalled to drain it.
                 if (!sides.Completed)
                 {
                     sides.NewPrintSideEvent += new NewPrintSideEventDelegate(PushSide);
@@ -125,6 +124,7 @@ namespace PrintPreviewPaginatorLib
                     {
                         queueLock.ReleaseWriterLock();
                     }
+                    signal.Set();
                 }
 
 
@@ -154,8 +154,6 @@ namespace PrintPreviewPaginatorLib
 
             while (true)
             {
-                // No one signals for a collection that was already complete, so that path only
-                // moves forward after the full 5 minute timeout.
                 retval = WaitHandle.WaitAny(waitHandles, defaultWaitTime, true);
 
                 if (retval == WaitHandle.WaitTimeout)

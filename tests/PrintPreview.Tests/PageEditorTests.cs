@@ -406,5 +406,40 @@ namespace PrintPreview.Tests
             chapter.Remove(PrintTicketLevel.Page, pt, pageUris[1]);
             Assert.DoesNotContain(pageUris[1], pffs);
         }
+        private class PrintSide : PrintPreviewPaginatorLib.IPrintSide
+        {
+            public XmlDocument Settings { get; set; }
+        }
+
+        /// <summary>
+        /// A side collection that was finished before the paginator is handed it.
+        /// </summary>
+        private class FinishedPrintSides : PrintPreviewPaginatorLib.IPrintSideCollection
+        {
+            public XmlDocument Settings { get; set; }
+            public System.Collections.ObjectModel.Collection<PrintPreviewPaginatorLib.IPrintSide> Sides { get; } = new System.Collections.ObjectModel.Collection<PrintPreviewPaginatorLib.IPrintSide>();
+            public bool Completed { get { return true; } }
+            public event PrintPreviewPaginatorLib.NewPrintSideEventDelegate NewPrintSideEvent { add { } remove { } }
+            public event PrintPreviewPaginatorLib.PrintSideCollectionCompleteEventDelegate PrintSideCollectionCompleteEvent { add { } remove { } }
+        }
+
+        /// <summary>
+        /// A finished collection is laid out at once, each simplex side on its own sheet, the
+        /// first and last sheets marked as covers.
+        /// </summary>
+        [Fact]
+        public void PreviewPaginatorLaysOutAFinishedCollectionAtOnce()
+        {
+            FinishedPrintSides sides = new FinishedPrintSides { Settings = Ticket(1, false) };
+            sides.Sides.Add(new PrintSide { Settings = sides.Settings });
+            sides.Sides.Add(new PrintSide { Settings = sides.Settings });
+            PrintPreviewPaginatorLib.PaginatedDocument document = new PrintPreviewPaginatorLib.PaginatedDocument();
+
+            new PrintPreviewPaginatorLib.PrintPreviewPaginator().Paginate(sides, ref document);
+
+            Assert.True(SpinWait.SpinUntil(() => document.Sheets.Count == 2 && document.Sheets[1].Types.Contains(PrintPreviewPaginatorLib.DocumentPartType.Cover), 10000));
+            Assert.Contains(PrintPreviewPaginatorLib.DocumentPartType.Cover, document.Sheets[0].Types);
+            Assert.Equal(new[] { 0, 1 }, document.Sheets.Select(sheet => sheet.Front.SheetSideIndex));
+        }
     }
 }
