@@ -406,6 +406,7 @@ namespace PrintPreview.Tests
             chapter.Remove(PrintTicketLevel.Page, pt, pageUris[1]);
             Assert.DoesNotContain(pageUris[1], pffs);
         }
+
         private class PrintSide : PrintPreviewPaginatorLib.IPrintSide
         {
             public XmlDocument Settings { get; set; }
